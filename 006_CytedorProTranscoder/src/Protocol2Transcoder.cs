@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using Newtonsoft.Json;
+using Cytedor.Common.DataContracts;
+using Cytedor.Common.DataContracts.DataTables;
+
+namespace Cytedor.Pro.Transcoder
+{
+    class Protocol2Transcoder : IDuoDataTranscoder
+    {
+        public void DecodeDuoData(byte[] buffer, int bufferLength, NetworkStream stream)
+        {
+            var serializer = new JsonSerializer();
+            serializer.Converters.Add(new DuoDataConverter());
+            serializer.Converters.Add(HarmonicsDataTransferConverterNewton.Instance);
+            var duoData = serializer.Deserialize<DuoData>(new JsonTextReader(new StreamReader(new MemoryStream(buffer, 0, bufferLength))));
+            TranscoderProtocol.WriteDuoData(duoData, stream);
+        }
+
+        public void EncodeMethodCall(string methodName, NetworkStream stream, byte[] buffer, object[] args)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

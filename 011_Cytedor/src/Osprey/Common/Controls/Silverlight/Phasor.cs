@@ -1,0 +1,119 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Shapes;
+
+namespace Osprey.Common.Controls.Silverlight
+{
+  /// <summary>
+  /// One arrow drawn from the diagram's centre. The diagram sets Centre and ScalingFactor, then
+  /// calls Refresh.
+  /// </summary>
+  public class Phasor : Control
+  {
+    public static readonly DependencyProperty AngleProperty = DependencyProperty.Register(nameof (Angle), typeof (double), typeof (Phasor), new PropertyMetadata(PhasorDiagram_AngleChanged));
+    public static readonly DependencyProperty MagnitudeProperty = DependencyProperty.Register(nameof (Magnitude), typeof (double), typeof (Phasor), new PropertyMetadata(PhasorDiagram_MagnitudeChanged));
+    /// <summary>
+    /// Phasors with the same Group value are scaled together. Phasors with no group set all share
+    /// the empty group.
+    /// </summary>
+    public static readonly DependencyProperty GroupProperty = DependencyProperty.Register(nameof (Group), typeof (string), typeof (Phasor), new PropertyMetadata(string.Empty));
+    public static readonly DependencyProperty ThicknessProperty = DependencyProperty.Register(nameof (Thickness), typeof (double), typeof (Phasor), null);
+    private Point _centre = new Point();
+    private double _scalingFactor;
+
+    /// <summary>
+    /// Raised only when Angle or Magnitude changes, so the diagram can rescale. Group and Thickness
+    /// changes do not raise it.
+    /// </summary>
+    public event EventHandler ValueChanged;
+
+    public Phasor() => DefaultStyleKey = typeof (Phasor);
+
+    public double Angle
+    {
+      get => (double) GetValue(Phasor.AngleProperty);
+      set => SetValue(Phasor.AngleProperty, value);
+    }
+
+    public double Magnitude
+    {
+      get => (double) GetValue(Phasor.MagnitudeProperty);
+      set => SetValue(Phasor.MagnitudeProperty, value);
+    }
+
+    public string Group
+    {
+      get => (string) GetValue(Phasor.GroupProperty);
+      set => SetValue(Phasor.GroupProperty, value);
+    }
+
+    public double Thickness
+    {
+      get => (double) GetValue(Phasor.ThicknessProperty);
+      set => SetValue(Phasor.ThicknessProperty, value);
+    }
+
+    public override void OnApplyTemplate()
+    {
+      base.OnApplyTemplate();
+      Refresh();
+    }
+
+    private static void PhasorDiagram_MagnitudeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+      EventHandler valueChanged = (d as Phasor).ValueChanged;
+      if (valueChanged == null)
+        return;
+      valueChanged(d, EventArgs.Empty);
+    }
+
+    private static void PhasorDiagram_AngleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+      EventHandler valueChanged = (d as Phasor).ValueChanged;
+      if (valueChanged == null)
+        return;
+      valueChanged(d, EventArgs.Empty);
+    }
+
+    internal void Refresh()
+    {
+      if (!(GetTemplateChild("PART_Line") is Line templateChild))
+        return;
+      // Angle is in degrees, counter-clockwise from the positive X axis. Y is subtracted because
+      // screen Y grows downward, so 90 points straight up.
+      double d1 = Angle * Math.PI / 180.0;
+      // For example, magnitude 100 with a factor of 1.425 gives an arrow 142.5 pixels long.
+      double d2 = Magnitude * _scalingFactor;
+      double num1 = Math.Cos(d1) * d2;
+      double num2 = Math.Sin(d1) * d2;
+      templateChild.X1 = _centre.X;
+      templateChild.Y1 = _centre.Y;
+      templateChild.X2 = templateChild.X1 + num1;
+      templateChild.Y2 = templateChild.Y1 - num2;
+    }
+
+    /// <summary>
+    /// These setters only store the value. Nothing is redrawn until Refresh runs.
+    /// </summary>
+    internal Point Centre
+    {
+      set
+      {
+        if (!(_centre != value))
+          return;
+        _centre = value;
+      }
+    }
+
+    internal double ScalingFactor
+    {
+      set
+      {
+        if (_scalingFactor == value)
+          return;
+        _scalingFactor = value;
+      }
+    }
+  }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Data;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using Cytedor.Common;
+using Cytedor.Common.DataContracts;
+using Cytedor.Common.DataContracts.Configuration;
+using Cytedor.Common.DataContracts.Extensions;
+using Cytedor.Common.Helpers;
+using Cytedor.Common.Interfaces.Providers;
+using Cytedor.Common.Interfaces.Services;
+
+namespace Cytedor.Common.DataAccess
+{
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [Export(typeof(ICytedorDatabaseLink))]
+    public partial class CytedorDatabaseLink : ICytedorDatabaseLink, IDisposable
+    {
+        #region DB Link
+
+        /// <summary>
+        ///   Loads the table definitions and rows of data for all tables.
+        /// </summary>
+        /// <returns>
+        ///   An IEnumerable&lt;byte[]&gt; containing the data to be sent up to
+        ///   central.
+        /// </returns>
+        public IEnumerable<byte[]> LoadDataForDbLinkToCentral()
+        {
+            // The low-water time is read once, so every batch in this export is filtered against
+            // the same cutoff.
+            var lowWater = LowWaterMarkManager.GetLowWaterMark();
+            // This is an iterator, so the connection stays open until the caller finishes or
+            // disposes the enumeration.
+            using (var connection = DbHelper.CreateDbConnection(((ISqlProvider)_meterStorageProvider).DbName))
+            {
+                connection.Open();
+                using (var cmd = DbHelper.CreateDbCommand(connection))
+                {
+                    var tableNames = _meterStorageProvider.ExportMetaTableNames;
+                    foreach (var t in tableNames)
+                    {
+                        var highWaterEntry = _tableHighWater.FirstOrDefault(n=>n.TableName == t);
+
+                        // ExportMasterData defaults to true, so master data is sent unless the
+                        // setting explicitly turns it off.
+                        if (t == Constants.Tables.Meters.TableName && !_configuration.GetEnvironmentValue("ExportMasterData", true))  // Master Data is not being sent, so need to filter out RNET
+                        {
+                            cmd.CommandText =
+                                $"SELECT {Constants.Tables.Meters.Columns.AllColumns().Where(n => n != Constants.Tables.Meters.Columns.Rnet).Concat(", NULL AS Rnet")} FROM {t}";
+                        }
+                        else
+                            cmd.CommandText = $"SELECT * FROM {t}";
+
+                        // Each table is streamed chunk by chunk rather than buffered, so memory
+                        // use does not grow with table size.
+                        using (var e = ExportDbLinkRows(cmd, highWaterEntry,t).GetEnumerator())
+                            while (e.MoveNext())
+                                yield return e.Current;
+                    }
+
+                    // Passes over the data tables repeat until a full pass exports no rows at all.
+                    var more = true;
+                    while (more)
+                    {
+                        more = false;
+                        foreach (var t in _meterStorageProvider.DataTableNames)
+                        {
+                            var highWaterEntry = _tableHighWater.FirstOrDefault(n=>n.TableName == t);
+
+                            // A table with no high-water entry starts from index 0.
+                            var highest = highWaterEntry?.Highwater ?? 0;
+
+                            cmd.CommandText = $"SELECT max(SampleIndex) FROM {t} WHERE SampleIndex > {highest}";
+                            var nextLBound = cmd.ExecuteScalar<long?>();
+                            if (nextLBound != null)
+                            {
+                                var lBound = nextLBound.Value;
+                                // Each query covers a window of at most 10000 indices above the
+                                // bound. For example, a bound of 5000 selects SampleIndex 5001 to
+                                // 15000.
+                                var whereClause = $"WHERE SampleIndex > {lBound} AND SampleIndex <= {lBound + 10000L} AND LowWaterTime <= '{lowWater}'";
+                                cmd.CommandText = $"SELECT * FROM {t} {whereClause}";
+                                using (var e = ExportDbLinkRows(cmd, highWaterEntry, t).GetEnumerator())
+                                    while (e.MoveNext())
+                                    {
+                                        // A window can return no rows because of the LowWaterTime
+                                        // filter, and then it does not count as progress.
+                                        more = true;
+                                        yield return e.Current;
+                                    }
+
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///  Executes the specified command and reads its rows, returning a<br/>
+        ///  binary representation of the rows as an IEnumerable&lt;byte[]&gt;.
+        /// </summary>
+        /// <param name="command">
+        ///  The SQL command to execute.
+        /// </param>
+        /// <param name="highWaterEntry"></param>
+        /// <param name="context"></param>
+        /// <returns>
+        ///  An IEnumerable&lt;byte[]&gt; containing the rows of data.
+        /// </returns>
+        IEnumerable<byte[]> ExportDbLinkRows(IDbCommand command, DbLinkTableHighWater highWaterEntry, string context)
+        {
+            // Stream layout per table: the schema, then a true marker followed by the values for
+            // each row, then a false terminator.
+            var chunker = new ChunkerStream();
+            var serializer = new BinaryFormatter();
+            using (var reader = command.ExecuteReader())
+            {
+                // An empty result writes nothing, not even the schema, so the receiver sees no
+                // table block.
+                if (reader.Read())
+                {
+                    DataTable schema = reader.GetSchemaTable();
+                    // The schema is labelled with the table name so the receiver can tell which
+                    // table the following rows belong to.
+                    schema.TableName = context;
+                    serializer.Serialize(chunker, schema);
+
+                    while (chunker.NextChunk())
+                    {
+                        yield return chunker.GetBytes();
+                    }
+
+                    // The schema table holds one row per column, so this array fits one data row.
+                    object[] dataRowValues = new object[schema.DefaultView.Count];
+                    var rowCount = 0;
+
+                    do
+                    {
+                        long id;
+                        // The high-water mark advances as each row is read, before the consumer
+                        // has handled its chunks.
+                        if ((id = reader.GetField<long>(Constants.Tables.MeterData.Columns.SampleIndex)) > highWaterEntry.Highwater)
+                            highWaterEntry.Highwater = id;
+
+                        serializer.Serialize(chunker, true);
+
+                        while (chunker.NextChunk())
+                        {
+                            yield return chunker.GetBytes();
+                        }
+
+                        // The same array is reused for every row. This works because each row is
+                        // serialized before the next read.
+                        reader.GetValues(dataRowValues);
+                        serializer.Serialize(chunker, dataRowValues);
+
+                        while (chunker.NextChunk())
+                        {
+                            yield return chunker.GetBytes();
+                        }
+
+                        rowCount++;
+                    } while (reader.Read());
+
+                    serializer.Serialize(chunker, false);
+
+                    while (chunker.NextChunk())
+                    {
+                        yield return chunker.GetBytes();
+                    }
+                }
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Cytedor.Common.DataContracts
+{
+    /// <summary>
+    /// Marks a type with the table name that holds its translations.
+    /// </summary>
+    public class TranslationAttribute : Attribute
+    {
+        public TranslationAttribute(string tableName)
+        {
+            TableName = tableName;
+        }
+
+        public string TableName { get; private set; }
+    }
+}

@@ -1,0 +1,78 @@
+using System.Runtime.Serialization;
+
+namespace Osprey.Common.DataContracts
+{
+    /// <summary>
+    /// Implicit values from Unknown 0; later members shift if one is inserted, so add only at the
+    /// end.
+    /// </summary>
+    [DataContract]
+    public enum MonitorParameterTypes
+    {
+        [EnumMember]
+        Unknown = 0,
+
+        [EnumMember]
+        Voltage,
+
+        [EnumMember]
+        Current,
+
+        [EnumMember]
+        Period,
+
+        [EnumMember]
+        Percentage,
+
+        [EnumMember]
+        Frequency,
+
+        [EnumMember]
+        RealPower,
+
+        [EnumMember]
+        ReactivePower,
+
+        [EnumMember]
+        ApparentPower,
+
+        [EnumMember]
+        Angle,
+
+        [EnumMember]
+        Unitless,
+
+        [EnumMember]
+        Flicker,
+
+        [EnumMember]
+        PowerFactor,
+
+        [EnumMember]
+        Temperature,
+
+        [EnumMember]
+        Energy,
+
+        [EnumMember]
+        Data,
+ 
+        [EnumMember]
+        ChargeCapacity,
+        [EnumMember]
+        Distance,
+        [EnumMember]
+        VoltAmpereHour,
+        [EnumMember]
+        VAReactiveHour,
+        [EnumMember]
+        Decibel,
+        [EnumMember]
+        DecibelMilliwatt,
+        [EnumMember]
+        Litre,
+
+        [EnumMember]
+        HertzPerSec
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace Cytedor.Common.DataContracts
+{
+    /// <summary>
+    /// Used to flag the translation source type
+    /// </summary>
+    public class TranslationAttribute: Attribute
+    {
+
+
+        /// <summary>
+        /// tableName names the source table used for translation.
+        /// </summary>
+        public TranslationAttribute(string tableName)
+        {
+            TableName = tableName;
+        }
+
+        public string TableName { get; private set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Osprey.Common.DataContracts
+{
+    public enum DNP3ServiceMode
+    {
+        TCPIP,
+        Serial
+    }
+}

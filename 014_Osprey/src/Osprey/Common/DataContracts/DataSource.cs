@@ -1,0 +1,8 @@
+namespace Osprey.Common.DataContracts
+{
+    public enum DataSource
+    {
+        Osprey,
+        Instrument
+    }
+}

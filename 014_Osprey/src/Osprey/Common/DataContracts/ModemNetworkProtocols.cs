@@ -1,0 +1,16 @@
+namespace Osprey.Common.DataContracts
+{
+    /// <summary>
+    /// Implicit values from 0 in the order listed.
+    /// </summary>
+    public enum ModemNetworkProtocols
+    {
+        Gsm,
+        GsmCompact,
+        Utran,
+        GsmEgprs,
+        UtranHsdpa,
+        UtranHsupa,
+        UtranHsdpaHsupa
+    }
+}

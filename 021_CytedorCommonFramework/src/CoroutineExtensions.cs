@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using Caliburn.Micro;
+using Telerik.Windows.Controls;
+
+namespace Cytedor.Common.Framework
+{
+    public static class CoroutineExtensions
+    {
+        /// <summary>
+        /// A null sequence is ignored, so nothing runs and the callback is never raised.
+        /// </summary>
+        public static void Run(this IEnumerable<IResult> actions, ActionExecutionContext context = null, EventHandler<ResultCompletionEventArgs> callback = null)
+        {
+            if (actions != null)
+                actions.GetEnumerator().Run(context, callback);
+        }
+
+        public static void Run(this IEnumerator<IResult> actions, ActionExecutionContext context = null, EventHandler<ResultCompletionEventArgs> callback = null)
+        {
+            if (actions == null)
+                return;
+
+            if (callback == null)
+                callback = (s, e) => { var error = e.Error; };
+
+            Coroutine.BeginExecute(actions, context, callback);
+        }
+
+        public static IResult Sequence(this IEnumerable<IResult> actions)
+        {
+            return actions.GetEnumerator().Sequence();
+        }
+
+        public static IResult Sequence(this IEnumerator<IResult> actions)
+        {
+            // Runs the results one after another; the enumerator is consumed, so the returned
+            // result can run only once.
+            return new SequentialResult(actions);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Cytedor.Light.Client.Features.Other;
+
+namespace Cytedor.Light.Client.Events
+{
+	/// <summary>
+	/// Carries which addressable type changed, for subscribers to this event.
+	/// </summary>
+	public class AddressableChangedEvent
+	{
+		public readonly AddressableType Addressable;
+
+		public AddressableChangedEvent(AddressableType addressable)
+		{
+			Addressable = addressable;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.Communication
+{
+    /// <summary>
+    /// Interaction logic for ManageRemoteEnvironmentVariablesView.xaml
+    /// </summary>
+    public partial class ManageRemoteEnvironmentVariablesView : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; the view model supplies all bindings and button actions.
+        /// </summary>
+        public ManageRemoteEnvironmentVariablesView()
+        {
+            InitializeComponent();
+        }
+    }
+}

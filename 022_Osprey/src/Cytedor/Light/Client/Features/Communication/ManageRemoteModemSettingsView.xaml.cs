@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.Communication
+{
+    public partial class ManageRemoteModemSettingsView : UserControl
+    {
+        /// <summary>
+        /// The Save and Cancel button names bind by convention to the view model's Save and Cancel
+        /// methods and CanSave.
+        /// </summary>
+        public ManageRemoteModemSettingsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

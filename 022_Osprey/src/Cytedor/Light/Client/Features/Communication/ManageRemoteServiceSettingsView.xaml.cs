@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace Cytedor.Light.Client.Features.Communication
+{
+	public partial class ManageRemoteServiceSettingsView : UserControl
+	{
+		/// <summary>
+		/// Code-behind only builds the XAML tree; all state and commands live in the matching view
+		/// model.
+		/// </summary>
+		public ManageRemoteServiceSettingsView()
+		{
+			// Required to initialize variables
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+{
+    public partial class RapidVoltageChangeView : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML.
+        /// </summary>
+        public RapidVoltageChangeView()
+        {
+            InitializeComponent();
+        }
+    }
+}

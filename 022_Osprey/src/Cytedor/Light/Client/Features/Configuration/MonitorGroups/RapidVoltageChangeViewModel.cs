@@ -1,0 +1,27 @@
+using Caliburn.Micro;
+using Cytedor.Common.DataContracts;
+using Cytedor.Common.Interfaces;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.Composition;
+using System.Linq.Expressions;
+using Cytedor.Light.Client.Framework.UI;
+using Cytedor.Light.Strings.Silverlight;
+
+namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+{
+    /// <summary>
+    /// Rapid voltage change setup shared across channels: upper limit, hysteresis and diagnostics.
+    /// </summary>
+    public class RapidVoltageChangeViewModel : ChannelIndependentSetupViewModel
+    {
+        #region Methods
+
+        protected override Fields GetSupportedFields()
+        {
+            // No lower limit field, so the lower threshold is not written here.
+            return Fields.UpperLimit | Fields.Hysteresis | Fields.Diagnostics;
+        }
+
+        #endregion
+    }
+}

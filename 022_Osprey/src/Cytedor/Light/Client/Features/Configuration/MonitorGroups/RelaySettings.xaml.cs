@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+{
+    public partial class RelaySettings : UserControl
+    {
+        /// <summary>
+        /// Creates the view's controls from its XAML.
+        /// </summary>
+        public RelaySettings()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+{
+    public partial class SignificantCurrentChangeView : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; the screen's behaviour is in its view model.
+        /// </summary>
+        public SignificantCurrentChangeView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Cytedor.Light.Client.Framework;
+
+namespace Cytedor.Light.Client.Features.EventViewer
+{
+    public partial class EventChronologyView : UserControl
+    {
+        /// <summary>
+        /// The view for EventChronologyViewModel. It has no logic of its own.
+        /// </summary>
+        public EventChronologyView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using Cytedor.Light.Client.Features.Graphs;
+
+
+namespace Cytedor.Light.Client.Features.EventViewer
+{
+    public partial class EventDetailViewerView : UserControl
+    {
+        /// <summary>
+        /// Fills the view from its XAML. Caliburn.Micro binds the ContentControl by name.
+        /// </summary>
+        public EventDetailViewerView()
+        {
+            InitializeComponent();
+        }
+    }
+}

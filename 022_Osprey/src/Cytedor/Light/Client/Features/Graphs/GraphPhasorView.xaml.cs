@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.Graphs
+{
+    public partial class GraphPhasorView : UserControl
+    {
+        /// <summary>
+        /// Only loads the markup. Caliburn fills the PhasorContent control from the view model
+        /// member of the same name.
+        /// </summary>
+        public GraphPhasorView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cytedor.Light.Client.Features.ManageData
+{
+	public partial class ElvolioExportDataView
+	{
+        public ElvolioExportDataView()
+		{
+        }
+	}
+}

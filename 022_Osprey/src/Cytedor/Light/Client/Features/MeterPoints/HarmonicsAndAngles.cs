@@ -1,0 +1,14 @@
+using Cytedor.Common.DataContracts.DataTables;
+
+namespace Cytedor.Light.Client.Features.MeterPoints
+{
+  /// <summary>
+  /// Pairs harmonics with their angles for one published item.
+  /// </summary>
+  public class HarmonicsAndAngles
+  {
+    public HarmonicsAngles Angles { get; set; }
+
+    public HarmonicsDataTransfer Harmonics { get; set; }
+  }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace Cytedor.Light.Client.Features.MeterPoints
+{
+    public partial class MeterPointDeleteInstrumentDataView : UserControl
+    {
+        /// <summary>
+        /// View for deleting instrument data; the criteria control and Delete button bind by name
+        /// to the view model.
+        /// </summary>
+        public MeterPointDeleteInstrumentDataView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using System.Windows;
+
+namespace Cytedor.Light.Client.Features.Meters
+{
+	public partial class MeterUpdateFirmwareView : UserControl
+	{
+		/// <summary>
+		/// Buttons are defined in XAML; no code-behind logic.
+		/// </summary>
+		public MeterUpdateFirmwareView()
+		{
+			// Required to initialize variables
+			InitializeComponent();
+		}
+	}
+}

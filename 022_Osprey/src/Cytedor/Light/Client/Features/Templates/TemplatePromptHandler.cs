@@ -1,0 +1,30 @@
+using Caliburn.Micro;
+using Cytedor.Common.Framework;
+using Cytedor.Light.Client.Assets.Resources;
+using System;
+
+namespace Cytedor.Light.Client.Features.Templates
+{
+    /// <summary>
+    /// Caliburn.Micro coroutine step that asks for a new name when a template is imported; the
+    /// coroutine resumes only once Completed is raised.
+    /// </summary>
+    public class TemplatePromptHandler : IResult
+    {
+        public string CurrentTemplateName { get; set; }
+        public string NewTemplateName { get; set; }
+
+        public void Execute(ActionExecutionContext context)
+        {
+            // Default answer is the current name with " - Copy" appended, e.g. "Daily" becomes
+            // "Daily - Copy".
+            TelerikWindowManager.Prompt(ApplicationStrings.Template_ImportPrompt_Header, string.Format(ApplicationStrings.Template_ImportPrompt_Content, CurrentTemplateName), string.Format("{0} - Copy", CurrentTemplateName), (result) =>
+            {
+                NewTemplateName = result;
+                Completed(this, new ResultCompletionEventArgs());
+            });
+        }
+
+        public event EventHandler<ResultCompletionEventArgs> Completed;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using Osprey.Light.Reports.Interfaces;
+
+namespace Osprey.Light.Reports.Sources
+{
+    /// <summary>
+    /// Total power factor chart row. A null value means there is no reading at that timestamp.
+    /// </summary>
+    public class PowerFactorSource : ISource
+    {
+        #region Properties
+        public string Type { get; set; }
+        public int? Series { get; set; }
+        public DateTime Timestamp { get; set; }
+        public decimal? P_FACTOR_TOTAL { get; set; }
+        #endregion
+    }
+}

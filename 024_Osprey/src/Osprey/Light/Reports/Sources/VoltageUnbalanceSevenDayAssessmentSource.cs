@@ -1,0 +1,22 @@
+using System;
+using Osprey.Light.Reports.Interfaces;
+
+namespace Osprey.Light.Reports.Sources
+{
+    /// <summary>
+    /// Daily row of the seven-day voltage unbalance assessment. Every figure may be null when that
+    /// day has no data.
+    /// </summary>
+    public class VoltageUnbalanceSevenDayAssessmentSource
+    {
+        #region Properties
+        public string Type { get; set; }
+        public DateTime AssessmentDateLocal { get; set; }
+        public decimal? VUnbalance_MAX { get; set; }
+        public decimal? VUnbalance_95 { get; set; }
+        public decimal? VUnbalance_AVG { get; set; }
+        public decimal? VUnbalance_95_COMP { get; set; }
+        public decimal? MissingDataAvailability { get; set; }
+        #endregion
+    }
+}

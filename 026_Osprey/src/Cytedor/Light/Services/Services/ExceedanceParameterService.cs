@@ -1,0 +1,25 @@
+namespace Cytedor.Light.Services.Services
+{
+    using System.Collections.Generic;
+    using System.ComponentModel.Composition;
+    using Cytedor.Common.DataContracts;
+    using Cytedor.Common.Interfaces.DataAccess;
+
+    /// <summary>
+    /// Shared creation means MEF hands every importer the same instance, so this service must not
+    /// hold per-call state.
+    /// </summary>
+    [Export(typeof(ExceedanceParameterService))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class ExceedanceParameterService
+    {
+        [Import(typeof(IExceedanceParametersDal))]
+        public IExceedanceParametersDal ExceedanceParametersDal { get; set; }
+
+        public List<ExceedanceParameters> GetExceedanceParameters()
+        {
+            // The result comes straight from the DAL without filtering or copying.
+            return ExceedanceParametersDal.GetExceedanceParameters();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace Osprey.Light.Client.Converters
+{
+    public class VariableFloatValueConverter : IValueConverter
+    {
+        /// <summary>
+        /// Subtracts the numeric converter parameter from the bound value; either side that is null
+        /// or fails to parse counts as 0.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            double subtractValue = 0;
+            double originalValue = 0;
+            if (parameter != null)
+            {
+                // Parsed with the current culture, not the binding culture, so "0.5" may read
+                // differently by locale.
+                double.TryParse(parameter.ToString(), out subtractValue);
+            }
+            if (value != null)
+            {
+                double.TryParse(value.ToString(), out originalValue);
+            }
+            return originalValue - subtractValue;
+        }
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }        
+    }
+}

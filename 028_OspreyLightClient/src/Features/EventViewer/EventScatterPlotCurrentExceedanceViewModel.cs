@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Interactivity;
+using Caliburn.Micro;
+using Osprey.Common.ClientServices.Interfaces;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Log.Silverlight;
+using Osprey.Common.WCF.EventProxy;
+using Osprey.Light.Client.Infrastructure.Events;
+using Osprey.Light.Client.Infrastructure.Resources;
+using Osprey.Light.Client.Views;
+using ApplicationStrings = Osprey.Light.Client.Assets.Resources.ApplicationStrings;
+using Area = Visiblox.Charts.Area;
+using Color = System.Windows.Media.Color;
+using LineSeries = Visiblox.Charts.LineSeries;
+using ScatterSeries = Visiblox.Charts.ScatterSeries;
+
+namespace Osprey.Light.Client.Features.EventViewer
+{
+    /// <summary>
+    /// Scatter points for current exceedance events: X is duration, Y is Maximum1.
+    /// </summary>
+    public class EventScatterPlotCurrentExceedanceViewModel : PropertyChangedBase
+    {
+        public EventScatterPlotCurrentExceedanceViewModel(IList<ClassifiedEventViewModel> classifiedEvents)
+        {
+            try
+            {
+                // Every event must have Duration and Maximum1 set; one missing value throws, the
+                // whole list is lost and ItemsSource stays null. An empty input gives an empty
+                // list.
+                ItemsSource = classifiedEvents.Select(e => Tuple.Create(e.Value.Duration.Value, e.Value.Maximum1.Value)).ToList();
+            }
+            catch (Exception exception)
+            {
+                ShowErrorWindow(exception);
+            }
+        }
+
+        public IList<Tuple<double, double>> ItemsSource { get; private set; }
+
+        public void ShowMessage(string message)
+        {
+        }
+
+        /// <summary>
+        /// Logs the error carried by a failed async completion and shows it modally; e.Error must
+        /// be non-null.
+        /// </summary>
+        public void ShowErrorWindow(AsyncCompletedEventArgs e)
+        {
+            // Log the error
+            Logger.Log(LogLevel.Error, e.Error.Message);
+            new ErrorWindow(e.Error).ShowDialog();
+        }
+
+        /// <summary>
+        /// Logs the exception with its stack and blocks on a modal error window.
+        /// </summary>
+        public void ShowErrorWindow(Exception e)
+        {
+            // Log the error
+            Logger.Log(e, LogLevel.Error, e.Message);
+            new ErrorWindow(e).ShowDialog();
+        }
+    }
+}

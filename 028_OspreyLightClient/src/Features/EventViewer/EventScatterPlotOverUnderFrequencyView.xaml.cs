@@ -1,0 +1,13 @@
+using System.Windows.Controls; 
+
+namespace Osprey.Light.Client.Features.EventViewer
+{
+    public partial class EventScatterPlotOverUnderFrequencyView : UserControl
+    {
+        public EventScatterPlotOverUnderFrequencyView()
+        {
+            // InitializeComponent builds the empty LayoutRoot grid; without it nothing renders.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Osprey.Light.Client.Features.MeterPoints
+{
+	using System.Windows.Controls;
+
+	public partial class MeterPointDeleteInstrumentDataView : UserControl
+	{
+		/// <summary>
+		/// Loads the XAML markup; without this call the control renders no content.
+		/// </summary>
+		public MeterPointDeleteInstrumentDataView()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

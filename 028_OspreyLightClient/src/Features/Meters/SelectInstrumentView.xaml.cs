@@ -1,0 +1,21 @@
+using Osprey.Light.Client.Framework.Services;
+using Osprey.Light.Client.Framework.Services.Serialization;
+using Osprey.Common.DataContracts.SystemConfiguration.Response;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Osprey.Light.Client.Features.Meters
+{
+    public partial class SelectInstrumentView : UserControl
+    {
+        /// <summary>
+        /// Keep this view free of logic. Caliburn.Micro pairs it with its view model by name and
+        /// binds the named controls, MeterList, Select and Cancel, to view model members of the
+        /// same names.
+        /// </summary>
+        public SelectInstrumentView()
+        {
+            InitializeComponent();
+        }
+    }
+}

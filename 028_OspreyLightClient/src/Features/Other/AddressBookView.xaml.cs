@@ -1,0 +1,16 @@
+using Telerik.Windows.Controls;
+
+namespace Osprey.Light.Client.Features.Other
+{
+    public partial class AddressBookView
+    {
+        /// <summary>
+        /// Caliburn.Micro binds the Name, Description, Apply and Revert elements by their x:Name
+        /// values.
+        /// </summary>
+        public AddressBookView()
+        {
+            InitializeComponent();
+        }
+    }        
+}
