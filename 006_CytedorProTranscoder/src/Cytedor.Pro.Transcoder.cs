@@ -5,11 +5,11 @@ using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.ServiceProcess;
 using System.Threading;
-using Cytedor.Common;
-using Cytedor.Common.DataContracts;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
 // ReSharper disable BuiltInTypeReferenceStyle
 
-namespace Cytedor.Pro.Transcoder
+namespace Osprey.Pro.Transcoder
 {
     public class Transcoder : ServiceBase
     {

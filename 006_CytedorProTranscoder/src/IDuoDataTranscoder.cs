@@ -1,6 +1,6 @@
 using System.Net.Sockets;
 
-namespace Cytedor.Pro.Transcoder
+namespace Osprey.Pro.Transcoder
 {
     interface IDuoDataTranscoder
     {

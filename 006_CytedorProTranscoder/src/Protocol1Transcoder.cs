@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 
-namespace Cytedor.Pro.Transcoder
+namespace Osprey.Pro.Transcoder
 {
     class Protocol1Transcoder : IDuoDataTranscoder
     {

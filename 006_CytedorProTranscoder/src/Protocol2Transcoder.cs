@@ -2,10 +2,10 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using Newtonsoft.Json;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.DataTables;
 
-namespace Cytedor.Pro.Transcoder
+namespace Osprey.Pro.Transcoder
 {
     class Protocol2Transcoder : IDuoDataTranscoder
     {

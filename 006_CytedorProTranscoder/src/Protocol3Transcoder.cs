@@ -1,7 +1,7 @@
 using System;
 using System.Net.Sockets;
 
-namespace Cytedor.Pro.Transcoder
+namespace Osprey.Pro.Transcoder
 {
     class Protocol3Transcoder : IDuoDataTranscoder
     {

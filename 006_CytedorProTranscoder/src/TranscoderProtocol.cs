@@ -7,11 +7,11 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.DataTables;
-using Cytedor.Common.Interfaces.Services;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.Interfaces.Services;
 
-namespace Cytedor.Pro.Transcoder
+namespace Osprey.Pro.Transcoder
 {
     static class TranscoderProtocol
     {

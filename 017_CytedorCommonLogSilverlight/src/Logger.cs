@@ -1,12 +1,12 @@
-namespace Cytedor.Common.Log.Silverlight
+namespace Osprey.Common.Log.Silverlight
 {
     using System.Collections.Generic;
     using System.ComponentModel;
     using Caliburn.Micro;
-    using DataContracts = Cytedor.Common.DataContracts;
-    using DataContractsFramework = Cytedor.Common.DataContracts.Framework;
-    using Cytedor.Common.Framework;
-    using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
+    using DataContracts = Osprey.Common.DataContracts;
+    using DataContractsFramework = Osprey.Common.DataContracts.Framework;
+    using Osprey.Common.Framework;
+    using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
     using System;
     using System.ServiceModel;
 
@@ -49,7 +49,7 @@ namespace Cytedor.Common.Log.Silverlight
 
                 // The encoded exception travels separately, so the full detail survives the
                 // trimmed message.
-                Coroutine.BeginExecute(LogMessage((DataContractsFramework.LogLevelEnum)level, DataContracts.CytedorExceptionManager.EncodeException(e), message, new List<object>(args)).GetEnumerator());
+                Coroutine.BeginExecute(LogMessage((DataContractsFramework.LogLevelEnum)level, DataContracts.OspreyExceptionManager.EncodeException(e), message, new List<object>(args)).GetEnumerator());
             }
         }
 

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     /// <summary>
     /// Generic args that carry a typed result; a result can only be set through the success

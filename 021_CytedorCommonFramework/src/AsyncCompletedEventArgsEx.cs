@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows;
 using Caliburn.Micro;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     public static class AsyncCompletedEventArgsEx
     {

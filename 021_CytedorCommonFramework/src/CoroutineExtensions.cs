@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     public static class CoroutineExtensions
     {

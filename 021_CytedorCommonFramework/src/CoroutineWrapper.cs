@@ -1,7 +1,7 @@
 using System;
 using Caliburn.Micro;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     /// <summary>
     /// Adapts an arbitrary action to IResult; the work must call DoCompleted itself or the

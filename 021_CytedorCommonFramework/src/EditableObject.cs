@@ -4,11 +4,11 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Reflection;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Interfaces.Framework;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Interfaces.Framework;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     /// <summary>
     /// An <see cref="IEditableObject"/> implementation that handles change notification and transactional support.

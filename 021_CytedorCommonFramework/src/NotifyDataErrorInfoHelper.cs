@@ -5,9 +5,9 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Linq.Expressions;
 using Caliburn.Micro;
-using Cytedor.Common.Interfaces.Framework;
+using Osprey.Common.Interfaces.Framework;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     /// <summary>
     /// Exposes INotifyDataErrorInfo helper methods.

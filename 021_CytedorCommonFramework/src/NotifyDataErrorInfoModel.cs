@@ -5,12 +5,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Linq.Expressions;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Interfaces.Framework;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Interfaces.Framework;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     /// <summary>
     /// Base model that provides INotifyDataErrorInfo functionality.

@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using Caliburn.Micro;
-using Cytedor.Common.Services.Services.Framework;
-using S=Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
+using Osprey.Common.Services.Services.Framework;
+using S=Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
 
-namespace Cytedor.Common.Framework
+namespace Osprey.Common.Framework
 {
     /// <summary>
     /// Builds coroutine steps that read and write server environment variables through the config
@@ -18,7 +18,7 @@ namespace Cytedor.Common.Framework
         /// </summary>
         public static IResult GetEnvironmentVariable<T>(string variableName, T defaultValue, Action<T> setter, Func<AsyncCompletedEventArgs, bool> checkError)
         {
-            return new WebServiceResult<S.CytedorConfigServiceClient, S.GetEnvironmentVariableCompletedEventArgs>
+            return new WebServiceResult<S.OspreyConfigServiceClient, S.GetEnvironmentVariableCompletedEventArgs>
             (
                 s => s.GetEnvironmentVariableAsync(variableName, defaultValue), 
                 e =>
@@ -35,7 +35,7 @@ namespace Cytedor.Common.Framework
 
         public static IResult SetEnvironmentVariable(string variableName, object value, Action<AsyncCompletedEventArgs> checkError)
         {            
-            return new WebServiceResult<S.CytedorConfigServiceClient, AsyncCompletedEventArgs>
+            return new WebServiceResult<S.OspreyConfigServiceClient, AsyncCompletedEventArgs>
             (
                 s => s.SetEnvironmentVariableAsync(variableName, value),
                 e => checkError(e)

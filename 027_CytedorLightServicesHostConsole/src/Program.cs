@@ -1,16 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
 using NLog.Config;
-using Cytedor.Common;
-using Cytedor.Common.Control;
-using Cytedor.Common.Framework;
-using Cytedor.Light.Services.Services;
+using Osprey.Common;
+using Osprey.Common.Control;
+using Osprey.Common.Framework;
+using Osprey.Light.Services.Services;
 
-namespace Cytedor.Light.Services.Host.Console
+namespace Osprey.Light.Services.Host.Console
 {
     class Program
     {
-        private static CytedorLightServiceHost host;
+        private static OspreyLightServiceHost host;
 
         // Kept in a field so the garbage collector does not collect the delegate
         // while native code still holds it.
@@ -53,13 +53,13 @@ namespace Cytedor.Light.Services.Host.Console
         {
             ctrlHandler = ConsoleCtrlCheck;
             SetConsoleCtrlHandler(ctrlHandler, true);
-            CytedorApplications.StartFirebird();
+            OspreyApplications.StartFirebird();
             // The "utc_date" renderer is registered before the log factory is set, so layouts that
             // use it can resolve it.
             ConfigurationItemFactory.Default.LayoutRenderers.RegisterDefinition("utc_date", typeof(UtcDateRenderer));
-            CytedorLogManager.SetLogFactory(new CytedorLightLogFactory());
+            OspreyLogManager.SetLogFactory(new OspreyLightLogFactory());
             // The database is started before the host is created.
-            host = new CytedorLightServiceHost();
+            host = new OspreyLightServiceHost();
             host.WaitForKeyPress();
             host.Stop();
             // Exit ends the process even if foreground threads are still running.

@@ -8,9 +8,9 @@ namespace GaldeRio.Codec
     /// <summary>
     /// Reads the device calibration block from a read response packet.
     /// </summary>
-    public static class AldaraGraphCalibrationCodec
+    public static class VectoGraphCalibrationCodec
     {
-        public static AldaraGraphCalibration DecodeReadResponsePayload(AldaraProvoPacket packet)
+        public static VectoGraphCalibration DecodeReadResponsePayload(VectoProvoPacket packet)
         {
             if (packet == null)
             {
@@ -23,7 +23,7 @@ namespace GaldeRio.Codec
 
             try
             {
-                AldaraGraphCalibration calibration = new AldaraGraphCalibration();
+                VectoGraphCalibration calibration = new VectoGraphCalibration();
 
                 calibration.CalibrationIsValid = packet.Reader.ReadBoolean();
 
@@ -71,7 +71,7 @@ namespace GaldeRio.Codec
             }
             catch (EndOfStreamException e)
             {
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", e);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", e);
             }
         }
     }

@@ -9,12 +9,12 @@ namespace GaldeRio.Codec
 {
     /// <summary>
     /// Translates each virtual recorder section between its fixed-layout binary payload and
-    /// AldaraGraphConfiguration. Voltage thresholds are held as percentages of
+    /// VectoGraphConfiguration. Voltage thresholds are held as percentages of
     /// SecondaryDeclaredVoltage, so decoding every section except System and Trend depends on
     /// values the System section sets. Encoders write fields in the same order the matching decoder
     /// reads them.
     /// </summary>
-    public static class AldaraGraphConfigurationCodec
+    public static class VectoGraphConfigurationCodec
     {
         /// <summary>
         /// Square root of two, used to convert between RMS and peak voltage. A sinusoid of 230 V
@@ -22,12 +22,12 @@ namespace GaldeRio.Codec
         /// </summary>
         private const double Sqrt2 = 1.41421356237309504880168872420969807856967187537694;
 
-        public static byte[] EncodeReadRequestPayload(AldaraGraphVirtualRecorder vr)
+        public static byte[] EncodeReadRequestPayload(VectoGraphVirtualRecorder vr)
         {
             return new[] { (byte)vr };
         }
 
-        public static void DecodeReadResponsePayload(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        public static void DecodeReadResponsePayload(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             if (packet == null)
             {
@@ -46,25 +46,25 @@ namespace GaldeRio.Codec
             // section decoder compares its id the same way, so both sides agree on byte values of
             // 128 and above.
             int vrId = (sbyte)packet.Payload[0];
-            AldaraGraphVirtualRecorder vr = (AldaraGraphVirtualRecorder)vrId;
+            VectoGraphVirtualRecorder vr = (VectoGraphVirtualRecorder)vrId;
             switch (vr)
             {
-                case AldaraGraphVirtualRecorder.System:
+                case VectoGraphVirtualRecorder.System:
                     DecodeReadResponsePayload_System(packet, calibration, configuration);
                     break;
-                case AldaraGraphVirtualRecorder.DipSurge:
+                case VectoGraphVirtualRecorder.DipSurge:
                     DecodeReadResponsePayload_DipSurge(packet, calibration, configuration);
                     break;
-                case AldaraGraphVirtualRecorder.Phasor:
+                case VectoGraphVirtualRecorder.Phasor:
                     DecodeReadResponsePayload_Phasor(packet, calibration, configuration);
                     break;
-                case AldaraGraphVirtualRecorder.Impulse:
+                case VectoGraphVirtualRecorder.Impulse:
                     DecodeReadResponsePayload_Impulse(packet, calibration, configuration);
                     break;
-                case AldaraGraphVirtualRecorder.Trend:
+                case VectoGraphVirtualRecorder.Trend:
                     DecodeReadResponsePayload_Trend(packet, calibration, configuration);
                     break;
-                case AldaraGraphVirtualRecorder.Relay:
+                case VectoGraphVirtualRecorder.Relay:
                     DecodeReadResponsePayload_Relay(packet, calibration, configuration);
                     break;
                 default:
@@ -74,7 +74,7 @@ namespace GaldeRio.Codec
             }
         }
 
-        public static byte[] EncodeWriteRequestPayload(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration, AldaraGraphVirtualRecorder vr)
+        public static byte[] EncodeWriteRequestPayload(VectoGraphCalibration calibration, VectoGraphConfiguration configuration, VectoGraphVirtualRecorder vr)
         {
             if (calibration == null)
             {
@@ -86,17 +86,17 @@ namespace GaldeRio.Codec
             }
             switch (vr)
             {
-                case AldaraGraphVirtualRecorder.System:
+                case VectoGraphVirtualRecorder.System:
                     return EncodeWriteRequestPayload_System(calibration, configuration);
-                case AldaraGraphVirtualRecorder.DipSurge:
+                case VectoGraphVirtualRecorder.DipSurge:
                     return EncodeWriteRequestPayload_DipSurge(calibration, configuration);
-                case AldaraGraphVirtualRecorder.Phasor:
+                case VectoGraphVirtualRecorder.Phasor:
                     return EncodeWriteRequestPayload_Phasor(calibration, configuration);
-                case AldaraGraphVirtualRecorder.Impulse:
+                case VectoGraphVirtualRecorder.Impulse:
                     return EncodeWriteRequestPayload_Impulse(calibration, configuration);
-                case AldaraGraphVirtualRecorder.Trend:
+                case VectoGraphVirtualRecorder.Trend:
                     return EncodeWriteRequestPayload_Trend(calibration, configuration);
-                case AldaraGraphVirtualRecorder.Relay:
+                case VectoGraphVirtualRecorder.Relay:
                     return EncodeWriteRequestPayload_Relay(calibration, configuration);
                 default:
                     throw new NotImplementedException(vr.ToString());
@@ -114,7 +114,7 @@ namespace GaldeRio.Codec
             return 100 * voltage / secondaryDeclaredVoltage;
         }
 
-        private static double DeviationFromSecondaryDeclaredVoltage(AldaraGraphCalibration calibration, double secondaryDeclaredVoltage, Channel channel, int adcVoltage)
+        private static double DeviationFromSecondaryDeclaredVoltage(VectoGraphCalibration calibration, double secondaryDeclaredVoltage, Channel channel, int adcVoltage)
         {
             return DeviationFromSecondaryDeclaredVoltage(secondaryDeclaredVoltage, calibration.AdcToVoltage(channel, adcVoltage));
         }
@@ -129,21 +129,21 @@ namespace GaldeRio.Codec
             return peakVoltage / Sqrt2;
         }
 
-        private static int PercentageOfSecondaryDeclaredVoltageToAdc(AldaraGraphCalibration calibration, double secondaryDeclaredVoltage, Channel channel, double percentage)
+        private static int PercentageOfSecondaryDeclaredVoltageToAdc(VectoGraphCalibration calibration, double secondaryDeclaredVoltage, Channel channel, double percentage)
         {
             return calibration.VoltageToAdc(channel, secondaryDeclaredVoltage * percentage / 100);
         }
 
-        private static void DecodeReadResponsePayload_System(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static void DecodeReadResponsePayload_System(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             packet.ValidatePayloadMinLength(89);
             try
             {
-                int expectedVR = (int)AldaraGraphVirtualRecorder.System;
+                int expectedVR = (int)VectoGraphVirtualRecorder.System;
                 int vrId = (sbyte)packet.Reader.ReadByte();
                 if (expectedVR != vrId)
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
                 }
                 if (packet.Reader.ReadBoolean())
                 {
@@ -170,7 +170,7 @@ namespace GaldeRio.Codec
                 }
                 else
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Expected frequency in 50 or 60 Hertz, but {frequency} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Expected frequency in 50 or 60 Hertz, but {frequency} was received.");
                 }
                 int trendPeriod = packet.Reader.ReadInt32();
                 // The period is sent as whole seconds. The encoder truncates any fraction.
@@ -224,23 +224,23 @@ namespace GaldeRio.Codec
                 // negated so both sides count as positive. With upper thresholds at +10 % and
                 // lower at -10 % on all three channels, the result is (30 + 30) / 6 = 10.
                 configuration.TrendDiscardPctDeclaredVoltage = (-discardLowerThreshold - discardLowerThreshold2 - discardLowerThreshold3 + discardUpperThreshold + discardUpperThreshold2 + discardUpperThreshold3) / 6;
-                configuration.SetVirtualRecorderConfiguration((AldaraGraphVirtualRecorder)vrId);
+                configuration.SetVirtualRecorderConfiguration((VectoGraphVirtualRecorder)vrId);
             }
             catch (EndOfStreamException ex)
             {
                 // A short stream surfaces as the protocol's invalid-payload error instead of an
                 // I/O error. Every section decoder does the same.
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", ex);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", ex);
             }
         }
 
-        private static byte[] EncodeWriteRequestPayload_System(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static byte[] EncodeWriteRequestPayload_System(VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             // The payload is a fixed 89-byte buffer. Any bytes the writer does not reach stay
             // zero.
             byte[] arrResult = new byte[89];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
-            writer.WriteByte((byte)AldaraGraphVirtualRecorder.System);
+            writer.WriteByte((byte)VectoGraphVirtualRecorder.System);
             writer.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.SinglePhaseSftConnected);
             writer.WriteBoolean(configuration.CyclicDataBuffer);
             // The single-phase flag is always written as false, and all three channels are always
@@ -290,20 +290,20 @@ namespace GaldeRio.Codec
             return arrResult;
         }
 
-        private static void DecodeReadResponsePayload_DipSurge(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static void DecodeReadResponsePayload_DipSurge(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             packet.ValidatePayloadMinLength(59);
             try
             {
-                int expectedVR = (int)AldaraGraphVirtualRecorder.DipSurge;
+                int expectedVR = (int)VectoGraphVirtualRecorder.DipSurge;
                 int vrId = (sbyte)packet.Reader.ReadByte();
                 if (expectedVR != vrId)
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
                 }
                 // This section is expressed relative to the declared voltage and frequency, so the
                 // System section must already have been decoded.
-                configuration.CheckConfigurationType(AldaraGraphVirtualRecorder.System, (AldaraGraphVirtualRecorder)vrId);
+                configuration.CheckConfigurationType(VectoGraphVirtualRecorder.System, (VectoGraphVirtualRecorder)vrId);
                 configuration.DipSurgeMovingThreshold = packet.Reader.ReadBoolean();
                 configuration.DipSurgeProfilesEnabled = packet.Reader.ReadBoolean();
                 int profileDurationHalfCycles = packet.Reader.ReadInt32();
@@ -338,19 +338,19 @@ namespace GaldeRio.Codec
                 configuration.DipSurgeMovingThresholdMaxPctDeclaredVoltage =
                     (PercentageOfSecondaryDeclaredVoltage(configuration.SecondaryDeclaredVoltage, movingThresholdMeanVoltage) - 100 +
                         100 - PercentageOfSecondaryDeclaredVoltage(configuration.SecondaryDeclaredVoltage, movingThresholdMeanVoltage2)) / 2;
-                configuration.SetVirtualRecorderConfiguration((AldaraGraphVirtualRecorder)vrId);
+                configuration.SetVirtualRecorderConfiguration((VectoGraphVirtualRecorder)vrId);
             }
             catch (EndOfStreamException ex)
             {
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", ex);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", ex);
             }
         }
 
-        private static byte[] EncodeWriteRequestPayload_DipSurge(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static byte[] EncodeWriteRequestPayload_DipSurge(VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             byte[] arrResult = new byte[89];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
-            writer.WriteByte((byte)AldaraGraphVirtualRecorder.DipSurge);
+            writer.WriteByte((byte)VectoGraphVirtualRecorder.DipSurge);
             writer.WriteBoolean(configuration.DipSurgeMovingThreshold);
             writer.WriteBoolean(configuration.DipSurgeProfilesEnabled);
             // Half cycles per second, which is 100 at 50 Hz. A profile of 1.2 s becomes 120 half
@@ -385,18 +385,18 @@ namespace GaldeRio.Codec
             return arrResult;
         }
 
-        private static void DecodeReadResponsePayload_Phasor(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static void DecodeReadResponsePayload_Phasor(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             packet.ValidatePayloadMinLength(50);
             try
             {
-                int expectedVR = (int)AldaraGraphVirtualRecorder.Phasor;
+                int expectedVR = (int)VectoGraphVirtualRecorder.Phasor;
                 int vrId = (sbyte)packet.Reader.ReadByte();
                 if (expectedVR != vrId)
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
                 }
-                configuration.CheckConfigurationType(AldaraGraphVirtualRecorder.System, (AldaraGraphVirtualRecorder)vrId);
+                configuration.CheckConfigurationType(VectoGraphVirtualRecorder.System, (VectoGraphVirtualRecorder)vrId);
                 configuration.PhasorProfilesEnabled = packet.Reader.ReadBoolean();
                 int profileDurationHalfCycles = packet.Reader.ReadInt32();
                 double halfCyclePerSecond = 1000.0 / (2 * (int)configuration.Frequency);
@@ -420,19 +420,19 @@ namespace GaldeRio.Codec
                 // Angles travel in tenths of a degree per channel. Dividing the sum by 30 gives
                 // their mean in degrees, so 50, 50 and 50 give 5.0.
                 configuration.PhasorAngleThreshold = (angle1 + angle2 + angle3) / 30d;
-                configuration.SetVirtualRecorderConfiguration((AldaraGraphVirtualRecorder)vrId);
+                configuration.SetVirtualRecorderConfiguration((VectoGraphVirtualRecorder)vrId);
             }
             catch (EndOfStreamException ex)
             {
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", ex);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", ex);
             }
         }
 
-        private static byte[] EncodeWriteRequestPayload_Phasor(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static byte[] EncodeWriteRequestPayload_Phasor(VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             byte[] arrResult = new byte[50];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
-            writer.WriteByte((byte)AldaraGraphVirtualRecorder.Phasor);
+            writer.WriteByte((byte)VectoGraphVirtualRecorder.Phasor);
             writer.WriteBoolean(configuration.PhasorProfilesEnabled);
             double halfCyclesInSeconds = 2 * (int)configuration.Frequency;
             var profileDurationHalfCycles = (int)(configuration.PhasorProfileDuration.TotalSeconds * halfCyclesInSeconds);
@@ -458,18 +458,18 @@ namespace GaldeRio.Codec
             return arrResult;
         }
 
-        private static void DecodeReadResponsePayload_Impulse(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static void DecodeReadResponsePayload_Impulse(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             packet.ValidatePayloadMinLength(13);
             try
             {
-                int expectedVR = (int)AldaraGraphVirtualRecorder.Impulse;
+                int expectedVR = (int)VectoGraphVirtualRecorder.Impulse;
                 int vrId = (sbyte)packet.Reader.ReadByte();
                 if (expectedVR != vrId)
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
                 }
-                configuration.CheckConfigurationType(AldaraGraphVirtualRecorder.System, (AldaraGraphVirtualRecorder)vrId);
+                configuration.CheckConfigurationType(VectoGraphVirtualRecorder.System, (VectoGraphVirtualRecorder)vrId);
                 int threshold1 = packet.Reader.ReadInt32();
                 int threshold2 = packet.Reader.ReadInt32();
                 int threshold3 = packet.Reader.ReadInt32();
@@ -477,19 +477,19 @@ namespace GaldeRio.Codec
                 // expressed as a multiple of the declared voltage.
                 double rmsVoltage = PeakToRmsVoltage(calibration.ImpulsesToVoltageAverage(threshold1, threshold2, threshold3));
                 configuration.ImpulseThresholdMultiplierForDeclaredVoltage = rmsVoltage / configuration.SecondaryDeclaredVoltage;
-                configuration.SetVirtualRecorderConfiguration((AldaraGraphVirtualRecorder)vrId);
+                configuration.SetVirtualRecorderConfiguration((VectoGraphVirtualRecorder)vrId);
             }
             catch (EndOfStreamException ex)
             {
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", ex);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", ex);
             }
         }
 
-        private static byte[] EncodeWriteRequestPayload_Impulse(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static byte[] EncodeWriteRequestPayload_Impulse(VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             byte[] arrResult = new byte[13];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
-            writer.WriteByte((byte)AldaraGraphVirtualRecorder.Impulse);
+            writer.WriteByte((byte)VectoGraphVirtualRecorder.Impulse);
             for (int i = 0; i < 3; i++)
             {
                 // The multiplier times the declared voltage gives an RMS voltage, which is
@@ -501,35 +501,35 @@ namespace GaldeRio.Codec
             return arrResult;
         }
 
-        private static void DecodeReadResponsePayload_Trend(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static void DecodeReadResponsePayload_Trend(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             packet.ValidatePayloadMinLength(6);
             try
             {
-                int expectedVR = (int)AldaraGraphVirtualRecorder.Trend;
+                int expectedVR = (int)VectoGraphVirtualRecorder.Trend;
                 int vrId = (sbyte)packet.Reader.ReadByte();
                 if (expectedVR != vrId)
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
                 }
                 configuration.TrendRmsEnabled = packet.Reader.ReadBoolean();
                 configuration.TrendPhasorsEnabled = packet.Reader.ReadBoolean();
                 configuration.TrendHarmonicsEnabled = packet.Reader.ReadBoolean();
                 configuration.TrendThdEnabled = packet.Reader.ReadBoolean();
                 configuration.TrendUnbalanceEnabled = packet.Reader.ReadBoolean();
-                configuration.SetVirtualRecorderConfiguration((AldaraGraphVirtualRecorder)vrId);
+                configuration.SetVirtualRecorderConfiguration((VectoGraphVirtualRecorder)vrId);
             }
             catch (EndOfStreamException ex)
             {
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", ex);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", ex);
             }
         }
 
-        private static byte[] EncodeWriteRequestPayload_Trend(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static byte[] EncodeWriteRequestPayload_Trend(VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             byte[] arrResult = new byte[6];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
-            writer.WriteByte((byte)AldaraGraphVirtualRecorder.Trend);
+            writer.WriteByte((byte)VectoGraphVirtualRecorder.Trend);
             writer.WriteBoolean(configuration.TrendRmsEnabled);
             writer.WriteBoolean(configuration.TrendPhasorsEnabled);
             writer.WriteBoolean(configuration.TrendHarmonicsEnabled);
@@ -538,20 +538,20 @@ namespace GaldeRio.Codec
             return arrResult;
         }
 
-        private static void DecodeReadResponsePayload_Relay(AldaraProvoPacket packet, AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static void DecodeReadResponsePayload_Relay(VectoProvoPacket packet, VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             packet.ValidatePayloadMinLength(27);
             try
             {
-                int expectedVR = (int)AldaraGraphVirtualRecorder.Relay;
+                int expectedVR = (int)VectoGraphVirtualRecorder.Relay;
                 int vrId = (sbyte)packet.Reader.ReadByte();
                 if (expectedVR != vrId)
                 {
-                    throw new AldaraProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
+                    throw new VectoProvoInvalidPayloadException($"Virtual recorder id {expectedVR} was expected but id {vrId} was received.");
                 }
-                configuration.CheckConfigurationType(AldaraGraphVirtualRecorder.System, (AldaraGraphVirtualRecorder)vrId);
+                configuration.CheckConfigurationType(VectoGraphVirtualRecorder.System, (VectoGraphVirtualRecorder)vrId);
                 // Relay decoding relies on the slot check above as well as the System section.
-                configuration.CheckVRSlotsRead(AldaraGraphVirtualRecorder.Relay);
+                configuration.CheckVRSlotsRead(VectoGraphVirtualRecorder.Relay);
                 for (int i = 0; i < 2; i++)
                 {
                     // Event toggles are forced to false when RelaysEnabled is off. RelaysEnabled
@@ -583,20 +583,20 @@ namespace GaldeRio.Codec
                         configuration.Relays[i].RegulationUpperThresholdPctDeclaredVoltage = upperAbsolute / configuration.SecondaryDeclaredVoltage * 100;
                     }
                 }
-                configuration.SetVirtualRecorderConfiguration((AldaraGraphVirtualRecorder)vrId);
+                configuration.SetVirtualRecorderConfiguration((VectoGraphVirtualRecorder)vrId);
             }
             catch (EndOfStreamException ex)
             {
-                throw new AldaraProvoInvalidPayloadException("Not enough bytes in payload", ex);
+                throw new VectoProvoInvalidPayloadException("Not enough bytes in payload", ex);
             }
         }
 
-        private static byte[] EncodeWriteRequestPayload_Relay(AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        private static byte[] EncodeWriteRequestPayload_Relay(VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             byte[] arrResult = new byte[27];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
             // Two relays of 13 bytes each, following the id byte, make up the 27-byte payload.
-            writer.WriteByte((byte)AldaraGraphVirtualRecorder.Relay);
+            writer.WriteByte((byte)VectoGraphVirtualRecorder.Relay);
             for (int i = 0; i < 2; i++)
             {
                 writer.WriteBoolean(configuration.Relays[i].ToggleOnDipSurgeEvent && configuration.RelaysEnabled);

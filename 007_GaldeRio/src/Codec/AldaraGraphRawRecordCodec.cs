@@ -10,7 +10,7 @@ namespace GaldeRio.Codec
     /// Decodes raw recorder records into typed events and trend readings, choosing the decoder by
     /// the record's virtual recorder and adding each result to the matching list in the data set.
     /// </summary>
-    public static class AldaraGraphRawRecordCodec
+    public static class VectoGraphRawRecordCodec
     {
         const double Sqrt2 = 1.4142135623730951; //Math.Sqrt(2.0);
 
@@ -18,9 +18,9 @@ namespace GaldeRio.Codec
         /// All five arguments are required. The return is null when the record cannot yet be
         /// decoded; the decoded flag passed to SetDecoded mirrors that.
         /// </summary>
-        public static IAldaraGraphDataRecord DecodeRawRecord(AldaraGraphRawRecord rawRecord, AldaraGraphFirmwareInfo firmwareInfo,
-                                                            AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration,
-                                                            AldaraGraphData data)
+        public static IVectoGraphDataRecord DecodeRawRecord(VectoGraphRawRecord rawRecord, VectoGraphFirmwareInfo firmwareInfo,
+                                                            VectoGraphCalibration calibration, VectoGraphConfiguration configuration,
+                                                            VectoGraphData data)
         {
             if (rawRecord == null)
             {
@@ -48,19 +48,19 @@ namespace GaldeRio.Codec
             }
 
             bool decoded = false;
-            IAldaraGraphDataRecord result = null;
+            IVectoGraphDataRecord result = null;
 
             switch (rawRecord.VirtualRecorder)
             {
                 // System records carry two kinds of event, told apart only by length: 6 words
                 // means a mains failure and 7 words a clock sync. The mains check runs first, so a
                 // 6-word record never reaches the clock-sync decoder.
-                case AldaraGraphVirtualRecorder.System:
+                case VectoGraphVirtualRecorder.System:
                     {
                         result = DecodeRawRecord_MainsFailEvent(rawRecord, configuration);
                         if (result != null)
                         {
-                            data.MainsFailEvents.Add((AldaraGraphMainsFailEvent)result);
+                            data.MainsFailEvents.Add((VectoGraphMainsFailEvent)result);
                             decoded = true;
                         }
                         else
@@ -68,7 +68,7 @@ namespace GaldeRio.Codec
                             result = DecodeRawRecord_ClockSyncEvent(rawRecord, configuration);
                             if (result != null)
                             {
-                                data.ClockSyncEvents.Add((AldaraGraphClockSyncEvent)result);
+                                data.ClockSyncEvents.Add((VectoGraphClockSyncEvent)result);
                                 decoded = true;
                             }
                         }
@@ -76,55 +76,55 @@ namespace GaldeRio.Codec
                         break;
                     }
 
-                case AldaraGraphVirtualRecorder.DipSurge:
+                case VectoGraphVirtualRecorder.DipSurge:
                     {
                         result = DecodeRawRecord_DipSurgeEvent(rawRecord, calibration, configuration);
                         if (result != null)
                         {
-                            data.DipSurgeEvents.Add((AldaraGraphDipSurgeEvent)result);
+                            data.DipSurgeEvents.Add((VectoGraphDipSurgeEvent)result);
                             decoded = true;
                         }
 
                         break;
                     }
 
-                case AldaraGraphVirtualRecorder.Phasor:
+                case VectoGraphVirtualRecorder.Phasor:
                     {
                         result = DecodeRawRecord_PhasorEvent(rawRecord, firmwareInfo, calibration, configuration);
                         if (result != null)
                         {
-                            data.PhasorEvents.Add((AldaraGraphPhasorEvent)result);
+                            data.PhasorEvents.Add((VectoGraphPhasorEvent)result);
                             decoded = true;
                         }
 
                         break;
                     }
 
-                case AldaraGraphVirtualRecorder.Impulse:
+                case VectoGraphVirtualRecorder.Impulse:
                     {
                         result = DecodeRawRecord_ImpulseEvent(rawRecord, calibration, configuration);
                         if (result != null)
                         {
-                            data.ImpulseEvents.Add((AldaraGraphImpulseEvent)result);
+                            data.ImpulseEvents.Add((VectoGraphImpulseEvent)result);
                             decoded = true;
                         }
 
                         break;
                     }
 
-                case AldaraGraphVirtualRecorder.Trend:
+                case VectoGraphVirtualRecorder.Trend:
                     {
                         result = DecodeRawRecord_Trend(rawRecord, firmwareInfo, calibration, configuration);
                         if (result != null)
                         {
-                            data.Trends.Add((AldaraGraphTrend)result);
+                            data.Trends.Add((VectoGraphTrend)result);
                             decoded = true;
                         }
 
                         break;
                     }
 
-                case AldaraGraphVirtualRecorder.Relay:
+                case VectoGraphVirtualRecorder.Relay:
                     {
                         // We don't expect anything to be in Relay recordings.
                         rawRecord.IsComplete = true;
@@ -147,7 +147,7 @@ namespace GaldeRio.Codec
         /// Each data word holds 12 bits, so three words form one 36-bit value, low word first. For
         /// example, words 5, 1, 0 give 5 + 4096 = 4101.
         /// </summary>
-        static long DecodeLong(AldaraGraphRawRecord rawRecord, int index)
+        static long DecodeLong(VectoGraphRawRecord rawRecord, int index)
         {
             return rawRecord.Data[index] + (rawRecord.Data[index + 1] << 12) + (rawRecord.Data[index + 2] << 24);
         }
@@ -157,7 +157,7 @@ namespace GaldeRio.Codec
         /// 4 bits of word 0 are the lowest nibble, followed by words 1 and 2. The low 8 bits of
         /// word 0 count half-cycles within the second.
         /// </summary>
-        static DateTime DecodeDate(AldaraGraphRawRecord rawRecord, int index, AldaraGraphConfiguration configuration)
+        static DateTime DecodeDate(VectoGraphRawRecord rawRecord, int index, VectoGraphConfiguration configuration)
         {
             long seconds = ((rawRecord.Data[index + 0] >> 8) & 0x0000000F)
                            | ((rawRecord.Data[index + 1] << 4) & 0x0000FFF0)
@@ -177,7 +177,7 @@ namespace GaldeRio.Codec
             return configuration.ConfigurationDate.AddTicks(1000L * 10000L * seconds + fraction);
         }
 
-        static AldaraGraphMainsFailEvent DecodeRawRecord_MainsFailEvent(AldaraGraphRawRecord rawRecord, AldaraGraphConfiguration configuration)
+        static VectoGraphMainsFailEvent DecodeRawRecord_MainsFailEvent(VectoGraphRawRecord rawRecord, VectoGraphConfiguration configuration)
         {
             // A mains failure is exactly two dates: start at word 0 and end at word 3.
             if (rawRecord.Data.Count != 6)
@@ -185,14 +185,14 @@ namespace GaldeRio.Codec
                 return null;
             }
 
-            return new AldaraGraphMainsFailEvent
+            return new VectoGraphMainsFailEvent
             {
                 StartTimestamp = DecodeDate(rawRecord, 0, configuration),
                 EndTimestamp = DecodeDate(rawRecord, 3, configuration),
             };
         }
 
-        static AldaraGraphClockSyncEvent DecodeRawRecord_ClockSyncEvent(AldaraGraphRawRecord rawRecord, AldaraGraphConfiguration configuration)
+        static VectoGraphClockSyncEvent DecodeRawRecord_ClockSyncEvent(VectoGraphRawRecord rawRecord, VectoGraphConfiguration configuration)
         {
             // This length check is what separates a clock sync from other System records. Layout:
             // a date at word 0, the adjustment in seconds at words 3 to 5, and a trailing marker
@@ -202,7 +202,7 @@ namespace GaldeRio.Codec
                 return null;
             }
 
-            AldaraGraphClockSyncEvent clockSyncEvent = new AldaraGraphClockSyncEvent();
+            VectoGraphClockSyncEvent clockSyncEvent = new VectoGraphClockSyncEvent();
             clockSyncEvent.Timestamp = DecodeDate(rawRecord, 0, configuration);
 
             long additionSeconds = DecodeLong(rawRecord, 3);
@@ -219,9 +219,9 @@ namespace GaldeRio.Codec
             return clockSyncEvent;
         }
 
-        static AldaraGraphDipSurgeEvent DecodeRawRecord_DipSurgeEvent(AldaraGraphRawRecord rawRecord,
-                                                                     AldaraGraphCalibration calibration,
-                                                                     AldaraGraphConfiguration configuration)
+        static VectoGraphDipSurgeEvent DecodeRawRecord_DipSurgeEvent(VectoGraphRawRecord rawRecord,
+                                                                     VectoGraphCalibration calibration,
+                                                                     VectoGraphConfiguration configuration)
         {
             // The fixed part is 17 words: a 3-word start date, one 3-channel profile, a flag word,
             // 3 min values, 3 max values, a duration word and a 3-word end date. Each further
@@ -240,7 +240,7 @@ namespace GaldeRio.Codec
                 return null;
             }
 
-            AldaraGraphDipSurgeEvent dipSurgeEvent = new AldaraGraphDipSurgeEvent(lastVoltageProfileIndex);
+            VectoGraphDipSurgeEvent dipSurgeEvent = new VectoGraphDipSurgeEvent(lastVoltageProfileIndex);
             dipSurgeEvent.VoltageProfilePeriod = configuration.HalfCyclePeriod;
             dipSurgeEvent.StartTimestamp = DecodeDate(rawRecord, 0, configuration);
 
@@ -331,13 +331,13 @@ namespace GaldeRio.Codec
             // complete.
             if (lastVoltageProfileDelta.TotalSeconds > 0 && lastVoltageProfileDelta <= dipSurgeEvent.VoltageProfilePeriod)
             {
-                AldaraGraphDipSurgeVoltage extraVoltageProfile = new AldaraGraphDipSurgeVoltage();
+                VectoGraphDipSurgeVoltage extraVoltageProfile = new VectoGraphDipSurgeVoltage();
                 extraVoltageProfile.Timestamp = lastVoltageProfile.Timestamp + dipSurgeEvent.VoltageProfilePeriod;
                 // This assigns the first profile's arrays by reference, not as copies.
                 extraVoltageProfile.VRms = dipSurgeEvent.VoltageProfiles[0].VRms;
                 extraVoltageProfile.VRmsPctDeclared = dipSurgeEvent.VoltageProfiles[0].VRmsPctDeclared;
 
-                var voltageProfiles = new AldaraGraphDipSurgeVoltage[dipSurgeEvent.VoltageProfiles.Length + 1];
+                var voltageProfiles = new VectoGraphDipSurgeVoltage[dipSurgeEvent.VoltageProfiles.Length + 1];
                 Array.Copy(dipSurgeEvent.VoltageProfiles, voltageProfiles, dipSurgeEvent.VoltageProfiles.Length);
                 voltageProfiles[voltageProfiles.Length - 1] = extraVoltageProfile;
                 dipSurgeEvent.VoltageProfiles = voltageProfiles;
@@ -347,8 +347,8 @@ namespace GaldeRio.Codec
             return dipSurgeEvent;
         }
 
-        static AldaraGraphPhasorEvent DecodeRawRecord_PhasorEvent(AldaraGraphRawRecord rawRecord, AldaraGraphFirmwareInfo firmwareInfo,
-                                                                 AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        static VectoGraphPhasorEvent DecodeRawRecord_PhasorEvent(VectoGraphRawRecord rawRecord, VectoGraphFirmwareInfo firmwareInfo,
+                                                                 VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             // Firmware older than 1.11 has no readable phasor records, so these are marked
             // complete and skipped.
@@ -374,7 +374,7 @@ namespace GaldeRio.Codec
                 return null;
             }
 
-            AldaraGraphPhasorEvent phasorEvent = new AldaraGraphPhasorEvent(lastVoltageProfileIndex);
+            VectoGraphPhasorEvent phasorEvent = new VectoGraphPhasorEvent(lastVoltageProfileIndex);
             phasorEvent.VoltageProfilePeriod = configuration.HalfCyclePeriod;
             phasorEvent.StartTimestamp = DecodeDate(rawRecord, 0, configuration);
 
@@ -454,12 +454,12 @@ namespace GaldeRio.Codec
             // arrays are shared by reference.
             if (lastVoltageProfileDelta.TotalSeconds > 0 && lastVoltageProfileDelta <= phasorEvent.VoltageProfilePeriod)
             {
-                AldaraGraphPhasorVoltage extraVoltageProfile = new AldaraGraphPhasorVoltage();
+                VectoGraphPhasorVoltage extraVoltageProfile = new VectoGraphPhasorVoltage();
                 extraVoltageProfile.Timestamp = lastVoltageProfile.Timestamp + phasorEvent.VoltageProfilePeriod;
                 extraVoltageProfile.VFund = phasorEvent.VoltageProfiles[0].VFund;
                 extraVoltageProfile.VFundAngle = phasorEvent.VoltageProfiles[0].VFundAngle;
 
-                var voltageProfiles = new AldaraGraphPhasorVoltage[phasorEvent.VoltageProfiles.Length + 1];
+                var voltageProfiles = new VectoGraphPhasorVoltage[phasorEvent.VoltageProfiles.Length + 1];
                 Array.Copy(phasorEvent.VoltageProfiles, voltageProfiles, phasorEvent.VoltageProfiles.Length);
                 voltageProfiles[voltageProfiles.Length - 1] = extraVoltageProfile;
                 phasorEvent.VoltageProfiles = voltageProfiles;
@@ -469,15 +469,15 @@ namespace GaldeRio.Codec
             return phasorEvent;
         }
 
-        static AldaraGraphImpulseEvent DecodeRawRecord_ImpulseEvent(AldaraGraphRawRecord rawRecord, AldaraGraphCalibration calibration,
-                                                                   AldaraGraphConfiguration configuration)
+        static VectoGraphImpulseEvent DecodeRawRecord_ImpulseEvent(VectoGraphRawRecord rawRecord, VectoGraphCalibration calibration,
+                                                                   VectoGraphConfiguration configuration)
         {
             if (rawRecord.Data.Count != 6)
             {
                 return null;
             }
 
-            AldaraGraphImpulseEvent impulseEvent = new AldaraGraphImpulseEvent();
+            VectoGraphImpulseEvent impulseEvent = new VectoGraphImpulseEvent();
             impulseEvent.Timestamp = DecodeDate(rawRecord, 0, configuration);
 
             int dataIndex = 3;
@@ -497,8 +497,8 @@ namespace GaldeRio.Codec
             return impulseEvent;
         }
 
-        static AldaraGraphTrend DecodeRawRecord_Trend(AldaraGraphRawRecord rawRecord, AldaraGraphFirmwareInfo firmwareInfo,
-                                                     AldaraGraphCalibration calibration, AldaraGraphConfiguration configuration)
+        static VectoGraphTrend DecodeRawRecord_Trend(VectoGraphRawRecord rawRecord, VectoGraphFirmwareInfo firmwareInfo,
+                                                     VectoGraphCalibration calibration, VectoGraphConfiguration configuration)
         {
             // A trend record is a date plus exactly the number of words the configuration
             // allocates. The order of the blocks below must match that allocation.
@@ -507,7 +507,7 @@ namespace GaldeRio.Codec
                 return null;
             }
 
-            AldaraGraphTrend trend = new AldaraGraphTrend(configuration.TrendHarmonicsEnabled);
+            VectoGraphTrend trend = new VectoGraphTrend(configuration.TrendHarmonicsEnabled);
             trend.Timestamp = DecodeDate(rawRecord, 0, configuration);
 
             int dataIndex = 3;

@@ -2,13 +2,13 @@ using System;
 
 namespace ElreLin.Sender
 {
-	public class LorbeFenCommsFailureException : Exception
+	public class VectoProvoCommsFailureException : Exception
 	{
-		public LorbeFenCommsFailureException()
+		public VectoProvoCommsFailureException()
 		{
 		}
 
-		public LorbeFenCommsFailureException(string message)
+		public VectoProvoCommsFailureException(string message)
 			: base(message)
 		{
 		}
@@ -16,7 +16,7 @@ namespace ElreLin.Sender
 		/// <summary>
 		/// Passing the underlying error as innerException keeps its stack trace.
 		/// </summary>
-		public LorbeFenCommsFailureException(string message, Exception innerException)
+		public VectoProvoCommsFailureException(string message, Exception innerException)
 			: base(message, innerException)
 		{
 		}

@@ -5,18 +5,18 @@ namespace ElreLin.Sender
 	/// <summary>
 	/// Derives directly from Exception, not from any shared sender error type.
 	/// </summary>
-	public class LorbeFenInvalidPacketException : Exception
+	public class VectoProvoInvalidPacketException : Exception
 	{
-		public LorbeFenInvalidPacketException()
+		public VectoProvoInvalidPacketException()
 		{
 		}
 
-		public LorbeFenInvalidPacketException(string message)
+		public VectoProvoInvalidPacketException(string message)
 			: base(message)
 		{
 		}
 
-		public LorbeFenInvalidPacketException(string message, Exception innerException)
+		public VectoProvoInvalidPacketException(string message, Exception innerException)
 			: base(message, innerException)
 		{
 		}

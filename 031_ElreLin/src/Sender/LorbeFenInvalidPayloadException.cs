@@ -2,18 +2,18 @@ using System;
 
 namespace ElreLin.Sender
 {
-	public class LorbeFenInvalidPayloadException : Exception
+	public class VectoProvoInvalidPayloadException : Exception
 	{
-		public LorbeFenInvalidPayloadException()
+		public VectoProvoInvalidPayloadException()
 		{
 		}
 
-		public LorbeFenInvalidPayloadException(string message)
+		public VectoProvoInvalidPayloadException(string message)
 			: base(message)
 		{
 		}
 
-		public LorbeFenInvalidPayloadException(string message, Exception innerException)
+		public VectoProvoInvalidPayloadException(string message, Exception innerException)
 			: base(message, innerException)
 		{
 		}
@@ -22,7 +22,7 @@ namespace ElreLin.Sender
 		/// Takes the actual length first and the minimum second: (3, 8) reads "at least 8 bytes
 		/// long, but is 3 bytes long."
 		/// </summary>
-		public LorbeFenInvalidPayloadException(int payloadLength, int minLength) : base(
+		public VectoProvoInvalidPayloadException(int payloadLength, int minLength) : base(
 			string.Format("Payload should be at least {0} bytes long, but is {1} bytes long.", minLength, payloadLength)
 		)
 		{

@@ -5,18 +5,18 @@ namespace ElreLin.Transport
 	/// <summary>
 	/// Derives directly from Exception, so callers must catch this type by name.
 	/// </summary>
-	public class LorbeFenTransportBrokenException : Exception
+	public class VectoProvoTransportBrokenException : Exception
 	{
-		public LorbeFenTransportBrokenException()
+		public VectoProvoTransportBrokenException()
 		{
 		}
 
-		public LorbeFenTransportBrokenException(string message)
+		public VectoProvoTransportBrokenException(string message)
 			: base(message)
 		{
 		}
 
-		public LorbeFenTransportBrokenException(string message, Exception innerException)
+		public VectoProvoTransportBrokenException(string message, Exception innerException)
 			: base(message, innerException)
 		{
 		}

@@ -5,18 +5,18 @@ namespace ElreLin.Transport
 	/// <summary>
 	/// Shares no base with the other transport errors, so each needs its own catch.
 	/// </summary>
-	public class LorbeFenTransportConnectException : Exception
+	public class VectoProvoTransportConnectException : Exception
 	{
-		public LorbeFenTransportConnectException()
+		public VectoProvoTransportConnectException()
 		{
 		}
 
-		public LorbeFenTransportConnectException(string message)
+		public VectoProvoTransportConnectException(string message)
 			: base(message)
 		{
 		}
 
-		public LorbeFenTransportConnectException(string message, Exception innerException)
+		public VectoProvoTransportConnectException(string message, Exception innerException)
 			: base(message, innerException)
 		{
 		}

@@ -5,18 +5,18 @@ namespace ElreLin.Transport
 	/// <summary>
 	/// Derives directly from Exception, so a general Exception handler also catches it.
 	/// </summary>
-	public class LorbeFenTransportTimeoutException : Exception
+	public class VectoProvoTransportTimeoutException : Exception
 	{
-		public LorbeFenTransportTimeoutException()
+		public VectoProvoTransportTimeoutException()
 		{
 		}
 
-		public LorbeFenTransportTimeoutException(string message)
+		public VectoProvoTransportTimeoutException(string message)
 			: base(message)
 		{
 		}
 
-		public LorbeFenTransportTimeoutException(string message, Exception innerException)
+		public VectoProvoTransportTimeoutException(string message, Exception innerException)
 			: base(message, innerException)
 		{
 		}

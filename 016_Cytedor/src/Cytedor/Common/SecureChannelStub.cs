@@ -7,14 +7,14 @@ using System.Threading;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
 using System.Reflection;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Configuration;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.DataContracts.DataTables;
-using Cytedor.Common.Interfaces.Services;
+using Osprey.Common.Framework;
+using Osprey.Common.Configuration;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.Interfaces.Services;
 
-namespace Cytedor.Common
+namespace Osprey.Common
 {
 	public class SecureChannelStub : ISecureStub, ISecureChannelServiceContract, IDisposable
 	{
@@ -30,7 +30,7 @@ namespace Cytedor.Common
 
 		private readonly System.Threading.Timer _inactivityTimer;
 
-		private static ICytedorLogger<CytedorCommonLogs> _logger = CytedorLogManager.GetLogger<CytedorCommonLogs>();
+		private static IOspreyLogger<OspreyCommonLogs> _logger = OspreyLogManager.GetLogger<OspreyCommonLogs>();
 
 		private IFormatter _serializer;
 
@@ -83,9 +83,9 @@ namespace Cytedor.Common
 			if (_target.Username != null)
 			{
 				_logger.Username = _target.Username;
-				_logger.CytedorUser = _target.CytedorUser;
+				_logger.OspreyUser = _target.OspreyUser;
 			}
-			_logger.Info(CytedorCommonLogs.InactivityTimeout, "Inactivity timeout for user {0} - closing connection", _target.Username);
+			_logger.Info(OspreyCommonLogs.InactivityTimeout, "Inactivity timeout for user {0} - closing connection", _target.Username);
 			_target.CloseConnection();
 		}
 
@@ -203,16 +203,16 @@ namespace Cytedor.Common
 							if (_target.Username != null)
 							{
 								_logger.Username = _target.Username;
-								_logger.CytedorUser = _target.CytedorUser;
+								_logger.OspreyUser = _target.OspreyUser;
 							}
 
 							if (ex is IOException || ex is System.Net.Sockets.SocketException)
 							{
-								_logger.Info(CytedorCommonLogs.ErrorExecutingFunction, "An error occurred while executing function.", ex);
+								_logger.Info(OspreyCommonLogs.ErrorExecutingFunction, "An error occurred while executing function.", ex);
 							}
 							else
 							{
-								_logger.Warn(CytedorCommonLogs.ErrorExecutingFunction, "An error occurred while executing function.", ex);
+								_logger.Warn(OspreyCommonLogs.ErrorExecutingFunction, "An error occurred while executing function.", ex);
 							}
 
 							BufferPoolItem outputBuffer = bufferPoolItemDecompressed;
@@ -284,7 +284,7 @@ namespace Cytedor.Common
 				bw.Write((int)ex.Data["NS"]); //Namespace
 				bw.Write((int)ex.Data["Code"]); //Exception code
 				int numPar = (int)ex.Data["NumPar"];
-				bw.Write(numPar); //Parameter count (CytedorException)
+				bw.Write(numPar); //Parameter count (OspreyException)
 				for (int i = 0; i < numPar; i++)
 					if (ex.Data[i] == null)
 						bw.Write(string.Empty);
@@ -308,7 +308,7 @@ namespace Cytedor.Common
 
 			if (!_target.UserMayAccessMethod(methodName))
 			{
-				throw CytedorExceptionManager.CreateException(CytedorCommonExceptions.NoPrivilegeToRequestedData,
+				throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.NoPrivilegeToRequestedData,
 															 "User {0} not authorised to access method {1}", _target.Username, methodName);
 			}
 
@@ -349,7 +349,7 @@ namespace Cytedor.Common
 				}
 				catch (NotSupportedException)
 				{
-					throw CytedorExceptionManager.CreateException(CytedorCommonExceptions.ResultTooBig,
+					throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.ResultTooBig,
 						"Could not serialize return result, the chunk size > {0}", Constants.BigResultBufferSize);
 				}
 
@@ -365,7 +365,7 @@ namespace Cytedor.Common
 				return returnStream;
 			}
 
-			throw CytedorExceptionManager.CreateException<NotSupportedException>(CytedorCommonExceptions.NotSupported, "Method '{0}' not supported on this instrument", methodName);
+			throw OspreyExceptionManager.CreateException<NotSupportedException>(OspreyCommonExceptions.NotSupported, "Method '{0}' not supported on this instrument", methodName);
 		}
 
 		public void Dispose()

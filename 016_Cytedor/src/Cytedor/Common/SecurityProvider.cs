@@ -5,10 +5,10 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace Cytedor.Common
+namespace Osprey.Common
 {
 	/// <summary>
-	/// Credential encoding/decoding and session encoding/decoding for Cytedor Communications Gateway. Also provides message authentication.
+	/// Credential encoding/decoding and session encoding/decoding for Osprey Communications Gateway. Also provides message authentication.
 	/// </summary>
 	public class SecurityProvider
 	{

@@ -1,6 +1,6 @@
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.DataTables;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.Framework;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Threading;
 
-namespace Cytedor.Common
+namespace Osprey.Common
 {
     internal class Transcoder
     {

@@ -1,16 +1,16 @@
-using Cytedor.Common.Framework.Remote;
+using Osprey.Common.Framework.Remote;
 using System;
 
-namespace Cytedor.Common
+namespace Osprey.Common
 {
 	public static class SecureProxyFactory<T>
 	{
-		public static T Create(ICytedorSession session, SecurityProvider securityProvider = null)
+		public static T Create(IOspreySession session, SecurityProvider securityProvider = null)
 		{
 			return (T)CreateProxy(session, securityProvider).GetTransparentProxy();
 		}
 
-		public static ISecureProxy CreateProxy(ICytedorSession session, SecurityProvider securityProvider = null)
+		public static ISecureProxy CreateProxy(IOspreySession session, SecurityProvider securityProvider = null)
 		{
 			switch (((IVersionedSecureChannelServiceContract)session).ProtocolVersion)
 			{
@@ -27,7 +27,7 @@ namespace Cytedor.Common
 
 	public static class SecureStubFactory
 	{
-		public static ISecureStub Create(ICytedorSession session)
+		public static ISecureStub Create(IOspreySession session)
 		{
 			switch (((IVersionedSecureChannelServiceContract)session).ProtocolVersion)
 			{

@@ -4,19 +4,19 @@ using System.ComponentModel.Composition;
 using System.Data;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
-using Cytedor.Common;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Configuration;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.Helpers;
-using Cytedor.Common.Interfaces.Providers;
-using Cytedor.Common.Interfaces.Services;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Configuration;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.Helpers;
+using Osprey.Common.Interfaces.Providers;
+using Osprey.Common.Interfaces.Services;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [Export(typeof(ICytedorDatabaseLink))]
-    public partial class CytedorDatabaseLink : ICytedorDatabaseLink, IDisposable
+    [Export(typeof(IOspreyDatabaseLink))]
+    public partial class OspreyDatabaseLink : IOspreyDatabaseLink, IDisposable
     {
         #region DB Link
 

@@ -1,12 +1,12 @@
-using Cytedor.Common.Data;
-using Cytedor.Common.Helpers;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Providers;
+using Osprey.Common.Data;
+using Osprey.Common.Helpers;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Providers;
 using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
     /// <summary>
     /// Base for data-access classes. Every call that opens its own connection targets the database

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
 using System.Linq;
-using Cytedor.Common.Data;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Providers;
+using Osprey.Common.Data;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Providers;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
     /// <summary>
     /// Each import gets its own instance, so SqlProvider is set per consumer and never shared
@@ -16,10 +16,10 @@ namespace Cytedor.Common.DataAccess
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export(typeof(IGraphTemplatesDal))]
-    public class GraphsTemplatesDal : DalBase<ICytedorSqlProvider>, IGraphTemplatesDal
+    public class GraphsTemplatesDal : DalBase<IOspreySqlProvider>, IGraphTemplatesDal
     {
-        [Import(typeof(ICytedorSqlProvider))]
-        public override ICytedorSqlProvider SqlProvider { get; set; }
+        [Import(typeof(IOspreySqlProvider))]
+        public override IOspreySqlProvider SqlProvider { get; set; }
 
         /// <summary>
         /// Inserts the template, its charts and each chart's parameters in one transaction and

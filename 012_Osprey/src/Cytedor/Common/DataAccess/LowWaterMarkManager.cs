@@ -1,16 +1,16 @@
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.Helpers;
-using Cytedor.Common.Interfaces.Providers;
-using Cytedor.Common.Services;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.Helpers;
+using Osprey.Common.Interfaces.Providers;
+using Osprey.Common.Services;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
     /// <summary>
     /// Tracks one pending sequence mark per running job id and mirrors the whole set into the
-    /// "Cytedor.LowWaterMarkSeries" environment value.
+    /// "Osprey.LowWaterMarkSeries" environment value.
     /// </summary>
     public static class LowWaterMarkManager
     {
@@ -19,8 +19,8 @@ namespace Cytedor.Common.DataAccess
         /// Resolved once from the MEF container when the class is first used; the container must be
         /// composed before then.
         /// </summary>
-        private static readonly ICytedorSqlProvider SqlProvider = MefComposer.Instance.Container.GetExportedValue<ICytedorSqlProvider>();
-        private static CytedorConfigDal _configDal = new CytedorConfigDal
+        private static readonly IOspreySqlProvider SqlProvider = MefComposer.Instance.Container.GetExportedValue<IOspreySqlProvider>();
+        private static OspreyConfigDal _configDal = new OspreyConfigDal
         {
             SqlProvider = SqlProvider
         };
@@ -36,7 +36,7 @@ namespace Cytedor.Common.DataAccess
                 _lowWaterMarks[id] = GetNextSequenceVal();
                 // Rewrites the full comma-joined list each time, e.g. marks 120 and 95 are stored
                 // as "120,95" in dictionary order.
-                _configDal.SetEnvironmentValue("Cytedor.LowWaterMarkSeries", _lowWaterMarks.Values.Concat(","));
+                _configDal.SetEnvironmentValue("Osprey.LowWaterMarkSeries", _lowWaterMarks.Values.Concat(","));
             }
         }
 
@@ -46,7 +46,7 @@ namespace Cytedor.Common.DataAccess
             {
                 // Removing an unknown id is a no-op, but the series is still rewritten.
                 _lowWaterMarks.Remove(id);
-                _configDal.SetEnvironmentValue("Cytedor.LowWaterMarkSeries", _lowWaterMarks.Values.Concat(","));
+                _configDal.SetEnvironmentValue("Osprey.LowWaterMarkSeries", _lowWaterMarks.Values.Concat(","));
             }
         }
 

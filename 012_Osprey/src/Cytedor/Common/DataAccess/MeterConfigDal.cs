@@ -1,15 +1,15 @@
 using System.ComponentModel.Composition;
 using Newtonsoft.Json.Linq;
-using Cytedor.Common.Data;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.Interfaces;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Providers;
-using Cytedor.Common.Helpers;
+using Osprey.Common.Data;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.Interfaces;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Providers;
+using Osprey.Common.Helpers;
 using System.Security.Cryptography;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
     /// <summary>
     /// Registered with MEF like the other DALs so importers get their own instance with its SQL
@@ -17,9 +17,9 @@ namespace Cytedor.Common.DataAccess
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export(typeof(IMeterConfigDal))]
-    public class MeterConfigDal : DalBase<ICytedorSqlProvider>, IMeterConfigDal
+    public class MeterConfigDal : DalBase<IOspreySqlProvider>, IMeterConfigDal
     {
-        [Import(typeof(ICytedorSqlProvider))]
-        public override ICytedorSqlProvider SqlProvider { get; set; }
+        [Import(typeof(IOspreySqlProvider))]
+        public override IOspreySqlProvider SqlProvider { get; set; }
     }
 }

@@ -3,30 +3,30 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
 using System.Linq;
-using Cytedor.Common.Data;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Providers;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Extensions;
+using Osprey.Common.Data;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Providers;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Extensions;
 
-namespace Cytedor.Common.DataAccess;
+namespace Osprey.Common.DataAccess;
 
 /// <summary>
 /// NonShared gives every importer its own instance, so no DAL state is shared between callers.
 /// </summary>
 [Export(typeof(IMeterPointEventDal))]
 [PartCreationPolicy(CreationPolicy.NonShared)]
-public class MeterPointEventDal : DalBase<ICytedorSqlProvider>, IMeterPointEventDal
+public class MeterPointEventDal : DalBase<IOspreySqlProvider>, IMeterPointEventDal
 {
-    ICytedorNLogger _logger = CytedorLogManager.GetNLogger();
+    IOspreyNLogger _logger = OspreyLogManager.GetNLogger();
 
     /// <summary>
     /// The SQL provider is supplied by MEF composition, so the instance is only usable after
     /// composition has set it.
     /// </summary>
-    [Import(typeof(ICytedorSqlProvider))]
-    public override ICytedorSqlProvider SqlProvider { get; set; }
+    [Import(typeof(IOspreySqlProvider))]
+    public override IOspreySqlProvider SqlProvider { get; set; }
 
     /// <summary>
     /// When searchFromLastEvent is false, the given UTC range is used as is. When it is true, the

@@ -6,21 +6,21 @@ using ICSharpCode.SharpZipLib.Zip;
 using MeterDataLib.DataContracts.Extensions;
 using MeterDataLib.MeterDb.Navigators;
 
-using Cytedor.CacheManager;
-using Cytedor.Common;
-using Cytedor.Common.CWSCommon.Model;
-using Cytedor.Common.Data;
-using Cytedor.Common.DataAccess;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.Export;
-using Cytedor.Common.Interfaces;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Providers;
-using Cytedor.Common.Interfaces.Services;
-using Cytedor.Common.Utilities;
+using Osprey.CacheManager;
+using Osprey.Common;
+using Osprey.Common.CWSCommon.Model;
+using Osprey.Common.Data;
+using Osprey.Common.DataAccess;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.Export;
+using Osprey.Common.Interfaces;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Providers;
+using Osprey.Common.Interfaces.Services;
+using Osprey.Common.Utilities;
 using CultureInfo = System.Globalization.CultureInfo;
-using Directory = Cytedor.Common.Directory;
+using Directory = Osprey.Common.Directory;
 
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -34,9 +34,9 @@ using System.Runtime.Serialization.Json;
 using System.Text.Json;
 using System.Xml.Serialization;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
-    public partial class MeterPointsDal : DalBase<ICytedorSqlProvider>, IMeterPointsDal
+    public partial class MeterPointsDal : DalBase<IOspreySqlProvider>, IMeterPointsDal
     {
         private class MemoryStreamSource : MemoryStream, IStaticDataSource
         {
@@ -345,7 +345,7 @@ namespace Cytedor.Common.DataAccess
             }
         }
 
-        private ICytedorNLogger _logger = CytedorLogManager.GetNLogger();
+        private IOspreyNLogger _logger = OspreyLogManager.GetNLogger();
 
 
         public delegate DataTable DecodeDataTableDelegate(Stream stream, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));

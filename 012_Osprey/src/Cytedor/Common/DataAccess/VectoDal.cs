@@ -2,26 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
-using Cytedor.Common.Data;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.Helpers;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Providers;
+using Osprey.Common.Data;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.Helpers;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Providers;
 
-namespace Cytedor.Common.DataAccess
+namespace Osprey.Common.DataAccess
 {
     // Vecto Dal.  Part of the data access layer.
-    // typically  you can get cytedorSqlProvider using:
-    // [Import(typeof(ICytedorSqlProvider))]
+    // typically  you can get ospreySqlProvider using:
+    // [Import(typeof(IOspreySqlProvider))]
     [Export(typeof (IVectoDal))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class VectoDal : DalBase<ICytedorSqlProvider>, IVectoDal
+    public class VectoDal : DalBase<IOspreySqlProvider>, IVectoDal
     {
         #region Fields
 
-        [Import(typeof (ICytedorSqlProvider))]
-        public override ICytedorSqlProvider SqlProvider { get; set; }
+        [Import(typeof (IOspreySqlProvider))]
+        public override IOspreySqlProvider SqlProvider { get; set; }
 
         /// <summary>
         /// This is used only to look up the serial number of the meter for a meter point when a

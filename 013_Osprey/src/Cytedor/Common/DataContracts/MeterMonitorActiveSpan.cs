@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Data contract for a span during which a monitor was active for an event type; the span ends

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// Template bundling the meter config, metering config and monitors used to create measurement

@@ -1,9 +1,9 @@
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// Named topology entry; Id and Name must both be present when the contract is deserialized.

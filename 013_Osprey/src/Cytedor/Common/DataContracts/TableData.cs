@@ -2,12 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Cytedor.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Extensions;
 using System.Globalization;
-using static Cytedor.Common.DataContracts.Constants;
-using static Cytedor.Common.DataContracts.DuoData;
+using static Osprey.Common.DataContracts.Constants;
+using static Osprey.Common.DataContracts.DuoData;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     [Serializable]
    

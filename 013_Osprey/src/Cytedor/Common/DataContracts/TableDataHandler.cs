@@ -5,11 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Cytedor.Common.DataContracts.DataTables;
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	[Serializable]
     public class TableDataHandler : TableData

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Holds a single table name. A change is raised only when a different string instance is

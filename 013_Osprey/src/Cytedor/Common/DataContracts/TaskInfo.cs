@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// Status of a queued or running task, tied to a meter by serial number. Progress is free text.

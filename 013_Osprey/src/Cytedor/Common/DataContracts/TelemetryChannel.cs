@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Configuration for a single telemetry channel. Source and SourceConfiguration are public

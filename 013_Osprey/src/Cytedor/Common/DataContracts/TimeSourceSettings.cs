@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Time source options. The nullable members allow a setting to be left out, so only the

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     public static class TimeZoneHelper
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Marks a type with the table name that holds its translations.

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// Chooses which trend fields are decoded. The section arrays are filled in by the decoder on

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// Describes one trend parameter and the table and column that store it.

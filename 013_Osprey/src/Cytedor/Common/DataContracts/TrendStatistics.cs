@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Per-parameter statistics of a trend. The Harm and IHarm arrays hold one entry per harmonic

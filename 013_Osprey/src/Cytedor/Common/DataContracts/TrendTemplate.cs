@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// A trend template entry linking a parameter, table and harmonic order at a given period.

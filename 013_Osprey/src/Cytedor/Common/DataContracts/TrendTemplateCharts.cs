@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// Links a chart to a template. This class has no DataContract attribute, so its DataMember

@@ -1,7 +1,7 @@
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// A named trend template. Notifications are raised only when the value changes.

@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.Serialization;
 
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// <para>Vector Integration - contains all relay configurations related to Vector events. This is used to toggle Vector on or off  according to whether or not a rule should be triggered.</para>

@@ -6,10 +6,10 @@ using System.Xml.Serialization;
 
 using NodaTime;
 
-using Cytedor.Common.DataContracts.Extensions;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
 	/// A waveform represents the V1-V4 and I1-I4 samples in a trace of a DUO processing cycle (10 or 12 cycles @50Hz).

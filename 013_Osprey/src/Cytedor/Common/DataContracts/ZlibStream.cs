@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.IO;
 using System.Xml.Serialization;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// zlib (RFC 1950) helpers, not raw deflate or gzip. The data must carry the zlib header.

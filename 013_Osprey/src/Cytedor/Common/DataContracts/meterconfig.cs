@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 
-namespace Cytedor.Common.DataContracts;
+namespace Osprey.Common.DataContracts;
 
 /// <summary>
 /// Configuration sent to a meter. Build it with Create from a metering point and its settings.

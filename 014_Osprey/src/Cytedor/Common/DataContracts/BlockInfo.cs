@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.DataTables;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Measurement block for one meter reading, carrying RMS values, harmonics, waveform, frequency

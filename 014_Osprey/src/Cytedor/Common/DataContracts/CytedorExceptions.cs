@@ -5,23 +5,23 @@ using System.Reflection;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
-    /// Handles the Cytedor exception handling and hides away the fact that
+    /// Handles the Osprey exception handling and hides away the fact that
     /// exceptions are attributed with data containing addition information.
     /// </summary>
-    public static class CytedorExceptionManager
+    public static class OspreyExceptionManager
     {
         /// <summary>
-        /// Keyed by the code enum type; values are CytedorExceptions&lt;T&gt; stored as object so
+        /// Keyed by the code enum type; values are OspreyExceptions&lt;T&gt; stored as object so
         /// one dictionary serves every T. Guarded by its own lock.
         /// </summary>
         static Dictionary<Type, object> _factories = new Dictionary<Type, object>();
         static XmlSerializer _exWrapperSerializer;
         static XmlSerializerNamespaces _emptyXmlNamespaces = new XmlSerializerNamespaces();
 
-        static CytedorExceptionManager()
+        static OspreyExceptionManager()
         {
             // Construction failure is swallowed; Encode and Decode retry CreateWrapper and return
             // null if it still fails.
@@ -32,7 +32,7 @@ namespace Cytedor.Common.DataContracts
         {
             try
             {
-                _exWrapperSerializer = XmlSerializer.FromTypes(new Type[] { typeof(CytedorExceptionMan.Ex), typeof(string) })[0];
+                _exWrapperSerializer = XmlSerializer.FromTypes(new Type[] { typeof(OspreyExceptionMan.Ex), typeof(string) })[0];
                 // An empty prefix mapped to an empty namespace.
                 _emptyXmlNamespaces.Add("", "");
                 return true;
@@ -65,7 +65,7 @@ namespace Cytedor.Common.DataContracts
         /// This would generate a standard exception, but the addition
         /// information would be attributed to the exception.
         /// </remarks>
-        public static ICytedorExceptions<T> CreateExceptionFactory<T>() where T : struct
+        public static IOspreyExceptions<T> CreateExceptionFactory<T>() where T : struct
         {
             // Lock makes the check-then-add atomic, so each enum type gets a single cached factory
             // even under concurrent first calls.
@@ -75,11 +75,11 @@ namespace Cytedor.Common.DataContracts
                 if (!_factories.TryGetValue(typeof(T), out o))
                 {
                     // Throws if the enum name, minus any "Exceptions" suffix, is not a
-                    // CytedorExceptionNamespaces member. In that case nothing is cached.
-                    o = new CytedorExceptions<T>(GetNamespace<T>());
+                    // OspreyExceptionNamespaces member. In that case nothing is cached.
+                    o = new OspreyExceptions<T>(GetNamespace<T>());
                     _factories[typeof(T)] = o;
                 }
-                return (ICytedorExceptions<T>)o;
+                return (IOspreyExceptions<T>)o;
             }
         }
 
@@ -157,9 +157,9 @@ namespace Cytedor.Common.DataContracts
             return -1;
         }
 
-        public static CytedorExceptionNamespaces GetNamespaceEnum(Exception exception)
+        public static OspreyExceptionNamespaces GetNamespaceEnum(Exception exception)
         {
-            return (CytedorExceptionNamespaces)GetNamespace(exception);
+            return (OspreyExceptionNamespaces)GetNamespace(exception);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Cytedor.Common.DataContracts
         public static void SetExceptionCode<T>(Exception ex, T code)
         {
             ex.Data["Code"] = code;
-            ex.Data["NS"] = (CytedorExceptionNamespaces)Enum.Parse(typeof(CytedorExceptionNamespaces), typeof(T).Name.Replace("Exceptions", ""), false);
+            ex.Data["NS"] = (OspreyExceptionNamespaces)Enum.Parse(typeof(OspreyExceptionNamespaces), typeof(T).Name.Replace("Exceptions", ""), false);
         }
 
         public static int GetCode(Exception ex)
@@ -216,8 +216,8 @@ namespace Cytedor.Common.DataContracts
                 return null;
 
             // Deconstruct the exception.
-            CytedorExceptionMan.Ex current = new CytedorExceptionMan.Ex();
-            CytedorExceptionMan.Ex ret = current;
+            OspreyExceptionMan.Ex current = new OspreyExceptionMan.Ex();
+            OspreyExceptionMan.Ex ret = current;
             // Flattens the InnerException chain into a linked list of Ex nodes, outermost first.
             while (ex != null)
             {
@@ -238,7 +238,7 @@ namespace Cytedor.Common.DataContracts
                 ex = ex.InnerException;
                 if (ex != null)
                 {
-                    current.Inner = new CytedorExceptionMan.Ex();
+                    current.Inner = new OspreyExceptionMan.Ex();
                     current = current.Inner;
                 }
             }
@@ -276,7 +276,7 @@ namespace Cytedor.Common.DataContracts
                 xml = xml.Replace(" xsi:nil=\"true\" ", "");
                 using (var reader = new System.IO.StringReader(xml))
                 {
-                    var exWrapper = (CytedorExceptionMan.Ex)_exWrapperSerializer.Deserialize(reader);
+                    var exWrapper = (OspreyExceptionMan.Ex)_exWrapperSerializer.Deserialize(reader);
                     return UnwrapException(exWrapper);
                 }
             }
@@ -292,7 +292,7 @@ namespace Cytedor.Common.DataContracts
         }
 
 
-        private static Exception UnwrapException(CytedorExceptionMan.Ex wrapper)
+        private static Exception UnwrapException(OspreyExceptionMan.Ex wrapper)
         {
             Exception inner = null;
             if (wrapper.Inner != null)
@@ -363,13 +363,13 @@ namespace Cytedor.Common.DataContracts
         /// Gets the exception namespace from the name of the exception enum,
         /// without its "Exceptions" suffix.
         /// </summary>
-        private static CytedorExceptionNamespaces GetNamespace<T>()
+        private static OspreyExceptionNamespaces GetNamespace<T>()
         {
             string name = typeof(T).Name;
             if (name.EndsWith("Exceptions"))
                 name = name.Substring(0, name.Length - "Exceptions".Length);
 
-            CytedorExceptionNamespaces exNamespace;
+            OspreyExceptionNamespaces exNamespace;
             if (!Enum.TryParse(name, out exNamespace))
                 throw new Exception(string.Format("Exception namespace {0} not found", name));
             return exNamespace;
@@ -379,17 +379,17 @@ namespace Cytedor.Common.DataContracts
     /// <summary>
     /// An individual exception holder.
     /// </summary>
-    public class CytedorExceptions<T> : ICytedorExceptions<T> where T : struct 
+    public class OspreyExceptions<T> : IOspreyExceptions<T> where T : struct 
     {
         /// <summary>
         /// Fixed per enum type at creation by the manager.
         /// </summary>
-        CytedorExceptionNamespaces _namespace;
+        OspreyExceptionNamespaces _namespace;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="CytedorExceptions"/> class.
+        /// Initializes a new instance of the <see cref="OspreyExceptions"/> class.
         /// </summary>
-        public CytedorExceptions(CytedorExceptionNamespaces exNamespace)
+        public OspreyExceptions(OspreyExceptionNamespaces exNamespace)
         {
             _namespace = exNamespace;
         }

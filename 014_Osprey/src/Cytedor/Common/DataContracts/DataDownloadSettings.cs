@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Chooses what data to download from a meter and how many rows to load per request, tuned to

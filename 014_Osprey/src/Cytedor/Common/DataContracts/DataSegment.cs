@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// A recorded segment of data for one meter and metering configuration, starting at

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     #region InstrumentConfigurationMeterTable
     /// <summary>

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;
-using Cytedor.Light.Strings;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Light.Strings;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
 	/// <summary>
     /// Represents an individual site in the network.

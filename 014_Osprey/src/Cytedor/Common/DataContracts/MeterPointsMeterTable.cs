@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     #region MeterPointsMeterTable
 

@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Each value travels with its own Has...Changed or ...Changed flag, so a receiver can tell an

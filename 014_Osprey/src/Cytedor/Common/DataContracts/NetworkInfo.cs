@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Net;
 
-namespace Cytedor.Common.DataContracts {
+namespace Osprey.Common.DataContracts {
     [Serializable]
     [DataContract]
     public class NetworkInfo

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Serialized settings for device storage cleanup; only the members marked DataMember cross the

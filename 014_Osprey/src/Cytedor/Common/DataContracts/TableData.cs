@@ -8,7 +8,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Globalization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// A simple structure to contain arbitrary tables of data

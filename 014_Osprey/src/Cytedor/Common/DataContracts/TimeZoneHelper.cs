@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Common.DataContracts 
+namespace Osprey.Common.DataContracts 
 {
   /// <summary>
   /// Extension helpers that convert between local time and UTC using the cached local time zone.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Used to flag the translation source type

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     [DataContract, Serializable]
     public class TrendFilter

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Serializable by both DataContract and binary formatters; every property is a DataMember.

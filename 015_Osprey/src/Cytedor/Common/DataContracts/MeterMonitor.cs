@@ -1,11 +1,11 @@
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
     using System.Runtime.Serialization;
-    using Cytedor.Common.DataContracts.Framework;
-    using Cytedor.Light.Strings;
+    using Osprey.Common.DataContracts.Framework;
+    using Osprey.Light.Strings;
 
     /// <summary>
     /// Monitor

@@ -1,9 +1,9 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Light.Properties;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Light.Properties;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Class that holds Data for TrendTemplateCharts table

@@ -1,11 +1,11 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Light.Properties;
-using Cytedor.Light.Strings;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Light.Properties;
+using Osprey.Light.Strings;
 using System;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// Class that holds Data for TrendTemplates table

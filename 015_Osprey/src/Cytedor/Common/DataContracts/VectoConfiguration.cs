@@ -1,10 +1,10 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts
+namespace Osprey.Common.DataContracts
 {
     /// <summary>
     /// A meter's full measurement and recording configuration, built from many change-notifying

@@ -1,20 +1,20 @@
 using JalteNia.MeterDbAccess;
 using NLog;
 using NLog.Targets;
-using Cytedor.Common.DataAccess;
-using Cytedor.Common.DataAccess.Rational;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.DataContracts.MeterDataService;
-using Cytedor.Common.Exceptions;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Framework.Remote;
-using Cytedor.Common.Interfaces;
-using Cytedor.Common.Interfaces.DataAccess;
-using Cytedor.Common.Interfaces.Services;
-using Cytedor.Common.ServerGateway.MeterGateway;
-using Cytedor.Common.ServerGateway.Services;
-using Cytedor.Light.Strings.Source;
+using Osprey.Common.DataAccess;
+using Osprey.Common.DataAccess.Rational;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.MeterDataService;
+using Osprey.Common.Exceptions;
+using Osprey.Common.Framework;
+using Osprey.Common.Framework.Remote;
+using Osprey.Common.Interfaces;
+using Osprey.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.Services;
+using Osprey.Common.ServerGateway.MeterGateway;
+using Osprey.Common.ServerGateway.Services;
+using Osprey.Light.Strings.Source;
 using Resources;
 using System;
 using System.Collections.Generic;
@@ -25,33 +25,33 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.ServiceModel;
 using System.Threading;
-using Cytedor.Common.DataContracts.MeterDataService.DataProcessing;
+using Osprey.Common.DataContracts.MeterDataService.DataProcessing;
 
 
-namespace Cytedor.Common.ServerGateway
+namespace Osprey.Common.ServerGateway
 {
     /// <summary>
     /// Client-side handle for one meter: holds the gateway contracts, the session and the meter
     /// configs cached from the last RetrieveConfig.
     /// </summary>
-    public abstract class CytedorMeterClient : MeterClientBase
+    public abstract class OspreyMeterClient : MeterClientBase
     {
         private readonly object _lock = new object();
 
         private IMeterGatewayServiceContract _meterGateway;
-        private Action<CytedorMeterClient> _newDataAvailable;
+        private Action<OspreyMeterClient> _newDataAvailable;
         private MeterConfig[] _meterConfigs;
-        private CytedorRemoteSession _remoteSession;
+        private OspreyRemoteSession _remoteSession;
         private IDiagnosticGatewayServiceContract _diagnosticGateway;
         private double _lastTransferSpeed;
         private SecureServerGatewayService _secureProxy;
-        private ICytedorLogger<CytedorCommonLogs> _logger = CytedorLogManager.GetLogger<CytedorCommonLogs>();
+        private IOspreyLogger<OspreyCommonLogs> _logger = OspreyLogManager.GetLogger<OspreyCommonLogs>();
         private float _meterGatewayVersion;
         private ISecureProxy _proxy;
         private AutoResetEvent _isReadyForUpdateEvent;
         private string _CurrentInstallProcessId;
         private string _iPAddress;
-        public CytedorMeterClient()
+        public OspreyMeterClient()
         {
             IsReadyForUpdateEvent = new AutoResetEvent(false);
         }
@@ -60,7 +60,7 @@ namespace Cytedor.Common.ServerGateway
         /// The handler list is swapped with compare-and-exchange in a loop, so concurrent subscribe
         /// and unsubscribe calls never lose each other's handlers.
         /// </summary>
-        public event Action<CytedorMeterClient> NewDataAvailable
+        public event Action<OspreyMeterClient> NewDataAvailable
         {
             add
             {
@@ -68,7 +68,7 @@ namespace Cytedor.Common.ServerGateway
                 while (true)
                 {
                     var location = comparand;
-                    var value2 = (Action<CytedorMeterClient>)Delegate.Combine(location, value);
+                    var value2 = (Action<OspreyMeterClient>)Delegate.Combine(location, value);
                     comparand = Interlocked.CompareExchange(ref _newDataAvailable, value2, location);
                     if (comparand == location) break;
                 }
@@ -79,7 +79,7 @@ namespace Cytedor.Common.ServerGateway
                 while (true)
                 {
                     var location = comparand;
-                    var value2 = (Action<CytedorMeterClient>)Delegate.Remove(location, value);
+                    var value2 = (Action<OspreyMeterClient>)Delegate.Remove(location, value);
                     comparand = Interlocked.CompareExchange(ref _newDataAvailable, value2, location);
                     if (comparand == location) break;
                 }
@@ -92,7 +92,7 @@ namespace Cytedor.Common.ServerGateway
             set { _meterConfigs = value; }
         }
 
-        public CytedorRemoteSession RemoteSession
+        public OspreyRemoteSession RemoteSession
         {
             get { return _remoteSession; }
             set { _remoteSession = value; }
@@ -212,7 +212,7 @@ namespace Cytedor.Common.ServerGateway
 
         public override void Close()
         {
-            CytedorRemoteSession currentSession;
+            OspreyRemoteSession currentSession;
             bool disposeSession;
 
             //store the current session, so that it can be disposed after the lock is released

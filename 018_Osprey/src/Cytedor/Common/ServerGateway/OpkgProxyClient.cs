@@ -7,10 +7,10 @@ using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using NLog;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Interfaces.DataAccess;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Interfaces.DataAccess;
 
-namespace Cytedor.Common.ServerGateway
+namespace Osprey.Common.ServerGateway
 {
     /// <summary>
     /// Reads files out of one password-protected update package and holds each opened file as a
@@ -18,8 +18,8 @@ namespace Cytedor.Common.ServerGateway
     /// </summary>
     public class OpkgProxyClient
     {
-        private readonly CytedorMeterClient _meterClient;
-        private ICytedorConfigDal _cytedorConfigDal;
+        private readonly OspreyMeterClient _meterClient;
+        private IOspreyConfigDal _ospreyConfigDal;
         private string _updateFile;
         private string _packagePassword;
         /// <summary>
@@ -29,16 +29,16 @@ namespace Cytedor.Common.ServerGateway
         private readonly Dictionary<string, byte[]> _memoryStreams = new Dictionary<string, byte[]>();
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        public OpkgProxyClient(CytedorMeterClient meterClient)
+        public OpkgProxyClient(OspreyMeterClient meterClient)
         {
             _meterClient = meterClient;
         }
 
-        [Import(typeof(ICytedorConfigDal))]
-        private ICytedorConfigDal CytedorConfigDal
+        [Import(typeof(IOspreyConfigDal))]
+        private IOspreyConfigDal OspreyConfigDal
         {
-            get { return _cytedorConfigDal; }
-            set { _cytedorConfigDal = value; }
+            get { return _ospreyConfigDal; }
+            set { _ospreyConfigDal = value; }
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Cytedor.Common.ServerGateway.Interfaces;
+using Osprey.Common.ServerGateway.Interfaces;
 
-namespace Cytedor.Common.ServerGateway
+namespace Osprey.Common.ServerGateway
 {
     public abstract partial class ServerGatewayBase
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Diagnostics;
-using Cytedor.Common.Control.Constants;
+using Osprey.Common.Control.Constants;
 
-namespace Cytedor.Common.Control
+namespace Osprey.Common.Control
 {
-    public class CytedorApplications
+    public class OspreyApplications
     {
         /// <summary>
         /// Defaults write to the console until App replaces them; the setters below copy any new

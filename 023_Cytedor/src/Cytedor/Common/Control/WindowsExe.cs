@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 
-namespace Cytedor.Common.Control
+namespace Osprey.Common.Control
 {
     public class WindowsExe
     {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.ServiceProcess;
 using System.Threading;
 
-namespace Cytedor.Common.Control
+namespace Osprey.Common.Control
 {
     public class WindowsService
     {

@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
-using Cytedor.Common.Control;
+using Osprey.Common.Control;
 
-namespace Cytedor.Light.DBUpgradeAssistant {
+namespace Osprey.Light.DBUpgradeAssistant {
 
     /// <summary>
     /// Interaction logic for App.xaml
@@ -40,9 +40,9 @@ namespace Cytedor.Light.DBUpgradeAssistant {
             {
                 // Logging is redirected before Firebird starts so messages from the start attempt
                 // end up in _log.
-                CytedorApplications.LogWrite = Write;
-                CytedorApplications.LogWriteLine = WriteLine;
-                bool fbSuccess = CytedorApplications.StartFirebird();
+                OspreyApplications.LogWrite = Write;
+                OspreyApplications.LogWriteLine = WriteLine;
+                bool fbSuccess = OspreyApplications.StartFirebird();
                 if (!fbSuccess) {
                     throw new Exception("Unable to start Firebird.");
                 }

@@ -4,13 +4,13 @@ using System.Linq;
 using System.Text;
 using FirebirdSql.Data.FirebirdClient;
 using System.Data;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 using Newtonsoft.Json;
-using Cytedor.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Extensions;
 using System.Windows;
 using System.Windows.Threading;
 
-namespace Cytedor.Light.DBUpgradeAssistant
+namespace Osprey.Light.DBUpgradeAssistant
 {
     static class ConfigConversionDbV5_3_3
     {

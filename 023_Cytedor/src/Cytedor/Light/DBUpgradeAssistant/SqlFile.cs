@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytedor.Light.DBUpgradeAssistant
+namespace Osprey.Light.DBUpgradeAssistant
 {
     class SqlFile : IComparable, IComparable<SqlFile>
     {

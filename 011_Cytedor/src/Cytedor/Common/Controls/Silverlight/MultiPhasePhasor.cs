@@ -1,4 +1,4 @@
-namespace Cytedor.Common.Controls.Silverlight
+namespace Osprey.Common.Controls.Silverlight
 {
     using System;
     using System.Windows;

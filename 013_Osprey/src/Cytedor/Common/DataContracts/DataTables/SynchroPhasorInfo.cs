@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Text.Json;
 
-namespace Cytedor.Common.DataContracts.DataTables;
+namespace Osprey.Common.DataContracts.DataTables;
 
 /// <summary>
 /// Carries synchrophasor data with the decoder-set key and scale factors used to decode it.

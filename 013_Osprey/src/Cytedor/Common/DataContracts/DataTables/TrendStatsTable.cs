@@ -1,5 +1,5 @@
 using RALTENIA;
-using Cytedor.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Framework;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,7 +8,7 @@ using System.Text;
 using System.Text.Json.Serialization;
 using System.Xml.Serialization;
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     /// <summary>
     /// Column-oriented table of trend statistics rows: index i across all arrays is one row, and

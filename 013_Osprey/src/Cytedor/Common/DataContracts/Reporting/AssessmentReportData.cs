@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
-namespace Cytedor.Common.DataContracts.Reporting
+namespace Osprey.Common.DataContracts.Reporting
 {
     /// <summary>
     /// Aggregate of all sections of one assessment report. Collections and sections may be null

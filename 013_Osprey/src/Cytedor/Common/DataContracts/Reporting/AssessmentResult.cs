@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
-namespace Cytedor.Common.DataContracts.Reporting
+namespace Osprey.Common.DataContracts.Reporting
 {
     /// <summary>
     /// One pass/fail line of an assessment, comparing an assessed value against a criterion. Result

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
-namespace Cytedor.Common.DataContracts.Reporting
+namespace Osprey.Common.DataContracts.Reporting
 {
     /// <summary>
     /// One consumption interval. The nullable totals allow missing measurements, which differ from

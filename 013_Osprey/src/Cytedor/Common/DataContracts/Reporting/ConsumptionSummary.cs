@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace Cytedor.Common.DataContracts.Reporting
+namespace Osprey.Common.DataContracts.Reporting
 {
     /// <summary>
     /// Totals, averages and the maximum-demand point for a report period.

@@ -2,7 +2,7 @@ using System;
 
 #pragma warning disable 1591
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     public class DuoData
     {       

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
-using Cytedor.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Extensions;
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     /// <summary>
     /// Harmonic phase angles indexed [harmonic][field], 64 harmonics by 4 fields.

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     /// <summary>
     /// Harmonic rows stored column-wise: each inner list is a column, and the lookups map field

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     /// <summary>
     /// Column table: each field is one column and row i is index i in every array, so all arrays
@@ -234,7 +234,7 @@ namespace Cytedor.Common.DataContracts.DataTables
 		public String[] ExceptionMessage;
 		public String[] Exception;
 		public String[] Username;
-        public String[] CytedorUser;
+        public String[] OspreyUser;
 		
 		public SysLogEventTable()
 		{
@@ -255,7 +255,7 @@ namespace Cytedor.Common.DataContracts.DataTables
 			ExceptionMessage = new String[numRows];
 			Exception = new String[numRows];
 			Username = new String[numRows];
-            CytedorUser = new String[numRows];
+            OspreyUser = new String[numRows];
 		}
 
         public static void WriteCsvHeader(StreamWriter writer)
@@ -267,7 +267,7 @@ namespace Cytedor.Common.DataContracts.DataTables
             writer.Write("Message,");
             writer.Write("ExceptionMessage,");
             writer.Write("Username,");
-            writer.Write("CytedorUser");
+            writer.Write("OspreyUser");
             writer.WriteLine();
         }
 
@@ -281,7 +281,7 @@ namespace Cytedor.Common.DataContracts.DataTables
             writer.Write("{0},", Message[rowID]);
             writer.Write("{0},", ExceptionMessage[rowID]);            
             writer.Write("{0},", Username[rowID]);
-            writer.Write("{0},", CytedorUser[rowID]);
+            writer.Write("{0},", OspreyUser[rowID]);
             writer.WriteLine();
         }
 	}

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     /// <summary>
     /// Column-oriented event table: each array holds one field, and row i is index i across all

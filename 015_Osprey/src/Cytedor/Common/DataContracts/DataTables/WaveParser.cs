@@ -1,11 +1,11 @@
 using System;
 using System.IO;
-using Cytedor.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Extensions;
 using LZ4Sharp;
 
 #pragma warning disable 1591
 
-namespace Cytedor.Common.DataContracts.DataTables
+namespace Osprey.Common.DataContracts.DataTables
 {
     public static class WaveParser
     {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Cytedor.Common.DataContracts.Extensions
+namespace Osprey.Common.DataContracts.Extensions
 {
     /// <summary>
     /// Helpers that read fixed-size arrays from a BinaryReader; every method consumes exactly count

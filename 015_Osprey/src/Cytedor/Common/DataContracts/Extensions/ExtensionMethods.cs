@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Linq.Expressions;
 
-namespace Cytedor.Common.DataContracts.Extensions
+namespace Osprey.Common.DataContracts.Extensions
 {
     /// <summary>
     /// General reflection and string helpers.

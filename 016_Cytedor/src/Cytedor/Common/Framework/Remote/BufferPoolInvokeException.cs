@@ -1,7 +1,7 @@
 using System;
-using Cytedor.Common.Framework;
+using Osprey.Common.Framework;
 
-namespace Cytedor.Common.Framework.Remote
+namespace Osprey.Common.Framework.Remote
 {
 	[Serializable]
 	public class BufferPoolInvokeException : Exception

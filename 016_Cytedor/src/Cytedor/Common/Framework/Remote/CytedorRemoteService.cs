@@ -9,37 +9,37 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Services;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Services;
 
 
-namespace Cytedor.Common.Framework.Remote
+namespace Osprey.Common.Framework.Remote
 {
-    public class CytedorRemoteService
+    public class OspreyRemoteService
     {
         public static bool UseLatestProtocol { get; set; }
 
         public static event EventHandler ServiceTerminatedWithError = (s, e) => { };
 
         public TimeSpan Timeout { get; private set; }
-        public event Action<CytedorRemoteSession> ConnectionEstablished;
+        public event Action<OspreyRemoteSession> ConnectionEstablished;
 
-        private Dictionary<Guid, CytedorRemoteSession> _sessions = new Dictionary<Guid, CytedorRemoteSession>();
+        private Dictionary<Guid, OspreyRemoteSession> _sessions = new Dictionary<Guid, OspreyRemoteSession>();
         private IPEndPoint _receiveListeningSocketEP;
         private IPEndPoint _sendListeningSocketEP;
-        private static ICytedorLogger<CytedorCommonLogs> _loggerS = CytedorLogManager.GetLogger<CytedorCommonLogs>();
-        private ICytedorLogger<CytedorCommonLogs> _logger = CytedorLogManager.GetLogger<CytedorCommonLogs>();
-        private static ConcurrentDictionary<IPEndPoint, CytedorRemoteService> _instances = new ConcurrentDictionary<IPEndPoint, CytedorRemoteService>();
+        private static IOspreyLogger<OspreyCommonLogs> _loggerS = OspreyLogManager.GetLogger<OspreyCommonLogs>();
+        private IOspreyLogger<OspreyCommonLogs> _logger = OspreyLogManager.GetLogger<OspreyCommonLogs>();
+        private static ConcurrentDictionary<IPEndPoint, OspreyRemoteService> _instances = new ConcurrentDictionary<IPEndPoint, OspreyRemoteService>();
         private CancelableThread _serverReceiveThread;
         private CancelableThread _serverSendThread;
-        private Func<CytedorRemoteSession, ICallbackTargetInfo> _targetFactoryMethod;
+        private Func<OspreyRemoteSession, ICallbackTargetInfo> _targetFactoryMethod;
         private IPAddress _listeningIP;
         private int _receivePort;
         private static char[] _newline = "\n\r".ToCharArray();
 
         private static bool _ipCommandNoJson;
 
-        private CytedorRemoteService() { }
+        private OspreyRemoteService() { }
 
         public static List<IPAddress> LocalIPAddresses()
         {
@@ -63,13 +63,13 @@ namespace Cytedor.Common.Framework.Remote
                     }
                     catch (Exception ex2)
                     {
-                        _loggerS.WarnR(CytedorCommonLogs.Unable_to_resolve_host_0, ex, DateTime.UtcNow, true, name);
-                        _loggerS.WarnR(CytedorCommonLogs.Unable_to_resolve_domain_host_0, ex2, DateTime.UtcNow, true, domainName);
+                        _loggerS.WarnR(OspreyCommonLogs.Unable_to_resolve_host_0, ex, DateTime.UtcNow, true, name);
+                        _loggerS.WarnR(OspreyCommonLogs.Unable_to_resolve_domain_host_0, ex2, DateTime.UtcNow, true, domainName);
                     }
                 }
                 else
                 {
-                    _loggerS.WarnR(CytedorCommonLogs.No_host_to_resolve, ex, DateTime.UtcNow, true);
+                    _loggerS.WarnR(OspreyCommonLogs.No_host_to_resolve, ex, DateTime.UtcNow, true);
                 }
             }
 
@@ -189,7 +189,7 @@ namespace Cytedor.Common.Framework.Remote
                     return GetInterfaces();
                 }
 
-                _loggerS.Warn(CytedorCommonLogs.ip_command_failed, e);
+                _loggerS.Warn(OspreyCommonLogs.ip_command_failed, e);
                 return new List<LinuxIpOutput>();
             }
         }
@@ -227,12 +227,12 @@ namespace Cytedor.Common.Framework.Remote
             }
             catch (Exception e)
             {
-                _loggerS.ErrorR(CytedorCommonLogs.Unable_to_execute_process_0_1, e, DateTime.UtcNow, true, processName, arguments);
+                _loggerS.ErrorR(OspreyCommonLogs.Unable_to_execute_process_0_1, e, DateTime.UtcNow, true, processName, arguments);
                 return "";
             }
         }
 
-        public static void Start(int receivePort, int sendPort, TimeSpan timeout, Func<CytedorRemoteSession, ICallbackTargetInfo> targetFactoryMethod = null, Action<CytedorRemoteSession> connectionEstablishedHandler = null, bool isLocalHostListener = false, Action<Thread, object> stoppedNotification = null)
+        public static void Start(int receivePort, int sendPort, TimeSpan timeout, Func<OspreyRemoteSession, ICallbackTargetInfo> targetFactoryMethod = null, Action<OspreyRemoteSession> connectionEstablishedHandler = null, bool isLocalHostListener = false, Action<Thread, object> stoppedNotification = null)
         {
             // One listener is registered for each address family on the same ports. An endpoint
             // already present is skipped, so calling Start again with the same ports does nothing.
@@ -244,14 +244,14 @@ namespace Cytedor.Common.Framework.Remote
             }
         }
 
-        public static void AddIPListener(IPAddress ipAddress, int receivePort, int sendPort, Func<CytedorRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout, Action<CytedorRemoteSession> connectionEstablishedHandler, Action<Thread, object> stoppedNotification = null)
+        public static void AddIPListener(IPAddress ipAddress, int receivePort, int sendPort, Func<OspreyRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout, Action<OspreyRemoteSession> connectionEstablishedHandler, Action<Thread, object> stoppedNotification = null)
         {
             IPEndPoint receiveEP = new IPEndPoint(ipAddress, receivePort);
             // The check and the insert are not atomic by themselves, and callers outside Start do
             // not take the lock on _instances.
             if (!_instances.ContainsKey(receiveEP))
             {
-                CytedorRemoteService instance = new CytedorRemoteService
+                OspreyRemoteService instance = new OspreyRemoteService
                 {
                     _receiveListeningSocketEP = receiveEP,
                     _sendListeningSocketEP = sendPort <= 0 ? null : new IPEndPoint(ipAddress, sendPort),
@@ -262,12 +262,12 @@ namespace Cytedor.Common.Framework.Remote
                 };
 
                 instance._serverReceiveThread =
-                    new CancelableThread(instance.ServerReceiveThreadEntry, $"CytedorRemoteServiceReceive on {ipAddress} [{receivePort}|{sendPort}]", new CancellationTokenSource(), stoppedNotification, receivePort);
+                    new CancelableThread(instance.ServerReceiveThreadEntry, $"OspreyRemoteServiceReceive on {ipAddress} [{receivePort}|{sendPort}]", new CancellationTokenSource(), stoppedNotification, receivePort);
                 instance._serverReceiveThread.Start();
                 if (instance._sendListeningSocketEP != null)
                 {
                     instance._serverSendThread =
-                        new CancelableThread(instance.ServerSendThreadEntry, $"CytedorRemoteServiceSend on {ipAddress} [{receivePort}|{sendPort}]", new CancellationTokenSource(), stoppedNotification, receivePort);
+                        new CancelableThread(instance.ServerSendThreadEntry, $"OspreyRemoteServiceSend on {ipAddress} [{receivePort}|{sendPort}]", new CancellationTokenSource(), stoppedNotification, receivePort);
                     instance._serverSendThread.Start();
                 }
 
@@ -282,9 +282,9 @@ namespace Cytedor.Common.Framework.Remote
         /// This instance has no listeners or threads and only creates sessions, for example client
         /// sessions through CreateClientSession.
         /// </summary>
-        public static CytedorRemoteService CreateSessionFactory(Func<CytedorRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout)
+        public static OspreyRemoteService CreateSessionFactory(Func<OspreyRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout)
         {
-            var instance = new CytedorRemoteService()
+            var instance = new OspreyRemoteService()
             {
                 _targetFactoryMethod = targetFactoryMethod,
                 Timeout = timeout,
@@ -296,7 +296,7 @@ namespace Cytedor.Common.Framework.Remote
         {
             lock (_instances)
             {
-                foreach (CytedorRemoteService instance in _instances.Values)
+                foreach (OspreyRemoteService instance in _instances.Values)
                     // ReSharper disable once InconsistentlySynchronizedField
                     instance.StopService();
                 _instances.Clear();
@@ -326,7 +326,7 @@ namespace Cytedor.Common.Framework.Remote
             }
         }
 
-        public CytedorRemoteSession CreateClientSession(CancellationTokenSource token)
+        public OspreyRemoteSession CreateClientSession(CancellationTokenSource token)
         {
             return CreateSession(Guid.NewGuid(), null, token);
         }
@@ -343,23 +343,23 @@ namespace Cytedor.Common.Framework.Remote
             // after the warning and the thread is not joined again.
             if (_serverReceiveThread?.Thread.Join(System.TimeSpan.FromSeconds(15)) == false)
             {
-                _logger.Warn(CytedorCommonLogs.Cytedor_remote_service_0_Receive_failed_to_shutdown_timeously, arguments: _serverReceiveThread.Thread.Name);
+                _logger.Warn(OspreyCommonLogs.Osprey_remote_service_0_Receive_failed_to_shutdown_timeously, arguments: _serverReceiveThread.Thread.Name);
                 _serverReceiveThread = null;
             }
 
             if (_serverSendThread?.Thread.Join(System.TimeSpan.FromSeconds(15)) == false)
             {
-                _logger.Warn(CytedorCommonLogs.Cytedor_remote_service_0_Send_failed_to_shutdown_timeously, arguments: _serverSendThread.Thread.Name);
+                _logger.Warn(OspreyCommonLogs.Osprey_remote_service_0_Send_failed_to_shutdown_timeously, arguments: _serverSendThread.Thread.Name);
                 _serverSendThread = null;
             }
 
         }
 
-        private CytedorRemoteSession CreateSession(Guid sessionKey, Socket receiveSocket, CancellationTokenSource token)
+        private OspreyRemoteSession CreateSession(Guid sessionKey, Socket receiveSocket, CancellationTokenSource token)
         {
             lock (_sessions)
             {
-                var session = new CytedorRemoteSession(receiveSocket, sessionKey, Timeout, token);
+                var session = new OspreyRemoteSession(receiveSocket, sessionKey, Timeout, token);
                 session.Disposing += Session_Disposing;
                 _sessions[sessionKey] = session;
 
@@ -370,7 +370,7 @@ namespace Cytedor.Common.Framework.Remote
         /// <summary>
         /// Detaching the handler here keeps the service from holding disposed sessions.
         /// </summary>
-        private void Session_Disposing(ICytedorSession session)
+        private void Session_Disposing(IOspreySession session)
         {
             lock (_sessions)
             {
@@ -384,7 +384,7 @@ namespace Cytedor.Common.Framework.Remote
         {
             try
             {
-                CytedorRemoteSession[] sessions;
+                OspreyRemoteSession[] sessions;
                 // The sessions are copied under the lock because Dispose raises Disposing, which
                 // takes the same lock and removes the entry from the dictionary.
                 lock (_sessions)
@@ -395,7 +395,7 @@ namespace Cytedor.Common.Framework.Remote
                         session.Dispose();
             }catch(Exception ex)
             {
-                _logger.Error(CytedorCommonLogs.Error_cleaning_up_expired_sessions,ex);
+                _logger.Error(OspreyCommonLogs.Error_cleaning_up_expired_sessions,ex);
             }
         }
 
@@ -403,15 +403,15 @@ namespace Cytedor.Common.Framework.Remote
         {
             try
             {
-                _logger.Info(CytedorCommonLogs.RPC_receive_service_thread_started_on_0, arguments: _listeningIP);
+                _logger.Info(OspreyCommonLogs.RPC_receive_service_thread_started_on_0, arguments: _listeningIP);
                 WatchdogService.DefaultService.AddWatch(CancelableThread.GetCancelableThread(Thread.CurrentThread), TimeSpan.FromMinutes(5), true);
                 ServerReceiveThread(tokenSource);
-                _logger.Info(CytedorCommonLogs.RPC_receive_service_thread_terminated_on_0, arguments: _listeningIP);
+                _logger.Info(OspreyCommonLogs.RPC_receive_service_thread_terminated_on_0, arguments: _listeningIP);
             }
             catch (Exception ex)
             {
                 Console.WriteLine("An error cause the RPC receive server thread to exit: " + ex);
-                _logger.Error(CytedorCommonLogs.An_error_cause_the_RPC_receive_service_thread_to_exit_on_0, ex, _listeningIP);
+                _logger.Error(OspreyCommonLogs.An_error_cause_the_RPC_receive_service_thread_to_exit_on_0, ex, _listeningIP);
 
                 ServiceTerminatedWithError(this, EventArgs.Empty);
             }
@@ -480,7 +480,7 @@ namespace Cytedor.Common.Framework.Remote
                         if (!tokenSource.IsCancellationRequested)
                             if ((ex as SocketException)?.ErrorCode != 10054)
                             {
-                                _logger.Error(CytedorCommonLogs.Error_while_accepting_receive_connection, ex);
+                                _logger.Error(OspreyCommonLogs.Error_while_accepting_receive_connection, ex);
                                 WatchdogService.DefaultService.InvokeShutdown();
                             }
 
@@ -490,9 +490,9 @@ namespace Cytedor.Common.Framework.Remote
                             // After a cancel, an endpoint still in _instances means the stop did
                             // not come through Stop(), so the exit is logged as unexpected.
                             if (_instances.ContainsKey(listeningSocketEP))
-                                _logger.Warn(CytedorCommonLogs.Receive_handling_terminated_unexpectedly_after_cancel_request_for_0, arguments: listeningSocketEP);
+                                _logger.Warn(OspreyCommonLogs.Receive_handling_terminated_unexpectedly_after_cancel_request_for_0, arguments: listeningSocketEP);
                             else
-                                _logger.Debug(CytedorCommonLogs.Receive_handling_terminated_after_cancel_request_for_0, arguments: listeningSocketEP);
+                                _logger.Debug(OspreyCommonLogs.Receive_handling_terminated_after_cancel_request_for_0, arguments: listeningSocketEP);
                         }
 
                         // The time is cut down to whole minutes, so errors are counted per
@@ -503,16 +503,16 @@ namespace Cytedor.Common.Framework.Remote
                         {
                             if (++errorCount > 15)
                             {
-                                _logger.Error(CytedorCommonLogs.Repeated_errors_while_accepting_receive_connection, ex);
+                                _logger.Error(OspreyCommonLogs.Repeated_errors_while_accepting_receive_connection, ex);
                                 WatchdogService.DefaultService.InvokeShutdown();
                             } else
-                                _logger.Debug(CytedorCommonLogs.Error_accepting_receive_connection_0, arguments: ex);
+                                _logger.Debug(OspreyCommonLogs.Error_accepting_receive_connection_0, arguments: ex);
                         }
                         else
                         {
                             errorCount = 1;
                             lastErrorTime = now;
-                            _logger.Debug(CytedorCommonLogs.Error_accepting_receive_connection_0, arguments: ex);
+                            _logger.Debug(OspreyCommonLogs.Error_accepting_receive_connection_0, arguments: ex);
                         }
                     }
                 }
@@ -528,12 +528,12 @@ namespace Cytedor.Common.Framework.Remote
 
         private void HandleReceive(Socket receiveSocket, CancellationTokenSource tokenSource)
         {
-            CytedorRemoteSession session = null;
+            OspreyRemoteSession session = null;
             try
             {
                 if (receiveSocket == null)
                 {
-                    _logger.Debug(CytedorCommonLogs.Could_not_start_receive_handling_socket_is_null);
+                    _logger.Debug(OspreyCommonLogs.Could_not_start_receive_handling_socket_is_null);
                     return;
                 }
 
@@ -566,7 +566,7 @@ namespace Cytedor.Common.Framework.Remote
             {
                 // OutOfMemoryException raises ServiceTerminatedWithError both before and after
                 // cleanup, so handlers can run twice.
-                _logger.Info(CytedorCommonLogs.Error_while_handling_receive_socket, ex);
+                _logger.Info(OspreyCommonLogs.Error_while_handling_receive_socket, ex);
                 if (ex is OutOfMemoryException)
                     ServiceTerminatedWithError(this, EventArgs.Empty);
 
@@ -589,7 +589,7 @@ namespace Cytedor.Common.Framework.Remote
             catch (Exception ex)
             {
                 Console.WriteLine("An error cause the RPC send server thread to exit: " + ex);
-                _logger.Error(CytedorCommonLogs.An_error_cause_the_RPC_send_server_thread_to_exit, ex);
+                _logger.Error(OspreyCommonLogs.An_error_cause_the_RPC_send_server_thread_to_exit, ex);
 
                 ServiceTerminatedWithError(this, EventArgs.Empty);
             }
@@ -622,7 +622,7 @@ namespace Cytedor.Common.Framework.Remote
                     {
                         if (tokenSource.IsCancellationRequested)
                         {
-                            _logger.Debug(CytedorCommonLogs.Send_handling_terminated_after_cancel_request_for_0, arguments: listeningSocketEP);
+                            _logger.Debug(OspreyCommonLogs.Send_handling_terminated_after_cancel_request_for_0, arguments: listeningSocketEP);
                         }
 
                         // A connection reset during accept is only logged, and the loop keeps
@@ -630,18 +630,18 @@ namespace Cytedor.Common.Framework.Remote
                         if (ex is SocketException socketEx && socketEx.SocketErrorCode == SocketError.ConnectionReset)
                         {
                             if (!tokenSource.IsCancellationRequested)
-                                _logger.Warn(CytedorCommonLogs.Error_while_accepting_send_sock__remote_host_focibly_closed_connection, ex);
+                                _logger.Warn(OspreyCommonLogs.Error_while_accepting_send_sock__remote_host_focibly_closed_connection, ex);
                         }
                         else
                         {
                             // if the operation is cancelled, we don't want to restart the service
                             if (ex is OperationCanceledException)
                             {
-                                _logger.Info(CytedorCommonLogs.Send_thread_operation_was_cancelled, ex);
+                                _logger.Info(OspreyCommonLogs.Send_thread_operation_was_cancelled, ex);
                             }
                             else
                             {
-                                _logger.Error(CytedorCommonLogs.Error_while_accepting_send_connection, ex);
+                                _logger.Error(OspreyCommonLogs.Error_while_accepting_send_connection, ex);
                                 WatchdogService.DefaultService.InvokeShutdown();
                             }
                         }
@@ -657,12 +657,12 @@ namespace Cytedor.Common.Framework.Remote
 
         private void HandleSend(Socket sendSocket, CancellationTokenSource tokenSource, bool disableDisposeLogging)
         {
-            CytedorRemoteSession session = null;
+            OspreyRemoteSession session = null;
             try
             {
                 if (sendSocket == null)
                 {
-                    _logger.Debug(CytedorCommonLogs.Could_not_start_send_handling_socket_is_null);
+                    _logger.Debug(OspreyCommonLogs.Could_not_start_send_handling_socket_is_null);
                     return;
                 }
 
@@ -725,7 +725,7 @@ namespace Cytedor.Common.Framework.Remote
                             session.ProtocolVersion = netStream.ReadByte();
 
                         if (!disableDisposeLogging)
-                            _logger.Debug(CytedorCommonLogs.Started_session_with_0_using_protocol_1, arguments: new object[] {sendSocket.RemoteEndPoint,session.ProtocolVersion});
+                            _logger.Debug(OspreyCommonLogs.Started_session_with_0_using_protocol_1, arguments: new object[] {sendSocket.RemoteEndPoint,session.ProtocolVersion});
 
                         // The session begins handling calls before ConnectionEstablished is
                         // raised, and the handlers run on this worker task.
@@ -741,11 +741,11 @@ namespace Cytedor.Common.Framework.Remote
             {
                 if (ex is OperationCanceledException)
                 {
-                    _logger.Debug(CytedorCommonLogs.Closed_connection_because_shutdown_requested, ex);
+                    _logger.Debug(OspreyCommonLogs.Closed_connection_because_shutdown_requested, ex);
                 }
                 else
                 {
-                    _logger.Warn(CytedorCommonLogs.Error_while_accepting_send_connection, ex);
+                    _logger.Warn(OspreyCommonLogs.Error_while_accepting_send_connection, ex);
                 }
                 session?.Dispose();
                 sendSocket?.Dispose();
@@ -755,7 +755,7 @@ namespace Cytedor.Common.Framework.Remote
         }
 
 
-        private CytedorRemoteSession GetSession(Guid sessionKey)
+        private OspreyRemoteSession GetSession(Guid sessionKey)
         {
             lock (_sessions)
                 return _sessions.TryGetValue(sessionKey, out var result) ? result : null;

@@ -7,15 +7,15 @@ using System.Net.Security;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Serialization;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Interfaces.Services;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Interfaces.Services;
 
-namespace Cytedor.Common.Framework.Remote
+namespace Osprey.Common.Framework.Remote
 {
-	public class CytedorRemoteSession : ICytedorSession, ISecureChannelServiceContract, IVersionedSecureChannelServiceContract
+	public class OspreyRemoteSession : IOspreySession, ISecureChannelServiceContract, IVersionedSecureChannelServiceContract
 	{
-        internal CytedorRemoteSession(Socket receiveClient, Guid sessionKey, TimeSpan timeout, CancellationTokenSource tokenSource)
+        internal OspreyRemoteSession(Socket receiveClient, Guid sessionKey, TimeSpan timeout, CancellationTokenSource tokenSource)
         {
 	        _receiveSocket = receiveClient;
 	        TokenSource = tokenSource;
@@ -119,12 +119,12 @@ namespace Cytedor.Common.Framework.Remote
                                 throw new Exception("Connection attempt received unexpected result");
                             }
 
-                            _logger?.Debug(CytedorCommonLogs.SocketInitialize, "Connected to host {0} using protocol {1} (requested protocol was {2})", host, ProtocolVersion, protocol);
+                            _logger?.Debug(OspreyCommonLogs.SocketInitialize, "Connected to host {0} using protocol {1} (requested protocol was {2})", host, ProtocolVersion, protocol);
                         }
                     }
                     else
                     {
-                        _logger?.Debug(CytedorCommonLogs.SocketInitialize, "Connected to host {0} for sending only, using protocol {1}", host, ProtocolVersion);
+                        _logger?.Debug(OspreyCommonLogs.SocketInitialize, "Connected to host {0} for sending only, using protocol {1}", host, ProtocolVersion);
                     }
 
                     Initialized = true;
@@ -268,22 +268,22 @@ namespace Cytedor.Common.Framework.Remote
 					{
 						if (transportException)
 						{
-							_logger?.Info(CytedorCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(CytedorCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 					else
 					{
 						if (transportException)
 						{
-							_logger?.Info(CytedorCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(CytedorCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 				}
@@ -419,22 +419,22 @@ namespace Cytedor.Common.Framework.Remote
 					{
 						if (transportException)
 						{
-							_logger?.Info(CytedorCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(CytedorCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 					else
 					{
 						if (transportException)
 						{
-							_logger?.Info(CytedorCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(CytedorCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 				}
@@ -464,11 +464,11 @@ namespace Cytedor.Common.Framework.Remote
 
 					if (endpointModeMessage != null)
 					{
-						_logger?.Warn(CytedorCommonLogs.ConnectionReceive, "An error occurred while handling incoming call from {0} on StartReceiveCallHandling, terminating connection", ex, endpointModeMessage);
+						_logger?.Warn(OspreyCommonLogs.ConnectionReceive, "An error occurred while handling incoming call from {0} on StartReceiveCallHandling, terminating connection", ex, endpointModeMessage);
 					}
 					else
 					{
-						_logger?.Warn(CytedorCommonLogs.ConnectionCallReceive, "An error occurred while handling incoming call on StartReceiveCallHandling, terminating connection", ex);
+						_logger?.Warn(OspreyCommonLogs.ConnectionCallReceive, "An error occurred while handling incoming call on StartReceiveCallHandling, terminating connection", ex);
 					}
 				}
 
@@ -579,15 +579,15 @@ namespace Cytedor.Common.Framework.Remote
 						if (TokenSource.IsCancellationRequested ||
 							(((e is IOException || e is InvalidOperationException) && e.Message.Contains("non-connected")) || (e is IOException && e.Message.Contains("Unable to read"))))
 						{
-							_logger?.Debug(CytedorCommonLogs.ConnectionClosed, "Connection from {0} was closed", endpointModeMessage ?? "NULL");
+							_logger?.Debug(OspreyCommonLogs.ConnectionClosed, "Connection from {0} was closed", endpointModeMessage ?? "NULL");
 						}
 						else if (endpointModeMessage != null)
 						{
-							_logger?.Debug(CytedorCommonLogs.ConnectionMethodCallReceive, "An error occurred while handling incoming call from {0} on ReceiveCall, terminating connection: {1}", endpointModeMessage, e);
+							_logger?.Debug(OspreyCommonLogs.ConnectionMethodCallReceive, "An error occurred while handling incoming call from {0} on ReceiveCall, terminating connection: {1}", endpointModeMessage, e);
 						}
 						else
 						{
-							_logger?.Debug(CytedorCommonLogs.ConnectionMethodCallReceive, "An error occurred while handling incoming call on ReceiveCall, terminating connection", e);
+							_logger?.Debug(OspreyCommonLogs.ConnectionMethodCallReceive, "An error occurred while handling incoming call on ReceiveCall, terminating connection", e);
 						}
 					}
 
@@ -621,7 +621,7 @@ namespace Cytedor.Common.Framework.Remote
 			        string endPointAddress = _receiveSocket?.RemoteEndPoint?.ToString().Split(':')[0];
 					if (endPointAddress?.StartsWith("127.0.0.1") == false)
 			        {
-				        _logger?.Debug(CytedorCommonLogs.SocketClosing, "Closing connection with {0}", _receiveSocket?.RemoteEndPoint);
+				        _logger?.Debug(OspreyCommonLogs.SocketClosing, "Closing connection with {0}", _receiveSocket?.RemoteEndPoint);
 			        }
 		        }
 		        catch
@@ -653,7 +653,7 @@ namespace Cytedor.Common.Framework.Remote
 		}
 
 		public TimeSpan Timeout { get; private set; }
-		private ICytedorLogger<CytedorCommonLogs> _logger = CytedorLogManager.GetLogger<CytedorCommonLogs>();
+		private IOspreyLogger<OspreyCommonLogs> _logger = OspreyLogManager.GetLogger<OspreyCommonLogs>();
 		public CancellationTokenSource TokenSource { get; private set; }
 		public Guid SessionKey { get; set; }
 		public DateTime CreateTime { get; set; }
@@ -675,7 +675,7 @@ namespace Cytedor.Common.Framework.Remote
 			}
 		}
 
-		public event Action<ICytedorSession> Disposing;
+		public event Action<IOspreySession> Disposing;
 		// listener constructed objects
 		private Socket _receiveSocket;
 		private Socket _sendSocket;

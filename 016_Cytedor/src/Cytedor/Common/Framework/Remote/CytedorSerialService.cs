@@ -3,15 +3,15 @@ using System.IO;
 using System.IO.Ports;
 using System.Net.Sockets;
 using System.Threading;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Interfaces.Services;
-using Cytedor.Common.Services;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Interfaces.Services;
+using Osprey.Common.Services;
 
-namespace Cytedor.Common.Framework.Remote
+namespace Osprey.Common.Framework.Remote
 {
-	public class CytedorSerialService : IDisposable
+	public class OspreySerialService : IDisposable
 	{
-        private CytedorSerialService(string serialDeviceName, TimeSpan timeout, Func<CytedorSerialSession, ICallbackTargetInfo> targetFactoryMethod, Func<SerialPort, SecurityProvider> authenticate)
+        private OspreySerialService(string serialDeviceName, TimeSpan timeout, Func<OspreySerialSession, ICallbackTargetInfo> targetFactoryMethod, Func<SerialPort, SecurityProvider> authenticate)
         {
             _serialDeviceName = serialDeviceName;
             _timeout = timeout;
@@ -21,7 +21,7 @@ namespace Cytedor.Common.Framework.Remote
 	        _serviceThread = new CancelableThread(ServiceThreadEntry, "SerialReceiveService", new CancellationTokenSource());
         }
 
-        public static void Start(string serialDeviceName, TimeSpan timeout, Func<CytedorSerialSession, ICallbackTargetInfo> targetFactoryMethod, Func<SerialPort, SecurityProvider> authenticate)
+        public static void Start(string serialDeviceName, TimeSpan timeout, Func<OspreySerialSession, ICallbackTargetInfo> targetFactoryMethod, Func<SerialPort, SecurityProvider> authenticate)
 		{
 			lock (_syncLock)
 			{
@@ -30,14 +30,14 @@ namespace Cytedor.Common.Framework.Remote
 					return;
 				}
 
-                _service = new CytedorSerialService(serialDeviceName, timeout, targetFactoryMethod, authenticate);
+                _service = new OspreySerialService(serialDeviceName, timeout, targetFactoryMethod, authenticate);
 				_service._serviceThread.Start();
 			}
 		}
 
 		public static void Stop()
 		{
-            CytedorSerialService service = null;
+            OspreySerialService service = null;
 			lock (_syncLock)
 			{
                 service = _service;
@@ -52,7 +52,7 @@ namespace Cytedor.Common.Framework.Remote
 	        _serviceThread?.Thread.Join(TimeSpan.FromSeconds(5));
 	        if (_serviceThread?.Thread.IsAlive == true)
 	        {
-		        _logger.Warn(CytedorCommonLogs.ServiceThreadNotTerminated, "Serial port service thread failed to shutdown timeously");
+		        _logger.Warn(OspreyCommonLogs.ServiceThreadNotTerminated, "Serial port service thread failed to shutdown timeously");
 	        }
             _serialPort?.Dispose();
             _serialPort = null;
@@ -62,17 +62,17 @@ namespace Cytedor.Common.Framework.Remote
         {
 			try
 			{
-    			_logger.Info(CytedorCommonLogs.SerialServiceInitialise, "Starting listing for incoming serial connection on port: " + _serialDeviceName);
+    			_logger.Info(OspreyCommonLogs.SerialServiceInitialise, "Starting listing for incoming serial connection on port: " + _serialDeviceName);
 				WatchdogService.DefaultService.AddWatch(_serviceThread, false);
 
                 ServiceThread(tokenSource);
-				_logger.Info(CytedorCommonLogs.SerialServiceTerminate, "Serial listening terminated on port: " + _serialDeviceName);
+				_logger.Info(OspreyCommonLogs.SerialServiceTerminate, "Serial listening terminated on port: " + _serialDeviceName);
 
 			}
 			catch (Exception e)
 			{
 				Console.WriteLine("An error cause the RPC serial server thread to exit: " + e);
-				_logger.Error(CytedorCommonLogs.ConnectionListenerMethodCallReceive, "An error cause the RPC server thread to exit", e);
+				_logger.Error(OspreyCommonLogs.ConnectionListenerMethodCallReceive, "An error cause the RPC server thread to exit", e);
 
 	            ServiceTerminatedWithError?.Invoke(this, EventArgs.Empty);
 			}
@@ -100,14 +100,14 @@ namespace Cytedor.Common.Framework.Remote
 			{
 				if (_serialPort.BytesToRead > 0)
 				{
-                    _logger.Info(CytedorCommonLogs.SerialServiceConnecting, "Handling incoming serial connection on: " + _serialDeviceName);
+                    _logger.Info(OspreyCommonLogs.SerialServiceConnecting, "Handling incoming serial connection on: " + _serialDeviceName);
 
 	                _serialPort.Read(protocolRequest, 0, 1);
 	                int version = Math.Min((int)protocolRequest[0], 3);
 	                protocolRequest[0] = (byte)version;
 	                _serialPort.Write(protocolRequest, 0, 1);
 
-                    CytedorSerialSession session = new CytedorSerialSession(_timeout, tokenSource)
+                    OspreySerialSession session = new OspreySerialSession(_timeout, tokenSource)
                     {
 	                    ProtocolVersion = version
                     };
@@ -120,7 +120,7 @@ namespace Cytedor.Common.Framework.Remote
 
                     _serialPort.WriteLine(8.4f.ToString());
 
-                    _logger.Info(CytedorCommonLogs.SerialServiceInitialised, "Completed initialization, handling communication on: " + _serialDeviceName);
+                    _logger.Info(OspreyCommonLogs.SerialServiceInitialised, "Completed initialization, handling communication on: " + _serialDeviceName);
                     
                     session.HandleIncomingCalls(_serialPort, stub, callbackTarget);
 			        session.Dispose();
@@ -135,7 +135,7 @@ namespace Cytedor.Common.Framework.Remote
 						              };
 						_serialPort.Open();
 
-						_logger.Info(CytedorCommonLogs.SerialServiceReady,
+						_logger.Info(OspreyCommonLogs.SerialServiceReady,
 							"Closed serial session, ready to serve new session on: " + _serialDeviceName);
 
 					}
@@ -153,12 +153,12 @@ namespace Cytedor.Common.Framework.Remote
         public static bool UseLatestProtocol { get; set; }
 	    private static object _syncLock = new object();
         private string _serialDeviceName;
-        private static CytedorSerialService _service = null;
+        private static OspreySerialService _service = null;
         private SerialPort _serialPort;
 		private CancelableThread _serviceThread;
-        private Func<CytedorSerialSession, ICallbackTargetInfo> _targetFactoryMethod;
+        private Func<OspreySerialSession, ICallbackTargetInfo> _targetFactoryMethod;
         private TimeSpan _timeout;
-        private ICytedorLogger<CytedorCommonLogs> _logger = CytedorLogManager.GetLogger<CytedorCommonLogs>();
+        private IOspreyLogger<OspreyCommonLogs> _logger = OspreyLogManager.GetLogger<OspreyCommonLogs>();
         private Func<SerialPort, SecurityProvider> _authenticate;
 	}
 }

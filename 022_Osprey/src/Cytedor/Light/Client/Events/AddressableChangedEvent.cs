@@ -1,6 +1,6 @@
-using Cytedor.Light.Client.Features.Other;
+using Osprey.Light.Client.Features.Other;
 
-namespace Cytedor.Light.Client.Events
+namespace Osprey.Light.Client.Events
 {
 	/// <summary>
 	/// Carries which addressable type changed, for subscribers to this event.

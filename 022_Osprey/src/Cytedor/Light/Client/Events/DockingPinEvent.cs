@@ -4,7 +4,7 @@ using System.Windows.Controls.DataVisualization;
 using System.Windows.Controls.DataVisualization.Charting;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Docking;
-namespace Cytedor.Light.Client.Events
+namespace Osprey.Light.Client.Events
 {
 	/// <summary>
 	/// Describes a docking pane's pin or unpin change together with its size; nothing here fills

@@ -1,5 +1,5 @@
 using System;
-namespace Cytedor.Light.Client.Framework
+namespace Osprey.Light.Client.Framework
 {
     public interface IBusyWatcher
     {

@@ -1,15 +1,15 @@
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
-using Cytedor.Common.Interfaces.Framework;
+using Osprey.Common.Interfaces.Framework;
 using Telerik.Windows.Controls;
-using Cytedor.Light.Client.Framework;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Interfaces
+namespace Osprey.Light.Client.Interfaces
 {
     /// <summary>
     /// Conducts the screens, exposes dialogs and the split container workspaces dock into.
     /// </summary>
-    public interface ICytedorShell:   IConductor
+    public interface IOspreyShell:   IConductor
     {
         IDialogManager Dialogs { get; }
         RadSplitContainer WorkspaceSplitContainer { get; }

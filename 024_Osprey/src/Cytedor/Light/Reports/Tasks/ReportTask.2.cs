@@ -2,17 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Cytedor.Common;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Reporting;
-using Cytedor.Light.Reports.Interfaces;
-using Cytedor.Light.Reports.Layouts.Generic;
-using Cytedor.Light.Reports.Resources;
-using Cytedor.Light.Reports.Sources;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Reporting;
+using Osprey.Light.Reports.Interfaces;
+using Osprey.Light.Reports.Layouts.Generic;
+using Osprey.Light.Reports.Resources;
+using Osprey.Light.Reports.Sources;
 using Telerik.Reporting;
 using Color = System.Drawing.Color;
 
-namespace Cytedor.Light.Reports.Tasks
+namespace Osprey.Light.Reports.Tasks
 {
     public partial class ReportTask : IReportTask
     {
@@ -207,10 +207,10 @@ namespace Cytedor.Light.Reports.Tasks
                 // series as it was.
                 switch (_criteria.ClassificationStandardType)
                 {
-                    case Cytedor.Common.DataContracts.ClassificationStandardType.NRS_048:
+                    case Osprey.Common.DataContracts.ClassificationStandardType.NRS_048:
                         report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_NRS048;
                         break;
-                    case Cytedor.Common.DataContracts.ClassificationStandardType.EN_50160:
+                    case Osprey.Common.DataContracts.ClassificationStandardType.EN_50160:
                         report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_EN50160;
                         break;
                 }    

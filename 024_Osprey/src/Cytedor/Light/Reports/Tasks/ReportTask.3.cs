@@ -6,18 +6,18 @@ using System.Text;
 using FluentScheduler;
 using NLog;
 using Telerik.Reporting;
-using Cytedor.Common;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Interfaces;
-using Cytedor.Common.DataContracts.Reporting;
-using Cytedor.Light.Reports.Layouts.EN50160_2010;
-using Cytedor.Light.Reports.Layouts.Generic;
-using Cytedor.Light.Reports.Layouts.NRS048_2_2007;
-using Cytedor.Light.Reports.Interfaces;
-using Cytedor.Light.Reports.Sources;
-using Cytedor.Light.Reports.Resources;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Interfaces;
+using Osprey.Common.DataContracts.Reporting;
+using Osprey.Light.Reports.Layouts.EN50160_2010;
+using Osprey.Light.Reports.Layouts.Generic;
+using Osprey.Light.Reports.Layouts.NRS048_2_2007;
+using Osprey.Light.Reports.Interfaces;
+using Osprey.Light.Reports.Sources;
+using Osprey.Light.Reports.Resources;
 
-namespace Cytedor.Light.Reports.Tasks
+namespace Osprey.Light.Reports.Tasks
 {
     public partial class ReportTask : IReportTask
     {

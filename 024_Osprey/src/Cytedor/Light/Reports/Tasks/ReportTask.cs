@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cytedor.Light.Reports.Interfaces;
-using Cytedor.Common.DataContracts.Reporting;
-using Cytedor.Light.Reports.Sources.EN50160_2010;
-using Cytedor.Light.Reports.Resources;
+using Osprey.Light.Reports.Interfaces;
+using Osprey.Common.DataContracts.Reporting;
+using Osprey.Light.Reports.Sources.EN50160_2010;
+using Osprey.Light.Reports.Resources;
 
-namespace Cytedor.Light.Reports.Tasks
+namespace Osprey.Light.Reports.Tasks
 {
     public partial class ReportTask : IReportTask
     {
-        private void PopulateDayOfWeekGraph_EN50160(Cytedor.Light.Reports.Layouts.EN50160_2010.EventsAssessmentSubReport report)
+        private void PopulateDayOfWeekGraph_EN50160(Osprey.Light.Reports.Layouts.EN50160_2010.EventsAssessmentSubReport report)
         {
             // Only weekdays that have at least one event get a row; a day with no events is
             // missing rather than shown as zero. An event whose code matches none of the
@@ -64,7 +64,7 @@ namespace Cytedor.Light.Reports.Tasks
 
         }
 
-        private void PopulateVoltageSwellsTableTable_EN50160(Cytedor.Light.Reports.Layouts.EN50160_2010.EventsAssessmentSubReport report)
+        private void PopulateVoltageSwellsTableTable_EN50160(Osprey.Light.Reports.Layouts.EN50160_2010.EventsAssessmentSubReport report)
         {
 
             List<VoltageDipSwellAssessmentSource> ListVoltageSwellsAssessment = new List<VoltageDipSwellAssessmentSource>();
@@ -93,7 +93,7 @@ namespace Cytedor.Light.Reports.Tasks
             report.VoltageSwellsTable.DataSource = ListVoltageSwellsAssessment;
         }
 
-        private void PopulateVoltageDipsTableTable_EN50160(Cytedor.Light.Reports.Layouts.EN50160_2010.EventsAssessmentSubReport report)
+        private void PopulateVoltageDipsTableTable_EN50160(Osprey.Light.Reports.Layouts.EN50160_2010.EventsAssessmentSubReport report)
         {
 
             List<VoltageDipSwellAssessmentSource> ListVoltageDipAssessment = new List<VoltageDipSwellAssessmentSource>();

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     using System;
     using System.ServiceModel.Dispatcher;

@@ -1,9 +1,9 @@
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Common.Interfaces.DataAccess;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.Interfaces.DataAccess;
 
     /// <summary>
     /// Shared creation means MEF hands every importer the same instance, so this service must not

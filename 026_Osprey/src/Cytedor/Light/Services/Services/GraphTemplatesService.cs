@@ -1,9 +1,9 @@
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Common.Interfaces.DataAccess;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.Interfaces.DataAccess;
 
     /// <summary>
     /// Graph Templates service for light PF

@@ -1,10 +1,10 @@
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     using System;
     using System.DirectoryServices.AccountManagement;
     using System.Linq;
-    using Cytedor.Common;
-    using Cytedor.Common.DataContracts;
+    using Osprey.Common;
+    using Osprey.Common.DataContracts;
 
     public static class LDAPServices
     {
@@ -52,7 +52,7 @@ namespace Cytedor.Light.Services.Services
                                         // Lookup failures in the group search are reported as an
                                         // access failure, then the outer catches wrap them again
                                         // as login and authentication failures.
-                                        throw CytedorExceptionManager.CreateException(ElveTecExceptions.ElveTecUserAccessFailed, "User {0} not authorized to access instrument", exp, username);
+                                        throw OspreyExceptionManager.CreateException(ElveTecExceptions.ElveTecUserAccessFailed, "User {0} not authorized to access instrument", exp, username);
                                     }
                                 }
                             }
@@ -60,7 +60,7 @@ namespace Cytedor.Light.Services.Services
                     }
                     catch (Exception exp)
                     {
-                        throw CytedorExceptionManager.CreateException(ElveTecExceptions.ElveTecUserLoginFailed,  "User authentication failed for {0}", exp, username);
+                        throw OspreyExceptionManager.CreateException(ElveTecExceptions.ElveTecUserLoginFailed,  "User authentication failed for {0}", exp, username);
                     }
                 }
 
@@ -69,7 +69,7 @@ namespace Cytedor.Light.Services.Services
             }
             catch (Exception exp)
             {
-                throw CytedorExceptionManager.CreateException(ElveTecExceptions.ElveTecAuthenticationFailure, "Failed to authenticate user {0}", exp, username);
+                throw OspreyExceptionManager.CreateException(ElveTecExceptions.ElveTecAuthenticationFailure, "Failed to authenticate user {0}", exp, username);
             }
         }
     }

@@ -1,11 +1,11 @@
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
-    using Cytedor.Common.DataAccess;
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Common.Interfaces.DataAccess;
+    using Osprey.Common.DataAccess;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.Interfaces.DataAccess;
 
     [Export(typeof(LogEntryService))]
     [PartCreationPolicy(CreationPolicy.Shared)]

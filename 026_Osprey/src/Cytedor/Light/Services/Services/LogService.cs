@@ -1,13 +1,13 @@
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     using System;
     using System.ComponentModel.Composition;
-    using Cytedor.Common;
-    using Cytedor.Common.DataAccess;
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Common.DataContracts.Framework;
-    using Cytedor.Common.Interfaces.DataAccess;
-    using Cytedor.Common.ServerGateway;
+    using Osprey.Common;
+    using Osprey.Common.DataAccess;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.DataContracts.Framework;
+    using Osprey.Common.Interfaces.DataAccess;
+    using Osprey.Common.ServerGateway;
 
     [Export(typeof(LogService))]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -25,17 +25,17 @@ namespace Cytedor.Light.Services.Services
         public void Log(LogLevelEnum level, string exception, string message, params string[] args)
         {
             // The exception arrives as an encoded string and is decoded before it is logged.
-            var e = CytedorExceptionManager.DecodeException(exception);
+            var e = OspreyExceptionManager.DecodeException(exception);
             Log(level, message, e, args);
         }
 
-        public string Username => CytedorLoggerBase.Username;
+        public string Username => OspreyLoggerBase.Username;
 
-        public string CytedorUser => CytedorLoggerBase.CytedorUser;
+        public string OspreyUser => OspreyLoggerBase.OspreyUser;
 
         private void Log(LogLevelEnum level, string message, Exception e = null, params object[] args)
         {
-            var value = CytedorLogManager.GetXmlStringForParameters(args);
+            var value = OspreyLogManager.GetXmlStringForParameters(args);
 
             if (e != null)
             {
@@ -43,11 +43,11 @@ namespace Cytedor.Light.Services.Services
                 var stackTrace = e.Data.Contains("ST") && e.Data["ST"] != null ? e.Data["ST"].ToString() : null;
                 // The message is formatted with args, so braces in the text that are not
                 // placeholders make string.Format throw.
-                LogEntryDal.LogMessage(DateTime.UtcNow, (int)level, level.ToString(), string.Format(message, args), null, e.Message, 0, 0, value, stackTrace, null, Username, CytedorUser);   
+                LogEntryDal.LogMessage(DateTime.UtcNow, (int)level, level.ToString(), string.Format(message, args), null, e.Message, 0, 0, value, stackTrace, null, Username, OspreyUser);   
             }
             else
             {
-                LogEntryDal.LogMessage(DateTime.UtcNow, (int)level, level.ToString(), string.Format(message, args), null, null, 0, 0, value, null, null, Username, CytedorUser);
+                LogEntryDal.LogMessage(DateTime.UtcNow, (int)level, level.ToString(), string.Format(message, args), null, null, 0, 0, value, null, null, Username, OspreyUser);
             }
         }
     }

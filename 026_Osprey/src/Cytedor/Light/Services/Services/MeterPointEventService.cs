@@ -6,15 +6,15 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 using ScottPlot;
-using Cytedor.Common.Interfaces.DataAccess;
+using Osprey.Common.Interfaces.DataAccess;
 using System.IO;
-using Cytedor.Common.DataAccess;
+using Osprey.Common.DataAccess;
 
 #endregion Using Directives
 
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     /// <summary>
     /// This class is the wcf service object, event information for meter points.

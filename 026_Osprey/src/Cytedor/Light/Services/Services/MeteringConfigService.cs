@@ -2,27 +2,27 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using Cytedor.Common;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Exceptions;
-using Cytedor.Common.DataContracts.PqDataContracts;
-using Cytedor.Common.Interfaces.Services;
-using Cytedor.Common.ServerGateway;
-using Cytedor.Common.Interfaces.DataAccess;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Exceptions;
+using Osprey.Common.DataContracts.PqDataContracts;
+using Osprey.Common.Interfaces.Services;
+using Osprey.Common.ServerGateway;
+using Osprey.Common.Interfaces.DataAccess;
 
-namespace Cytedor.Light.Services.Services
+namespace Osprey.Light.Services.Services
 {
     [Export(typeof(MeteringConfigService))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class MeteringConfigService
     {
-        private readonly ICytedorNLogger Logger = CytedorLogManager.GetNLogger();
+        private readonly IOspreyNLogger Logger = OspreyLogManager.GetNLogger();
 
         [Import(typeof(IMeteringConfigDal))]
         public IMeteringConfigDal MeteringConfigDal { get; set; }
 
-        [Import(typeof (CytedorServerGateway), RequiredCreationPolicy = CreationPolicy.Shared)]
-        public CytedorServerGateway Gateway { get; set; }
+        [Import(typeof (OspreyServerGateway), RequiredCreationPolicy = CreationPolicy.Shared)]
+        public OspreyServerGateway Gateway { get; set; }
 
         [Import(typeof (IMeterPointsDal), RequiredCreationPolicy = CreationPolicy.Shared)]
         public IMeterPointsDal MeterPointsDal { get; set; }
@@ -60,7 +60,7 @@ namespace Cytedor.Light.Services.Services
                     // When this succeeds, the log message names the meter point rather than its
                     // id.
                     meterpointName = meterPoint.Name;
-                    CytedorMeterClient client;
+                    OspreyMeterClient client;
 
                     if (Gateway.TryGetMeterDataClientByMeterPointName(meterpointName, out client))
                     {
@@ -98,7 +98,7 @@ namespace Cytedor.Light.Services.Services
                 {
                     var meterPoint = MeterPointsDal.GetMeterPoint(meterPointId);
                     meterpointName = meterPoint.Name;
-                    CytedorMeterClient client;
+                    OspreyMeterClient client;
 
                     if (Gateway.TryGetMeterDataClientByMeterPointName(meterpointName, out client))
                     {
@@ -125,7 +125,7 @@ namespace Cytedor.Light.Services.Services
             var client1 = Gateway.GetMeterDataClientByMeterId(meterId);
 
             // The cast throws if the gateway returns a client of another type.
-            var client = (CytedorMeterClient)client1;
+            var client = (OspreyMeterClient)client1;
 
             client.MeterGatewayService.SetSpaceReclaimerSettings(spaceReclaimerSettings.MaxUsagePercentage,
                                                                  spaceReclaimerSettings.MinFreeMegaBytes,
@@ -135,7 +135,7 @@ namespace Cytedor.Light.Services.Services
 
         public SpaceReclaimerSettings GetSpaceReclaimerSettings(int meterId)
         {
-            var client = (CytedorMeterClient)Gateway.GetMeterDataClientByMeterId(meterId);
+            var client = (OspreyMeterClient)Gateway.GetMeterDataClientByMeterId(meterId);
             var channel = client.MeterGatewayService;
 
             try
@@ -261,7 +261,7 @@ namespace Cytedor.Light.Services.Services
                         for (var index = 0; index < meterIds.Count; index++)
                         {
                             var meterId = meterIds[index];
-                            var client = Gateway.GetMeterDataClientByMeterId(meterId) as CytedorMeterClient;
+                            var client = Gateway.GetMeterDataClientByMeterId(meterId) as OspreyMeterClient;
                             // The progress text counts from 1, for example "Instrument 2 of 5".
                             progressIndicator.Update($"Instrument {index + 1} of {meterIds.Count}... [{client.SerialNumber}]");
 

@@ -1,4 +1,4 @@
-namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
+namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     using System;
     
     
@@ -173,7 +173,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Cytedor.Common.DataContracts.MeteringConfigExt MeteringConfigService.EndGetMeteringConfigForMeterPoint(System.IAsyncResult result) {
+        Osprey.Common.DataContracts.MeteringConfigExt MeteringConfigService.EndGetMeteringConfigForMeterPoint(System.IAsyncResult result) {
             return base.Channel.EndGetMeteringConfigForMeterPoint(result);
         }
         
@@ -183,7 +183,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetMeteringConfigForMeterPoint(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.MeteringConfigExt retVal = ((MeteringConfigService)(this)).EndGetMeteringConfigForMeterPoint(result);
+            Osprey.Common.DataContracts.MeteringConfigExt retVal = ((MeteringConfigService)(this)).EndGetMeteringConfigForMeterPoint(result);
             return new object[] {
                     retVal};
         }
@@ -219,7 +219,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Cytedor.Common.DataContracts.MeteringConfigExt MeteringConfigService.EndGetMeteringConfig(System.IAsyncResult result) {
+        Osprey.Common.DataContracts.MeteringConfigExt MeteringConfigService.EndGetMeteringConfig(System.IAsyncResult result) {
             return base.Channel.EndGetMeteringConfig(result);
         }
         
@@ -229,7 +229,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetMeteringConfig(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.MeteringConfigExt retVal = ((MeteringConfigService)(this)).EndGetMeteringConfig(result);
+            Osprey.Common.DataContracts.MeteringConfigExt retVal = ((MeteringConfigService)(this)).EndGetMeteringConfig(result);
             return new object[] {
                     retVal};
         }
@@ -352,7 +352,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeteringConfigService.BeginInsertMeteringTemplate(Cytedor.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Cytedor.Common.DataContracts.MeterMonitor> meterMonitors, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeteringConfigService.BeginInsertMeteringTemplate(Osprey.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Osprey.Common.DataContracts.MeterMonitor> meterMonitors, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginInsertMeteringTemplate(meteringConfig, meterMonitors, meteringTemplate, callback, asyncState);
         }
         
@@ -362,9 +362,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginInsertMeteringTemplate(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.MeteringConfigExt meteringConfig = ((Cytedor.Common.DataContracts.MeteringConfigExt)(inValues[0]));
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.MeterMonitor> meterMonitors = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.MeterMonitor>)(inValues[1]));
-            Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate = ((Cytedor.Common.DataContracts.MeteringTemplates)(inValues[2]));
+            Osprey.Common.DataContracts.MeteringConfigExt meteringConfig = ((Osprey.Common.DataContracts.MeteringConfigExt)(inValues[0]));
+            System.Collections.Generic.List<Osprey.Common.DataContracts.MeterMonitor> meterMonitors = ((System.Collections.Generic.List<Osprey.Common.DataContracts.MeterMonitor>)(inValues[1]));
+            Osprey.Common.DataContracts.MeteringTemplates meteringTemplate = ((Osprey.Common.DataContracts.MeteringTemplates)(inValues[2]));
             return ((MeteringConfigService)(this)).BeginInsertMeteringTemplate(meteringConfig, meterMonitors, meteringTemplate, callback, asyncState);
         }
         
@@ -380,11 +380,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             }
         }
         
-        public void InsertMeteringTemplateAsync(Cytedor.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Cytedor.Common.DataContracts.MeterMonitor> meterMonitors, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate) {
+        public void InsertMeteringTemplateAsync(Osprey.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Osprey.Common.DataContracts.MeterMonitor> meterMonitors, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate) {
             this.InsertMeteringTemplateAsync(meteringConfig, meterMonitors, meteringTemplate, null);
         }
         
-        public void InsertMeteringTemplateAsync(Cytedor.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Cytedor.Common.DataContracts.MeterMonitor> meterMonitors, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate, object userState) {
+        public void InsertMeteringTemplateAsync(Osprey.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Osprey.Common.DataContracts.MeterMonitor> meterMonitors, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate, object userState) {
             if ((this.onBeginInsertMeteringTemplateDelegate == null)) {
                 this.onBeginInsertMeteringTemplateDelegate = new System.ServiceModel.ClientBase<MeteringConfigService>.BeginOperationDelegate(this.OnBeginInsertMeteringTemplate);
             }
@@ -401,7 +401,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeteringConfigService.BeginInsertMeteringTemplateForVecto(Cytedor.Common.DataContracts.VectoConfiguration config, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeteringConfigService.BeginInsertMeteringTemplateForVecto(Osprey.Common.DataContracts.VectoConfiguration config, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginInsertMeteringTemplateForVecto(config, meteringTemplate, callback, asyncState);
         }
         
@@ -411,8 +411,8 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginInsertMeteringTemplateForVecto(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.VectoConfiguration config = ((Cytedor.Common.DataContracts.VectoConfiguration)(inValues[0]));
-            Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate = ((Cytedor.Common.DataContracts.MeteringTemplates)(inValues[1]));
+            Osprey.Common.DataContracts.VectoConfiguration config = ((Osprey.Common.DataContracts.VectoConfiguration)(inValues[0]));
+            Osprey.Common.DataContracts.MeteringTemplates meteringTemplate = ((Osprey.Common.DataContracts.MeteringTemplates)(inValues[1]));
             return ((MeteringConfigService)(this)).BeginInsertMeteringTemplateForVecto(config, meteringTemplate, callback, asyncState);
         }
 
@@ -428,11 +428,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             }
         }
         
-        public void InsertMeteringTemplateForVectoAsync(Cytedor.Common.DataContracts.VectoConfiguration config, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate) {
+        public void InsertMeteringTemplateForVectoAsync(Osprey.Common.DataContracts.VectoConfiguration config, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate) {
             this.InsertMeteringTemplateForVectoAsync(config, meteringTemplate, null);
         }
         
-        public void InsertMeteringTemplateForVectoAsync(Cytedor.Common.DataContracts.VectoConfiguration config, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate, object userState) {
+        public void InsertMeteringTemplateForVectoAsync(Osprey.Common.DataContracts.VectoConfiguration config, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate, object userState) {
             if ((this.onBeginInsertMeteringTemplateForVectoDelegate == null)) {
                 this.onBeginInsertMeteringTemplateForVectoDelegate = new System.ServiceModel.ClientBase<MeteringConfigService>.BeginOperationDelegate(this.OnBeginInsertMeteringTemplateForVecto);
             }
@@ -499,7 +499,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Cytedor.Common.DataContracts.SpaceReclaimerSettings MeteringConfigService.EndGetSpaceReclaimerSettings(System.IAsyncResult result) {
+        Osprey.Common.DataContracts.SpaceReclaimerSettings MeteringConfigService.EndGetSpaceReclaimerSettings(System.IAsyncResult result) {
             return base.Channel.EndGetSpaceReclaimerSettings(result);
         }
         
@@ -509,7 +509,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetSpaceReclaimerSettings(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.SpaceReclaimerSettings retVal = ((MeteringConfigService)(this)).EndGetSpaceReclaimerSettings(result);
+            Osprey.Common.DataContracts.SpaceReclaimerSettings retVal = ((MeteringConfigService)(this)).EndGetSpaceReclaimerSettings(result);
             return new object[] {
                     retVal};
         }
@@ -540,7 +540,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeteringConfigService.BeginSetSpaceReclaimerSettings(int meterId, Cytedor.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeteringConfigService.BeginSetSpaceReclaimerSettings(int meterId, Osprey.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetSpaceReclaimerSettings(meterId, spaceReclaimerSettings, callback, asyncState);
         }
         
@@ -551,7 +551,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         
         private System.IAsyncResult OnBeginSetSpaceReclaimerSettings(object[] inValues, System.AsyncCallback callback, object asyncState) {
             int meterId = ((int)(inValues[0]));
-            Cytedor.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings = ((Cytedor.Common.DataContracts.SpaceReclaimerSettings)(inValues[1]));
+            Osprey.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings = ((Osprey.Common.DataContracts.SpaceReclaimerSettings)(inValues[1]));
             return ((MeteringConfigService)(this)).BeginSetSpaceReclaimerSettings(meterId, spaceReclaimerSettings, callback, asyncState);
         }
         
@@ -567,11 +567,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             }
         }
         
-        public void SetSpaceReclaimerSettingsAsync(int meterId, Cytedor.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings) {
+        public void SetSpaceReclaimerSettingsAsync(int meterId, Osprey.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings) {
             this.SetSpaceReclaimerSettingsAsync(meterId, spaceReclaimerSettings, null);
         }
         
-        public void SetSpaceReclaimerSettingsAsync(int meterId, Cytedor.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings, object userState) {
+        public void SetSpaceReclaimerSettingsAsync(int meterId, Osprey.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings, object userState) {
             if ((this.onBeginSetSpaceReclaimerSettingsDelegate == null)) {
                 this.onBeginSetSpaceReclaimerSettingsDelegate = new System.ServiceModel.ClientBase<MeteringConfigService>.BeginOperationDelegate(this.OnBeginSetSpaceReclaimerSettings);
             }
@@ -592,7 +592,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Collections.Generic.List<Cytedor.Common.DataContracts.CurrentSensorType> MeteringConfigService.EndListCurrentSensorTypes(System.IAsyncResult result) {
+        System.Collections.Generic.List<Osprey.Common.DataContracts.CurrentSensorType> MeteringConfigService.EndListCurrentSensorTypes(System.IAsyncResult result) {
             return base.Channel.EndListCurrentSensorTypes(result);
         }
         
@@ -601,7 +601,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndListCurrentSensorTypes(System.IAsyncResult result) {
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.CurrentSensorType> retVal = ((MeteringConfigService)(this)).EndListCurrentSensorTypes(result);
+            System.Collections.Generic.List<Osprey.Common.DataContracts.CurrentSensorType> retVal = ((MeteringConfigService)(this)).EndListCurrentSensorTypes(result);
             return new object[] {
                     retVal};
         }
@@ -636,7 +636,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Collections.Generic.List<Cytedor.Common.DataContracts.MeteringConfigExt> MeteringConfigService.EndListMeteringConfigForIds(System.IAsyncResult result) {
+        System.Collections.Generic.List<Osprey.Common.DataContracts.MeteringConfigExt> MeteringConfigService.EndListMeteringConfigForIds(System.IAsyncResult result) {
             return base.Channel.EndListMeteringConfigForIds(result);
         }
         
@@ -646,7 +646,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndListMeteringConfigForIds(System.IAsyncResult result) {
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.MeteringConfigExt> retVal = ((MeteringConfigService)(this)).EndListMeteringConfigForIds(result);
+            System.Collections.Generic.List<Osprey.Common.DataContracts.MeteringConfigExt> retVal = ((MeteringConfigService)(this)).EndListMeteringConfigForIds(result);
             return new object[] {
                     retVal};
         }
@@ -677,7 +677,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeteringConfigService.BeginSaveConfigTemplateToInstruments(System.Collections.Generic.List<int> meterIds, string templateName, Cytedor.Common.DataContracts.MeteringTemplateTypeEnum templateType, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeteringConfigService.BeginSaveConfigTemplateToInstruments(System.Collections.Generic.List<int> meterIds, string templateName, Osprey.Common.DataContracts.MeteringTemplateTypeEnum templateType, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSaveConfigTemplateToInstruments(meterIds, templateName, templateType, callback, asyncState);
         }
         
@@ -689,7 +689,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         private System.IAsyncResult OnBeginSaveConfigTemplateToInstruments(object[] inValues, System.AsyncCallback callback, object asyncState) {
             System.Collections.Generic.List<int> meterIds = ((System.Collections.Generic.List<int>)(inValues[0]));
             string templateName = ((string)(inValues[1]));
-            Cytedor.Common.DataContracts.MeteringTemplateTypeEnum templateType = ((Cytedor.Common.DataContracts.MeteringTemplateTypeEnum)(inValues[2]));
+            Osprey.Common.DataContracts.MeteringTemplateTypeEnum templateType = ((Osprey.Common.DataContracts.MeteringTemplateTypeEnum)(inValues[2]));
             return ((MeteringConfigService)(this)).BeginSaveConfigTemplateToInstruments(meterIds, templateName, templateType, callback, asyncState);
         }
         
@@ -705,11 +705,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             }
         }
         
-        public void SaveConfigTemplateToInstrumentsAsync(System.Collections.Generic.List<int> meterIds, string templateName, Cytedor.Common.DataContracts.MeteringTemplateTypeEnum templateType) {
+        public void SaveConfigTemplateToInstrumentsAsync(System.Collections.Generic.List<int> meterIds, string templateName, Osprey.Common.DataContracts.MeteringTemplateTypeEnum templateType) {
             this.SaveConfigTemplateToInstrumentsAsync(meterIds, templateName, templateType, null);
         }
         
-        public void SaveConfigTemplateToInstrumentsAsync(System.Collections.Generic.List<int> meterIds, string templateName, Cytedor.Common.DataContracts.MeteringTemplateTypeEnum templateType, object userState) {
+        public void SaveConfigTemplateToInstrumentsAsync(System.Collections.Generic.List<int> meterIds, string templateName, Osprey.Common.DataContracts.MeteringTemplateTypeEnum templateType, object userState) {
             if ((this.onBeginSaveConfigTemplateToInstrumentsDelegate == null)) {
                 this.onBeginSaveConfigTemplateToInstrumentsDelegate = new System.ServiceModel.ClientBase<MeteringConfigService>.BeginOperationDelegate(this.OnBeginSaveConfigTemplateToInstruments);
             }
@@ -731,7 +731,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Cytedor.Common.DataContracts.GraphNode MeteringConfigService.EndGetTrendFilterGraph(System.IAsyncResult result) {
+        Osprey.Common.DataContracts.GraphNode MeteringConfigService.EndGetTrendFilterGraph(System.IAsyncResult result) {
             return base.Channel.EndGetTrendFilterGraph(result);
         }
         
@@ -740,7 +740,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetTrendFilterGraph(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.GraphNode retVal = ((MeteringConfigService)(this)).EndGetTrendFilterGraph(result);
+            Osprey.Common.DataContracts.GraphNode retVal = ((MeteringConfigService)(this)).EndGetTrendFilterGraph(result);
             return new object[] {
                     retVal};
         }
@@ -852,9 +852,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public Cytedor.Common.DataContracts.MeteringConfigExt EndGetMeteringConfigForMeterPoint(System.IAsyncResult result) {
+            public Osprey.Common.DataContracts.MeteringConfigExt EndGetMeteringConfigForMeterPoint(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                Cytedor.Common.DataContracts.MeteringConfigExt _result = ((Cytedor.Common.DataContracts.MeteringConfigExt)(base.EndInvoke("GetMeteringConfigForMeterPoint", _args, result)));
+                Osprey.Common.DataContracts.MeteringConfigExt _result = ((Osprey.Common.DataContracts.MeteringConfigExt)(base.EndInvoke("GetMeteringConfigForMeterPoint", _args, result)));
                 return _result;
             }
             
@@ -865,9 +865,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public Cytedor.Common.DataContracts.MeteringConfigExt EndGetMeteringConfig(System.IAsyncResult result) {
+            public Osprey.Common.DataContracts.MeteringConfigExt EndGetMeteringConfig(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                Cytedor.Common.DataContracts.MeteringConfigExt _result = ((Cytedor.Common.DataContracts.MeteringConfigExt)(base.EndInvoke("GetMeteringConfig", _args, result)));
+                Osprey.Common.DataContracts.MeteringConfigExt _result = ((Osprey.Common.DataContracts.MeteringConfigExt)(base.EndInvoke("GetMeteringConfig", _args, result)));
                 return _result;
             }
             
@@ -897,7 +897,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public System.IAsyncResult BeginInsertMeteringTemplate(Cytedor.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Cytedor.Common.DataContracts.MeterMonitor> meterMonitors, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginInsertMeteringTemplate(Osprey.Common.DataContracts.MeteringConfigExt meteringConfig, System.Collections.Generic.List<Osprey.Common.DataContracts.MeterMonitor> meterMonitors, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[3];
                 _args[0] = meteringConfig;
                 _args[1] = meterMonitors;
@@ -911,7 +911,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 base.EndInvoke("InsertMeteringTemplate", _args, result);
             }
             
-            public System.IAsyncResult BeginInsertMeteringTemplateForVecto(Cytedor.Common.DataContracts.VectoConfiguration config, Cytedor.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginInsertMeteringTemplateForVecto(Osprey.Common.DataContracts.VectoConfiguration config, Osprey.Common.DataContracts.MeteringTemplates meteringTemplate, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[2];
                 _args[0] = config;
                 _args[1] = meteringTemplate;
@@ -944,13 +944,13 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public Cytedor.Common.DataContracts.SpaceReclaimerSettings EndGetSpaceReclaimerSettings(System.IAsyncResult result) {
+            public Osprey.Common.DataContracts.SpaceReclaimerSettings EndGetSpaceReclaimerSettings(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                Cytedor.Common.DataContracts.SpaceReclaimerSettings _result = ((Cytedor.Common.DataContracts.SpaceReclaimerSettings)(base.EndInvoke("GetSpaceReclaimerSettings", _args, result)));
+                Osprey.Common.DataContracts.SpaceReclaimerSettings _result = ((Osprey.Common.DataContracts.SpaceReclaimerSettings)(base.EndInvoke("GetSpaceReclaimerSettings", _args, result)));
                 return _result;
             }
             
-            public System.IAsyncResult BeginSetSpaceReclaimerSettings(int meterId, Cytedor.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginSetSpaceReclaimerSettings(int meterId, Osprey.Common.DataContracts.SpaceReclaimerSettings spaceReclaimerSettings, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[2];
                 _args[0] = meterId;
                 _args[1] = spaceReclaimerSettings;
@@ -969,9 +969,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public System.Collections.Generic.List<Cytedor.Common.DataContracts.CurrentSensorType> EndListCurrentSensorTypes(System.IAsyncResult result) {
+            public System.Collections.Generic.List<Osprey.Common.DataContracts.CurrentSensorType> EndListCurrentSensorTypes(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                System.Collections.Generic.List<Cytedor.Common.DataContracts.CurrentSensorType> _result = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.CurrentSensorType>)(base.EndInvoke("ListCurrentSensorTypes", _args, result)));
+                System.Collections.Generic.List<Osprey.Common.DataContracts.CurrentSensorType> _result = ((System.Collections.Generic.List<Osprey.Common.DataContracts.CurrentSensorType>)(base.EndInvoke("ListCurrentSensorTypes", _args, result)));
                 return _result;
             }
             
@@ -982,13 +982,13 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public System.Collections.Generic.List<Cytedor.Common.DataContracts.MeteringConfigExt> EndListMeteringConfigForIds(System.IAsyncResult result) {
+            public System.Collections.Generic.List<Osprey.Common.DataContracts.MeteringConfigExt> EndListMeteringConfigForIds(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                System.Collections.Generic.List<Cytedor.Common.DataContracts.MeteringConfigExt> _result = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.MeteringConfigExt>)(base.EndInvoke("ListMeteringConfigForIds", _args, result)));
+                System.Collections.Generic.List<Osprey.Common.DataContracts.MeteringConfigExt> _result = ((System.Collections.Generic.List<Osprey.Common.DataContracts.MeteringConfigExt>)(base.EndInvoke("ListMeteringConfigForIds", _args, result)));
                 return _result;
             }
             
-            public System.IAsyncResult BeginSaveConfigTemplateToInstruments(System.Collections.Generic.List<int> meterIds, string templateName, Cytedor.Common.DataContracts.MeteringTemplateTypeEnum templateType, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginSaveConfigTemplateToInstruments(System.Collections.Generic.List<int> meterIds, string templateName, Osprey.Common.DataContracts.MeteringTemplateTypeEnum templateType, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[3];
                 _args[0] = meterIds;
                 _args[1] = templateName;
@@ -1008,9 +1008,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
             
-            public Cytedor.Common.DataContracts.GraphNode EndGetTrendFilterGraph(System.IAsyncResult result) {
+            public Osprey.Common.DataContracts.GraphNode EndGetTrendFilterGraph(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                Cytedor.Common.DataContracts.GraphNode _result = ((Cytedor.Common.DataContracts.GraphNode)(base.EndInvoke("GetTrendFilterGraph", _args, result)));
+                Osprey.Common.DataContracts.GraphNode _result = ((Osprey.Common.DataContracts.GraphNode)(base.EndInvoke("GetTrendFilterGraph", _args, result)));
                 return _result;
             }
         }

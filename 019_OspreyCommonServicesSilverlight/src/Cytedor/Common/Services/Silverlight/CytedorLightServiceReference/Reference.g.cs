@@ -1,4 +1,4 @@
-namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
+namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     using System.ServiceModel;
     
     
@@ -33,7 +33,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
 	    
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeterPointService.BeginGetMeterPointIndex(Cytedor.Common.DataContracts.Meter meter, Cytedor.Common.DataContracts.MeterPoint meterPoint, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeterPointService.BeginGetMeterPointIndex(Osprey.Common.DataContracts.Meter meter, Osprey.Common.DataContracts.MeterPoint meterPoint, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetMeterPointIndex(meter, meterPoint, callback, asyncState);
         }
         
@@ -43,8 +43,8 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginGetMeterPointIndex(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.Meter meter = ((Cytedor.Common.DataContracts.Meter)(inValues[0]));
-            Cytedor.Common.DataContracts.MeterPoint meterPoint = ((Cytedor.Common.DataContracts.MeterPoint)(inValues[1]));
+            Osprey.Common.DataContracts.Meter meter = ((Osprey.Common.DataContracts.Meter)(inValues[0]));
+            Osprey.Common.DataContracts.MeterPoint meterPoint = ((Osprey.Common.DataContracts.MeterPoint)(inValues[1]));
             return ((MeterPointService)(this)).BeginGetMeterPointIndex(meter, meterPoint, callback, asyncState);
         }
         
@@ -62,12 +62,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         /// <remarks/>
-        public void GetMeterPointIndexAsync(Cytedor.Common.DataContracts.Meter meter, Cytedor.Common.DataContracts.MeterPoint meterPoint) {
+        public void GetMeterPointIndexAsync(Osprey.Common.DataContracts.Meter meter, Osprey.Common.DataContracts.MeterPoint meterPoint) {
             this.GetMeterPointIndexAsync(meter, meterPoint, null);
         }
         
         /// <remarks/>
-        public void GetMeterPointIndexAsync(Cytedor.Common.DataContracts.Meter meter, Cytedor.Common.DataContracts.MeterPoint meterPoint, object userState) {
+        public void GetMeterPointIndexAsync(Osprey.Common.DataContracts.Meter meter, Osprey.Common.DataContracts.MeterPoint meterPoint, object userState) {
             if ((this.onBeginGetMeterPointIndexDelegate == null)) {
                 this.onBeginGetMeterPointIndexDelegate = new System.ServiceModel.ClientBase<MeterPointService>.BeginOperationDelegate(this.OnBeginGetMeterPointIndex);
             }
@@ -83,7 +83,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeterPointService.BeginWriteTimerConfig(string serviceClientId, int meterId, string meterPointName, Cytedor.Common.DataContracts.TimerConfig timerConfig, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeterPointService.BeginWriteTimerConfig(string serviceClientId, int meterId, string meterPointName, Osprey.Common.DataContracts.TimerConfig timerConfig, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginWriteTimerConfig(serviceClientId, meterId, meterPointName, timerConfig, callback, asyncState);
         }
         
@@ -96,7 +96,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             string serviceClientId = ((string)(inValues[0]));
             int meterId = ((int)(inValues[1]));
             string meterPointName = ((string)(inValues[2]));
-            Cytedor.Common.DataContracts.TimerConfig timerConfig = ((Cytedor.Common.DataContracts.TimerConfig)(inValues[3]));
+            Osprey.Common.DataContracts.TimerConfig timerConfig = ((Osprey.Common.DataContracts.TimerConfig)(inValues[3]));
             return ((MeterPointService)(this)).BeginWriteTimerConfig(serviceClientId, meterId, meterPointName, timerConfig, callback, asyncState);
         }
         
@@ -113,12 +113,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         /// <remarks/>
-        public void WriteTimerConfigAsync(string serviceClientId, int meterId, string meterPointName, Cytedor.Common.DataContracts.TimerConfig timerConfig) {
+        public void WriteTimerConfigAsync(string serviceClientId, int meterId, string meterPointName, Osprey.Common.DataContracts.TimerConfig timerConfig) {
             this.WriteTimerConfigAsync(serviceClientId, meterId, meterPointName, timerConfig, null);
         }
         
         /// <remarks/>
-        public void WriteTimerConfigAsync(string serviceClientId, int meterId, string meterPointName, Cytedor.Common.DataContracts.TimerConfig timerConfig, object userState) {
+        public void WriteTimerConfigAsync(string serviceClientId, int meterId, string meterPointName, Osprey.Common.DataContracts.TimerConfig timerConfig, object userState) {
             if ((this.onBeginWriteTimerConfigDelegate == null)) {
                 this.onBeginWriteTimerConfigDelegate = new System.ServiceModel.ClientBase<MeterPointService>.BeginOperationDelegate(this.OnBeginWriteTimerConfig);
             }
@@ -136,7 +136,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeterPointService.BeginRenameMeterpoint(Cytedor.Common.DataContracts.Meter meter, string meterpointNameOld, string meterpointNameNew, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeterPointService.BeginRenameMeterpoint(Osprey.Common.DataContracts.Meter meter, string meterpointNameOld, string meterpointNameNew, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginRenameMeterpoint(meter, meterpointNameOld, meterpointNameNew, callback, asyncState);
         }
         
@@ -146,7 +146,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginRenameMeterpoint(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.Meter meter = ((Cytedor.Common.DataContracts.Meter)(inValues[0]));
+            Osprey.Common.DataContracts.Meter meter = ((Osprey.Common.DataContracts.Meter)(inValues[0]));
             string meterpointNameOld = ((string)(inValues[1]));
             string meterpointNameNew = ((string)(inValues[2]));
             return ((MeterPointService)(this)).BeginRenameMeterpoint(meter, meterpointNameOld, meterpointNameNew, callback, asyncState);
@@ -165,12 +165,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         /// <remarks/>
-        public void RenameMeterpointAsync(Cytedor.Common.DataContracts.Meter meter, string meterpointNameOld, string meterpointNameNew) {
+        public void RenameMeterpointAsync(Osprey.Common.DataContracts.Meter meter, string meterpointNameOld, string meterpointNameNew) {
             this.RenameMeterpointAsync(meter, meterpointNameOld, meterpointNameNew, null);
         }
         
         /// <remarks/>
-        public void RenameMeterpointAsync(Cytedor.Common.DataContracts.Meter meter, string meterpointNameOld, string meterpointNameNew, object userState) {
+        public void RenameMeterpointAsync(Osprey.Common.DataContracts.Meter meter, string meterpointNameOld, string meterpointNameNew, object userState) {
             if ((this.onBeginRenameMeterpointDelegate == null)) {
                 this.onBeginRenameMeterpointDelegate = new System.ServiceModel.ClientBase<MeterPointService>.BeginOperationDelegate(this.OnBeginRenameMeterpoint);
             }
@@ -187,7 +187,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeterPointService.BeginMergeMeterPoints(Cytedor.Common.DataContracts.Meter meter, string meterpointNameKeep, string meterpointNameMerge, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeterPointService.BeginMergeMeterPoints(Osprey.Common.DataContracts.Meter meter, string meterpointNameKeep, string meterpointNameMerge, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginMergeMeterPoints(meter, meterpointNameKeep, meterpointNameMerge, callback, asyncState);
         }
         
@@ -197,7 +197,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginMergeMeterPoints(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.Meter meter = ((Cytedor.Common.DataContracts.Meter)(inValues[0]));
+            Osprey.Common.DataContracts.Meter meter = ((Osprey.Common.DataContracts.Meter)(inValues[0]));
             string meterpointNameKeep = ((string)(inValues[1]));
             string meterpointNameMerge = ((string)(inValues[2]));
             return ((MeterPointService)(this)).BeginMergeMeterPoints(meter, meterpointNameKeep, meterpointNameMerge, callback, asyncState);
@@ -216,12 +216,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         /// <remarks/>
-        public void MergeMeterPointsAsync(Cytedor.Common.DataContracts.Meter meter, string meterpointNameKeep, string meterpointNameMerge) {
+        public void MergeMeterPointsAsync(Osprey.Common.DataContracts.Meter meter, string meterpointNameKeep, string meterpointNameMerge) {
             this.MergeMeterPointsAsync(meter, meterpointNameKeep, meterpointNameMerge, null);
         }
         
         /// <remarks/>
-        public void MergeMeterPointsAsync(Cytedor.Common.DataContracts.Meter meter, string meterpointNameKeep, string meterpointNameMerge, object userState) {
+        public void MergeMeterPointsAsync(Osprey.Common.DataContracts.Meter meter, string meterpointNameKeep, string meterpointNameMerge, object userState) {
             if ((this.onBeginMergeMeterPointsDelegate == null)) {
                 this.onBeginMergeMeterPointsDelegate = new System.ServiceModel.ClientBase<MeterPointService>.BeginOperationDelegate(this.OnBeginMergeMeterPoints);
             }
@@ -243,7 +243,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Cytedor.Common.DataContracts.VectoConfiguration MeterPointService.EndGetVectoGraphConfiguration(System.IAsyncResult result) {
+        Osprey.Common.DataContracts.VectoConfiguration MeterPointService.EndGetVectoGraphConfiguration(System.IAsyncResult result) {
             return base.Channel.EndGetVectoGraphConfiguration(result);
         }
         
@@ -253,7 +253,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetVectoGraphConfiguration(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.VectoConfiguration retVal = ((MeterPointService)(this)).EndGetVectoGraphConfiguration(result);
+            Osprey.Common.DataContracts.VectoConfiguration retVal = ((MeterPointService)(this)).EndGetVectoGraphConfiguration(result);
             return new object[] {
                     retVal};
         }
@@ -291,7 +291,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Cytedor.Common.DataContracts.VectoConfiguration MeterPointService.EndGetVectoGraphConfigurationFromMeteringConfigId(System.IAsyncResult result) {
+        Osprey.Common.DataContracts.VectoConfiguration MeterPointService.EndGetVectoGraphConfigurationFromMeteringConfigId(System.IAsyncResult result) {
             return base.Channel.EndGetVectoGraphConfigurationFromMeteringConfigId(result);
         }
         
@@ -301,7 +301,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetVectoGraphConfigurationFromMeteringConfigId(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.VectoConfiguration retVal = ((MeterPointService)(this)).EndGetVectoGraphConfigurationFromMeteringConfigId(result);
+            Osprey.Common.DataContracts.VectoConfiguration retVal = ((MeterPointService)(this)).EndGetVectoGraphConfigurationFromMeteringConfigId(result);
             return new object[] {
                     retVal};
         }
@@ -334,7 +334,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeterPointService.BeginUpdateVectoGraphConfiguration(Cytedor.Common.DataContracts.Meter meter, Cytedor.Common.DataContracts.VectoConfiguration config, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeterPointService.BeginUpdateVectoGraphConfiguration(Osprey.Common.DataContracts.Meter meter, Osprey.Common.DataContracts.VectoConfiguration config, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginUpdateVectoGraphConfiguration(meter, config, callback, asyncState);
         }
         
@@ -344,8 +344,8 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginUpdateVectoGraphConfiguration(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.Meter meter = ((Cytedor.Common.DataContracts.Meter)(inValues[0]));
-            Cytedor.Common.DataContracts.VectoConfiguration config = ((Cytedor.Common.DataContracts.VectoConfiguration)(inValues[1]));
+            Osprey.Common.DataContracts.Meter meter = ((Osprey.Common.DataContracts.Meter)(inValues[0]));
+            Osprey.Common.DataContracts.VectoConfiguration config = ((Osprey.Common.DataContracts.VectoConfiguration)(inValues[1]));
             return ((MeterPointService)(this)).BeginUpdateVectoGraphConfiguration(meter, config, callback, asyncState);
         }
         
@@ -362,12 +362,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         /// <remarks/>
-        public void UpdateVectoGraphConfigurationAsync(Cytedor.Common.DataContracts.Meter meter, Cytedor.Common.DataContracts.VectoConfiguration config) {
+        public void UpdateVectoGraphConfigurationAsync(Osprey.Common.DataContracts.Meter meter, Osprey.Common.DataContracts.VectoConfiguration config) {
             this.UpdateVectoGraphConfigurationAsync(meter, config, null);
         }
         
         /// <remarks/>
-        public void UpdateVectoGraphConfigurationAsync(Cytedor.Common.DataContracts.Meter meter, Cytedor.Common.DataContracts.VectoConfiguration config, object userState) {
+        public void UpdateVectoGraphConfigurationAsync(Osprey.Common.DataContracts.Meter meter, Osprey.Common.DataContracts.VectoConfiguration config, object userState) {
             if ((this.onBeginUpdateVectoGraphConfigurationDelegate == null)) {
                 this.onBeginUpdateVectoGraphConfigurationDelegate = new System.ServiceModel.ClientBase<MeterPointService>.BeginOperationDelegate(this.OnBeginUpdateVectoGraphConfiguration);
             }
@@ -383,7 +383,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult MeterPointService.BeginGetLegacyInstrumentTimeLag(Cytedor.Common.DataContracts.Meter meter, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult MeterPointService.BeginGetLegacyInstrumentTimeLag(Osprey.Common.DataContracts.Meter meter, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetLegacyInstrumentTimeLag(meter, callback, asyncState);
         }
         
@@ -393,7 +393,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         private System.IAsyncResult OnBeginGetLegacyInstrumentTimeLag(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.Meter meter = ((Cytedor.Common.DataContracts.Meter)(inValues[0]));
+            Osprey.Common.DataContracts.Meter meter = ((Osprey.Common.DataContracts.Meter)(inValues[0]));
             return ((MeterPointService)(this)).BeginGetLegacyInstrumentTimeLag(meter, callback, asyncState);
         }
         
@@ -411,12 +411,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         /// <remarks/>
-        public void GetLegacyInstrumentTimeLagAsync(Cytedor.Common.DataContracts.Meter meter) {
+        public void GetLegacyInstrumentTimeLagAsync(Osprey.Common.DataContracts.Meter meter) {
             this.GetLegacyInstrumentTimeLagAsync(meter, null);
         }
         
         /// <remarks/>
-        public void GetLegacyInstrumentTimeLagAsync(Cytedor.Common.DataContracts.Meter meter, object userState) {
+        public void GetLegacyInstrumentTimeLagAsync(Osprey.Common.DataContracts.Meter meter, object userState) {
             if ((this.onBeginGetLegacyInstrumentTimeLagDelegate == null)) {
                 this.onBeginGetLegacyInstrumentTimeLagDelegate = new System.ServiceModel.ClientBase<MeterPointService>.BeginOperationDelegate(this.OnBeginGetLegacyInstrumentTimeLag);
             }

@@ -1,4 +1,4 @@
-namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
+namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     using System;
     using System.ServiceModel;
     using System.ComponentModel;
@@ -7,7 +7,7 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class MeterPointEventServiceClient : System.ServiceModel.ClientBase<Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService>, Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService {
+    public class MeterPointEventServiceClient : System.ServiceModel.ClientBase<Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService>, Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService {
         private BeginOperationDelegate onBeginListEventsDelegate;
         private EndOperationDelegate onEndListEventsDelegate;
         private System.Threading.SendOrPostCallback onListEventsCompletedDelegate;
@@ -86,26 +86,26 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CloseCompleted;
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.BeginListEvents(Cytedor.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.BeginListEvents(Osprey.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginListEvents(standard, meterPointId, periodStartUtc, periodEndUtc, searchFromLastEvent, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassifiedEvent> Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.EndListEvents(System.IAsyncResult result) {
+        System.Collections.Generic.List<Osprey.Common.DataContracts.ClassifiedEvent> Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.EndListEvents(System.IAsyncResult result) {
             return base.Channel.EndListEvents(result);
         }
         
         private System.IAsyncResult OnBeginListEvents(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.ClassificationStandardType standard = ((Cytedor.Common.DataContracts.ClassificationStandardType)(inValues[0]));
+            Osprey.Common.DataContracts.ClassificationStandardType standard = ((Osprey.Common.DataContracts.ClassificationStandardType)(inValues[0]));
             int meterPointId = ((int)(inValues[1]));
             System.DateTime periodStartUtc = ((System.DateTime)(inValues[2]));
             System.DateTime periodEndUtc = ((System.DateTime)(inValues[3]));
             bool searchFromLastEvent = ((bool)(inValues[4]));
-            return ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).BeginListEvents(standard, meterPointId, periodStartUtc, periodEndUtc, searchFromLastEvent, callback, asyncState);
+            return ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).BeginListEvents(standard, meterPointId, periodStartUtc, periodEndUtc, searchFromLastEvent, callback, asyncState);
         }
         
         private object[] OnEndListEvents(System.IAsyncResult result) {
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassifiedEvent> retVal = ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).EndListEvents(result);
+            System.Collections.Generic.List<Osprey.Common.DataContracts.ClassifiedEvent> retVal = ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).EndListEvents(result);
             return new object[] {
                     retVal};
         }
@@ -117,11 +117,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             }
         }
         
-        public void ListEventsAsync(Cytedor.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent) {
+        public void ListEventsAsync(Osprey.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent) {
             this.ListEventsAsync(standard, meterPointId, periodStartUtc, periodEndUtc, searchFromLastEvent, null);
         }
         
-        public void ListEventsAsync(Cytedor.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent, object userState) {
+        public void ListEventsAsync(Osprey.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent, object userState) {
             if ((this.onBeginListEventsDelegate == null)) {
                 this.onBeginListEventsDelegate = new BeginOperationDelegate(this.OnBeginListEvents);
             }
@@ -140,24 +140,24 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.BeginCreateSixthCycleSparkLine(Cytedor.Common.DataContracts.ClassificationStandardType classificationStandardType, Cytedor.Common.DataContracts.ClassifiedEvent cevent, Cytedor.Common.DataContracts.SixthCycleSparkLineCategory category, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.BeginCreateSixthCycleSparkLine(Osprey.Common.DataContracts.ClassificationStandardType classificationStandardType, Osprey.Common.DataContracts.ClassifiedEvent cevent, Osprey.Common.DataContracts.SixthCycleSparkLineCategory category, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCreateSixthCycleSparkLine(classificationStandardType, cevent, category, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        byte[] Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.EndCreateSixthCycleSparkLine(System.IAsyncResult result) {
+        byte[] Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.EndCreateSixthCycleSparkLine(System.IAsyncResult result) {
             return base.Channel.EndCreateSixthCycleSparkLine(result);
         }
         
         private System.IAsyncResult OnBeginCreateSixthCycleSparkLine(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.ClassificationStandardType classificationStandardType = ((Cytedor.Common.DataContracts.ClassificationStandardType)(inValues[0]));
-            Cytedor.Common.DataContracts.ClassifiedEvent cevent = ((Cytedor.Common.DataContracts.ClassifiedEvent)(inValues[1]));
-            Cytedor.Common.DataContracts.SixthCycleSparkLineCategory category = ((Cytedor.Common.DataContracts.SixthCycleSparkLineCategory)(inValues[2]));
-            return ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).BeginCreateSixthCycleSparkLine(classificationStandardType, cevent, category, callback, asyncState);
+            Osprey.Common.DataContracts.ClassificationStandardType classificationStandardType = ((Osprey.Common.DataContracts.ClassificationStandardType)(inValues[0]));
+            Osprey.Common.DataContracts.ClassifiedEvent cevent = ((Osprey.Common.DataContracts.ClassifiedEvent)(inValues[1]));
+            Osprey.Common.DataContracts.SixthCycleSparkLineCategory category = ((Osprey.Common.DataContracts.SixthCycleSparkLineCategory)(inValues[2]));
+            return ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).BeginCreateSixthCycleSparkLine(classificationStandardType, cevent, category, callback, asyncState);
         }
         
         private object[] OnEndCreateSixthCycleSparkLine(System.IAsyncResult result) {
-            byte[] retVal = ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).EndCreateSixthCycleSparkLine(result);
+            byte[] retVal = ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).EndCreateSixthCycleSparkLine(result);
             return new object[] {
                     retVal};
         }
@@ -169,11 +169,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             }
         }
         
-        public void CreateSixthCycleSparkLineAsync(Cytedor.Common.DataContracts.ClassificationStandardType classificationStandardType, Cytedor.Common.DataContracts.ClassifiedEvent cevent, Cytedor.Common.DataContracts.SixthCycleSparkLineCategory category) {
+        public void CreateSixthCycleSparkLineAsync(Osprey.Common.DataContracts.ClassificationStandardType classificationStandardType, Osprey.Common.DataContracts.ClassifiedEvent cevent, Osprey.Common.DataContracts.SixthCycleSparkLineCategory category) {
             this.CreateSixthCycleSparkLineAsync(classificationStandardType, cevent, category, null);
         }
         
-        public void CreateSixthCycleSparkLineAsync(Cytedor.Common.DataContracts.ClassificationStandardType classificationStandardType, Cytedor.Common.DataContracts.ClassifiedEvent cevent, Cytedor.Common.DataContracts.SixthCycleSparkLineCategory category, object userState) {
+        public void CreateSixthCycleSparkLineAsync(Osprey.Common.DataContracts.ClassificationStandardType classificationStandardType, Osprey.Common.DataContracts.ClassifiedEvent cevent, Osprey.Common.DataContracts.SixthCycleSparkLineCategory category, object userState) {
             if ((this.onBeginCreateSixthCycleSparkLineDelegate == null)) {
                 this.onBeginCreateSixthCycleSparkLineDelegate = new BeginOperationDelegate(this.OnBeginCreateSixthCycleSparkLine);
             }
@@ -190,21 +190,21 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.BeginListClassificationStandards(System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.BeginListClassificationStandards(System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginListClassificationStandards(callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassificationStandard> Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.EndListClassificationStandards(System.IAsyncResult result) {
+        System.Collections.Generic.List<Osprey.Common.DataContracts.ClassificationStandard> Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.EndListClassificationStandards(System.IAsyncResult result) {
             return base.Channel.EndListClassificationStandards(result);
         }
         
         private System.IAsyncResult OnBeginListClassificationStandards(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            return ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).BeginListClassificationStandards(callback, asyncState);
+            return ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).BeginListClassificationStandards(callback, asyncState);
         }
         
         private object[] OnEndListClassificationStandards(System.IAsyncResult result) {
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassificationStandard> retVal = ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).EndListClassificationStandards(result);
+            System.Collections.Generic.List<Osprey.Common.DataContracts.ClassificationStandard> retVal = ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).EndListClassificationStandards(result);
             return new object[] {
                     retVal};
         }
@@ -234,12 +234,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.BeginListSixthCycleData(int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.BeginListSixthCycleData(int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginListSixthCycleData(meterPointId, periodStartUtc, periodEndUtc, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Collections.Generic.List<Cytedor.Common.DataContracts.SixthCycleDataPoint> Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.EndListSixthCycleData(System.IAsyncResult result) {
+        System.Collections.Generic.List<Osprey.Common.DataContracts.SixthCycleDataPoint> Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.EndListSixthCycleData(System.IAsyncResult result) {
             return base.Channel.EndListSixthCycleData(result);
         }
         
@@ -247,11 +247,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             int meterPointId = ((int)(inValues[0]));
             System.DateTime periodStartUtc = ((System.DateTime)(inValues[1]));
             System.DateTime periodEndUtc = ((System.DateTime)(inValues[2]));
-            return ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).BeginListSixthCycleData(meterPointId, periodStartUtc, periodEndUtc, callback, asyncState);
+            return ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).BeginListSixthCycleData(meterPointId, periodStartUtc, periodEndUtc, callback, asyncState);
         }
         
         private object[] OnEndListSixthCycleData(System.IAsyncResult result) {
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.SixthCycleDataPoint> retVal = ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).EndListSixthCycleData(result);
+            System.Collections.Generic.List<Osprey.Common.DataContracts.SixthCycleDataPoint> retVal = ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).EndListSixthCycleData(result);
             return new object[] {
                     retVal};
         }
@@ -284,12 +284,12 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.BeginListWaveforms(int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.BeginListWaveforms(int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginListWaveforms(meterPointId, periodStartUtc, periodEndUtc, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Collections.Generic.List<Cytedor.Common.DataContracts.Waveform> Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService.EndListWaveforms(System.IAsyncResult result) {
+        System.Collections.Generic.List<Osprey.Common.DataContracts.Waveform> Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService.EndListWaveforms(System.IAsyncResult result) {
             return base.Channel.EndListWaveforms(result);
         }
         
@@ -297,11 +297,11 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             int meterPointId = ((int)(inValues[0]));
             System.DateTime periodStartUtc = ((System.DateTime)(inValues[1]));
             System.DateTime periodEndUtc = ((System.DateTime)(inValues[2]));
-            return ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).BeginListWaveforms(meterPointId, periodStartUtc, periodEndUtc, callback, asyncState);
+            return ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).BeginListWaveforms(meterPointId, periodStartUtc, periodEndUtc, callback, asyncState);
         }
         
         private object[] OnEndListWaveforms(System.IAsyncResult result) {
-            System.Collections.Generic.List<Cytedor.Common.DataContracts.Waveform> retVal = ((Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService)(this)).EndListWaveforms(result);
+            System.Collections.Generic.List<Osprey.Common.DataContracts.Waveform> retVal = ((Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService)(this)).EndListWaveforms(result);
             return new object[] {
                     retVal};
         }
@@ -399,16 +399,16 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
             base.InvokeAsync(this.onBeginCloseDelegate, null, this.onEndCloseDelegate, this.onCloseCompletedDelegate, userState);
         }
         
-        protected override Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService CreateChannel() {
+        protected override Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService CreateChannel() {
             return new MeterPointEventServiceClientChannel(this);
         }
         
-        private class MeterPointEventServiceClientChannel : ClientBase<Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService>.ChannelBase<Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService>, Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService {
-            public MeterPointEventServiceClientChannel(System.ServiceModel.ClientBase<Cytedor.Common.Services.Silverlight.CytedorLightServiceReference.MeterPointEventService> client) : 
+        private class MeterPointEventServiceClientChannel : ClientBase<Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService>.ChannelBase<Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService>, Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService {
+            public MeterPointEventServiceClientChannel(System.ServiceModel.ClientBase<Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterPointEventService> client) : 
                     base(client) {
             }
             
-            public System.IAsyncResult BeginListEvents(Cytedor.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginListEvents(Osprey.Common.DataContracts.ClassificationStandardType standard, int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, bool searchFromLastEvent, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[5];
                 _args[0] = standard;
                 _args[1] = meterPointId;
@@ -419,13 +419,13 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
 
-            public System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassifiedEvent> EndListEvents(System.IAsyncResult result) {
+            public System.Collections.Generic.List<Osprey.Common.DataContracts.ClassifiedEvent> EndListEvents(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassifiedEvent> _result = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassifiedEvent>)(base.EndInvoke("ListEvents", _args, result)));
+                System.Collections.Generic.List<Osprey.Common.DataContracts.ClassifiedEvent> _result = ((System.Collections.Generic.List<Osprey.Common.DataContracts.ClassifiedEvent>)(base.EndInvoke("ListEvents", _args, result)));
                 return _result;
             }
             
-            public System.IAsyncResult BeginCreateSixthCycleSparkLine(Cytedor.Common.DataContracts.ClassificationStandardType classificationStandardType, Cytedor.Common.DataContracts.ClassifiedEvent cevent, Cytedor.Common.DataContracts.SixthCycleSparkLineCategory category, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginCreateSixthCycleSparkLine(Osprey.Common.DataContracts.ClassificationStandardType classificationStandardType, Osprey.Common.DataContracts.ClassifiedEvent cevent, Osprey.Common.DataContracts.SixthCycleSparkLineCategory category, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[3];
                 _args[0] = classificationStandardType;
                 _args[1] = cevent;
@@ -446,9 +446,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
 
-            public System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassificationStandard> EndListClassificationStandards(System.IAsyncResult result) {
+            public System.Collections.Generic.List<Osprey.Common.DataContracts.ClassificationStandard> EndListClassificationStandards(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassificationStandard> _result = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.ClassificationStandard>)(base.EndInvoke("ListClassificationStandards", _args, result)));
+                System.Collections.Generic.List<Osprey.Common.DataContracts.ClassificationStandard> _result = ((System.Collections.Generic.List<Osprey.Common.DataContracts.ClassificationStandard>)(base.EndInvoke("ListClassificationStandards", _args, result)));
                 return _result;
             }
             
@@ -461,9 +461,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
 
-            public System.Collections.Generic.List<Cytedor.Common.DataContracts.SixthCycleDataPoint> EndListSixthCycleData(System.IAsyncResult result) {
+            public System.Collections.Generic.List<Osprey.Common.DataContracts.SixthCycleDataPoint> EndListSixthCycleData(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                System.Collections.Generic.List<Cytedor.Common.DataContracts.SixthCycleDataPoint> _result = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.SixthCycleDataPoint>)(base.EndInvoke("ListSixthCycleData", _args, result)));
+                System.Collections.Generic.List<Osprey.Common.DataContracts.SixthCycleDataPoint> _result = ((System.Collections.Generic.List<Osprey.Common.DataContracts.SixthCycleDataPoint>)(base.EndInvoke("ListSixthCycleData", _args, result)));
                 return _result;
             }
             
@@ -476,9 +476,9 @@ namespace Cytedor.Common.Services.Silverlight.CytedorLightServiceReference {
                 return _result;
             }
 
-            public System.Collections.Generic.List<Cytedor.Common.DataContracts.Waveform> EndListWaveforms(System.IAsyncResult result) {
+            public System.Collections.Generic.List<Osprey.Common.DataContracts.Waveform> EndListWaveforms(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                System.Collections.Generic.List<Cytedor.Common.DataContracts.Waveform> _result = ((System.Collections.Generic.List<Cytedor.Common.DataContracts.Waveform>)(base.EndInvoke("ListWaveforms", _args, result)));
+                System.Collections.Generic.List<Osprey.Common.DataContracts.Waveform> _result = ((System.Collections.Generic.List<Osprey.Common.DataContracts.Waveform>)(base.EndInvoke("ListWaveforms", _args, result)));
                 return _result;
             }
         }

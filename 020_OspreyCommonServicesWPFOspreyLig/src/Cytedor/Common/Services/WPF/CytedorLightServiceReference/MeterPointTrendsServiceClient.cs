@@ -1,8 +1,8 @@
-namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
+namespace Osprey.Common.Services.WPF.OspreyLightServiceReference {
     using System;
     using System.Diagnostics;
     using System.Xml.Serialization;
-    using Cytedor.Common.DataContracts;
+    using Osprey.Common.DataContracts;
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -83,7 +83,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         
         public event System.EventHandler<GetMaxAvailableGraphDateCompletedEventArgs> GetMaxAvailableGraphDateCompleted;
         
-        public Cytedor.Common.DataContracts.TrendDataSample[] ListTenMinuteTrendData(int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, string[] paramNames) {
+        public Osprey.Common.DataContracts.TrendDataSample[] ListTenMinuteTrendData(int meterPointId, System.DateTime periodStartUtc, System.DateTime periodEndUtc, string[] paramNames) {
             return base.Channel.ListTenMinuteTrendData(meterPointId, periodStartUtc, periodEndUtc, paramNames);
         }
         
@@ -93,7 +93,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Cytedor.Common.DataContracts.TrendDataSample[] EndListTenMinuteTrendData(System.IAsyncResult result) {
+        public Osprey.Common.DataContracts.TrendDataSample[] EndListTenMinuteTrendData(System.IAsyncResult result) {
             return base.Channel.EndListTenMinuteTrendData(result);
         }
         
@@ -106,7 +106,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         }
         
         private object[] OnEndListTenMinuteTrendData(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.TrendDataSample[] retVal = this.EndListTenMinuteTrendData(result);
+            Osprey.Common.DataContracts.TrendDataSample[] retVal = this.EndListTenMinuteTrendData(result);
             return new object[] {
                     retVal};
         }
@@ -139,7 +139,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
                         paramNames}, this.onEndListTenMinuteTrendDataDelegate, this.onListTenMinuteTrendDataCompletedDelegate, userState);
         }
         
-        public Cytedor.Common.DataContracts.TrendDataAvailableSpan[] GetTrendDataAvailableSpans(int meterPointId, System.DateTime dateFrom, System.DateTime dateTo) {
+        public Osprey.Common.DataContracts.TrendDataAvailableSpan[] GetTrendDataAvailableSpans(int meterPointId, System.DateTime dateFrom, System.DateTime dateTo) {
             return base.Channel.GetTrendDataAvailableSpans(meterPointId, dateFrom, dateTo);
         }
         
@@ -149,7 +149,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Cytedor.Common.DataContracts.TrendDataAvailableSpan[] EndGetTrendDataAvailableSpans(System.IAsyncResult result) {
+        public Osprey.Common.DataContracts.TrendDataAvailableSpan[] EndGetTrendDataAvailableSpans(System.IAsyncResult result) {
             return base.Channel.EndGetTrendDataAvailableSpans(result);
         }
         
@@ -161,7 +161,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetTrendDataAvailableSpans(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.TrendDataAvailableSpan[] retVal = this.EndGetTrendDataAvailableSpans(result);
+            Osprey.Common.DataContracts.TrendDataAvailableSpan[] retVal = this.EndGetTrendDataAvailableSpans(result);
             return new object[] {
                     retVal};
         }
@@ -193,33 +193,33 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
                         dateTo}, this.onEndGetTrendDataAvailableSpansDelegate, this.onGetTrendDataAvailableSpansCompletedDelegate, userState);
         }
         
-        public Cytedor.Common.DataContracts.GraphData GetGraphData(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
+        public Osprey.Common.DataContracts.GraphData GetGraphData(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
             return base.Channel.GetGraphData(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetGraphData(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetGraphData(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetGraphData(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Cytedor.Common.DataContracts.GraphData EndGetGraphData(System.IAsyncResult result) {
+        public Osprey.Common.DataContracts.GraphData EndGetGraphData(System.IAsyncResult result) {
             return base.Channel.EndGetGraphData(result);
         }
         
         private System.IAsyncResult OnBeginGetGraphData(object[] inValues, System.AsyncCallback callback, object asyncState) {
             int meterId = ((int)(inValues[0]));
             int meterPointId = ((int)(inValues[1]));
-            Cytedor.Common.DataContracts.GraphNode leafNode = ((Cytedor.Common.DataContracts.GraphNode)(inValues[2]));
-            Cytedor.Common.DataContracts.DateRange dateRange = ((Cytedor.Common.DataContracts.DateRange)(inValues[3]));
-            Cytedor.Common.DataContracts.TrendPeriod trendPeriod = ((Cytedor.Common.DataContracts.TrendPeriod)(inValues[4]));
+            Osprey.Common.DataContracts.GraphNode leafNode = ((Osprey.Common.DataContracts.GraphNode)(inValues[2]));
+            Osprey.Common.DataContracts.DateRange dateRange = ((Osprey.Common.DataContracts.DateRange)(inValues[3]));
+            Osprey.Common.DataContracts.TrendPeriod trendPeriod = ((Osprey.Common.DataContracts.TrendPeriod)(inValues[4]));
             int period = ((int)(inValues[5]));
             decimal harmonicNumber = ((decimal)(inValues[6]));
             return this.BeginGetGraphData(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber, callback, asyncState);
         }
         
         private object[] OnEndGetGraphData(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.GraphData retVal = this.EndGetGraphData(result);
+            Osprey.Common.DataContracts.GraphData retVal = this.EndGetGraphData(result);
             return new object[] {
                     retVal};
         }
@@ -231,11 +231,11 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
             }
         }
         
-        public void GetGraphDataAsync(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
+        public void GetGraphDataAsync(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
             this.GetGraphDataAsync(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber, null);
         }
         
-        public void GetGraphDataAsync(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, object userState) {
+        public void GetGraphDataAsync(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, object userState) {
             if ((this.onBeginGetGraphDataDelegate == null)) {
                 this.onBeginGetGraphDataDelegate = new System.ServiceModel.ClientBase<MeterPointTrendsService>.BeginOperationDelegate(this.OnBeginGetGraphData);
             }
@@ -255,12 +255,12 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
                         harmonicNumber}, this.onEndGetGraphDataDelegate, this.onGetGraphDataCompletedDelegate, userState);
         }
         
-        public byte[] GetGraphDataBytes(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
+        public byte[] GetGraphDataBytes(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
             return base.Channel.GetGraphDataBytes(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetGraphDataBytes(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetGraphDataBytes(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetGraphDataBytes(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber, callback, asyncState);
         }
         
@@ -272,9 +272,9 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         private System.IAsyncResult OnBeginGetGraphDataBytes(object[] inValues, System.AsyncCallback callback, object asyncState) {
             int meterId = ((int)(inValues[0]));
             int meterPointId = ((int)(inValues[1]));
-            Cytedor.Common.DataContracts.GraphNode leafNode = ((Cytedor.Common.DataContracts.GraphNode)(inValues[2]));
-            Cytedor.Common.DataContracts.DateRange dateRange = ((Cytedor.Common.DataContracts.DateRange)(inValues[3]));
-            Cytedor.Common.DataContracts.TrendPeriod trendPeriod = ((Cytedor.Common.DataContracts.TrendPeriod)(inValues[4]));
+            Osprey.Common.DataContracts.GraphNode leafNode = ((Osprey.Common.DataContracts.GraphNode)(inValues[2]));
+            Osprey.Common.DataContracts.DateRange dateRange = ((Osprey.Common.DataContracts.DateRange)(inValues[3]));
+            Osprey.Common.DataContracts.TrendPeriod trendPeriod = ((Osprey.Common.DataContracts.TrendPeriod)(inValues[4]));
             int period = ((int)(inValues[5]));
             decimal harmonicNumber = ((decimal)(inValues[6]));
             return this.BeginGetGraphDataBytes(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber, callback, asyncState);
@@ -293,11 +293,11 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
             }
         }
         
-        public void GetGraphDataBytesAsync(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
+        public void GetGraphDataBytesAsync(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber) {
             this.GetGraphDataBytesAsync(meterId, meterPointId, leafNode, dateRange, trendPeriod, period, harmonicNumber, null);
         }
         
-        public void GetGraphDataBytesAsync(int meterId, int meterPointId, Cytedor.Common.DataContracts.GraphNode leafNode, Cytedor.Common.DataContracts.DateRange dateRange, Cytedor.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, object userState) {
+        public void GetGraphDataBytesAsync(int meterId, int meterPointId, Osprey.Common.DataContracts.GraphNode leafNode, Osprey.Common.DataContracts.DateRange dateRange, Osprey.Common.DataContracts.TrendPeriod trendPeriod, int period, decimal harmonicNumber, object userState) {
             if ((this.onBeginGetGraphDataBytesDelegate == null)) {
                 this.onBeginGetGraphDataBytesDelegate = new System.ServiceModel.ClientBase<MeterPointTrendsService>.BeginOperationDelegate(this.OnBeginGetGraphDataBytes);
             }
@@ -366,22 +366,22 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
                         image}, this.onEndSetGraphImageOnClipboardDelegate, this.onSetGraphImageOnClipboardCompletedDelegate, userState);
         }
         
-        public Cytedor.Common.DataContracts.DataRangeDesc[] GetDataRangeDesc(Cytedor.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period) {
+        public Osprey.Common.DataContracts.DataRangeDesc[] GetDataRangeDesc(Osprey.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period) {
             return base.Channel.GetDataRangeDesc(dataStructureType, meterId, meterPointId, startTime, endTime, tableName, period);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetDataRangeDesc(Cytedor.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetDataRangeDesc(Osprey.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetDataRangeDesc(dataStructureType, meterId, meterPointId, startTime, endTime, tableName, period, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Cytedor.Common.DataContracts.DataRangeDesc[] EndGetDataRangeDesc(System.IAsyncResult result) {
+        public Osprey.Common.DataContracts.DataRangeDesc[] EndGetDataRangeDesc(System.IAsyncResult result) {
             return base.Channel.EndGetDataRangeDesc(result);
         }
         
         private System.IAsyncResult OnBeginGetDataRangeDesc(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Cytedor.Common.DataContracts.MonitorDataStructureType dataStructureType = ((Cytedor.Common.DataContracts.MonitorDataStructureType)(inValues[0]));
+            Osprey.Common.DataContracts.MonitorDataStructureType dataStructureType = ((Osprey.Common.DataContracts.MonitorDataStructureType)(inValues[0]));
             int meterId = ((int)(inValues[1]));
             int meterPointId = ((int)(inValues[2]));
             System.DateTime startTime = ((System.DateTime)(inValues[3]));
@@ -392,7 +392,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         }
         
         private object[] OnEndGetDataRangeDesc(System.IAsyncResult result) {
-            Cytedor.Common.DataContracts.DataRangeDesc[] retVal = this.EndGetDataRangeDesc(result);
+            Osprey.Common.DataContracts.DataRangeDesc[] retVal = this.EndGetDataRangeDesc(result);
             return new object[] {
                     retVal};
         }
@@ -404,11 +404,11 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
             }
         }
         
-        public void GetDataRangeDescAsync(Cytedor.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period) {
+        public void GetDataRangeDescAsync(Osprey.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period) {
             this.GetDataRangeDescAsync(dataStructureType, meterId, meterPointId, startTime, endTime, tableName, period, null);
         }
         
-        public void GetDataRangeDescAsync(Cytedor.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period, object userState) {
+        public void GetDataRangeDescAsync(Osprey.Common.DataContracts.MonitorDataStructureType dataStructureType, int meterId, int meterPointId, System.DateTime startTime, System.DateTime endTime, string tableName, int period, object userState) {
             if ((this.onBeginGetDataRangeDescDelegate == null)) {
                 this.onBeginGetDataRangeDescDelegate = new System.ServiceModel.ClientBase<MeterPointTrendsService>.BeginOperationDelegate(this.OnBeginGetDataRangeDesc);
             }

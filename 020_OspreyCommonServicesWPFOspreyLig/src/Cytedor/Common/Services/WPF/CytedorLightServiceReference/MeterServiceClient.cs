@@ -1,18 +1,18 @@
-namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
+namespace Osprey.Common.Services.WPF.OspreyLightServiceReference {
     using System;
     
     
-    public partial class MeterServiceClient : System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>, Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService {
+    public partial class MeterServiceClient : System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>, Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService {
         
-        public void DeleteMeterDbAsync(int meterId, Cytedor.Common.DataContracts.MeterDatabases db, object userState) {
+        public void DeleteMeterDbAsync(int meterId, Osprey.Common.DataContracts.MeterDatabases db, object userState) {
             // The three delegates are built on first use and reused by every later call. A data
             // race here only builds a duplicate delegate for the same method, so nothing extra is
             // needed to guard the null checks.
             if ((this.onBeginDeleteMeterDbDelegate == null)) {
-                this.onBeginDeleteMeterDbDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginDeleteMeterDb);
+                this.onBeginDeleteMeterDbDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginDeleteMeterDb);
             }
             if ((this.onEndDeleteMeterDbDelegate == null)) {
-                this.onEndDeleteMeterDbDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndDeleteMeterDb);
+                this.onEndDeleteMeterDbDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndDeleteMeterDb);
             }
             if ((this.onDeleteMeterDbCompletedDelegate == null)) {
                 this.onDeleteMeterDbCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnDeleteMeterDbCompleted);
@@ -77,7 +77,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
                 // InvokeAsync always passes its own InvokeAsyncCompletedEventArgs as the state, so
                 // this cast holds. The plain AsyncCompletedEventArgs passes on only the error, the
                 // cancel flag and the caller's userState.
-                System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
                 this.EnableModemCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -92,10 +92,10 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         
         public void EnableModemAsync(int meterId, string apn, string watchdogIp, object userState) {
             if ((this.onBeginEnableModemDelegate == null)) {
-                this.onBeginEnableModemDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginEnableModem);
+                this.onBeginEnableModemDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginEnableModem);
             }
             if ((this.onEndEnableModemDelegate == null)) {
-                this.onEndEnableModemDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndEnableModem);
+                this.onEndEnableModemDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndEnableModem);
             }
             if ((this.onEnableModemCompletedDelegate == null)) {
                 this.onEnableModemCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnEnableModemCompleted);
@@ -145,7 +145,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         private void OnDisableModemCompleted(object state) {
             if ((this.DisableModemCompleted != null)) {
-                System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
                 this.DisableModemCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -160,10 +160,10 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         public void DisableModemAsync(int meterId, object userState) {
             if ((this.onBeginDisableModemDelegate == null)) {
-                this.onBeginDisableModemDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginDisableModem);
+                this.onBeginDisableModemDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginDisableModem);
             }
             if ((this.onEndDisableModemDelegate == null)) {
-                this.onEndDisableModemDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndDisableModem);
+                this.onEndDisableModemDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndDisableModem);
             }
             if ((this.onDisableModemCompletedDelegate == null)) {
                 this.onDisableModemCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnDisableModemCompleted);
@@ -211,7 +211,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         private void OnEnableWifiAccessPointCompleted(object state) {
             if ((this.EnableWifiAccessPointCompleted != null)) {
-                System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
                 this.EnableWifiAccessPointCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -222,10 +222,10 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         
         public void EnableWifiAccessPointAsync(int meterId, string ssid, string passphrase, object userState) {
             if ((this.onBeginEnableWifiAccessPointDelegate == null)) {
-                this.onBeginEnableWifiAccessPointDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginEnableWifiAccessPoint);
+                this.onBeginEnableWifiAccessPointDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginEnableWifiAccessPoint);
             }
             if ((this.onEndEnableWifiAccessPointDelegate == null)) {
-                this.onEndEnableWifiAccessPointDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndEnableWifiAccessPoint);
+                this.onEndEnableWifiAccessPointDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndEnableWifiAccessPoint);
             }
             if ((this.onEnableWifiAccessPointCompletedDelegate == null)) {
                 this.onEnableWifiAccessPointCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnEnableWifiAccessPointCompleted);
@@ -277,7 +277,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         private void OnEnableWifiInfrastructureCompleted(object state) {
             if ((this.EnableWifiInfrastructureCompleted != null)) {
-                System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
                 this.EnableWifiInfrastructureCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -288,10 +288,10 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         
         public void EnableWifiInfrastructureAsync(int meterId, string ssid, string passphrase, string watchdogAddress, object userState) {
             if ((this.onBeginEnableWifiInfrastructureDelegate == null)) {
-                this.onBeginEnableWifiInfrastructureDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginEnableWifiInfrastructure);
+                this.onBeginEnableWifiInfrastructureDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginEnableWifiInfrastructure);
             }
             if ((this.onEndEnableWifiInfrastructureDelegate == null)) {
-                this.onEndEnableWifiInfrastructureDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndEnableWifiInfrastructure);
+                this.onEndEnableWifiInfrastructureDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndEnableWifiInfrastructure);
             }
             if ((this.onEnableWifiInfrastructureCompletedDelegate == null)) {
                 this.onEnableWifiInfrastructureCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnEnableWifiInfrastructureCompleted);
@@ -340,7 +340,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         private void OnDisableWifiCompleted(object state) {
             if ((this.DisableWifiCompleted != null)) {
-                System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
                 this.DisableWifiCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -355,10 +355,10 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         public void DisableWifiAsync(int meterId, object userState) {
             if ((this.onBeginDisableWifiDelegate == null)) {
-                this.onBeginDisableWifiDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginDisableWifi);
+                this.onBeginDisableWifiDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginDisableWifi);
             }
             if ((this.onEndDisableWifiDelegate == null)) {
-                this.onEndDisableWifiDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndDisableWifi);
+                this.onEndDisableWifiDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndDisableWifi);
             }
             if ((this.onDisableWifiCompletedDelegate == null)) {
                 this.onDisableWifiCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnDisableWifiCompleted);
@@ -402,7 +402,7 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         private void OnSetBillingCalibrationModeCompleted(object state) {
             if ((this.SetBillingCalibrationModeCompleted != null)) {
-                System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.InvokeAsyncCompletedEventArgs)(state));
                 this.SetBillingCalibrationModeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -417,10 +417,10 @@ namespace Cytedor.Common.Services.WPF.CytedorLightServiceReference {
         /// </summary>
         public void SetBillingCalibrationModeAsync(int meterId, object userState) {
             if ((this.onBeginSetBillingCalibrationModeDelegate == null)) {
-                this.onBeginSetBillingCalibrationModeDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginSetBillingCalibrationMode);
+                this.onBeginSetBillingCalibrationModeDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.BeginOperationDelegate(this.OnBeginSetBillingCalibrationMode);
             }
             if ((this.onEndSetBillingCalibrationModeDelegate == null)) {
-                this.onEndSetBillingCalibrationModeDelegate = new System.ServiceModel.ClientBase<Cytedor.Common.Services.WPF.CytedorLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndSetBillingCalibrationMode);
+                this.onEndSetBillingCalibrationModeDelegate = new System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>.EndOperationDelegate(this.OnEndSetBillingCalibrationMode);
             }
             if ((this.onSetBillingCalibrationModeCompletedDelegate == null)) {
                 this.onSetBillingCalibrationModeCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSetBillingCalibrationModeCompleted);

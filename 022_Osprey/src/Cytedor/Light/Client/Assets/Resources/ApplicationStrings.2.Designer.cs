@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Cytedor.Light.Client.Assets.Resources {
+namespace Osprey.Light.Client.Assets.Resources {
     public partial class ApplicationStrings {
         
         public static string ManageInstrument_EnableTelnet_Button_Tooltip {

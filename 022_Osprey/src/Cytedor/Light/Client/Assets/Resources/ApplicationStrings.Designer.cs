@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Assets.Resources {
+namespace Osprey.Light.Client.Assets.Resources {
     using System;
     
     
@@ -28,7 +28,7 @@ namespace Cytedor.Light.Client.Assets.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Cytedor.Light.Client.Assets.Resources.ApplicationStrings", typeof(ApplicationStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Osprey.Light.Client.Assets.Resources.ApplicationStrings", typeof(ApplicationStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -528,7 +528,7 @@ namespace Cytedor.Light.Client.Assets.Resources {
         }
         
         /// <summary>
-        ///   zoekt een gelokaliseerde tekenreeks op die lijkt op Cytedor.
+        ///   zoekt een gelokaliseerde tekenreeks op die lijkt op Osprey.
         /// </summary>
         public static string ApplicationName {
             get {
@@ -699,7 +699,7 @@ namespace Cytedor.Light.Client.Assets.Resources {
         }
         
         /// <summary>
-        ///   zoekt een gelokaliseerde tekenreeks op die lijkt op You are currently offline because the Cytedor.Light server is currently unavailable..
+        ///   zoekt een gelokaliseerde tekenreeks op die lijkt op You are currently offline because the Osprey.Light server is currently unavailable..
         /// </summary>
         public static string ClientOffline {
             get {
@@ -1727,11 +1727,11 @@ namespace Cytedor.Light.Client.Assets.Resources {
         }
         
         /// <summary>
-        ///   zoekt een gelokaliseerde tekenreeks op die lijkt op Cytedor Meter #{0}.
+        ///   zoekt een gelokaliseerde tekenreeks op die lijkt op Osprey Meter #{0}.
         /// </summary>
-        public static string DeleteData_Cytedor {
+        public static string DeleteData_Osprey {
             get {
-                return ResourceManager.GetString("DeleteData_Cytedor", resourceCulture);
+                return ResourceManager.GetString("DeleteData_Osprey", resourceCulture);
             }
         }
     }

@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     /// <summary>
     /// Holds one description/value pair. The setters raise no change notification, so a bound view

@@ -4,15 +4,15 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Features.Templates;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Features.Templates;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     public class GetInstrumentUsersViewModel : Screen
     {

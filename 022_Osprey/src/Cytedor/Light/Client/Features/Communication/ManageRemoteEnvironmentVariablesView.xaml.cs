@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     /// <summary>
     /// Interaction logic for ManageRemoteEnvironmentVariablesView.xaml

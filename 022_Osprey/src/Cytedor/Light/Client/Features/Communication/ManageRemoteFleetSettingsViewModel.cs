@@ -3,15 +3,15 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Templates;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.UI;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Templates;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.UI;
 using Telerik.Windows.Controls;
 using System.Collections.Generic;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     /// <summary>
     /// View model for the dialog that applies one remote setting to the ticked connected meters;

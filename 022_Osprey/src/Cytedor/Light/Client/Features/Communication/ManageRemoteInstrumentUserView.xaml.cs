@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
   using System.Windows.Controls;
 

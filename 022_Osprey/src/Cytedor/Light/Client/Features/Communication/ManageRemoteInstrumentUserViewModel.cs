@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
   using System.ComponentModel;
   using System.ComponentModel.DataAnnotations;
@@ -10,7 +10,7 @@ namespace Cytedor.Light.Client.Features.Communication
   using Framework;
   using Framework.UI;
   using MeterPoints;
-  using Cytedor.Common.DataContracts.Framework;
+  using Osprey.Common.DataContracts.Framework;
 
 
   /// <summary>

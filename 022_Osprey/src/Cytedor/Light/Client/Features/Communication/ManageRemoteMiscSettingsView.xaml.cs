@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     public partial class ManageRemoteMiscSettingsView
     {

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Framework;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.UI;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Framework;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.UI;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     /// <summary>
     /// Edit dialog for one meter's storage-cleanup, time-source, log-level and Modbus-password
@@ -410,7 +410,7 @@ namespace Cytedor.Light.Client.Features.Communication
             // errors, so a failed call still clears the busy state.
             BusyWatcher.AddWatch(false);
 
-            new WebServiceResult<Common.Services.Silverlight.CytedorLightServiceReference.MeterServiceClient, Common.Services.Silverlight.CytedorLightServiceReference.GetMiscellaneousSettingsCompletedEventArgs>
+            new WebServiceResult<Common.Services.Silverlight.OspreyLightServiceReference.MeterServiceClient, Common.Services.Silverlight.OspreyLightServiceReference.GetMiscellaneousSettingsCompletedEventArgs>
                 (client => client.GetMiscellaneousSettingsAsync(_meter.Id),
                 e =>
                     {

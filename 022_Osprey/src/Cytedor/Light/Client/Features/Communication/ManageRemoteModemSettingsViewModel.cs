@@ -1,9 +1,9 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     /// <summary>
     /// Modem settings dialog. Save is allowed unless the modem is enabled with an empty APN. Values

@@ -1,12 +1,12 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Common.Framework;
-using Cytedor.Common.DataContracts.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Common.Framework;
+using Osprey.Common.DataContracts.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
 	/// <summary>
 	/// Dialog for choosing a meter's registration mode; the caller reads IsSuccess and the entered
@@ -25,7 +25,7 @@ namespace Cytedor.Light.Client.Features.Communication
 		private string _accountPassword;
 		private string _standAlonePassword;
 		private string _fleetServer;
-		private string _cytedorProServer;
+		private string _ospreyProServer;
 		private string _fleetPassword;
 		private bool _alreadyRegistered;
 
@@ -158,18 +158,18 @@ namespace Cytedor.Light.Client.Features.Communication
 			}
 		}
 
-		public string CytedorProServer
+		public string OspreyProServer
 		{
 			get
 			{
-				return _cytedorProServer;
+				return _ospreyProServer;
 			}
 			set
 			{
-				if (_cytedorProServer != value)
+				if (_ospreyProServer != value)
 				{
-					_cytedorProServer = value;
-					NotifyOfPropertyChange(() => CytedorProServer);
+					_ospreyProServer = value;
+					NotifyOfPropertyChange(() => OspreyProServer);
 					NotifyOfPropertyChange(() => CanSave);
 				}
 			}
@@ -339,10 +339,10 @@ namespace Cytedor.Light.Client.Features.Communication
 																  case RegistrationStatus.Account:
 																  case RegistrationStatus.StandAlone:
 																  case RegistrationStatus.Enterprise:
-																  // A CytedorPro status clears all three radio flags,
+																  // A OspreyPro status clears all three radio flags,
 																  // so statusStr stays empty and CanSave is false
 																  // until the user picks a mode.
-																  case RegistrationStatus.CytedorPro:
+																  case RegistrationStatus.OspreyPro:
 																	  IsAccount = status == RegistrationStatus.Account;
 																	  IsStandAlone = status == RegistrationStatus.StandAlone;
 																	  IsEnterprise = status == RegistrationStatus.Enterprise;

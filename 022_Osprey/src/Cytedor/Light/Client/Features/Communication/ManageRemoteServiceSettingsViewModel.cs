@@ -1,14 +1,14 @@
 using System;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Common.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Common.Framework;
 using System.Collections.ObjectModel;
-using Cytedor.Common.DataContracts.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
 	/// <summary>
 	/// Dialog for reading and editing a meter's protocol services; Save only closes with IsSuccess

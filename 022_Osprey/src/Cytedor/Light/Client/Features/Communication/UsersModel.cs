@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 
-namespace Cytedor.Light.Client.Features.Communication
+namespace Osprey.Light.Client.Features.Communication
 {
     /// <summary>
     /// Row item for the user grid; IsSelected is bound two-way to the row check box.

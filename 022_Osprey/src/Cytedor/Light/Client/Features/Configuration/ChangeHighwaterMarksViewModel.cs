@@ -1,11 +1,11 @@
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     using System;
 
     using Caliburn.Micro;
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Common.Log.Silverlight;
-    using Cytedor.Light.Client.Assets.Resources;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.Log.Silverlight;
+    using Osprey.Light.Client.Assets.Resources;
 
     /// <summary>
     /// Dialog that picks the time an instrument's high-water marks reset to. The caller reads

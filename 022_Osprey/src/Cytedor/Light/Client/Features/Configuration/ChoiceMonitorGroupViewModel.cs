@@ -1,9 +1,9 @@
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     using System;
 
     using Caliburn.Micro;
-    using Cytedor.Common.DataContracts;
+    using Osprey.Common.DataContracts;
 
     /// <summary>
     /// Wraps a normal group and a sliding-reference group so the view sees them as one group. Every

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     using System.Windows.Controls;
 

@@ -6,21 +6,21 @@ using System.Reactive.Linq;
 using System.Windows.Controls;
 
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Framework.Events;
-using Cytedor.Common.Log.Silverlight;
-using Cytedor.Common.Services.Silverlight;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.Common;
-using Cytedor.Light.Client.Features.Configuration.Utilities;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.CaliburnMicro;
-using Cytedor.Light.Client.Framework.Exceptions;
-using Cytedor.Light.Client.Framework.UI;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework;
+using Osprey.Common.Framework.Events;
+using Osprey.Common.Log.Silverlight;
+using Osprey.Common.Services.Silverlight;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.Common;
+using Osprey.Light.Client.Features.Configuration.Utilities;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.CaliburnMicro;
+using Osprey.Light.Client.Framework.Exceptions;
+using Osprey.Light.Client.Framework.UI;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     public partial class ConfigurationWorkspaceViewModel :
         DataErrorInfo,

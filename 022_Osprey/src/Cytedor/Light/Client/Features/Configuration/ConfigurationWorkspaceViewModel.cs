@@ -6,15 +6,15 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Client.Converters;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Client.Converters;
 using System.ComponentModel.DataAnnotations;
-using Cytedor.Common;
-using Cytedor.Common.Framework.Events;
+using Osprey.Common;
+using Osprey.Common.Framework.Events;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     public partial class ConfigurationWorkspaceViewModel : DataErrorInfo, IHandle<ItemActivationEvent<MeterPoint>>
     {
@@ -85,7 +85,7 @@ namespace Cytedor.Light.Client.Features.Configuration
 
             // An entry of -1 stands for a custom level, and it is shown with the "other" label
             // instead of a formatted voltage.
-            return Cytedor.Common.Constants.VoltageLevels.Select(e => {
+            return Osprey.Common.Constants.VoltageLevels.Select(e => {
                 var voltageStrings = 
                     e != -1 ? converter.ConvertToStrings(e) : Tuple.Create(ApplicationStrings.VoltageLevelOther, String.Empty, String.Empty);
                 // Trailing zeros and a dangling decimal point are removed from the number part.
@@ -120,7 +120,7 @@ namespace Cytedor.Light.Client.Features.Configuration
         private void SetVoltageDifferenceLabel()
         {
             var diff =
-                Cytedor.Common.DataContracts.Framework.DataContractHelper.CalculateVoltageDifference(DeclaredVoltage, VoltageLevel, TopologyId);
+                Osprey.Common.DataContracts.Framework.DataContractHelper.CalculateVoltageDifference(DeclaredVoltage, VoltageLevel, TopologyId);
             VoltageDifference = diff.Item1;
 
             // A declared voltage that differs from the nominal level by more than 15 in either
@@ -138,7 +138,7 @@ namespace Cytedor.Light.Client.Features.Configuration
         private void SetSecondaryVoltageLabel()
         {
             var sec =
-                Cytedor.Common.DataContracts.Framework.DataContractHelper.CalculateSecondaryVoltage(VoltageLevel, VtRatio13, TopologyId);
+                Osprey.Common.DataContracts.Framework.DataContractHelper.CalculateSecondaryVoltage(VoltageLevel, VtRatio13, TopologyId);
             SecondaryVoltage = sec.Item1;
 
             // The secondary voltage is valid only strictly between 60 and 600. Both 60 and 600

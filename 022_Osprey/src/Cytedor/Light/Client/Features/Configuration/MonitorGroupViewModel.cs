@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 using Caliburn.Micro;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     /// <summary>
     /// Wraps one monitor group and one view model per monitor definition; a group holds either a

@@ -1,7 +1,7 @@
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 using Caliburn.Micro;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     /// <summary>
     /// Wraps one monitor's DTO; until Assign is called it holds a new MeterMonitor carrying only

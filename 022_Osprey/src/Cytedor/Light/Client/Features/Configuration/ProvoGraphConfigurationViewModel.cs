@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     using System;
     using System.Collections.Generic;
@@ -9,20 +9,20 @@ namespace Cytedor.Light.Client.Features.Configuration
     using System.ComponentModel.DataAnnotations;
     using System.Windows;
     using Caliburn.Micro;
-    using Cytedor.Common.DataAccess.Constants;
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Common.DataContracts.Framework;
-    using Cytedor.Common.Framework;
-    using Cytedor.Common.Framework.Events;
-    using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-    using Cytedor.Light.Client.Assets.Resources;
-    using Cytedor.Light.Client.Converters;
-    using Cytedor.Light.Client.Features.MeterPoints;
-    using Cytedor.Light.Client.Features.Shell;
-    using Cytedor.Light.Client.Framework;
-    using Cytedor.Light.Client.Framework.UI;
-    using Cytedor.Light.Client.Interfaces;
-    using Cytedor.Light.Client.Interfaces.Framework;
+    using Osprey.Common.DataAccess.Constants;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.DataContracts.Framework;
+    using Osprey.Common.Framework;
+    using Osprey.Common.Framework.Events;
+    using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+    using Osprey.Light.Client.Assets.Resources;
+    using Osprey.Light.Client.Converters;
+    using Osprey.Light.Client.Features.MeterPoints;
+    using Osprey.Light.Client.Features.Shell;
+    using Osprey.Light.Client.Framework;
+    using Osprey.Light.Client.Framework.UI;
+    using Osprey.Light.Client.Interfaces;
+    using Osprey.Light.Client.Interfaces.Framework;
 
     [Export(typeof(ProvoGraphConfigurationViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
@@ -493,7 +493,7 @@ namespace Cytedor.Light.Client.Features.Configuration
 
             // Assumes the shell's active item is a WorkspaceViewModel. The selector view model may
             // be null, and Enable/DisableControls allow for that.
-            var shell = IoC.Get<ICytedorShell>() as ShellViewModel;
+            var shell = IoC.Get<IOspreyShell>() as ShellViewModel;
         
             var workspace = (shell.ActiveItem as WorkspaceViewModel);
 
@@ -810,7 +810,7 @@ namespace Cytedor.Light.Client.Features.Configuration
             {
                 Unit = ApplicationStrings.Volt
             };
-            return Cytedor.Common.Constants.VoltageLevels.Select(e =>
+            return Osprey.Common.Constants.VoltageLevels.Select(e =>
                 {
                     // -1 is the "other" entry. It has no numeric conversion and shows the
                     // localized "other" text.

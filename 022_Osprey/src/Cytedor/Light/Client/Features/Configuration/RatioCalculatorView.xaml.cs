@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     public partial class RatioCalculatorView : UserControl
     {

@@ -1,9 +1,9 @@
 using System.ComponentModel.Composition;
 using System.ComponentModel.DataAnnotations;
-using Cytedor.Common.Framework;
-using Cytedor.Light.Client.Assets.Resources;
+using Osprey.Common.Framework;
+using Osprey.Light.Client.Assets.Resources;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     /// <summary>
     /// NonShared means every import gets a new calculator, so its values never carry over between

@@ -10,27 +10,27 @@ using System.Windows.Input;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Features;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Framework.Events;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Features;
+using Osprey.Common.Framework;
+using Osprey.Common.Framework.Events;
 
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Converters;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Client.Interfaces;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Shell;
-using Cytedor.Light.Client.Features.Templates;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Converters;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Client.Interfaces;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Shell;
+using Osprey.Light.Client.Features.Templates;
 
-using Cytedor.Common.DataAccess.Constants;
+using Osprey.Common.DataAccess.Constants;
 
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
 using Telerik.Windows.Controls.Primitives;
 
-namespace Cytedor.Light.Client.Features.Configuration
+namespace Osprey.Light.Client.Features.Configuration
 {
     /// <summary>
     /// Settings view model for a VectoGraph recorder at a metering point. It is created fresh for
@@ -371,7 +371,7 @@ namespace Cytedor.Light.Client.Features.Configuration
         {
             base.OnViewAttached(view, context);
 
-            var shell = IoC.Get<ICytedorShell>() as ShellViewModel;
+            var shell = IoC.Get<IOspreyShell>() as ShellViewModel;
             var ws = shell.ActiveItem as WorkspaceViewModel;
             _meterPointSelectorVM = ws.SelectorViewPart as MeterPointSelectorViewModel;
 
@@ -1259,7 +1259,7 @@ namespace Cytedor.Light.Client.Features.Configuration
                 // radio properties are re-raised so the view snaps back to the unchanged value.
                 if (value == true)
                 {
-                    TelerikWindowManager.Confirm("Confirm Compatibility Change", "Changing the compatibility to 'Cytedor Lite Only' will result in legacy applications to no longer be able to connect to this VectoGraph. Are you sure?",
+                    TelerikWindowManager.Confirm("Confirm Compatibility Change", "Changing the compatibility to 'Osprey Lite Only' will result in legacy applications to no longer be able to connect to this VectoGraph. Are you sure?",
                                                  delegate
                                                      {
                                                          LegacyCompatible = false;

@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.DataContracts;
 
 using Caliburn.Micro;
 using System.Threading;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.Log.Silverlight;
 using System.IO;
 using System.Windows.Media.Imaging;
 
-using Cytedor.Common.Framework;
+using Osprey.Common.Framework;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// Encapsulates all of the data and states required to represent a single ClassifiedEvent in the UI
@@ -388,7 +388,7 @@ namespace Cytedor.Light.Client.Features.EventViewer
                     // callback signals, which limits the number of concurrent requests to the
                     // worker count.
                     var waitHandle = new ManualResetEvent(false);
-                    new Cytedor.Common.Framework.WebServiceResult<MeterPointEventServiceClient, CreateSixthCycleSparkLineCompletedEventArgs>(
+                    new Osprey.Common.Framework.WebServiceResult<MeterPointEventServiceClient, CreateSixthCycleSparkLineCompletedEventArgs>(
                              s => s.CreateSixthCycleSparkLineAsync(item.ClassificationStandardType, item.CEvent, item.Category),
                              e =>
                              {

@@ -7,11 +7,11 @@ using System.Windows.Shapes;
 
 using Visiblox.Charts;
 
-using Logger = Cytedor.Common.Log.Silverlight.Logger;
-using LogLevel = Cytedor.Common.Log.Silverlight.LogLevel;
+using Logger = Osprey.Common.Log.Silverlight.Logger;
+using LogLevel = Osprey.Common.Log.Silverlight.LogLevel;
 
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// Chart annotation that draws a grid of rectangular classes over a scatter plot, with x in

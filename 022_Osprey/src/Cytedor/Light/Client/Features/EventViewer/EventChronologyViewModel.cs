@@ -1,15 +1,15 @@
 using System;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Services;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Services;
 using Telerik.Windows.Controls.Timeline;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using Cytedor.Light.Client.Views;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Light.Client.Views;
+using Osprey.Common.Log.Silverlight;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// ViewModel that supports the chornological timeline view of an event collection

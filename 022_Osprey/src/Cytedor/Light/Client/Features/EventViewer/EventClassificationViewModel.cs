@@ -5,15 +5,15 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 
 using Caliburn.Micro;
-using Cytedor.Light.Client.Framework;
+using Osprey.Light.Client.Framework;
 
-using Cytedor.Light.Client.Features.EventViewer.ScatterPlot;
+using Osprey.Light.Client.Features.EventViewer.ScatterPlot;
 
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Views;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Views;
+using Osprey.Common.Log.Silverlight;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// ViewModel to support the EventClassificationView control

@@ -1,10 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Cytedor.Light.Client.Features.Graphs;
+using Osprey.Light.Client.Features.Graphs;
 
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     public partial class EventDetailViewerView : UserControl
     {

@@ -1,18 +1,18 @@
 using System.ComponentModel;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Blocks.EventList;
-using Cytedor.Light.Client.Features.Graphs;
-using Cytedor.Light.Client.Features.Graphs.Enums;
-using Cytedor.Light.Client.Features.Shell;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Interfaces;
-using Cytedor.Light.Client.Views;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Blocks.EventList;
+using Osprey.Light.Client.Features.Graphs;
+using Osprey.Light.Client.Features.Graphs.Enums;
+using Osprey.Light.Client.Features.Shell;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Interfaces;
+using Osprey.Light.Client.Views;
+using Osprey.Common.Log.Silverlight;
 
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// The export is keyed by name and NonShared, so every request for it gets a new instance.
@@ -93,7 +93,7 @@ namespace Cytedor.Light.Client.Features.EventViewer
         public override void TryClose()
         {
             // If the shell is not a ShellViewModel, the cast gives null and the next line throws.
-            ShellViewModel shellViewModel = (IoC.Get<ICytedorShell>() as ShellViewModel);
+            ShellViewModel shellViewModel = (IoC.Get<IOspreyShell>() as ShellViewModel);
 
             shellViewModel.CloseItem(Parent);
             if (GraphDetailViewModel.ReturnToEvents)

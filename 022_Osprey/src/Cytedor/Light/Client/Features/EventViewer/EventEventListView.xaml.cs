@@ -2,11 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Cytedor.Light.Client.Framework;
+using Osprey.Light.Client.Framework;
 
-using Cytedor.Light.Client.Features.EventViewer.ScatterPlot;
+using Osprey.Light.Client.Features.EventViewer.ScatterPlot;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     public partial class EventEventListView : UserControl
     {

@@ -3,18 +3,18 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.GraphBehaviour.AxisScroller;
-using Cytedor.Light.Client.Framework.GraphBehaviour.CrossHair;
-using Cytedor.Light.Client.Framework.GraphBehaviour.LineProfile;
-using Cytedor.Light.Client.Framework.GraphBehaviour.RectangleSelection;
-using Cytedor.Light.Client.Framework.GraphBehaviour.Zooming;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.GraphBehaviour.AxisScroller;
+using Osprey.Light.Client.Framework.GraphBehaviour.CrossHair;
+using Osprey.Light.Client.Framework.GraphBehaviour.LineProfile;
+using Osprey.Light.Client.Framework.GraphBehaviour.RectangleSelection;
+using Osprey.Light.Client.Framework.GraphBehaviour.Zooming;
 
 using ExpansionMode = Telerik.Windows.Controls.ExpansionMode;
 
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     public partial class EventProfileCycleOrBlockOneChartView : UserControl
     {

@@ -8,27 +8,27 @@ using System.Windows.Media;
 
 using Visiblox.Charts;
 
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 
 
 using Caliburn.Micro;
 
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.Graphs;
-using Cytedor.Light.Client.Features.Graphs.Interfaces;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Views;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.Graphs;
+using Osprey.Light.Client.Features.Graphs.Interfaces;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Views;
 
-using ErrorWindow = Cytedor.Light.Client.Views.ErrorWindow;
-using Logger = Cytedor.Common.Log.Silverlight.Logger;
-using LogLevel = Cytedor.Common.Log.Silverlight.LogLevel;
+using ErrorWindow = Osprey.Light.Client.Views.ErrorWindow;
+using Logger = Osprey.Common.Log.Silverlight.Logger;
+using LogLevel = Osprey.Common.Log.Silverlight.LogLevel;
 
-using Cytedor.Light.Client.Framework.Logging;
-
-
+using Osprey.Light.Client.Framework.Logging;
 
 
-namespace Cytedor.Light.Client.Features.EventViewer
+
+
+namespace Osprey.Light.Client.Features.EventViewer
 {
     public class EventProfileCycleOrBlockOneChartViewModel : Screen
     {

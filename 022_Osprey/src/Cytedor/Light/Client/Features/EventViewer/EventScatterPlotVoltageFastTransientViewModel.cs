@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Caliburn.Micro;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.Log.Silverlight;
 
-using Cytedor.Light.Client.Views;
+using Osprey.Light.Client.Views;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     public class EventScatterPlotVoltageFastTransientViewModel : Screen
     {

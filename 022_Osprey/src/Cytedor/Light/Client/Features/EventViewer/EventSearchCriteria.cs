@@ -1,7 +1,7 @@
 using System;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     public class EventSearchCriteria
     {

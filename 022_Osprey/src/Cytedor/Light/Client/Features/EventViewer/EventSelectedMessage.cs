@@ -1,6 +1,6 @@
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.Log.Silverlight;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// Carries the selected event to subscribers. A null event is allowed, and IsAssigned reports
@@ -39,7 +39,7 @@ namespace Cytedor.Light.Client.Features.EventViewer
         /// </summary>
         public void LogError(System.Exception err)
         {
-            Cytedor.Common.Log.Silverlight.Logger.Log(err, LogLevel.Warning, err.Message);
+            Osprey.Common.Log.Silverlight.Logger.Log(err, LogLevel.Warning, err.Message);
         }
 
         public void ShowMessage(string message)
@@ -49,14 +49,14 @@ namespace Cytedor.Light.Client.Features.EventViewer
         public void ShowErrorWindow(System.ComponentModel.AsyncCompletedEventArgs e)
         {
             // This overload logs just the message, not the exception object.
-            Cytedor.Common.Log.Silverlight.Logger.Log(LogLevel.Warning, e.Error.Message);
-            new Cytedor.Light.Client.Views.ErrorWindow(e.Error).ShowDialog();
+            Osprey.Common.Log.Silverlight.Logger.Log(LogLevel.Warning, e.Error.Message);
+            new Osprey.Light.Client.Views.ErrorWindow(e.Error).ShowDialog();
         }
 
         public void ShowErrorWindow(System.Exception e)
         {
-            Cytedor.Common.Log.Silverlight.Logger.Log(e, LogLevel.Warning, e.Message);
-            new Cytedor.Light.Client.Views.ErrorWindow(e).ShowDialog();
+            Osprey.Common.Log.Silverlight.Logger.Log(e, LogLevel.Warning, e.Message);
+            new Osprey.Light.Client.Views.ErrorWindow(e).ShowDialog();
         }
     }
 }

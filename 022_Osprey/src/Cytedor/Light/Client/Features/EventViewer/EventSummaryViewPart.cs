@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.Log.Silverlight;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// Base part for event views. It forwards search criteria, result lists and selection messages

@@ -1,11 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.Log.Silverlight;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Timeline;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// Chooses a timeline template by the event's type. The resource key is EventType followed by

@@ -1,8 +1,8 @@
 using System.Windows.Controls;
-using Cytedor.Light.Client.Assets.Culture;
+using Osprey.Light.Client.Assets.Culture;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// Interaction logic for EventViewerView.xaml

@@ -5,22 +5,22 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using Caliburn.Micro;
-using Cytedor.Common.DataAccess.Silverlight;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Log.Silverlight;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Shell;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Interfaces;
-using Cytedor.Light.Client.Server;
+using Osprey.Common.DataAccess.Silverlight;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework;
+using Osprey.Common.Log.Silverlight;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Shell;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Interfaces;
+using Osprey.Light.Client.Server;
 using StackPanel = System.Windows.Controls.StackPanel;
 using Telerik.Windows.Controls;
 
 
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     /// <summary>
     /// NonShared gives every import its own instance with its own criteria and search state.
@@ -37,7 +37,7 @@ namespace Cytedor.Light.Client.Features.EventViewer
         private bool _hasItems;
 
         [ImportingConstructor]
-        public EventViewerViewModel(IEventAggregator events, ICytedorShell shell,
+        public EventViewerViewModel(IEventAggregator events, IOspreyShell shell,
                                     MeterPointRegistry meterPointRegistry,
                                     EventSummaryViewModel eventSummary)
         {
@@ -357,7 +357,7 @@ namespace Cytedor.Light.Client.Features.EventViewer
         /// <value>
         /// The shell.
         /// </value>
-        private ICytedorShell Shell
+        private IOspreyShell Shell
         {
             get;
             set;

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.EventViewer
+namespace Osprey.Light.Client.Features.EventViewer
 {
     using System;
     using System.Collections.Generic;
@@ -9,7 +9,7 @@ namespace Cytedor.Light.Client.Features.EventViewer
 
     using Visiblox.Charts;
 
-    using Cytedor.Common.Log.Silverlight;
+    using Osprey.Common.Log.Silverlight;
 
     /// <summary>
     /// Chart annotation that overlays the voltage-dip classification zones as one outlined path

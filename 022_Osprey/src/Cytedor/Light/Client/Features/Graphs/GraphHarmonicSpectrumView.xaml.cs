@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     public partial class GraphHarmonicSpectrumView : UserControl
     {

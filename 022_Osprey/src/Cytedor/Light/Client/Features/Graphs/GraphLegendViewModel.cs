@@ -3,25 +3,25 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Enums;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.DataContracts;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.Graphs.Enums;
-using Cytedor.Light.Client.Features.Graphs.Models;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Meters;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Enums;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.DataContracts;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.Graphs.Enums;
+using Osprey.Light.Client.Features.Graphs.Models;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Meters;
 using System.Collections.Generic;
 using System.Threading;
-using Cytedor.Common.Silverlight;
-using Cytedor.Common.Silverlight.Interfaces;
-using Cytedor.Common.Silverlight.Factories;
+using Osprey.Common.Silverlight;
+using Osprey.Common.Silverlight.Interfaces;
+using Osprey.Common.Silverlight.Factories;
 using System.Collections.Specialized;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     [Export(typeof (GraphLegendViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]

@@ -1,10 +1,10 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Features.Graphs.Enums;
-using Cytedor.Light.Client.Features.Graphs.Models;
-using CytedorLightService = Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Features.Graphs.Enums;
+using Osprey.Light.Client.Features.Graphs.Models;
+using OspreyLightService = Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
 
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     /// <summary>
     /// Dialog model for picking a chart type and trend period. The caller reads IsSuccess and
@@ -16,7 +16,7 @@ namespace Cytedor.Light.Client.Features.Graphs
         private bool _isSpectrumChart;
         private bool _isPhasorChart;
         private BindableCollection<TrendPeriodModel> _trendPeriodModels;
-        private CytedorLightService.TrendPeriod _selectedPeriod;
+        private OspreyLightService.TrendPeriod _selectedPeriod;
         private bool _isSelectedPeriodVariable;
         private bool _timePeriodChecked;
         private bool _blockPeriodChecked;
@@ -166,7 +166,7 @@ namespace Cytedor.Light.Client.Features.Graphs
             }
         }
 
-        public CytedorLightService.TrendPeriod SelectedPeriod
+        public OspreyLightService.TrendPeriod SelectedPeriod
         {
             get
             {
@@ -179,12 +179,12 @@ namespace Cytedor.Light.Client.Features.Graphs
                 // leaves the flag as it was.
                 switch (_selectedPeriod)
                 {
-                    case (CytedorLightService.TrendPeriod.Hour):
-                    case (CytedorLightService.TrendPeriod.Day):
-                    case (CytedorLightService.TrendPeriod.Week):
+                    case (OspreyLightService.TrendPeriod.Hour):
+                    case (OspreyLightService.TrendPeriod.Day):
+                    case (OspreyLightService.TrendPeriod.Week):
                         IsSelectedPeriodVariable = false;
                         break;
-                    case (CytedorLightService.TrendPeriod.Variable):
+                    case (OspreyLightService.TrendPeriod.Variable):
                         IsSelectedPeriodVariable = true;
                         break;
                 }

@@ -1,9 +1,9 @@
-using Cytedor.Common.Controls.Silverlight;
+using Osprey.Common.Controls.Silverlight;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     public partial class GraphPhasorDualSequenceView : UserControl
     {

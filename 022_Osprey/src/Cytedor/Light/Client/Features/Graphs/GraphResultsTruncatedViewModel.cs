@@ -1,7 +1,7 @@
 using Caliburn.Micro;
-using Cytedor.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Assets.Resources;
 
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     /// <summary>
     /// Notice shown when graph data was truncated. The caller can read SurpressDialog to stop

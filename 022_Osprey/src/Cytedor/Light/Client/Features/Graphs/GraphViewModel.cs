@@ -15,27 +15,27 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Caliburn.Micro;
 using ImageTools.Helpers;
-using Cytedor.Common.Controls.Silverlight;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Silverlight;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Features.Graphs.Enums;
-using Cytedor.Light.Client.Features.Graphs.Models;
+using Osprey.Common.Controls.Silverlight;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Silverlight;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Features.Graphs.Enums;
+using Osprey.Light.Client.Features.Graphs.Models;
 using Telerik.Charting;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ChartView;
 using Telerik.Windows.Controls.Legend;
 using Point = System.Windows.Point;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.Log.Silverlight;
 using Polenter.Serialization;
-using Fixed = Cytedor.Light.Client.Features.Shell;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Framework;
+using Fixed = Osprey.Light.Client.Features.Shell;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     public class GraphViewModel : Screen, IDisposable
     {

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Graphs
+namespace Osprey.Light.Client.Features.Graphs
 {
     using System.Windows;
     using System.Windows.Controls;

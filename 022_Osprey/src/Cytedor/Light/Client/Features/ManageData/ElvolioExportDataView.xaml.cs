@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.ManageData
+namespace Osprey.Light.Client.Features.ManageData
 {
 	public partial class ElvolioExportDataView
 	{

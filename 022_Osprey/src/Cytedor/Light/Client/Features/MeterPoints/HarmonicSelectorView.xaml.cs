@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     public partial class HarmonicSelectorView : UserControl
     {

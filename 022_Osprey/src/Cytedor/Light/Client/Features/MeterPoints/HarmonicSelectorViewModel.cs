@@ -1,11 +1,11 @@
 using Caliburn.Micro;
-using Cytedor.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Assets.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     /// <summary>
     /// Editor that moves harmonics 0..63 between a disabled and an enabled list; Value is the

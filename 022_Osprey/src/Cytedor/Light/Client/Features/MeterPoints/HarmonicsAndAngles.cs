@@ -1,6 +1,6 @@
-using Cytedor.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.DataTables;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
   /// <summary>
   /// Pairs harmonics with their angles for one published item.

@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Events;
-using Cytedor.Light.Client.Features.Other;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Events;
+using Osprey.Light.Client.Features.Other;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     /// <summary>
     /// Holds the delete choice the user makes for a meter or metering point, and works out which
@@ -77,7 +77,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
                 NotifyOfPropertyChange(() => CanSelectDateRange);
                 NotifyOfPropertyChange(() => CanSelectDateRange);
                 NotifyOfPropertyChange(() => IsDeleteMeterData);
-                NotifyOfPropertyChange(() => IsDeleteCytedorData);
+                NotifyOfPropertyChange(() => IsDeleteOspreyData);
                 NotifyOfPropertyChange(() => CanLoadMeterPoints);
             }
         }
@@ -169,7 +169,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
             DeviceMeterPoints = null;
 
             NotifyOfPropertyChange(() => IsDeleteMeterData);
-            NotifyOfPropertyChange(() => IsDeleteCytedorData);
+            NotifyOfPropertyChange(() => IsDeleteOspreyData);
             NotifyOfPropertyChange(() => CanSelectDeleteCriteria);
             NotifyOfPropertyChange(() => CanDelete);
             NotifyOfPropertyChange(() => CanSelectDateRange);
@@ -247,7 +247,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
                 NotifyOfPropertyChange(() => CanSelectDateRange);
                 NotifyOfPropertyChange(() => CanSelectDateRange);
                 NotifyOfPropertyChange(() => IsDeleteMeterData);
-                NotifyOfPropertyChange(() => IsDeleteCytedorData);
+                NotifyOfPropertyChange(() => IsDeleteOspreyData);
                 NotifyOfPropertyChange(() => CanLoadMeterPoints);
                 NotifyOfPropertyChange(() => CanResetInstrument);
             }
@@ -569,7 +569,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
             get { return DataSource == DataSource.Meter; }
         }
 
-        public bool IsDeleteCytedorData
+        public bool IsDeleteOspreyData
         {
             get { return DataSource == DataSource.Driver; }
         }
@@ -743,7 +743,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
                 }
 
                 NotifyOfPropertyChange(() => IsDeleteMeterData);
-                NotifyOfPropertyChange(() => IsDeleteCytedorData);
+                NotifyOfPropertyChange(() => IsDeleteOspreyData);
             }
         }
 

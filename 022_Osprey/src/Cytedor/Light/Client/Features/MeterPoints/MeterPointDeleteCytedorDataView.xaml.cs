@@ -1,18 +1,18 @@
 using System.Windows.Controls;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
 using System.ComponentModel;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
-    public partial class MeterPointDeleteCytedorDataView : UserControl
+    public partial class MeterPointDeleteOspreyDataView : UserControl
     {
-        public MeterPointDeleteCytedorDataView()
+        public MeterPointDeleteOspreyDataView()
         {
             InitializeComponent();
         }
@@ -22,21 +22,21 @@ namespace Cytedor.Light.Client.Features.MeterPoints
     /// Exported under a string contract so it can be looked up by name; NonShared gives each
     /// request a fresh view model.
     /// </summary>
-    [Export("DeleteCytedorData.Detail", typeof(MeterPointDeleteCytedorDataView))]
+    [Export("DeleteOspreyData.Detail", typeof(MeterPointDeleteOspreyDataView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class MeterPointDeleteCytedorDataViewModel : MeterPointDeleteDataViewModel
+    public class MeterPointDeleteOspreyDataViewModel : MeterPointDeleteDataViewModel
     {
         /// <summary>
         /// MEF builds this through the importing constructor, supplying the aggregator, registry
         /// and busy watcher.
         /// </summary>
         [ImportingConstructorAttribute]
-        public MeterPointDeleteCytedorDataViewModel(IEventAggregator eventAggregator, MeterPointRegistry meterPointRegistry, IBusyWatcher busyWatcher)
-            : base(eventAggregator, meterPointRegistry, busyWatcher, DataSource.Cytedor)
+        public MeterPointDeleteOspreyDataViewModel(IEventAggregator eventAggregator, MeterPointRegistry meterPointRegistry, IBusyWatcher busyWatcher)
+            : base(eventAggregator, meterPointRegistry, busyWatcher, DataSource.Osprey)
         {
-            this.DisplayName = ApplicationStrings.MeterPoint_DeleteCytedorData_Title;
+            this.DisplayName = ApplicationStrings.MeterPoint_DeleteOspreyData_Title;
             // Raising these after the base constructor lets criteria bindings refresh for the
-            // Cytedor data source.
+            // Osprey data source.
             this.DeleteCriteria.NotifyOfPropertyChange(() => this.DeleteCriteria.IsDeleteMeterDataMeterPoint);
             this.DeleteCriteria.NotifyOfPropertyChange(() => this.DeleteCriteria.IsDeleteMeterPoint);
         }

@@ -2,16 +2,16 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     /// <summary>
-    /// This base screen drives every delete mode. Subclasses fix the DataSource that the Cytedor or
+    /// This base screen drives every delete mode. Subclasses fix the DataSource that the Osprey or
     /// instrument branches and service calls use.
     /// </summary>
     public abstract class MeterPointDeleteDataViewModel : Screen
@@ -144,12 +144,12 @@ namespace Cytedor.Light.Client.Features.MeterPoints
         {
             switch (DataSource)
             {
-                case DataSource.Cytedor:
-                    return MeterPointRegistry.DeleteEverythingForSingleMeterPointFromCytedorAsync(DeleteCriteria.ActiveItem, e => DeleteCompleted(e));
+                case DataSource.Osprey:
+                    return MeterPointRegistry.DeleteEverythingForSingleMeterPointFromOspreyAsync(DeleteCriteria.ActiveItem, e => DeleteCompleted(e));
                 case DataSource.Instrument:
                     return MeterPointRegistry.DeleteEverythingForSingleMeterPointFromInstrumentAsync(DeleteCriteria.ActiveItem, e => DeleteCompleted(e));
             }
-            // Only the Cytedor and Instrument sources have a whole-point delete. Any other source
+            // Only the Osprey and Instrument sources have a whole-point delete. Any other source
             // runs nothing, and the busy watch is left to time out.
             return new IResult[0];
         }

@@ -1,14 +1,14 @@
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     /// <summary>
     /// Resolved by MEF through this contract name, and a new instance is made for each request.
     /// </summary>
-    [Export("DeleteInstrumentData.Detail", typeof(MeterPointDeleteCytedorDataView)), PartCreationPolicy(CreationPolicy.NonShared)]
+    [Export("DeleteInstrumentData.Detail", typeof(MeterPointDeleteOspreyDataView)), PartCreationPolicy(CreationPolicy.NonShared)]
     public class MeterPointDeleteInstrumentDataViewModel : MeterPointDeleteDataViewModel
     {
         [ImportingConstructor]

@@ -4,10 +4,10 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Framework;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
   /// <summary>
   /// Composed by MEF and created per import, so each realtime view gets its own power phasor part.

@@ -1,11 +1,11 @@
 using System;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework.Events;
-using Cytedor.Common.Log.Silverlight;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework.Events;
+using Osprey.Common.Log.Silverlight;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
   /// <summary>
   /// Base for the parts of the realtime view; each receives the read block as its active item and

@@ -4,7 +4,7 @@ using System.Windows.Ink;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     public partial class MeterPointSelectedHarmonicsView : UserControl
     {

@@ -1,10 +1,10 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Interfaces;
-using Cytedor.Light.Client.Features.Shell;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Interfaces;
+using Osprey.Light.Client.Features.Shell;
 using System.Linq;
 using System;
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     /// <summary>
     /// Read-only view of which of the 64 harmonics and 64 interharmonics a meter point records,
@@ -72,7 +72,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
             // The mask editor reads its meter point from the registry, so it must be set before
             // the editor is shown.
             IoC.Get<MeterPointRegistry>().ActiveMeterPoint = MeterPoint;
-            (IoC.Get<ICytedorShell>() as ShellViewModel).ShowChangeHarmonicsMask();
+            (IoC.Get<IOspreyShell>() as ShellViewModel).ShowChangeHarmonicsMask();
         }
 
         void PopulateHarmonics()

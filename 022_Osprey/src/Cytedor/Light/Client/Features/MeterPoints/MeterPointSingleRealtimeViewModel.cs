@@ -7,21 +7,21 @@ using System.Windows;
 #region Usings
 
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.DataTables;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Framework.Events;
-using Cytedor.Common.Framework.Helpers;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.Helpers;
-using Cytedor.Light.Client.Interfaces;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Framework;
+using Osprey.Common.Framework.Events;
+using Osprey.Common.Framework.Helpers;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.Helpers;
+using Osprey.Light.Client.Interfaces;
 
 #endregion
 
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
   /// <summary>
   /// Exported under a contract name and base type so the realtime shell can resolve it as its
@@ -118,7 +118,7 @@ namespace Cytedor.Light.Client.Features.MeterPoints
         ((MeterPointVoltageCurrentPhasorsAndWavesViewModel)VoltageCurrentPhasorsAndWavesPart).ContinuousMode = value;
         NotifyOfPropertyChange(() => IsContinousReadBlock);
         NotifyOfPropertyChange(() => CanReadCurrentBlock);
-        var shellView = ((Shell.ShellViewModel)IoC.Get<ICytedorShell>()).GetView() as Shell.ShellView;
+        var shellView = ((Shell.ShellViewModel)IoC.Get<IOspreyShell>()).GetView() as Shell.ShellView;
 
         if (_isContinuousReadBlock)
         {

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.MeterPoints
+namespace Osprey.Light.Client.Features.MeterPoints
 {
     using System;
     using System.Collections.Generic;
@@ -7,11 +7,11 @@ namespace Cytedor.Light.Client.Features.MeterPoints
 
     using Caliburn.Micro;
 
-    using Cytedor.Common.DataContracts;
-    using Cytedor.Light.Client.Framework;
-    using Cytedor.Light.Client.Framework.Meter;
+    using Osprey.Common.DataContracts;
+    using Osprey.Light.Client.Framework;
+    using Osprey.Light.Client.Framework.Meter;
 
-    using MeterPointTopologyEnum = Cytedor.Common.DataContracts.MeterPointTopologyEnum;
+    using MeterPointTopologyEnum = Osprey.Common.DataContracts.MeterPointTopologyEnum;
 
     /// <summary>
     /// View model for voltage and current waves, phasors.

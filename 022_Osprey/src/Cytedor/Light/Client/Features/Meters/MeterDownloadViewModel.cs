@@ -6,21 +6,21 @@ using System.Linq;
 using System.ServiceModel;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Cytedor.Common;
-using Cytedor.Common.Constants;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Security;
-using Cytedor.Common.Services.Silverlight;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Meters.Interfaces;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Services;
+using Osprey.Common;
+using Osprey.Common.Constants;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework;
+using Osprey.Common.Security;
+using Osprey.Common.Services.Silverlight;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Meters.Interfaces;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Services;
 using Caliburn.Micro;
 
-namespace Cytedor.Light.Client.Features.Meters
+namespace Osprey.Light.Client.Features.Meters
 {
     /// <summary>
     /// Exported under a named contract as a new instance per import, so each detail view gets its
@@ -38,7 +38,7 @@ namespace Cytedor.Light.Client.Features.Meters
         private bool _isTrendsSelected;
         private bool _isEventsSelected;
         private bool _isLogsSelected;
-        private CytedorClientService _clientService;
+        private OspreyClientService _clientService;
         private bool _isFrequencySelected;
         private bool _isBillingSelected;
         private bool _isSynchroPhasorsSelected;
@@ -103,7 +103,7 @@ namespace Cytedor.Light.Client.Features.Meters
 
         [ImportingConstructor]
         public MeterDownloadViewModel(IEventAggregator events, MeterPointRegistry meterPointRegistry,
-                                      CytedorClientService cytedorClientService)
+                                      OspreyClientService ospreyClientService)
             : base(events)
         {
             MeterPointRegistry = meterPointRegistry;
@@ -163,7 +163,7 @@ namespace Cytedor.Light.Client.Features.Meters
             ConditionallyAdd(LogsSizes, DownloadSettings.MaxSysLogEventsFast);
             ConditionallyAdd(LogsSizes, DownloadSettings.MaxSysLogEventsVeryFast);
 
-            _clientService = cytedorClientService;
+            _clientService = ospreyClientService;
             _clientService.DownloadingMetersChanged += ClientService_DownloadingMetersChanged;
             this.PropertyChanged += MeterDownloadViewModel_PropertyChanged;
             // The timer ticks once a second, and _scheduleTimeout counts those ticks.
@@ -1330,7 +1330,7 @@ namespace Cytedor.Light.Client.Features.Meters
 
         }
 
-        private void MeterPointRegistry_ActiveMeterPointChangedEvent(object sender, Cytedor.Light.Client.Features.MeterPoints.MeterPointRegistry.ActiveMeterPointChangedEventArgs e)
+        private void MeterPointRegistry_ActiveMeterPointChangedEvent(object sender, Osprey.Light.Client.Features.MeterPoints.MeterPointRegistry.ActiveMeterPointChangedEventArgs e)
         {
             // Matching is done by name, and then the registry point's id is taken. A point that is
             // not in this meter's loaded list leaves the selection unchanged.
@@ -1603,7 +1603,7 @@ namespace Cytedor.Light.Client.Features.Meters
 
             // This assumes the shell is a ShellViewModel whose active item is a
             // WorkspaceViewModel. Otherwise the cast yields null and the member access throws.
-            Light.Client.Features.Shell.WorkspaceViewModel workspaceVM = ((IoC.Get<Cytedor.Light.Client.Interfaces.ICytedorShell>() as Shell.ShellViewModel).ActiveItem as Shell.WorkspaceViewModel);
+            Light.Client.Features.Shell.WorkspaceViewModel workspaceVM = ((IoC.Get<Osprey.Light.Client.Interfaces.IOspreyShell>() as Shell.ShellViewModel).ActiveItem as Shell.WorkspaceViewModel);
             // Either panel may be of another type. The enable and disable helpers tolerate null
             // for that reason.
             _addressableSelectorVM = workspaceVM.SelectorViewPart as Other.AddressableSelectorViewModel;

@@ -4,16 +4,16 @@ using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Reports;
-using Cytedor.Light.Client.Framework;
-using DataContracts = Cytedor.Common.DataContracts;
-using Cytedor.Common.Framework;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Reports;
+using Osprey.Light.Client.Framework;
+using DataContracts = Osprey.Common.DataContracts;
+using Osprey.Common.Framework;
 
-namespace Cytedor.Light.Client.Features.Meters
+namespace Osprey.Light.Client.Features.Meters
 {
     [Export("ImportData.Detail", typeof(MeterImportDataViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]

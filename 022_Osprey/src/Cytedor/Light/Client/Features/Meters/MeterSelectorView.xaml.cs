@@ -3,14 +3,14 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Shell;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Client.Interfaces;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Shell;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Client.Interfaces;
 
-namespace Cytedor.Light.Client.Features.Meters
+namespace Osprey.Light.Client.Features.Meters
 {
     public partial class MeterSelectorView
     {
@@ -120,7 +120,7 @@ namespace Cytedor.Light.Client.Features.Meters
             }
 
             // If we have "opposite" view innor left, update border
-            if ((IoC.Get<ICytedorShell>() as ShellViewModel).ActiveItem.ControlsViewPart != null)
+            if ((IoC.Get<IOspreyShell>() as ShellViewModel).ActiveItem.ControlsViewPart != null)
             {
                 BottomBorder.BorderThickness = new Thickness(0, 0, 0, 1);
             }

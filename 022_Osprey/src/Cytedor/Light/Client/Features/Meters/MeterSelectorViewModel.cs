@@ -1,11 +1,11 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using Caliburn.Micro;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Meters.Interfaces;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Meters.Interfaces;
 
-namespace Cytedor.Light.Client.Features.Meters
+namespace Osprey.Light.Client.Features.Meters
 {
     /// <summary>
     /// One non-shared instance per import, exported under three selector contract names so several
@@ -24,7 +24,7 @@ namespace Cytedor.Light.Client.Features.Meters
             DisplayName = ApplicationStrings.MeterSelectorView_Title;
         }
 
-        public Cytedor.Light.Client.Features.MeterPoints.MeterPointRegistry MeterPointRegistry { get; set; }
+        public Osprey.Light.Client.Features.MeterPoints.MeterPointRegistry MeterPointRegistry { get; set; }
 
         protected override void OnActivate()
         {

@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using System.Windows;
 
-namespace Cytedor.Light.Client.Features.Meters
+namespace Osprey.Light.Client.Features.Meters
 {
 	public partial class MeterUpdateFirmwareView : UserControl
 	{

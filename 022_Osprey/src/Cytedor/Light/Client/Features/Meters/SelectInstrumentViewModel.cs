@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.Configuration;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Features.Shell;
-using Cytedor.Light.Client.Interfaces;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.Configuration;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Features.Shell;
+using Osprey.Light.Client.Interfaces;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Meters
+namespace Osprey.Light.Client.Features.Meters
 {
     /// <summary>
     /// Dialog that picks a connected instrument and then one of its free input channels (A, or B on
@@ -63,7 +63,7 @@ namespace Cytedor.Light.Client.Features.Meters
                 {
                     // Assumes the shell's active workspace shows a configuration wrapper; any
                     // other detail view makes this cast null and the next line throw.
-                    var configurationWrapperViewModel = ((Caliburn.Micro.IoC.Get<ICytedorShell>() as ShellViewModel).ActiveItem as WorkspaceViewModel).DetailViewPart as ConfigurationWrapperViewModel;
+                    var configurationWrapperViewModel = ((Caliburn.Micro.IoC.Get<IOspreyShell>() as ShellViewModel).ActiveItem as WorkspaceViewModel).DetailViewPart as ConfigurationWrapperViewModel;
                     if (configurationWrapperViewModel.ActiveItem is ConfigurationWorkspaceViewModel)
                     {
                         var configurationWorkspaceViewModel = configurationWrapperViewModel.ActiveItem as ConfigurationWorkspaceViewModel;

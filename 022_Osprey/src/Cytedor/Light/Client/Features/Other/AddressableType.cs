@@ -1,6 +1,6 @@
-using Cytedor.Light.Strings;
+using Osprey.Light.Strings;
 
-namespace Cytedor.Light.Client.Features.Other
+namespace Osprey.Light.Client.Features.Other
 {
     /// <summary>
     /// Each member's display text comes from the Strings resource key named in its attribute, so a

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.Preferences
+namespace Osprey.Light.Client.Features.Preferences
 {
     /// <summary>
     /// Interaction logic for PreferencesConfigView.xaml

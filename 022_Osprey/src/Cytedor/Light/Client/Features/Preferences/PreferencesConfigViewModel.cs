@@ -7,20 +7,20 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Framework;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Services;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Services;
 using System.ComponentModel.DataAnnotations;
 
 #endregion
 
 #if !HOSTED
-namespace Cytedor.Light.Client.Features.Preferences
+namespace Osprey.Light.Client.Features.Preferences
 {
     [Export("Preferences.Detail", typeof (PreferencesConfigViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
@@ -28,7 +28,7 @@ namespace Cytedor.Light.Client.Features.Preferences
     {
         #region Private Members
 
-        private CytedorCulture _selectedCulture = new CytedorCulture();
+        private OspreyCulture _selectedCulture = new OspreyCulture();
         private bool _hideFleetPassword;
         private bool _ldapAuthentication;
         private bool _elvolioExportEnabled;
@@ -38,7 +38,7 @@ namespace Cytedor.Light.Client.Features.Preferences
         private Int32? _elvolioExportMinutes;
         private Int32? _elvolioExportEventDelayMinutes;
         private bool _saveDOCXReportGraphsAsImages;
-        private CytedorConfig _config;
+        private OspreyConfig _config;
         private bool _autoRetrieveData;
         private bool? _syncLegacyInstrumentClockOnDownload;
         private int _graphDataWindow;
@@ -66,7 +66,7 @@ namespace Cytedor.Light.Client.Features.Preferences
         private bool _billingPeriodMinutesChanged;
         private bool _ldapAuthenticationChanged;
 
-        private readonly CytedorAuthenticationService _authenticationService;
+        private readonly OspreyAuthenticationService _authenticationService;
         private bool _isAdminUser;
 
         private BindableCollection<LogLevelEnum> _logLevels;
@@ -77,11 +77,11 @@ namespace Cytedor.Light.Client.Features.Preferences
         #region Constructors & Destructors
 
         [ImportingConstructor]
-        public PreferencesConfigViewModel(IBusyWatcher busy, CytedorAuthenticationService authenticationService)
+        public PreferencesConfigViewModel(IBusyWatcher busy, OspreyAuthenticationService authenticationService)
         {
             _authenticationService = authenticationService;
             Busy = busy;
-            Cultures = new List<CytedorCulture>();
+            Cultures = new List<OspreyCulture>();
             base.DisplayName = "Application Preferences";
 
             _logLevels = new BindableCollection<LogLevelEnum>();
@@ -111,7 +111,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_configChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.UpdateConfigAsync(Config),
                         e => e.EnsureExecuteOK());
             }
@@ -119,7 +119,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_graphDataWindowChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>
                     (
                         s => s.SetGraphDataWindowAsync(GraphDataWindow),
                         e => e.EnsureExecuteOK()
@@ -129,7 +129,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_bruteForceDownloadFolderChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetEnvironmentVariableAsync("ElveTec.BruteForceDownloadFolder", BruteForceDownloadFolder),
                         e => e.EnsureExecuteOK());
             }
@@ -137,7 +137,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_elvolioExportSecondaryChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetElvolioExportSecondaryAsync(ElvolioExportSecondary),
                         e => e.EnsureExecuteOK());
             }
@@ -145,7 +145,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_elvolioExportPathChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetElvolioExportPathAsync(ElvolioExportPath),
                         e => e.EnsureExecuteOK());
             }
@@ -153,7 +153,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_elvolioExportMinutesChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetElvolioExportMinutesAsync(ElvolioExportMinutes),
                         e => e.EnsureExecuteOK());
             }
@@ -161,7 +161,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_elvolioExportEventDelayMinutesChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetElvolioExportEventDelayMinutesAsync(ElvolioExportEventDelayMinutes),
                         e => e.EnsureExecuteOK());
             }
@@ -169,7 +169,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_syncLegacyInstrumentClockOnDownloadChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetSyncLegacyInstrumentClockOnDownloadAsync(SyncLegacyInstrumentClockOnDownload),
                         e => e.EnsureExecuteOK());
             }
@@ -177,7 +177,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_saveDOCXReportGraphsAsImagesChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetSaveDOCXReportGraphsAsImagesAsync(SaveDOCXReportGraphsAsImages),
                         e => e.EnsureExecuteOK());
             }
@@ -185,39 +185,39 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (_autoRetrieveDataChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetAutoRetrieveDataAsync(AutoRetrieveData),
                         e => e.EnsureExecuteOK());
             }
 
             if (_requestingIntervalChanged)
             {
-                yield return SilverLightConfig.SetEnvironmentVariable("Cytedor.AutoRetrievalPeriod",
+                yield return SilverLightConfig.SetEnvironmentVariable("Osprey.AutoRetrievalPeriod",
                     RequestingInverval, e => e.EnsureExecuteOK());
             }
 
             if (_legacyTimeSyncMarginChanged)
             {
-                yield return SilverLightConfig.SetEnvironmentVariable("Cytedor.SyncLegacyInstrumentClockOnDownloadLag",
+                yield return SilverLightConfig.SetEnvironmentVariable("Osprey.SyncLegacyInstrumentClockOnDownloadLag",
                     LegacyTimeSyncMargin, e => e.EnsureExecuteOK());
             }
 
             if (_isCSVDelimiterChanged)
             {
-                yield return SilverLightConfig.SetEnvironmentVariable("Cytedor.CsvSeparator",
+                yield return SilverLightConfig.SetEnvironmentVariable("Osprey.CsvSeparator",
                     IsCSVDelimiter ? "," : "\t", e => e.EnsureExecuteOK());
             }
 
             if (_billingPeriodMinutesChanged)
             {
-                yield return SilverLightConfig.SetEnvironmentVariable("Cytedor.BillingIntervalMinutes",
+                yield return SilverLightConfig.SetEnvironmentVariable("Osprey.BillingIntervalMinutes",
                     BillingPeriodMinutes, e => e.EnsureExecuteOK());
             }
 
             if(_ldapAuthenticationChanged)
             {
                 var isOk = true;
-                yield return SilverLightConfig.SetEnvironmentVariable("Cytedor.LDAPAuthenticationEnabled",
+                yield return SilverLightConfig.SetEnvironmentVariable("Osprey.LDAPAuthenticationEnabled",
                     LDAPAuthentication, e =>
                     {
                         isOk = e.EnsureExecuteOK();
@@ -225,8 +225,8 @@ namespace Cytedor.Light.Client.Features.Preferences
                 if(isOk)
                 {
                     yield return
-                        new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
-                            s => s.LogoutCytedorAndMeterUsersAsync(),
+                        new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
+                            s => s.LogoutOspreyAndMeterUsersAsync(),
                             e =>
                             {
                                 if (e.EnsureExecuteOK())
@@ -240,14 +240,14 @@ namespace Cytedor.Light.Client.Features.Preferences
 
             if (_graphDataLimitChanged)
             {
-                yield return SilverLightConfig.SetEnvironmentVariable("Cytedor.GraphDataLimited",
+                yield return SilverLightConfig.SetEnvironmentVariable("Osprey.GraphDataLimited",
                     GraphDataLimit, e => e.EnsureExecuteOK());
             }
 
             if (_logLevelChanged)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, AsyncCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, AsyncCompletedEventArgs>(
                         s => s.SetCurrentLogLevelAsync(_selectedLogLevel),
                         e => e.EnsureExecuteOK());
             }
@@ -287,7 +287,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             var isOK = false;
 
             yield return
-                new WebServiceResult<CytedorConfigServiceClient, ListCulturesCompletedEventArgs>(
+                new WebServiceResult<OspreyConfigServiceClient, ListCulturesCompletedEventArgs>(
                     s => s.ListCulturesAsync(),
                     e =>
                     {
@@ -303,7 +303,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, ListConfigCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, ListConfigCompletedEventArgs>(
                         s => s.ListConfigAsync(),
                         e =>
                         {
@@ -322,7 +322,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetAutoRetrieveDataCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetAutoRetrieveDataCompletedEventArgs>(
                         s => s.GetAutoRetrieveDataAsync(),
                         e =>
                         {
@@ -337,7 +337,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetSyncLegacyInstrumentClockOnDownloadCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetSyncLegacyInstrumentClockOnDownloadCompletedEventArgs>(
                         s => s.GetSyncLegacyInstrumentClockOnDownloadAsync(),
                         e =>
                         {
@@ -352,7 +352,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetSaveDOCXReportGraphsAsImagesCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetSaveDOCXReportGraphsAsImagesCompletedEventArgs>(
                         s => s.GetSaveDOCXReportGraphsAsImagesAsync(),
                         e =>
                         {
@@ -367,7 +367,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetElvolioExportEnabledCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetElvolioExportEnabledCompletedEventArgs>(
                         s => s.GetElvolioExportEnabledAsync(),
                         e =>
                         {
@@ -382,7 +382,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetElvolioExportSecondaryCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetElvolioExportSecondaryCompletedEventArgs>(
                         s => s.GetElvolioExportSecondaryAsync(),
                         e =>
                         {
@@ -397,7 +397,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetElvolioExportPathCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetElvolioExportPathCompletedEventArgs>(
                         s => s.GetElvolioExportPathAsync(),
                         e =>
                         {
@@ -412,7 +412,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetEnvironmentVariableCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetEnvironmentVariableCompletedEventArgs>(
                         s => s.GetEnvironmentVariableAsync("ElveTec.BruteForceDownloadFolder", null),
                         e =>
                         {
@@ -427,7 +427,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetElvolioExportMinutesCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetElvolioExportMinutesCompletedEventArgs>(
                         s => s.GetElvolioExportMinutesAsync(),
                         e =>
                         {
@@ -442,7 +442,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetElvolioExportEventDelayMinutesCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetElvolioExportEventDelayMinutesCompletedEventArgs>(
                         s => s.GetElvolioExportEventDelayMinutesAsync(),
                         e =>
                         {
@@ -457,7 +457,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetGraphDataWindowCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetGraphDataWindowCompletedEventArgs>(
                         s => s.GetGraphDataWindowAsync(),
                         e =>
                         {
@@ -471,30 +471,30 @@ namespace Cytedor.Light.Client.Features.Preferences
 
             if (isOK)
             {
-                yield return SilverLightConfig.GetEnvironmentVariable("Cytedor.AutoRetrievalPeriod", 600, e => RequestingInverval = e, e => isOK = e.EnsureExecuteOK());
+                yield return SilverLightConfig.GetEnvironmentVariable("Osprey.AutoRetrievalPeriod", 600, e => RequestingInverval = e, e => isOK = e.EnsureExecuteOK());
             }
 
             if (isOK)
             {
-                yield return SilverLightConfig.GetEnvironmentVariable("Cytedor.SyncLegacyInstrumentClockOnDownloadLag",
+                yield return SilverLightConfig.GetEnvironmentVariable("Osprey.SyncLegacyInstrumentClockOnDownloadLag",
                     60, e => LegacyTimeSyncMargin = e, e => isOK = e.EnsureExecuteOK());
             }
 
             if (isOK)
             {
-                yield return SilverLightConfig.GetEnvironmentVariable("Cytedor.CsvSeparator",
+                yield return SilverLightConfig.GetEnvironmentVariable("Osprey.CsvSeparator",
                     ",", e => IsCSVDelimiter = (e == ","), e => isOK = e.EnsureExecuteOK());
             }
 
             if (isOK)
             {
-                yield return SilverLightConfig.GetEnvironmentVariable("Cytedor.BillingIntervalMinutes",
+                yield return SilverLightConfig.GetEnvironmentVariable("Osprey.BillingIntervalMinutes",
                     5, e => BillingPeriodMinutes = e, e => isOK = e.EnsureExecuteOK());
             }
 
             if (isOK)
             {
-                yield return SilverLightConfig.GetEnvironmentVariable("Cytedor.LDAPAuthenticationEnabled",
+                yield return SilverLightConfig.GetEnvironmentVariable("Osprey.LDAPAuthenticationEnabled",
                     false, e => LDAPAuthentication = e, e => e.EnsureExecuteOK());
             }
 
@@ -507,8 +507,8 @@ namespace Cytedor.Light.Client.Features.Preferences
                                    Domain = _authenticationService.Domain
                                };
                 yield return
-                 new WebServiceResult<CytedorConfigServiceClient, IsCytedorUserAdministratorCompletedEventArgs>(
-                     s => s.IsCytedorUserAdministratorAsync(user),
+                 new WebServiceResult<OspreyConfigServiceClient, IsOspreyUserAdministratorCompletedEventArgs>(
+                     s => s.IsOspreyUserAdministratorAsync(user),
                      e =>
                      {
                          isOK = e.EnsureExecuteOK();
@@ -525,13 +525,13 @@ namespace Cytedor.Light.Client.Features.Preferences
 
             if (isOK)
             {
-                yield return SilverLightConfig.GetEnvironmentVariable("Cytedor.GraphDataLimited", 100000, e => GraphDataLimit = e, e => isOK = e.EnsureExecuteOK());
+                yield return SilverLightConfig.GetEnvironmentVariable("Osprey.GraphDataLimited", 100000, e => GraphDataLimit = e, e => isOK = e.EnsureExecuteOK());
             }
 
             if (isOK)
             {
                 yield return
-                    new WebServiceResult<CytedorConfigServiceClient, GetCurrentLogLevelCompletedEventArgs>(
+                    new WebServiceResult<OspreyConfigServiceClient, GetCurrentLogLevelCompletedEventArgs>(
                         s => s.GetCurrentLogLevelAsync(),
                         e =>
                         {
@@ -585,7 +585,7 @@ namespace Cytedor.Light.Client.Features.Preferences
             }
         }
 
-        public CytedorConfig Config
+        public OspreyConfig Config
         {
             get { return _config; }
             set
@@ -745,9 +745,9 @@ namespace Cytedor.Light.Client.Features.Preferences
             }
         }
 
-        public IList<CytedorCulture> Cultures { get; private set; }
+        public IList<OspreyCulture> Cultures { get; private set; }
 
-        public CytedorCulture SelectedCulture
+        public OspreyCulture SelectedCulture
         {
             get { return _selectedCulture; }
             set

@@ -6,22 +6,22 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Common.DataAccess.Silverlight;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.DataContracts.Reporting;
-using Cytedor.Common.Framework;
-using Cytedor.Common.Services.Silverlight;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Framework;
-using Cytedor.Light.Client.Framework.UI;
+using Osprey.Common.DataAccess.Silverlight;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Reporting;
+using Osprey.Common.Framework;
+using Osprey.Common.Services.Silverlight;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Framework;
+using Osprey.Light.Client.Framework.UI;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Fixed;
 using MessageBox = System.Windows.MessageBox;
-using Cytedor.Light.Client.Framework.Validation.Attributes;
+using Osprey.Light.Client.Framework.Validation.Attributes;
 
-namespace Cytedor.Light.Client.Features.Reports
+namespace Osprey.Light.Client.Features.Reports
 {
     /// <summary>
     /// Exported under a contract name with a non-shared policy, so each import gets a fresh view

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
 
-namespace Cytedor.Light.Client.Features.SystemLog
+namespace Osprey.Light.Client.Features.SystemLog
 {
     /// <summary>
     /// Rows whose value starts with "Duo" get a translucent green background (alpha 50 of 255); all

@@ -1,8 +1,8 @@
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 using System.Windows;
 using Telerik.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.SystemLog
+namespace Osprey.Light.Client.Features.SystemLog
 {
     /// <summary>
     /// Chooses a row style from the source and severity of a LogEntry; null keeps the grid's
@@ -10,8 +10,8 @@ namespace Cytedor.Light.Client.Features.SystemLog
     /// </summary>
     public class SystemLogStyleSelector : StyleSelector
     {
-        public Style CytedorWarningStyle { get; set; }
-        public Style CytedorErrorFatalStyle { get; set; }
+        public Style OspreyWarningStyle { get; set; }
+        public Style OspreyErrorFatalStyle { get; set; }
         public Style InstrumentStyle { get; set; }
         public Style InstrumentWarningStyle { get; set; }
         public Style InstrumentErrorFatalStyle { get; set; }
@@ -37,9 +37,9 @@ namespace Cytedor.Light.Client.Features.SystemLog
                     // Non-instrument entries at other levels, such as Info, fall through to null,
                     // unlike instrument entries, which always get InstrumentStyle.
                     if (logItem.LogLevel == "Warn")
-                        return CytedorWarningStyle;
+                        return OspreyWarningStyle;
                     else if (logItem.LogLevel == "Error" || logItem.LogLevel == "Fatal")
-                        return CytedorErrorFatalStyle;
+                        return OspreyErrorFatalStyle;
                 }
             }
             return null;

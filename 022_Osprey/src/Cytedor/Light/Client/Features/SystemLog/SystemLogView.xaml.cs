@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 
-namespace Cytedor.Light.Client.Features.SystemLog
+namespace Osprey.Light.Client.Features.SystemLog
 {
     public partial class SystemLogView : UserControl
     {

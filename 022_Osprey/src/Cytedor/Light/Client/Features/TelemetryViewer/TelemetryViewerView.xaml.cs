@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Cytedor.Light.Client.Features.TelemetryViewer
+namespace Osprey.Light.Client.Features.TelemetryViewer
 {
     public partial class TelemetryViewerView : UserControl
     {

@@ -1,11 +1,11 @@
 using Caliburn.Micro;
-using Cytedor.Light.Client.Assets.Resources;
-using Cytedor.Light.Client.Features.Graphs;
-using Cytedor.Light.Client.Features.Graphs.Enums;
+using Osprey.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Features.Graphs;
+using Osprey.Light.Client.Features.Graphs.Enums;
 using System.ComponentModel.Composition;
 using System.Linq;
 
-namespace Cytedor.Light.Client.Features.TelemetryViewer
+namespace Osprey.Light.Client.Features.TelemetryViewer
 {
     [Export("TelemetryViewer.Detail", typeof(TelemetryViewerViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]

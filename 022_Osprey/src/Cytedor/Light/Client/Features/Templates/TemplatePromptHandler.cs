@@ -1,9 +1,9 @@
 using Caliburn.Micro;
-using Cytedor.Common.Framework;
-using Cytedor.Light.Client.Assets.Resources;
+using Osprey.Common.Framework;
+using Osprey.Light.Client.Assets.Resources;
 using System;
 
-namespace Cytedor.Light.Client.Features.Templates
+namespace Osprey.Light.Client.Features.Templates
 {
     /// <summary>
     /// Caliburn.Micro coroutine step that asks for a new name when a template is imported; the

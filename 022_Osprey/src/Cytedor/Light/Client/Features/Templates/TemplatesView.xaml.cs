@@ -4,11 +4,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using Cytedor.Light.Client.Framework.UI;
+using Osprey.Light.Client.Framework.UI;
 using Telerik.Windows.Controls;
 #endregion
 
-namespace Cytedor.Light.Client.Features.Templates
+namespace Osprey.Light.Client.Features.Templates
 {
     public partial class TemplatesView : UserControl
     {

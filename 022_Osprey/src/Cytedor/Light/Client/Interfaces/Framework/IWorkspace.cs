@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Caliburn.Micro;
-using Cytedor.Light.Client.Events;
+using Osprey.Light.Client.Events;
 
-namespace Cytedor.Light.Client.Interfaces.Framework
+namespace Osprey.Light.Client.Interfaces.Framework
 {
     public interface IWorkspace
     {

@@ -3,7 +3,7 @@ using System.Drawing;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
-namespace Cytedor.Light.Reports.Layouts.Generic
+namespace Osprey.Light.Reports.Layouts.Generic
 {
     /// <summary>
     /// Repeats one 19 cm panel per harmonic number: the hour-of-day chart (0 to 23, 12.7 cm) sits
@@ -105,7 +105,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic
             // 
             // HourOfTheDayGraph
             // 
-            this.HourOfTheDayGraph.Bindings.Add(new Binding("DataSource", "= Cytedor.Light.Reports.Tasks.ReportTask.BindHourOfTheDayGraph(Fields.Harmon" +
+            this.HourOfTheDayGraph.Bindings.Add(new Binding("DataSource", "= Osprey.Light.Reports.Tasks.ReportTask.BindHourOfTheDayGraph(Fields.Harmon" +
                         "icNumber)"));
             this.HourOfTheDayGraph.CoordinateSystems.Add(this.CartesianCoordinateSystem);
             this.HourOfTheDayGraph.DataSource = null;
@@ -125,7 +125,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic
             this.HourOfTheDayGraph.Style.Padding.Top = Telerik.Reporting.Drawing.Unit.Cm(0D);
             graphTitle1.Style.LineColor = System.Drawing.Color.LightGray;
             graphTitle1.Style.LineWidth = Telerik.Reporting.Drawing.Unit.Cm(0D);
-            graphTitle1.Text = "= Cytedor.Light.Reports.Tasks.ReportTask.SetHourOfTheDayGraphTitle(Fields.Harmon" +
+            graphTitle1.Text = "= Osprey.Light.Reports.Tasks.ReportTask.SetHourOfTheDayGraphTitle(Fields.Harmon" +
                 "icNumber)";
             this.HourOfTheDayGraph.Titles.Add(graphTitle1);
             // 
@@ -179,7 +179,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic
             // 
             // DayOfTheWeekGraph
             // 
-            this.DayOfTheWeekGraph.Bindings.Add(new Binding("DataSource", "= Cytedor.Light.Reports.Tasks.ReportTask.BindDayOfTheWeekGraph(Fields.Harmon" +
+            this.DayOfTheWeekGraph.Bindings.Add(new Binding("DataSource", "= Osprey.Light.Reports.Tasks.ReportTask.BindDayOfTheWeekGraph(Fields.Harmon" +
                         "icNumber)"));
             this.DayOfTheWeekGraph.CoordinateSystems.Add(this.cartesianCoordinateSystem1);
             this.DayOfTheWeekGraph.Legend.Style.LineColor = System.Drawing.Color.LightGray;
@@ -199,7 +199,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic
             graphTitle2.Position = Telerik.Reporting.GraphItemPosition.Bottom;
             graphTitle2.Style.LineColor = System.Drawing.Color.LightGray;
             graphTitle2.Style.LineWidth = Telerik.Reporting.Drawing.Unit.Cm(0D);
-            graphTitle2.Text = "= Cytedor.Light.Reports.Tasks.ReportTask.SetDayOfTheWeekGraphTitle(Fields.Harmo" +
+            graphTitle2.Text = "= Osprey.Light.Reports.Tasks.ReportTask.SetDayOfTheWeekGraphTitle(Fields.Harmo" +
                 "nicNumber)";
             this.DayOfTheWeekGraph.Titles.Add(graphTitle2);
             // 

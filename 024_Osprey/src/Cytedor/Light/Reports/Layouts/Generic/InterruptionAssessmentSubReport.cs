@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Reports.Layouts.Generic
+namespace Osprey.Light.Reports.Layouts.Generic
 {
     using Telerik.Reporting;
     using Telerik.Reporting.Drawing;

@@ -4,7 +4,7 @@ using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using Unit = Telerik.Reporting.Drawing.Unit;
 
-namespace Cytedor.Light.Reports.Layouts.Generic
+namespace Osprey.Light.Reports.Layouts.Generic
 {
     /// <summary>
     /// Summary description for ProfileSubReport.

@@ -4,7 +4,7 @@ using System.Drawing.Printing;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
-namespace Cytedor.Light.Reports.Layouts.Generic {
+namespace Osprey.Light.Reports.Layouts.Generic {
 
     /// <summary>
     /// Summary description for SiteAssessmentReport.
@@ -147,7 +147,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic {
             // VoltageTHDSection
             // 
             this.VoltageTHDSection.Bindings.AddRange(new Telerik.Reporting.Binding[] {
-            new Telerik.Reporting.Binding("Visible", "= Cytedor.Light.Reports.Tasks.ReportTask.IsVisibleForMeterTypeId(1)")});
+            new Telerik.Reporting.Binding("Visible", "= Osprey.Light.Reports.Tasks.ReportTask.IsVisibleForMeterTypeId(1)")});
             this.VoltageTHDSection.Height = Telerik.Reporting.Drawing.Unit.Cm(0.9998994469642639D);
             this.VoltageTHDSection.Items.AddRange(new Telerik.Reporting.ReportItemBase[] {
             this.VoltageTHDSubReport});
@@ -197,7 +197,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic {
             // ConsumptionSummarySection
             // 
             this.ConsumptionSummarySection.Bindings.AddRange(new Telerik.Reporting.Binding[] {
-            new Telerik.Reporting.Binding("Visible", "= Cytedor.Light.Reports.Tasks.ReportTask.IsCurrentSubReportVisible()")});
+            new Telerik.Reporting.Binding("Visible", "= Osprey.Light.Reports.Tasks.ReportTask.IsCurrentSubReportVisible()")});
             this.ConsumptionSummarySection.Height = Telerik.Reporting.Drawing.Unit.Cm(0.9998998045921326D);
             this.ConsumptionSummarySection.Items.AddRange(new Telerik.Reporting.ReportItemBase[] {
             this.ConsumptionSummarySubReport});
@@ -215,7 +215,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic {
             // VoltageFlickerSection
             // 
             this.VoltageFlickerSection.Bindings.AddRange(new Telerik.Reporting.Binding[] {
-            new Telerik.Reporting.Binding("Visible", "= Cytedor.Light.Reports.Tasks.ReportTask.IsVisibleForMeterTypeId(2)")});
+            new Telerik.Reporting.Binding("Visible", "= Osprey.Light.Reports.Tasks.ReportTask.IsVisibleForMeterTypeId(2)")});
             this.VoltageFlickerSection.Height = Telerik.Reporting.Drawing.Unit.Cm(0.9999006390571594D);
             this.VoltageFlickerSection.Items.AddRange(new Telerik.Reporting.ReportItemBase[] {
             this.VoltageFlickerSubReport});
@@ -241,7 +241,7 @@ namespace Cytedor.Light.Reports.Layouts.Generic {
             // VoltageHarmonicsSection
             // 
             this.VoltageHarmonicsSection.Bindings.AddRange(new Telerik.Reporting.Binding[] {
-            new Telerik.Reporting.Binding("Visible", "= Cytedor.Light.Reports.Tasks.ReportTask.IsVisibleForMeterTypeId(1)")});
+            new Telerik.Reporting.Binding("Visible", "= Osprey.Light.Reports.Tasks.ReportTask.IsVisibleForMeterTypeId(1)")});
             this.VoltageHarmonicsSection.Height = Telerik.Reporting.Drawing.Unit.Cm(0.9997004270553589d);
             this.VoltageHarmonicsSection.Items.AddRange(new Telerik.Reporting.ReportItemBase[] {
             this.VoltageHarmonicsSubReport});

@@ -5,7 +5,7 @@ using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
 
-namespace Cytedor.Light.Reports.Layouts.Generic
+namespace Osprey.Light.Reports.Layouts.Generic
 {
     /// <summary>
     /// Summary description for VoltageFlickerReport.

@@ -5,7 +5,7 @@ using System.Drawing.Printing;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
-namespace Cytedor.Light.Reports.Layouts.Generic
+namespace Osprey.Light.Reports.Layouts.Generic
 {
     /// <summary>
     /// Summary description for VoltageUnbalanceSevenDayAssessmentSubReport.

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Reports.Layouts.NRS048_2_2007
+namespace Osprey.Light.Reports.Layouts.NRS048_2_2007
 {
     using System;
     using System.Collections.Generic;

@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Reports.Layouts.NRS048_2_2007
+namespace Osprey.Light.Reports.Layouts.NRS048_2_2007
 {
     using System.Drawing.Printing;
     using Telerik.Reporting;
@@ -301,7 +301,7 @@ namespace Cytedor.Light.Reports.Layouts.NRS048_2_2007
             //
             // TenMinCurrentUnbalanceReadingsSubReport
             //
-            this.TenMinCurrentUnbalanceReadingsSubReport.Bindings.Add(new Binding("Visible", "= Cytedor.Light.Reports.Tasks.ReportTask.IsCurrentSubReportVisible()"));
+            this.TenMinCurrentUnbalanceReadingsSubReport.Bindings.Add(new Binding("Visible", "= Osprey.Light.Reports.Tasks.ReportTask.IsCurrentSubReportVisible()"));
             this.TenMinCurrentUnbalanceReadingsSubReport.Location = new PointU(Unit.Cm(0D), Unit.Cm(7.100401401519775));
             this.TenMinCurrentUnbalanceReadingsSubReport.Name = "TenMinCurrentUnbalanceReadingsSubReport";
             instanceReportSource2.ReportDocument = null;
@@ -326,7 +326,7 @@ namespace Cytedor.Light.Reports.Layouts.NRS048_2_2007
             //
             // TenMinRMSSTotalSubReport
             //
-            this.TenMinRMSSTotalSubReport.Bindings.Add(new Binding("Visible", "= Cytedor.Light.Reports.Tasks.ReportTask.IsCurrentSubReportVisible()"));
+            this.TenMinRMSSTotalSubReport.Bindings.Add(new Binding("Visible", "= Osprey.Light.Reports.Tasks.ReportTask.IsCurrentSubReportVisible()"));
             this.TenMinRMSSTotalSubReport.Location = new PointU(Unit.Cm(0D), Unit.Cm(9.100802421569824));
             this.TenMinRMSSTotalSubReport.Name = "TenMinRMSSTotalSubReport";
             this.TenMinRMSSTotalSubReport.Size = new SizeU(Unit.Cm(18.999792098999023), Unit.Cm(0.9999982118606567));

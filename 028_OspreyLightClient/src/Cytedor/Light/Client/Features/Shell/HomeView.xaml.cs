@@ -1,6 +1,6 @@
-namespace Cytedor.Light.Client.Features.Shell
+namespace Osprey.Light.Client.Features.Shell
 {
-    using Cytedor.Light.Client.Interfaces;
+    using Osprey.Light.Client.Interfaces;
     using Caliburn.Micro;
     using System;
     using System.Windows;
@@ -22,7 +22,7 @@ namespace Cytedor.Light.Client.Features.Shell
             // do nothing here.
             if (e.ClickCount == 3)
             {
-                var shell = IoC.Get<ICytedorShell>() as ShellViewModel;
+                var shell = IoC.Get<IOspreyShell>() as ShellViewModel;
                 var view = shell.GetView() as ShellView;
 
                 // Relative origin 0.5, 0.5 is the window's centre, so the spin pivots there rather

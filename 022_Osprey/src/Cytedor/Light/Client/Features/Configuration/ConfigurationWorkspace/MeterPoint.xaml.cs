@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Configuration.ConfigurationWorkspace
+namespace Osprey.Light.Client.Features.Configuration.ConfigurationWorkspace
 {
     public partial class MeterPoint
     {

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
-namespace Cytedor.Light.Client.Features.Configuration.ConfigurationWorkspace
+namespace Osprey.Light.Client.Features.Configuration.ConfigurationWorkspace
 {
     public partial class Template
     {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     /// <summary>
     /// Setup for voltage distortion, where each of four channels has its own upper limit and can be

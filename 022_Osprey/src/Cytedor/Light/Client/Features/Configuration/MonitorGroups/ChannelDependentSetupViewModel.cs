@@ -4,11 +4,11 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 using Caliburn.Micro;
 using System.ComponentModel;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
   public abstract class ChannelDependentSetupViewModel : SetupViewModel
   {

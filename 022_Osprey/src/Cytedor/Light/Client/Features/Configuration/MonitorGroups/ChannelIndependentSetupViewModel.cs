@@ -1,15 +1,15 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Interfaces;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Interfaces;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.Composition;
 using System.Linq.Expressions;
-using Cytedor.Light.Client.Framework.Controls.Indicators;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Strings.Silverlight;
+using Osprey.Light.Client.Framework.Controls.Indicators;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Strings.Silverlight;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     /// <summary>
     /// Setup screen whose limits are shared by all channels and stored on the group's single

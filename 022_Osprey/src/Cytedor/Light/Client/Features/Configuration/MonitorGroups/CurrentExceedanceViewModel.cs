@@ -6,11 +6,11 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Cytedor.Common.Interfaces;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Strings.Silverlight;
+using Osprey.Common.Interfaces;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Strings.Silverlight;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     /// <summary>
     /// Current exceedance setup with separate lower and upper limits per channel, each bounded by

@@ -1,13 +1,13 @@
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Interfaces;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Interfaces;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.Composition;
 using System.Linq.Expressions;
-using Cytedor.Light.Client.Framework.UI;
-using Cytedor.Light.Strings.Silverlight;
+using Osprey.Light.Client.Framework.UI;
+using Osprey.Light.Strings.Silverlight;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     /// <summary>
     /// Rapid voltage change setup shared across channels: upper limit, hysteresis and diagnostics.

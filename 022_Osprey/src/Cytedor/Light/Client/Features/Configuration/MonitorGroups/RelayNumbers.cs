@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     /// <summary>
     /// Pairs a zero-based relay number with the text shown for it.

@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.Composition;
 using System.Linq.Expressions;
-using Cytedor.Common.Interfaces;
+using Osprey.Common.Interfaces;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     /// <summary>
     /// Signal detection uses one value that becomes either the upper or the lower threshold, chosen

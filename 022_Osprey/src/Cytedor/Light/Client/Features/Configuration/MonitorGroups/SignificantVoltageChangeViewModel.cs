@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
     public class SignificantVoltageChangeViewModel : ChannelDependentSetupViewModel
     {

@@ -1,7 +1,7 @@
 using System.ComponentModel.Composition;
-using Cytedor.Light.Client.Features.MeterSetup;
+using Osprey.Light.Client.Features.MeterSetup;
 
-namespace Cytedor.Light.Client.Features.Configuration.MonitorGroups
+namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
 	public class VoltageDipOrSwellThreePhaseViewModel : ChannelIndependentSetupViewModel
 	{

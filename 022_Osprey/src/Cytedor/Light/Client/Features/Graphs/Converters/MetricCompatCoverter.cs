@@ -2,11 +2,11 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
-using Cytedor.Common.DataContracts;
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
-using Cytedor.Light.Client.Features.Graphs.Enums;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Light.Client.Features.Graphs.Enums;
 
-namespace Cytedor.Light.Client.Features.Graphs.Converters
+namespace Osprey.Light.Client.Features.Graphs.Converters
 {
     /// <summary>
     /// Decides whether a legend node fits the selected chart; the bound value is -1, a positive

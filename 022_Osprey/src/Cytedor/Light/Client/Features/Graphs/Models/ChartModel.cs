@@ -3,16 +3,16 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Features.Graphs.Enums;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Features.Graphs.Enums;
 using Telerik.Windows.Controls.ColorEditor;
 using System.Windows.Media;
 using System.Collections.Specialized;
-using Cytedor.Light.Client.Features.Graphs.Converters;
-using Cytedor.Common.Log;
+using Osprey.Light.Client.Features.Graphs.Converters;
+using Osprey.Common.Log;
 using System.Threading;
 
-namespace Cytedor.Light.Client.Features.Graphs.Models
+namespace Osprey.Light.Client.Features.Graphs.Models
 {
     /// <summary>
     /// One node of a chart tree. The parent (IsChart) owns the colour palettes, the used-colour

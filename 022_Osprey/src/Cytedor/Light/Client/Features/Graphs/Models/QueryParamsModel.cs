@@ -1,6 +1,6 @@
-using Cytedor.Common.Services.Silverlight.CytedorLightServiceReference;
+using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
 
-namespace Cytedor.Light.Client.Features.Graphs.Models
+namespace Osprey.Light.Client.Features.Graphs.Models
 {
     using System;
 

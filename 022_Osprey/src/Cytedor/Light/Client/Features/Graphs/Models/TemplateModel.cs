@@ -1,15 +1,15 @@
-namespace Cytedor.Light.Client.Features.Graphs.Models
+namespace Osprey.Light.Client.Features.Graphs.Models
 {
     using Assets.Resources;
     using Caliburn.Micro;
     using Common.DataContracts;
     using Common.Framework;
-    using Common.Services.Silverlight.CytedorLightServiceReference;
+    using Common.Services.Silverlight.OspreyLightServiceReference;
     using System.Collections.Generic;
-    using ProxyGraphTemplatesServiceClient = Common.Services.Silverlight.CytedorLightServiceReference.GraphTemplatesServiceClient;
-    using ProxyGraphTemplate = Common.Services.Silverlight.CytedorLightServiceReference.GraphTemplate;
-    using ProxyGraphTemplateChart = Common.Services.Silverlight.CytedorLightServiceReference.GraphTemplateChart;
-    using ProxyGraphTemplateChartParameter = Common.Services.Silverlight.CytedorLightServiceReference.GraphTemplateChartParameter;
+    using ProxyGraphTemplatesServiceClient = Common.Services.Silverlight.OspreyLightServiceReference.GraphTemplatesServiceClient;
+    using ProxyGraphTemplate = Common.Services.Silverlight.OspreyLightServiceReference.GraphTemplate;
+    using ProxyGraphTemplateChart = Common.Services.Silverlight.OspreyLightServiceReference.GraphTemplateChart;
+    using ProxyGraphTemplateChartParameter = Common.Services.Silverlight.OspreyLightServiceReference.GraphTemplateChartParameter;
     using System.ComponentModel;
     using Framework;
     using System;

@@ -1,6 +1,6 @@
-namespace Cytedor.Light.Client.Features.Graphs.Models
+namespace Osprey.Light.Client.Features.Graphs.Models
 {
-    using Common.Services.Silverlight.CytedorLightServiceReference;
+    using Common.Services.Silverlight.OspreyLightServiceReference;
 
     public class TrendPeriodModel
     {

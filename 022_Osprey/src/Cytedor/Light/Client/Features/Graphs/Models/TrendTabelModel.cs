@@ -1,4 +1,4 @@
-namespace Cytedor.Light.Client.Features.Graphs.Models
+namespace Osprey.Light.Client.Features.Graphs.Models
 {
     using Caliburn.Micro;
     using Common.DataContracts.Controls;

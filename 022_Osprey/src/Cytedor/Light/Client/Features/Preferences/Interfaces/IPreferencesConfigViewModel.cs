@@ -1,6 +1,6 @@
-using Cytedor.Common.DataContracts;
+using Osprey.Common.DataContracts;
 
-namespace Cytedor.Light.Client.Features.Preferences.Interfaces
+namespace Osprey.Light.Client.Features.Preferences.Interfaces
 {
     public interface IPreferencesConfigViewModel
     {
@@ -8,7 +8,7 @@ namespace Cytedor.Light.Client.Features.Preferences.Interfaces
         /// <summary>
         /// The configuration currently being edited; setting it swaps the object the view binds to.
         /// </summary>
-        CytedorConfig ActiveItem { get; set; }
+        OspreyConfig ActiveItem { get; set; }
 
     }
 }

@@ -2,17 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
-using Cytedor.Common.DataContracts;
-using Cytedor.Light.Client.Features.Common;
-using Cytedor.Light.Client.Features.MeterPoints;
-using Cytedor.Light.Client.Helpers;
-using Cytedor.Light.Client.Features.Tables.Models;
-using Cytedor.Light.Client.Features.Tables;
-using Cytedor.Common.Helpers;
+using Osprey.Common.DataContracts;
+using Osprey.Light.Client.Features.Common;
+using Osprey.Light.Client.Features.MeterPoints;
+using Osprey.Light.Client.Helpers;
+using Osprey.Light.Client.Features.Tables.Models;
+using Osprey.Light.Client.Features.Tables;
+using Osprey.Common.Helpers;
 using System.Windows;
-using Cytedor.Light.Client.Assets.Resources;
+using Osprey.Light.Client.Assets.Resources;
 
-namespace Cytedor.Light.Client.Features.Graphs.Models
+namespace Osprey.Light.Client.Features.Graphs.Models
 {
     /// <summary>
     /// This is a view model for one phasor diagram. The column choice, the scale maxima and the
