@@ -147,11 +147,11 @@ namespace GaldeRio.Codec
                 }
                 if (packet.Reader.ReadBoolean())
                 {
-                    configuration.Topology = MeterPointTopologyEnum.SinglePhaseSftConnected;
+                    configuration.Topology = MeterPointTopologyEnum.SinglePhase;
                 }
                 else
                 {
-                    configuration.Topology = MeterPointTopologyEnum.ThreePhaseSystem;
+                    configuration.Topology = MeterPointTopologyEnum.Split;
                 }
                 configuration.CyclicDataBuffer = packet.Reader.ReadBoolean();
                 configuration.SinglePhase = packet.Reader.ReadBoolean();
@@ -160,13 +160,13 @@ namespace GaldeRio.Codec
                     configuration.ChannelOn[i] = packet.Reader.ReadBoolean();
                 }
                 int frequency = packet.Reader.ReadInt32();
-                if (frequency == (int)SupplyFrequenciesEnum.FiftyHertz)
+                if (frequency == (int)SupplyFrequenciesEnum.Hertz50)
                 {
-                    configuration.Frequency = SupplyFrequenciesEnum.FiftyHertz;
+                    configuration.Frequency = SupplyFrequenciesEnum.Hertz50;
                 }
-                else if (frequency == (int)SupplyFrequenciesEnum.SixtyHertz)
+                else if (frequency == (int)SupplyFrequenciesEnum.Hertz60)
                 {
-                    configuration.Frequency = SupplyFrequenciesEnum.SixtyHertz;
+                    configuration.Frequency = SupplyFrequenciesEnum.Hertz60;
                 }
                 else
                 {
@@ -214,12 +214,12 @@ namespace GaldeRio.Codec
                 configuration.SecondaryDeclaredVoltage = calibration.AdcsToVoltageAverage(commonDeclaredVoltage, deviationThreshold1, deviationThreshold2);
                 // Each threshold is converted with its own channel's calibration, because the same
                 // voltage maps to different converter values per channel.
-                double discardUpperThreshold = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.VoltageChannelU1, over10minDiscardsThresholdHigh1);
-                double discardUpperThreshold2 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.VoltageChannelU2, over10minDiscardsThresholdHigh2);
-                double discardUpperThreshold3 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.VoltageChannelU3, over10minDiscardsThresholdHigh3);
-                double discardLowerThreshold = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.VoltageChannelU1, over10minDiscardsThresholdLow1);
-                double discardLowerThreshold2 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.VoltageChannelU2, over10minDiscardsThresholdLow2);
-                double discardLowerThreshold3 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.VoltageChannelU3, over10minDiscardsThresholdLow3);
+                double discardUpperThreshold = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel1, over10minDiscardsThresholdHigh1);
+                double discardUpperThreshold2 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel2, over10minDiscardsThresholdHigh2);
+                double discardUpperThreshold3 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel3, over10minDiscardsThresholdHigh3);
+                double discardLowerThreshold = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel1, over10minDiscardsThresholdLow1);
+                double discardLowerThreshold2 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel2, over10minDiscardsThresholdLow2);
+                double discardLowerThreshold3 = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel3, over10minDiscardsThresholdLow3);
                 // The six per-channel deviations become one symmetric band. Lower deviations are
                 // negated so both sides count as positive. With upper thresholds at +10 % and
                 // lower at -10 % on all three channels, the result is (30 + 30) / 6 = 10.
@@ -241,7 +241,7 @@ namespace GaldeRio.Codec
             byte[] arrResult = new byte[89];
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
             writer.WriteByte((byte)VectoGraphVirtualRecorder.System);
-            writer.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.SinglePhaseSftConnected);
+            writer.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.SinglePhase);
             writer.WriteBoolean(configuration.CyclicDataBuffer);
             // The single-phase flag is always written as false, and all three channels are always
             // sent as on, whatever the configuration holds.
@@ -250,7 +250,7 @@ namespace GaldeRio.Codec
             {
                 writer.WriteBoolean(true);
             }
-            if (configuration.Frequency == SupplyFrequenciesEnum.FiftyHertz)
+            if (configuration.Frequency == SupplyFrequenciesEnum.Hertz50)
             {
                 writer.WriteInt32(50);
             }
@@ -359,7 +359,7 @@ namespace GaldeRio.Codec
             var profileDurationHalfCycles2 = (int)(configuration.DipSurgeProfileDuration.TotalSeconds * profileDurationHalfCycles);
             writer.WriteInt32(profileDurationHalfCycles2);
             // The converter value for 1 V on channel U1.
-            writer.WriteInt32(calibration.VoltageToAdc(Channel.VoltageChannelU1, 1));
+            writer.WriteInt32(calibration.VoltageToAdc(Channel.Channel1, 1));
             for (int i = 0; i < 3; i++)
             {
                 int adcValue1 = PercentageOfSecondaryDeclaredVoltageToAdc(calibration, configuration.SecondaryDeclaredVoltage, (Channel)i, configuration.DipSurgeUpperThresholdPctDeclaredVoltage);
@@ -573,13 +573,13 @@ namespace GaldeRio.Codec
                     {
                         // Regulation thresholds are converted with the U1 calibration and stored
                         // as a percentage of the declared voltage.
-                        double lowerAbsolute = calibration.AdcToVoltage(Channel.VoltageChannelU1, regLowerAdc);
+                        double lowerAbsolute = calibration.AdcToVoltage(Channel.Channel1, regLowerAdc);
                         configuration.Relays[i].RegulationLowerThresholdPctDeclaredVoltage = lowerAbsolute / configuration.SecondaryDeclaredVoltage * 100;
                     }
                     int regUpperAdc = packet.Reader.ReadUInt16();
                     if (regUpperAdc > 0)
                     {
-                        double upperAbsolute = calibration.AdcToVoltage(Channel.VoltageChannelU1, regUpperAdc);
+                        double upperAbsolute = calibration.AdcToVoltage(Channel.Channel1, regUpperAdc);
                         configuration.Relays[i].RegulationUpperThresholdPctDeclaredVoltage = upperAbsolute / configuration.SecondaryDeclaredVoltage * 100;
                     }
                 }

@@ -238,7 +238,7 @@ namespace GaldeRio.Codec
             }
 
             double dv = configuration.DeclaredVoltage;
-            if (configuration.Topology == MeterPointTopologyEnum.ThreePhase3Wire) {
+            if (configuration.Topology == MeterPointTopologyEnum.Delta) {
                 dv *= Sqrt3;
             }
 

@@ -52,7 +52,7 @@ namespace GaldeRio.RecordTypes
         private DateTime _configurationDate = new DateTime((DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond) * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
         private bool _cyclicDataBuffer = true;
         private MeterPointTopologyEnum _topology = MeterPointTopologyEnum.SinglePhase;
-        private SupplyFrequenciesEnum _frequency = SupplyFrequenciesEnum.SupplyFrequency50;
+        private SupplyFrequenciesEnum _frequency = SupplyFrequenciesEnum.Hertz50;
         private readonly bool[] _harmonicsEnabled = new bool[NoHarmonics];
         private Single _VTRatio = 1.0f;
         private double _declaredVoltage = 230.0;
@@ -279,11 +279,11 @@ namespace GaldeRio.RecordTypes
             get { return _frequency; }
             set
             {
-                if (value != SupplyFrequenciesEnum.SupplyFrequency50 &&
-                    value != SupplyFrequenciesEnum.SupplyFrequency60)
+                if (value != SupplyFrequenciesEnum.Hertz50 &&
+                    value != SupplyFrequenciesEnum.Hertz60)
                 {
                     throw new ArgumentOutOfRangeException(
-                        $"Frequency can only be {SupplyFrequenciesEnum.SupplyFrequency50} or {SupplyFrequenciesEnum.SupplyFrequency60}, not {value}");
+                        $"Frequency can only be {SupplyFrequenciesEnum.Hertz50} or {SupplyFrequenciesEnum.Hertz60}, not {value}");
                 }
                 _frequency = value;
             }

@@ -483,19 +483,19 @@ namespace Osprey.Light.ServerGateway.Legacy
                     // min/max columns unset for that row.
                     switch (ds.Channel)
                     {
-                        case Channel.VoltageOne:
+                        case Channel.Channel1:
                             evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.Channel1Event);
                             evtTable.SetCellValue("MIN1", ds.VRmsMin);
                             evtTable.SetCellValue("MAX1", ds.VRmsMax);
                             break;
 
-                        case Channel.VoltageTwo:
+                        case Channel.Channel2:
                             evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.Channel2Event);
                             evtTable.SetCellValue("MIN2", ds.VRmsMin);
                             evtTable.SetCellValue("MAX2", ds.VRmsMax);
                             break;
 
-                        case Channel.VoltageThree:
+                        case Channel.Channel3:
                             evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.Channel3Event);
                             evtTable.SetCellValue("MIN3", ds.VRmsMin);
                             evtTable.SetCellValue("MAX3", ds.VRmsMax);
@@ -519,17 +519,17 @@ namespace Osprey.Light.ServerGateway.Legacy
                     evtArchiveTable.SetCellValue("FREQ", rowCycle, 1.0 / _conn.Configuration.HalfCyclePeriod.TotalSeconds / 2);
                     switch (ds.Channel)
                     {
-                        case Channel.VoltageOne:
+                        case Channel.Channel1:
                             evtArchiveTable.SetCellValue("V_RMS_1", rowCycle, ds.VRmsPre);
                             evtArchiveTable.SetCellValue("V_RMS_PCT_1", rowCycle, ds.VRmsPrePctDeclared);
                             break;
 
-                        case Channel.VoltageTwo:
+                        case Channel.Channel2:
                             evtArchiveTable.SetCellValue("V_RMS_2", rowCycle, ds.VRmsPre);
                             evtArchiveTable.SetCellValue("V_RMS_PCT_2", rowCycle, ds.VRmsPrePctDeclared);
                             break;
 
-                        case Channel.VoltageThree:
+                        case Channel.Channel3:
                             evtArchiveTable.SetCellValue("V_RMS_3", rowCycle, ds.VRmsPre);
                             evtArchiveTable.SetCellValue("V_RMS_PCT_3", rowCycle, ds.VRmsPrePctDeclared);
                             break;

@@ -39,11 +39,11 @@ namespace ProvoGraphLib.Codec
                 var hz = packet.Reader.ReadByte();
                 if (hz == 50)
                 {
-                    configuration.Frequency = SupplyFrequenciesEnum.FiftyHz;
+                    configuration.Frequency = SupplyFrequenciesEnum.Hertz50;
                 }
                 else if (hz == 60)
                 {
-                    configuration.Frequency = SupplyFrequenciesEnum.SixtyHz;
+                    configuration.Frequency = SupplyFrequenciesEnum.Hertz60;
                 }
                 else
                 {
@@ -73,15 +73,15 @@ namespace ProvoGraphLib.Codec
                 // star-three-wire flag is also set.
                 if (neutral)
                 {
-                    configuration.Topology = MeterPointTopologyEnum.SinglePhase2Wire;
+                    configuration.Topology = MeterPointTopologyEnum.SinglePhase;
                 }
                 else if (staticConfigurationPartStarThreeWire)
                 {
-                    configuration.Topology = MeterPointTopologyEnum.ThreePhaseDelta;
+                    configuration.Topology = MeterPointTopologyEnum.Delta;
                 }
                 else
                 {
-                    configuration.Topology = MeterPointTopologyEnum.ThreePhaseStar;
+                    configuration.Topology = MeterPointTopologyEnum.Star;
                 }
                 configuration.AnalogFullScale = packet.Reader.ReadUInt16();
                 configuration.TimeFromFrequency = packet.Reader.ReadBoolean();
@@ -112,7 +112,7 @@ namespace ProvoGraphLib.Codec
             // The multiply can fall just short of the whole number, and the cast then truncates it
             // down by one.
             binaryWriter.WriteByte((byte) (configuration.FirmwareVersionNumber * 10));
-            if (configuration.Frequency == SupplyFrequenciesEnum.FiftyHz)
+            if (configuration.Frequency == SupplyFrequenciesEnum.Hertz50)
             {
                 binaryWriter.WriteByte(50);
             }
@@ -142,11 +142,11 @@ namespace ProvoGraphLib.Codec
             // dropped.
             var totalSeconds = (int) configuration.ConfigurationDate.TimeOfDay.TotalSeconds;
             binaryWriter.WriteInt32(totalSeconds);
-            binaryWriter.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.ThreePhaseDelta);
+            binaryWriter.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.Delta);
             binaryWriter.WriteBoolean(configuration.DipSurgeEnabled);
             // A single-phase three-wire topology writes neither flag set, so it reads back as
             // three-phase star.
-            binaryWriter.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.SinglePhase2Wire);  
+            binaryWriter.WriteBoolean(configuration.Topology == MeterPointTopologyEnum.SinglePhase);  
             binaryWriter.WriteUInt16((ushort) configuration.AnalogFullScale);
             binaryWriter.WriteBoolean(configuration.TimeFromFrequency);
             return buffer;

@@ -312,7 +312,7 @@ namespace ProvoGraphLib.Codec
 
             ProvoGraphDipSurgeEvent dipSurge = new ProvoGraphDipSurgeEvent();
 
-            dipSurge.Channel = rawRecord.VirtualRecorder;
+            dipSurge.Channel = (Channel)rawRecord.VirtualRecorder;
 
             // We save the timestamp of when a Dip/Surge happened, not when it was recorded which happens later.
 

@@ -87,12 +87,12 @@ namespace ProvoGraphLib.Codec
         /// </summary>
         public static double EstimateUnbalance(MeterPointTopologyEnum topology, double[] vRms)
         {
-            if (topology == MeterPointTopologyEnum.SinglePhase2Wire || topology == MeterPointTopologyEnum.SinglePhase3Wire)
+            if (topology == MeterPointTopologyEnum.SinglePhase || topology == MeterPointTopologyEnum.Split)
             {
                 return 0;
             }
 
-            var voltages = (topology == MeterPointTopologyEnum.ThreePhaseDelta) ? GetDeltaVoltages(vRms) : vRms;
+            var voltages = (topology == MeterPointTopologyEnum.Delta) ? GetDeltaVoltages(vRms) : vRms;
             // A total below 1 V is treated as no supply, which also keeps the denominator below
             // from being zero.
             if (voltages[0] + voltages[1] + voltages[2] < 1)

@@ -159,7 +159,7 @@ namespace ProvoGraphLib.Codec
             }
             // Topology is unknown, so just use the magnitude to pick.
             var groundToNeutralMagnitude = configuration.DeclaredVoltage;
-            if (configuration.Topology == MeterPointTopologyEnum.ThreePhaseDelta) 
+            if (configuration.Topology == MeterPointTopologyEnum.Delta) 
             {
                 groundToNeutralMagnitude *= Sqrt3;
             }

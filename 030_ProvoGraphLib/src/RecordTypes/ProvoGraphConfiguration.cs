@@ -42,7 +42,7 @@ namespace ProvoGraphLib.RecordTypes
 
         private MeterPointTopologyEnum _topology = MeterPointTopologyEnum.SinglePhase;
 
-        private SupplyFrequenciesEnum _frequency = SupplyFrequenciesEnum.FiftyHertz;
+        private SupplyFrequenciesEnum _frequency = SupplyFrequenciesEnum.Hertz50;
 
         private bool _timeFromFrequency;
 
@@ -158,9 +158,9 @@ namespace ProvoGraphLib.RecordTypes
             set 
             { 
                 if (value != MeterPointTopologyEnum.SinglePhase &&
-                    value != MeterPointTopologyEnum.ThreePhase)
+                    value != MeterPointTopologyEnum.Star)
                 {
-                    throw new ArgumentOutOfRangeException(String.Format("Topology can only be {0} or {1}, not {2}", MeterPointTopologyEnum.SinglePhase, MeterPointTopologyEnum.ThreePhase, value));
+                    throw new ArgumentOutOfRangeException(String.Format("Topology can only be {0} or {1}, not {2}", MeterPointTopologyEnum.SinglePhase, MeterPointTopologyEnum.Star, value));
                 }
                 
                 _topology = value; 
@@ -172,11 +172,11 @@ namespace ProvoGraphLib.RecordTypes
             get { return _frequency; }
             set 
             {
-                if ((value != SupplyFrequenciesEnum.FiftyHertz) &&
-                    (value != SupplyFrequenciesEnum.SixtyHertz)
+                if ((value != SupplyFrequenciesEnum.Hertz50) &&
+                    (value != SupplyFrequenciesEnum.Hertz60)
                 )
                 {
-                    throw new ArgumentOutOfRangeException(String.Format("Frequency can only be {0} or {1}, not {2}", SupplyFrequenciesEnum.FiftyHertz, SupplyFrequenciesEnum.SixtyHertz, value));
+                    throw new ArgumentOutOfRangeException(String.Format("Frequency can only be {0} or {1}, not {2}", SupplyFrequenciesEnum.Hertz50, SupplyFrequenciesEnum.Hertz60, value));
                 }
                 _frequency = (SupplyFrequenciesEnum)value; 
             }
@@ -246,7 +246,7 @@ namespace ProvoGraphLib.RecordTypes
         {
             // Derived rather than stored. It depends on the firmware read from the meter, so it is
             // false until FirmwareVersionNumber is set.
-            get { return ((FirmwareVersionNumber >= 1.7) && (Topology == MeterPointTopologyEnum.ThreePhase)); }
+            get { return ((FirmwareVersionNumber >= 1.7) && (Topology == MeterPointTopologyEnum.Star)); }
         }
 
         internal int AnalogFullScale

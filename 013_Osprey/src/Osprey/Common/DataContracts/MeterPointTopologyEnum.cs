@@ -22,5 +22,8 @@ namespace Osprey.Common.DataContracts
         
         [EnumMember]
         DeltaPhaseCurrent = 5,
+
+        [EnumMember]
+        Split = 6,
     }
 }

@@ -1,0 +1,119 @@
+// Stand-in for a legacy ProVo (ProvoGraph) meter: answers the ProvoGraph messages from the state it keeps.
+using System;
+using System.IO;
+using ElreLin.Util;
+
+namespace LegacyMeter
+{
+    public class ProvoGraphStandIn : StandInMeter
+    {
+        public const byte InstrumentType = 104;
+        private const int MaxSectionLocations = 120;
+
+        public ProvoGraphStandIn(ushort instrumentNumber) : base(instrumentNumber, 1024)
+        {
+            ScratchArea = Bytes(240, w =>
+            {
+                w.WriteDaysSince1900Utc(ConfigurationDate);
+                for (int i = 0; i < 3; i++) w.WriteInt16((short)Adc(i, 230.0));
+                for (int i = 0; i < 3; i++) w.WriteSingle(230.0f);
+                foreach (var s in new[] { "Stand-in ProVo", "standin.cfg", "Feeder 1", "Operator", "Client" })
+                    w.WriteByteLengthPrefixedPackedString(s, 21);
+                w.WriteByteLengthPrefixedPackedString("Loopback stand-in meter", 108);
+            });
+            SystemConfiguration = Bytes(28, w =>
+            {
+                w.WriteByte(17);    // firmware 1.7
+                w.WriteByte(50);    // Hz
+                w.WriteBoolean(true);   // cyclic buffer
+                w.WriteBoolean(true);   // trend enabled
+                for (int i = 0; i < 3; i++) w.WriteInt16((short)Adc(i, 253.0));   // surge threshold
+                for (int i = 0; i < 3; i++) w.WriteInt16((short)Adc(i, 207.0));   // sag threshold
+                w.WriteInt16(600);      // trend period (s)
+                w.WriteInt32(0);
+                w.WriteBoolean(false);  // star three-wire
+                w.WriteBoolean(true);   // dip/surge enabled
+                w.WriteBoolean(false);  // neutral (single phase)
+                w.WriteUInt16(270);     // analog full scale
+                w.WriteBoolean(false);  // time from frequency
+            });
+        }
+
+        /// <summary>The 240-byte scratch area (configuration date, declared voltages, names).</summary>
+        public byte[] ScratchArea { get; private set; }
+
+        /// <summary>The 28-byte system configuration.</summary>
+        public byte[] SystemConfiguration { get; private set; }
+
+        public bool TimedRecording { get; private set; }
+
+        public override byte[] Answer(byte msgTypeId, BinaryReader request)
+        {
+            switch (msgTypeId)
+            {
+                case 0x46: return new[] { SecurityLevel(request) };
+                case 0x47: return new[] { (byte)(SetPassword(request) ? 1 : 0) };
+                case 0x00: return new byte[] { 3, 12, 1, 0, 0 };   // hardware, U1 code, Xilinx OK, Xilinx status, U2 reset
+                case 0x3F:
+                    return Bytes(102, w =>
+                    {
+                        foreach (sbyte offset in new sbyte[] { 1, -2, 0 }) w.Write(offset);
+                        w.WriteBoolean(true);
+                        for (int i = 0; i < 3; i++) w.Write(AdcGain);
+                        w.WriteBytes(new byte[24]);
+                        w.WriteByteLengthPrefixedPackedString("Calibrator", 21);
+                        w.WriteByteLengthPrefixedPackedString("Lab", 21);
+                        w.WriteDaysSince1900Utc(new DateTime(2010, 5, 4, 12, 0, 0, DateTimeKind.Utc));
+                    });
+                case 0x41: return ScratchArea;
+                case 0x42:
+                    ScratchArea = Bytes(240, w => w.WriteBytes(request.ReadBytes(240)));
+                    ConfigurationDate = new BinaryReader(new MemoryStream(ScratchArea)).ReadDaysSince1900Utc();
+                    return new byte[] { 1 };
+                case 0x3E: return SystemConfiguration;
+                case 0x3D:
+                    SystemConfiguration = Bytes(28, w => w.WriteBytes(request.ReadBytes(28)));
+                    return new byte[] { 1 };
+                case 0x3C:
+                    return Bytes(34, w =>
+                    {
+                        for (int i = 0; i < 3; i++) w.WriteInt16((short)Adc(i, VoltsRms[i]));
+                        w.WriteUInt16((ushort)Memory.Length);
+                        w.WriteUInt16((ushort)MemoryNextWriteIndex);
+                        w.WriteUInt16((ushort)MemoryWrapCount);
+                        w.WriteBoolean(MemoryWrapCount > 0);
+                        w.WriteInt32(SecondsSinceConfiguration());
+                        w.WriteBoolean(TimedRecording);
+                        w.WriteUInt16(0);
+                        w.WriteUInt16(0);
+                        w.WriteUInt16(10000);   // last half cycle (µs)
+                        w.WriteInt32(0);
+                        w.WriteUInt16(20000);   // cycle period (µs)
+                        w.WriteInt16((short)Adc(0, VoltsRms[0] * Math.Sqrt(2)));
+                        w.WriteInt16((short)Adc(1, VoltsRms[1] * Math.Sqrt(2)));
+                    });
+                case 0x43:
+                    {
+                        int index = request.ReadInt16();
+                        int n = Math.Max(0, Math.Min(MaxSectionLocations, Memory.Length - index));
+                        return Bytes(0, w =>
+                        {
+                            w.WriteInt16((short)index);
+                            w.WriteInt16((short)(index + n - 1));
+                            w.WriteInt16((short)MemoryNextWriteIndex);
+                            w.WriteInt16((short)MemoryWrapCount);
+                            for (int i = 0; i < n; i++) w.WriteUInt16(Memory[index + i]);
+                        });
+                    }
+                case 0x44:
+                    TimedRecording = request.ReadBoolean();
+                    return new byte[] { 1 };
+                case 0x45:
+                    ClockOffset += TimeSpan.FromSeconds(request.ReadInt32());
+                    return new byte[] { 1 };
+                default:
+                    return null;
+            }
+        }
+    }
+}
