@@ -107,12 +107,12 @@ namespace PQDif.Codec
             {
               if (seriesDefinition.TagSeriesNominalQuantity != 0)
               {
-                // Wye nominals are used as given, while other topologies are divided by 1/sqrt(3),
-                // which multiplies them by sqrt(3). For example, a delta nominal of 230 gives
-                // about 398.
-                double sqrtFactor = (meterPoint.Topology == MeterPointTopologyEnum.WyeWye || meterPoint.Topology == MeterPointTopologyEnum.Wye) ? 1 : 1 / PQDifMath.Sqrt3;
+                // Delta nominals are line-to-line and used as given, while other topologies are
+                // divided by 1/sqrt(3), as the encoder writes them. For example, a star nominal of
+                // 230 gives about 398.
+                double sqrtFactor = (meterPoint.Topology == MeterPointTopologyEnum.Delta || meterPoint.Topology == MeterPointTopologyEnum.DeltaPhaseCurrent) ? 1 : 1 / PQDifMath.Sqrt3;
 
-                // For waveform channels the factor also gets sqrt(2). For example, a wye waveform
+                // For waveform channels the factor also gets sqrt(2). For example, a delta waveform
                 // nominal of 325 gives 325/1.414, about 230.
                 if ((channelDefinition.TagQuantityTypeID != null) && (channelDefinition.TagQuantityTypeID.Equals(PQDifTagOptions.AllOptions.TagQuantityTypeIDOptions.ID_QT_WAVEFORM)))
                 {
@@ -191,7 +191,7 @@ namespace PQDif.Codec
 
       // Fallback chain: category first, then periodic trigger methods, then an external trigger.
       // Each step runs only while the monitor is still unknown.
-      if (eventRec.Monitor == Monitors.unknown)
+      if (eventRec.Monitor == Monitors.Unknown)
       {
         eventRec.Monitor = eventRec.GetMonitorFromCategory();
 
@@ -199,23 +199,23 @@ namespace PQDif.Codec
         // category-derived events be told apart from explicitly identified ones.
         eventRec.TriggerType = "monSetObsCount=" + monSetObsCount.ToString();
 
-        if (eventRec.Monitor == Monitors.unknown)
+        if (eventRec.Monitor == Monitors.Unknown)
         {
           if ((observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_TRIGGER_METH_PERIODIC) ||
               (observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_TRIGGER_METH_PERIODIC_STATS))
 
           {
             // The event is most likely to be a power quality event, since it samples based on time
-            eventRec.Monitor = Monitors.powerquality;
+            eventRec.Monitor = Monitors.PowerQuality;
           }
         }
 
-        if (eventRec.Monitor == Monitors.unknown)
+        if (eventRec.Monitor == Monitors.Unknown)
         {
           if (observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_TRIGGER_METH_EXTERNAL)
           {
             // External triggers with no other hint are treated as wireless fault events.
-            eventRec.Monitor = Monitors.wirelessfault;
+            eventRec.Monitor = Monitors.WirelessFault;
           }
         }
 
@@ -306,7 +306,7 @@ namespace PQDif.Codec
           int channelIndex = PQDifUtil.GetChannelIndex(chanInst.TagChannelDefn.TagPhaseID);
           if (channelIndex > -1) { 
             eventRec.ChannelTriggers[channelIndex] = true;
-          } else if (eventRec.Monitor == Monitors.wirelessfault && chanInst.TagChannelDefn.TagPhaseID >= PQDifTagPhaseIDOption.ID_PHASE_19 && chanInst.TagChannelDefn.TagPhaseID <= PQDifTagPhaseIDOption.ID_PHASE_34) {
+          } else if (eventRec.Monitor == Monitors.WirelessFault && chanInst.TagChannelDefn.TagPhaseID >= PQDifTagOptions.AllOptions.TagPhaseIDOption.ID_PHASE_GENERAL_1 && chanInst.TagChannelDefn.TagPhaseID <= PQDifTagOptions.AllOptions.TagPhaseIDOption.ID_PHASE_GENERAL_16) {
             // For example, phase 22 gives index 3.
             channelIndex = (int)chanInst.TagChannelDefn.TagPhaseID - 19;
             // The array is replaced rather than resized, so flags set earlier in this loop are
@@ -549,7 +549,7 @@ namespace PQDif.Codec
       {
         // Value logs are meter-level trends; unknown triggers are accepted when a period could be
         // found.
-        if ((observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_TRIGGER_METH_PERIODIC) || ((observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_UNKNOWN) && (trendPeriod.HasValue)))
+        if ((observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_TRIGGER_METH_PERIODIC) || ((observation.TagTriggerMethodID == PQDifTagOptions.AllOptions.TagTriggerMethodIDOption.ID_TRIGGER_METH_NONE) && (trendPeriod.HasValue)))
         {
           // The period is rounded to whole seconds for matching, so for example 2.6 s to 3.4 s
           // select the 3 s trend, and 599.5 s to 600.4 s select ten minutes.

@@ -187,7 +187,7 @@ public static partial class PQDifDataEncoder {
     {
         PQDifChannelInstanceRecord channelInstance = new PQDifChannelInstanceRecord();
         string monitorChannelName = null;
-        if (eventRec.Monitor == Monitors.DigitalIO) {
+        if (eventRec.Monitor == Monitors.DigitalIoMonitor) {
             for (int i = 0; i < eventRec.ChannelTriggers.Length; i++) {
                 if (eventRec.ChannelTriggers[i]) {
                     // Digital I/O channel names are numbered from 1, so trigger position 0 maps to

@@ -1,10 +1,7 @@
 #pragma warning disable CA1305
 
-using PQDif.Encoding;
-using PQDif.Encoding.Compression;
 
 using PQDif.Data;
-using PQDif.Records;
 
 namespace PQDif.Codec;
 

@@ -1,5 +1,4 @@
 using PQDif.Data;
-using PQDif.File;
 using PQDif.Logical;
 using PQDif.Tag;
 using PQDif.Util;
@@ -197,7 +196,7 @@ namespace PQDif.Codec
                 // Delta topologies keep the voltage level as is, while the others divide it by the
                 // square root of three. For example, a 400 V level on a non-delta point gives a
                 // nominal of about 230.9 V.
-                double factor = (meterPoint.Topology == Osprey.Common.DataContracts.MeterPointTopologyEnum.DeltaLG || meterPoint.Topology == Osprey.Common.DataContracts.MeterPointTopologyEnum.DeltaDelta) ? 1 : 1 / PQDifMath.Sqrt3;
+                double factor = (meterPoint.Topology == Osprey.Common.DataContracts.MeterPointTopologyEnum.Delta || meterPoint.Topology == Osprey.Common.DataContracts.MeterPointTopologyEnum.DeltaPhaseCurrent) ? 1 : 1 / PQDifMath.Sqrt3;
                 if (tagQuantityTypeID.Equals(PQDifTagOptions.AllOptions.TagQuantityTypeIDOptions.ID_QT_WAVEFORM))
                 {
                     // Waveform channels also multiply by the square root of two, so the same 400 V

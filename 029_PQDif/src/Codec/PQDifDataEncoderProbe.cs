@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PQDif.Data;
-using PQDif.Filters;
 using PQDif.Logical;
 using PQDif.Physical;
 using PQDif.Tag;

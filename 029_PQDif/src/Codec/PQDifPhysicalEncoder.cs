@@ -44,6 +44,14 @@ namespace PQDif.Codec
         }
 
         /// <summary>
+        /// For callers that hold a DotNetZip (Ionic.Zlib) compression level.
+        /// </summary>
+        public static void Encode(List<Physical.PQDifRecord> records, string fileFullname, Ionic.Zlib.CompressionLevel compressionLevel)
+        {
+            Encode(records, fileFullname, ZlibStream.ToCompressionLevel(compressionLevel));
+        }
+
+        /// <summary>
         /// Fills in the signature, data, checksum and header of each record as it goes, so the
         /// records are changed in place.
         /// </summary>

@@ -153,7 +153,7 @@ namespace PQDif.Data
         }
 
         /// <summary>
-        /// Gets monitor type based on the category GUID. Unknown disturbance goes to None.
+        /// Gets monitor type based on the category GUID. Unknown disturbance goes to Unknown.
         /// </summary>
         /// <returns>An OSPREY monitor type.</returns>
         public Monitors GetMonitorFromCategory()
@@ -163,9 +163,9 @@ namespace PQDif.Data
             int? chan = GetChannel();
 
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_HIGH_TO_LOW_INPUT)
-                return Monitors.DigInput;
+                return Monitors.DigitalIoMonitor;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_IMBALANCE)
-                return Monitors.VoltageImbalance;
+                return Monitors.BlockVUnbalance;
 
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_INRUSH_CURRENT)
             {
@@ -194,29 +194,29 @@ namespace PQDif.Data
                 // Channels 0 to 3 map to the per-channel voltage monitors. No channel, or any
                 // other index, falls back to the combined monitor.
                 if (chan == null)
-                    return Monitors.RmsVoltage;
+                    return Monitors.ThreePhaseVolt;
                 if (chan == 0)
-                    return Monitors.RmsVoltageI1;
+                    return Monitors.Channel1Volt;
                 if (chan == 1)
-                    return Monitors.RmsVoltageI2;
+                    return Monitors.Channel2Volt;
                 if (chan == 2)
-                    return Monitors.RmsVoltageI3;
+                    return Monitors.Channel3Volt;
                 if (chan == 3)
-                    return Monitors.RmsVoltageI4;
+                    return Monitors.Channel4Volt;
 
-                return Monitors.RmsVoltage;
+                return Monitors.ThreePhaseVolt;
             }
 
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_LOW_TO_HIGH_INPUT)
-                return Monitors.DigInput;
+                return Monitors.DigitalIoMonitor;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_MEMORY_FULL)
-                return Monitors.BufferFull;
+                return Monitors.MemoryFull;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_NONE)
-                return Monitors.None;
+                return Monitors.Unknown;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_POWERFREQVARIATION)
-                return Monitors.Frequency;
+                return Monitors.BlockFrequency;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_TIME_NO_SYNC)
-                return Monitors.ClockSyncLost;
+                return Monitors.TimeSyncLost;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_TRANSIENT)
             {
                 // This uses the same offset scheme as the inrush branch, with base 42.
@@ -241,17 +241,17 @@ namespace PQDif.Data
                 return ((Monitors?)((38) + chan)).GetValueOrDefault();
             }
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_TRANSIENT_OSCILLATORY)
-                return Monitors.Frequency;
+                return Monitors.BlockFrequency;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_TRANSIENT_OSCILLATORY_HIGHFREQ)
-                return Monitors.Frequency;
+                return Monitors.BlockFrequency;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_TRANSIENT_OSCILLATORY_LOWFREQ)
-                return Monitors.Frequency;
+                return Monitors.BlockFrequency;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_TRANSIENT_OSCILLATORY_MEDFREQ)
-                return Monitors.Frequency;
+                return Monitors.BlockFrequency;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_SHORTDUR)
-                return Monitors.CurrentNeutral;
+                return Monitors.CurrentExceedance4;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_VOLTAGE_ANOMALY)
-                return Monitors.VoltageSignalingOccurrence;
+                return Monitors.VoltageAnomaly;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_WAVEDISTORT)
             {
                 // The DC-offset variant below uses the same base 33 as the generic distortion
@@ -263,16 +263,16 @@ namespace PQDif.Data
                 return ((Monitors?)((33) + chan)).GetValueOrDefault();
             }
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_WAVEDISTORT_HARMONIC)
-                return Monitors.RmsVoltageExtHarmonics;
+                return Monitors.VPctDeclBlockHarmMonitor;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_WAVEDISTORT_INTERHARMONIC)
-                return Monitors.RmsVoltageExtHarmonics;
+                return Monitors.VPctDeclBlockHarmMonitor;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_WAVEDISTORT_NOISE)
-                return Monitors.SlowRmsThd;
+                return Monitors.TrendVThd1;
             if (Category == AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_WAVEDISTORT_NOTCHING)
-                return Monitors.SlowRmsThd;
+                return Monitors.TrendVThd1;
 
-            // Any category not matched above maps to None. This includes a null Category.
-            return Monitors.None;
+            // Any category not matched above maps to Unknown. This includes a null Category.
+            return Monitors.Unknown;
         }
 
         /// <summary>
@@ -535,7 +535,7 @@ namespace PQDif.Data
         {
             // Only clock-sync events populate the module fields. All other monitors leave
             // channelInstance unchanged.
-            if (Monitor == Monitors.ClockSyncLost)
+            if (Monitor == Monitors.TimeSyncLost)
             {
                 if ((LowerThreshold is not null) && (LowerThreshold.Length > 0))
                 {

@@ -42,10 +42,10 @@ namespace PQDif.Data
         /// </summary>
         public double CycleMaxSamplePeriod => 1.1d / (int)Frequency;
         /// <summary>
-        /// Star and TrueStar take VoltageLevel as the per-phase value. Other topologies treat it as
+        /// Star takes VoltageLevel as the per-phase value. Other topologies treat it as
         /// line-to-line and divide by √3, so 400 gives about 230.9.
         /// </summary>
-        public double NominalVoltage => (Topology == MeterPointTopologyEnum.Star || Topology == MeterPointTopologyEnum.TrueStar) ? (double)VoltageLevel : ((double)VoltageLevel / SQRT3);
+        public double NominalVoltage => (Topology == MeterPointTopologyEnum.Star) ? (double)VoltageLevel : ((double)VoltageLevel / SQRT3);
         public int NumDigitalInputChannels;
         public int NumDigitalOutputChannels;
 

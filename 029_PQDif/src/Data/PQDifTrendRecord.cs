@@ -1,4 +1,3 @@
-using PQDif.Format;
 using PQDif.Logical;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,9 @@
 using PQDif.Exceptions;
-using PQDif.File;
 using PQDif.Physical;
 using PQDif.Tag;
 using PQDif.Util;
 
 using System;
-using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Text;
 

@@ -213,7 +213,7 @@ public class PQDifContainerRecord : PQDifLogicalBase
         get { return _tagCompressionAlgorithmID; }
         // The field is assigned before the checks run. Setting PKZIPCL throws, and setting any
         // real algorithm while the style is NONE promotes the style to RECORDLEVEL. Choosing
-        // NO_COMP leaves the style as it is.
+        // ID_COMP_ALG_NONE leaves the style as it is.
         set
         {
             _tagCompressionAlgorithmID = value;
@@ -221,7 +221,7 @@ public class PQDifContainerRecord : PQDifLogicalBase
             {
                 throw new System.NotSupportedException(value.ToString());
             }
-            else if (_tagCompressionAlgorithmID != PQDifTagOptions.AllOptions.TagCompressionAlgorithmIDOption.ID_NO_COMP
+            else if (_tagCompressionAlgorithmID != PQDifTagOptions.AllOptions.TagCompressionAlgorithmIDOption.ID_COMP_ALG_NONE
                     && _tagCompressionStyleID == PQDifTagOptions.AllOptions.TagCompressionStyleIDOption.ID_COMP_STYLE_NONE)
             {
                 _tagCompressionStyleID = PQDifTagOptions.AllOptions.TagCompressionStyleIDOption.ID_COMP_STYLE_RECORDLEVEL;
@@ -276,7 +276,7 @@ public class PQDifContainerRecord : PQDifLogicalBase
         {
             // Only container records are accepted. Any other record type fails before its
             // collection is read.
-            if (record.RecordType != PQDifRecordType.ID_CONTAINER)
+            if (record.RecordType != PQDifRecordType.Container)
             {
                 throw new ArgumentException("Not a Container record", "record");
             }
@@ -354,7 +354,7 @@ public class PQDifContainerRecord : PQDifLogicalBase
 
             // The style must be decoded before the algorithm. The algorithm setter reads the
             // current style, and if that style is still NONE while the algorithm is anything other
-            // than NO_COMP, the setter switches it to RECORDLEVEL. If the stored tag is absent,
+            // than ID_COMP_ALG_NONE, the setter switches it to RECORDLEVEL. If the stored tag is absent,
             // the current value is passed back in as the default, so the property stays as it was.
             result.TagCompressionStyleID = (PQDifTagOptions.AllOptions.TagCompressionStyleIDOption)collection.GetScalarValue<uint>(PQDifTags.AllTags.TagCompressionStyleID, (uint)result.TagCompressionStyleID);
 

@@ -151,7 +151,7 @@ public class PQDifMonitorSettingsRecord : PQDifLogicalBase
         PQDifScalarElement.AddElement(collection, PQDifTags.AllTags.TagNominalFrequency, PQDifPhysicalType.ID_PHYS_TYPE_REAL8, TagNominalFrequency);
 
         // TagSettingPhysicalConnection
-        PQDifScalarElement.AddElement(collection, PQDifTags.AllTags.TagSettingPhysicalConnection, PQDifPhysicalType.ID_PHYS_TYPE_UINT4, (uint?)TagSettingPhysicalConnection);
+        PQDifScalarElement.AddElement(collection, PQDifTags.AllTags.TagSettingPhysicalConnection, PQDifPhysicalType.ID_PHYS_TYPE_UNS_INTEGER4, (uint?)TagSettingPhysicalConnection);
 
         // The outer collection is tagged TagRecMonitorSettings, which is the record type Decode
         // checks for.

@@ -6,9 +6,9 @@ using System.Text;
 using PQDif.Exceptions;
 using PQDif.Physical;
 using PQDif.Tag;
-using PQDif.Tag.PQDifTagOptions;
-using PQDif.Tag.PQDifTagOptions.AllOptions;
-using PQDif.Tag.PQDifTags;
+using static PQDif.Tag.PQDifTagOptions;
+using static PQDif.Tag.PQDifTagOptions.AllOptions;
+using static PQDif.Tag.PQDifTags;
 using PQDif.Util;
 
 #endregion
@@ -156,14 +156,14 @@ namespace PQDif.Logical
                 // kind never yields a partially filled record.
                 var seriesDefinitionRecord = new PQDifSeriesDefinitionRecord(record, collection)
                                              {
-                                                 TagValueTypeID = TagValueTypeIDOptions
+                                                 TagValueTypeID = PQDifTagOptions
                                                      .GetGuid(
                                                      collection.GetScalarValue<Guid>(PQDifTags.AllTags.TagValueTypeID,
                                                      required)),
                                                  TagQuantityUnitsID =
                                                      (TagQuantityUnitsIDOption)collection.GetScalarValue<uint>(
                                                      PQDifTags.AllTags.TagQuantityUnitsID),
-                                                 TagQuantityCharacteristicID = TagQuantityCharacteristicIDOptions
+                                                 TagQuantityCharacteristicID = PQDifTagOptions
                                                      .GetGuid(
                                                      collection.GetScalarValue<Guid>(
                                                      PQDifTags.AllTags.TagQuantityCharacteristicID,

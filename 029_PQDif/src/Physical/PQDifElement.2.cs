@@ -41,6 +41,7 @@ namespace PQDif.Physical
         ID_PHYS_TYPE_ANY = 201
     }
 
+#if PQDIF_DTO_VERSION // other version of PQDifElement.cs; only the enums above are built
     /// <summary>
     /// Base of the element tree; the encoder reads ElementType to pick the concrete subclass and
     /// casts to it.
@@ -59,4 +60,5 @@ namespace PQDif.Physical
         public PQDifRecordType PQDifRecordType { get; set; }
         public string? Name { get; set; } // user friendly name
     }
+#endif
 }

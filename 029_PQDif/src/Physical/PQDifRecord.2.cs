@@ -10,6 +10,7 @@ namespace PQDif.Physical
         Observations = 3
     }
 
+#if PQDIF_DTO_VERSION // other version of PQDifRecord.cs; only the enum above is built
     /// <summary>
     /// One record consists of a 64-byte header followed by the encoded collection body.
     /// </summary>
@@ -54,4 +55,5 @@ namespace PQDif.Physical
 
         public byte[]? Header { get; set; } = null;
     }
+#endif
 }

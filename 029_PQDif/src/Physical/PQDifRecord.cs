@@ -1,6 +1,5 @@
-using PQDif.FileExchange;
 using PQDif.Tag;
-using PQDif.Tag.PQDifTagOptions.AllOptions;
+using static PQDif.Tag.PQDifTagOptions.AllOptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,13 +7,13 @@ namespace PQDif.Tag
     /// Container for the fixed tag tables. It holds no state and exposes nothing but static
     /// readonly descriptors, so it never needs an instance.
     /// </summary>
-    public static class PQDifTagOptions
+    public static partial class PQDifTagOptions
     {
         /// <summary>
         /// Extra nesting level that groups every option table under one name, so callers write
         /// PQDifTagOptions.AllOptions.&lt;Table&gt;.&lt;Entry&gt;.
         /// </summary>
-        public static class AllOptions
+        public static partial class AllOptions
         {
             /// <summary>
             /// Each field is a PQDifGuid built once during static initialization, in textual order.
@@ -23,7 +23,7 @@ namespace PQDif.Tag
             /// symbolic string repeats the field name so the descriptor can label itself without
             /// reflection.
             /// </summary>
-            public static class TagVendorIDOptions
+            public static partial class TagVendorIDOptions
             {
                 // definitions of basic vendor identifiers for records and element
                 public static readonly PQDifGuid ID_VENDOR_NONE = new PQDifGuid(new Guid(0xe6b51701, (ushort)0xf747, (ushort)0x11cf, 0x9d, 0x89, 0x00, 0x80, 0xc7, 0x2e, 0x70, 0xa3), "ID_VENDOR_NONE", PQDif.Physical.PQDifElementType.ID_ELEMENT_TYPE_NONE, PQDif.Physical.PQDifPhysicalType.ID_PHYS_TYPE_GUID, false, "Default Vendor", null);

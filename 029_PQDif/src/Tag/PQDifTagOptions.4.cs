@@ -12,19 +12,19 @@ namespace PQDif.Tag
     /// or behaviour of its own. Each option is a read-only field that is built once, when its
     /// enclosing class is first used.
     /// </summary>
-    public static class PQDifTagOptions
+    public static partial class PQDifTagOptions
     {
         /// <summary>
         /// Groups every option table under one nested class. Code refers to an entry as
         /// PQDifTagOptions.AllOptions.TagEquipmentIDOptions.&lt;name&gt;. Renaming or moving any of
         /// these nested classes changes that path for every caller.
         /// </summary>
-        public static class AllOptions
+        public static partial class AllOptions
         {
             // These tag definitions are formed from files on the ORG PQDif
             //  website from http://www.pqres.org/pqdif?catid=tags
 
-            public static class TagEquipmentIDOptions
+            public static partial class TagEquipmentIDOptions
             {
                 /// <summary>
                 /// Every entry in this table follows the same pattern. The Guid is the value

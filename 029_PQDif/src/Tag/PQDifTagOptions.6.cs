@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using PQDif.Serialization;
 using PQDif.Physical;
 using System.Xml.Serialization;
-using PQDif.Tag.TagOptions;
 using PQDif.Util;
 
 namespace PQDif.Tag

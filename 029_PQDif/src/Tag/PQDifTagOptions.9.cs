@@ -6,9 +6,9 @@ namespace PQDif.Tag
     /// Coded option values for power-quality file tags. Each enum's numeric values are what gets
     /// stored, so renumbering a member changes how existing files are read and written.
     /// </summary>
-    public static class PQDifTagOptions
+    public static partial class PQDifTagOptions
     {
-        public static class AllOptions
+        public static partial class AllOptions
         {
             public enum TagChanTriggerTypeIDOption
             {

@@ -126,5 +126,23 @@ namespace Osprey.Common.DataContracts
         OscillationPhasorQ1 = 100,
         OscillationPhasorP2 = 101,
         OscillationPhasorQ2 = 102,
+
+        /// <summary>
+        /// Monitors of events read from PQDIF files: periodic (statistical) and external triggers.
+        /// </summary>
+        PowerQuality = 103,
+        WirelessFault = 104,
+
+        /// <summary>
+        /// Monitors of the Italian regulation exports: current sags by duration class, current
+        /// thresholds, the dip minimum that follows a current threshold, and the voltage phase-angle change.
+        /// </summary>
+        IASAGMOMENTARY = 105,
+        IASAGTEMPORARY = 106,
+        IASAGLONGTERM = 107,
+        IRMSMomentaryLowThreshold = 108,
+        IRMSMomentaryHighThreshold = 109,
+        VoltageDipMinimumEvent = 110,
+        VPACTMONITOR = 111,
     }
 }
