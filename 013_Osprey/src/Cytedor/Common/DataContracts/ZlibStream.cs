@@ -35,7 +35,7 @@ namespace Osprey.Common.DataContracts
 				// bufferLength limits decoding to the used prefix of a pooled buffer, which can be
 				// larger than its content.
 				using (MemoryStream data = new MemoryStream(compressed, 0, bufferLength == null ? compressed.Length : bufferLength.Value))
-				using (var zip = new ZLibStream(data, CompressionMode.Decompress))
+				using (var zip = new Ionic.Zlib.ZlibStream(data, Ionic.Zlib.CompressionMode.Decompress))
 					zip.CopyTo(stream);
 				return stream.ToArray();
 			}
@@ -51,7 +51,7 @@ namespace Osprey.Common.DataContracts
         {
 			using (var input = new MemoryStream(compressed))
 			using (var output = new MemoryStream(outputBuffer))
-			using (var zip = new ZLibStream(input, CompressionMode.Decompress,leaveOpen: true))
+			using (var zip = new Ionic.Zlib.ZlibStream(input, Ionic.Zlib.CompressionMode.Decompress, true))
 			{
 				zip.CopyTo(output);
 				zip.Flush();
@@ -71,7 +71,7 @@ namespace Osprey.Common.DataContracts
 			{
 				// leaveOpen keeps memoryStream usable, and disposing zlibStream first writes the
 				// final block and checksum before ToArray.
-				using (var zlibStream = new ZLibStream(memoryStream, compressionLevel, leaveOpen: true))
+				using (var zlibStream = new Ionic.Zlib.ZlibStream(memoryStream, Ionic.Zlib.CompressionMode.Compress, compressionLevel == CompressionLevel.NoCompression ? Ionic.Zlib.CompressionLevel.None : compressionLevel == CompressionLevel.Fastest ? Ionic.Zlib.CompressionLevel.BestSpeed : Ionic.Zlib.CompressionLevel.Default, true))
 				{
 					zlibStream.Write(uncompressed, 0, uncompressed.Length);
 					zlibStream.Flush();
@@ -90,7 +90,7 @@ namespace Osprey.Common.DataContracts
 		{
 			// The caller owns the returned stream. Disposing it also closes input unless leaveOpen
 			// is true.
-			return new ZLibStream(input, CompressionMode.Decompress, leaveOpen);
+			return new Ionic.Zlib.ZlibStream(input, Ionic.Zlib.CompressionMode.Decompress, leaveOpen);
 		}
     }
 }

@@ -31,6 +31,24 @@ public class MeterConfig
 
     [DataMember]
     public int? SmallSignalVoltageCutoff;
+    /// <summary>
+    /// Cutoff frequency of the small signal filter. Expected values are: 5 (default), 10, 15, 25 Hz.
+    /// </summary>
+    [DataMember]
+    public int? SmallSignalFreqCutoff;
+    /// <summary>
+    /// Cutoff for the (smallish) signals to be removed by the cutoff filter, units are b-rated currents
+    /// </summary>
+    [DataMember]
+    public int? SmallSignalCurrentCutoff;
+    [DataMember]
+    public bool EnableSmallSignals { set; get; }
+    [DataMember]
+    public bool SmallSignalsAutoHD { set; get; }
+    [DataMember]
+    public bool SmallSignalsAlwaysRecord { set; get; }
+    [DataMember]
+    public int? SmallSignalsHDStartHz { set; get; }
     [DataMember]
     public double? OscActivePowerCutoff;
     [DataMember]
@@ -919,6 +937,12 @@ public class MeterConfig
             meterConfig.UserDefinedTypeIds = meteringConfigExt.UserDefinedTypeIds;
             meterConfig.MaxEventsPerHour = meteringConfigExt.MaxEventsPerHour;
             meterConfig.SmallSignalVoltageCutoff = meteringConfigExt.SmallSignalVoltageCutoff;
+            meterConfig.SmallSignalFreqCutoff = meteringConfigExt.SmallSignalFreqCutoff;
+            meterConfig.SmallSignalCurrentCutoff = meteringConfigExt.SmallSignalCurrentCutoff;
+            meterConfig.EnableSmallSignals = meteringConfigExt.EnableSmallSignals;
+            meterConfig.SmallSignalsAutoHD = meteringConfigExt.SmallSignalsAutoHD;
+            meterConfig.SmallSignalsAlwaysRecord = meteringConfigExt.SmallSignalsAlwaysRecord;
+            meterConfig.SmallSignalsHDStartHz = meteringConfigExt.SmallSignalsHDStartHz;
             meterConfig.OscActivePowerCutoff = meteringConfigExt.OscActivePowerCutoff;
             meterConfig.OscReactivePowerCutoff = meteringConfigExt.OscReactivePowerCutoff;
             // The creation time is stored in the form DuoData.ConvertTimestamp produces.

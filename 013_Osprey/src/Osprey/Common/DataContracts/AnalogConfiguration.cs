@@ -170,13 +170,13 @@ namespace Osprey.Common.DataContracts
         }
 
         /// <summary>
-        /// The header lines appear only for MeterIndex.VC, and digital input lines are never
+        /// The header lines appear only for MeterIndex.A, and digital input lines are never
         /// written, so Parse cannot read this output back.
         /// </summary>
         public string ToString(MeterIndex index)
         {
             var sb = new StringBuilder();
-            if (index == MeterIndex.VC)
+            if (index == MeterIndex.A)
             {
                 sb.AppendFormat("Serial Number: {0}", SerialNumber); sb.AppendLine();
                 sb.AppendFormat("Calibration Date: {0}", CalibrationDate.ToString("yyyy-MM-dd HH:mm:ss")); sb.AppendLine();

@@ -116,7 +116,7 @@ namespace Osprey.Common.DataContracts
                 // A float declared voltage, when present, is used as it is; otherwise the first
                 // raw declared value is converted through the scale factors.
                 retVal.DeclaredVoltage = meterconfig.DeclaredVoltageFloats == null ?
-                    scaleFactors.DigitalToVoltage(meterconfig.DeclaredVoltage[0]) : meterconfig.DeclaredVoltageFloats[0];
+                    scaleFactors.DigitalToVoltage(meterconfig.DeclaredVoltage[0], 0) : meterconfig.DeclaredVoltageFloats[0];
                 retVal.Frequency = meterconfig.SupplyFrequencyDouble;
                 retVal.Topology = meterconfig.Topology;
                 retVal.EventsInProgress = EventsInProgress;
@@ -140,7 +140,7 @@ namespace Osprey.Common.DataContracts
                 retVal.Harmonics.CreateColumnFieldLookup(harmonicsBlobDecoder);
                 retVal.IsCurrentMeter = isCurrentMeter;
                 retVal.Wave = Waveform.FromBinary(Wave, isCurrentMeter, scaleFactors, WaveformFormat);
-                retVal.DeclaredVoltage = scaleFactors.DigitalToVoltage(declaredVoltage);
+                retVal.DeclaredVoltage = scaleFactors.DigitalToVoltage(declaredVoltage, 0);
                 retVal.Frequency = supplyFrequency;
                 retVal.Topology = topology;
                 retVal.EventsInProgress = EventsInProgress;

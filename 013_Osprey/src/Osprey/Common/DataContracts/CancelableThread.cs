@@ -187,7 +187,7 @@ namespace Osprey.Common.DataContracts
         public bool IsCancellationRequested => CancellationToken.IsCancellationRequested;
     }
 
-    public static class ThreadExtensions
+    public static partial class ThreadExtensions
         {
             public static CancellationTokenSource GetCancellationTokenSource(this Thread thread)
             {
@@ -223,7 +223,7 @@ namespace Osprey.Common.DataContracts
             {
                 // Fills the whole buffer; passing false for throwOnEndOfStream means an early end
                 // of stream returns fewer bytes, and that count is not returned to the caller.
-                var readResult = stream.ReadAtLeastAsync(buffer, buffer.Length, false, token.Token);
+                var readResult = ReadAtLeastAsync(stream, buffer, buffer.Length, token.Token);
 
                 // the read often completes synchronously, so only wait when it has not
                 if (readResult.IsCompleted)

@@ -24,7 +24,7 @@ namespace Osprey.Common.DataContracts
                 // PreStartTimestampUtc is used as is.
                 return (Duration == null)
                     ? PreStartTimestampUtc
-                    : MeasurementTimestampUtc.AddTicks(TimeSpan.TicksPerMicrosecond*(long)-(Duration * 1e+6).Value);
+                    : MeasurementTimestampUtc.AddTicks((TimeSpan.TicksPerMillisecond / 1000)*(long)-(Duration * 1e+6).Value);
             }
         }
 

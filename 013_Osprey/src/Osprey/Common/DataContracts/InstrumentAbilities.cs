@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Osprey.Common.DataContracts.Extensions;
-using Constants = Osprey.Common.DataContracts.Framework.Constants;
+using Constants = Osprey.Common.DataContracts.Constants;
 
 namespace Osprey.Common.DataContracts
 {

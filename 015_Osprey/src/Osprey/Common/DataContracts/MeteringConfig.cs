@@ -558,6 +558,23 @@ namespace Osprey.Common.DataContracts
         private bool _invertCurrentChannel4;
 
         /// <summary>
+        /// Full-scale values come from the extended settings; a plain config, or a value left at zero,
+        /// takes the legacy default (ScaleFactors.Default*).
+        /// </summary>
+        public ScaleFactors CreateScaleFactors()
+        {
+            var ext = this as MeteringConfigExt;
+            double FullScale(double? value, double legacy) => value is > 0 ? value.Value : legacy;
+            return new ScaleFactors(VtRatios, CtRatios, CurrentSensorTypes,
+                FullScale(ext?.FullScaleVoltage13, ScaleFactors.DefaultFullScaleVoltage),
+                FullScale(ext?.FullScaleVoltage4, ScaleFactors.DefaultFullScaleVoltage),
+                FullScale(ext?.FullScaleCurrentSensor13, ScaleFactors.DefaultFullScaleCurrentSensorCurrent),
+                FullScale(ext?.FullScaleCurrentSensor4, ScaleFactors.DefaultFullScaleCurrentSensorCurrent),
+                FullScale(ext?.FullScaleCurrentTransducer13, ScaleFactors.DefaultFullScaleCurrentTransducerVoltage),
+                FullScale(ext?.FullScaleCurrentTransducer4, ScaleFactors.DefaultFullScaleCurrentTransducerVoltage));
+        }
+
+        /// <summary>
         /// Builds a config of type T from a device configuration for the given meter point, filling
         /// the extra fields when T is MeteringConfigExt.
         /// </summary>
@@ -568,16 +585,14 @@ namespace Osprey.Common.DataContracts
         {
             // The scale factors are built from the device's ratios and sensor types and are only
             // used to work out the declared voltage.
-            var scaleFactors = new ScaleFactors(meterConfig.VtRatios,
-                                                meterConfig.CtRatios,
-                                                meterConfig.CurrentSensorTypes);
+            var scaleFactors = meterConfig.CreateScaleFactors();
 
             // Most values go straight into backing fields so no notification fires during
             // construction; InvertCurrentChannel and RatedCurrents go through their setters so the
             // length checks and the zero-for-null rule still apply.
             var meteringConfig = new T
             {
-                _declaredVoltage = meterConfig.GetDeclaredVoltage(scaleFactors),
+                _declaredVoltage = meterConfig.GetDeclaredVoltage(scaleFactors, 0),
                 _currentSensorTypes = meterConfig.CurrentSensorTypes,
                 InvertCurrentChannel = meterConfig.InvertCurrentChannel,
                 _compressWaveForms = meterConfig.CompressWaveforms,

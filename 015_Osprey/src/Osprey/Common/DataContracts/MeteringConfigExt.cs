@@ -323,6 +323,132 @@ namespace Osprey.Common.DataContracts
         [DataMember]
         public int? SmallSignalsHDStartHz { get; set; }
 
+        /// <summary>
+        /// Declared voltage of channel 4; 0 means the main declared voltage
+        /// </summary>
+        [DataMember]
+        public float DeclaredVoltage4 { get; set; }
+
+        [DataMember]
+        public bool IsThreeWireV { get; set; }
+
+        [DataMember]
+        public bool DuplicateV0ToV12 { get; set; }
+
+        [DataMember]
+        public bool DuplicateV0ToV3 { get; set; }
+
+        [DataMember]
+        public bool[] IgnorePhase { get; set; }
+
+        [DataMember]
+        public int? TimeSyncEventRelay { get; set; }
+
+        [DataMember]
+        public bool? TimeSyncEventStrict { get; set; }
+
+        [DataMember]
+        public int? MaxEventsPerHour { get; set; }
+
+        [DataMember]
+        public double? OscActivePowerCutoff { get; set; }
+
+        [DataMember]
+        public double? OscReactivePowerCutoff { get; set; }
+
+        [DataMember]
+        public bool? ComputeDaily10MStats { get; set; }
+
+        [DataMember]
+        public bool? ComputeDaily3SStats { get; set; }
+
+        [DataMember]
+        public bool? ComputeHourly3SStats { get; set; }
+
+        [DataMember]
+        public bool? Compute3SStatsOnly { get; set; }
+
+        [DataMember]
+        public string StatsTimezone { get; set; }
+
+        [DataMember]
+        public string Base64LuaExtras { get; set; }
+
+        [DataMember]
+        public bool? ComputeBesf { get; set; }
+
+        [DataMember]
+        public bool? ComputeFcas { get; set; }
+
+        [DataMember]
+        public int? PmuStationID { get; set; }
+
+        [DataMember]
+        public double? PmuFreqFilterThreshold { get; set; }
+
+        [DataMember]
+        public string PmuStationName { get; set; }
+
+        [DataMember]
+        public string PmuName { get; set; }
+
+        /// <summary>
+        /// Full-scale values may be 0: CreateScaleFactors then uses the legacy defaults
+        /// </summary>
+        [DataMember]
+        public double FullScaleVoltage13 { get; set; }
+
+        [DataMember]
+        public double FullScaleVoltage4 { get; set; }
+
+        [DataMember]
+        public double FullScaleCurrentSensor13 { get; set; }
+
+        [DataMember]
+        public double FullScaleCurrentSensor4 { get; set; }
+
+        [DataMember]
+        public double FullScaleCurrentTransducer13 { get; set; }
+
+        [DataMember]
+        public double FullScaleCurrentTransducer4 { get; set; }
+
+        [DataMember]
+        public double? DigitalInThreshold { get; set; }
+
+        [DataMember]
+        public bool? OscillationPhasorsEnabled { get; set; }
+
+        [DataMember]
+        public double? OscillationPhasorMinFreq { get; set; }
+
+        [DataMember]
+        public double? OscillationPhasorMaxFreq { get; set; }
+
+        [DataMember]
+        public bool? OscillationPhasorsMagCompensation { get; set; }
+
+        [DataMember]
+        public bool? EnableOscillationPhasorTransmission { get; set; }
+
+        [DataMember]
+        public bool? EnableSynchroPhasorTransmission { get; set; }
+
+        [DataMember]
+        public bool? DisableOscillationPhasorsHigh { get; set; }
+
+        [DataMember]
+        public bool? DisableOscillationPhasorsMid { get; set; }
+
+        [DataMember]
+        public bool? DisableOscillationPhasorsLow { get; set; }
+
+        /// <summary>
+        /// Synchrophasor interval in seconds, finer than the whole-cycle SynchrophasorCycleInterval
+        /// </summary>
+        [DataMember]
+        public decimal? SynchrophasorCycleIntervalDec { get; set; }
+
         #endregion
     }
 }

@@ -432,7 +432,7 @@ namespace Osprey.Common.DataContracts.DataTables
             var fullWaveSampleCount = numCyclesPerPacket == 20 ? 1280 : 1536;
 
             // Check if the wave data is compressed
-	        if (waveBytes.Length > 8 && (float)waveBytes.Length / fullWaveSampleCount != waveBytes.Length / fullWaveSampleCount && waveBytes[^1] == 1)
+	        if (waveBytes.Length > 8 && (float)waveBytes.Length / fullWaveSampleCount != waveBytes.Length / fullWaveSampleCount && waveBytes[waveBytes.Length - 1] == 1)
 	        {
         		fullWaveSampleCount = numComponents * (numCyclesPerPacket == 20 ? 10 : 12) / 5;
         		// If the length without the marker byte still doesn't divide evenly, the raw data

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
+using System.ComponentModel.Composition;
 using System.Runtime.Serialization;
 using Osprey.Common.DataContracts.Interfaces;
 

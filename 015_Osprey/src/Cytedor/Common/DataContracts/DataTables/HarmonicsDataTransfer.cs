@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
+using Osprey.Common.DataContracts.Framework;
 
 namespace Osprey.Common.DataContracts.DataTables
 {
@@ -11,7 +12,7 @@ namespace Osprey.Common.DataContracts.DataTables
     /// names to column indexes.
     /// </summary>
     [Serializable]
-    [JsonConverter(typeof(HarmonicsDataTransferConverter))]
+    [JsonConverter(typeof(HarmonicsDataTransferConverterNewton))]
     public class HarmonicsDataTransfer
     {
         public DateTime Timestamp;
@@ -26,6 +27,36 @@ namespace Osprey.Common.DataContracts.DataTables
         public string DecoderID;
 
         public HarmonicsDataTransfer() { }
+
+        /// <summary>
+        /// Harmonic and interharmonic columns follow the decoder's field order.
+        /// </summary>
+        public void CreateColumnFieldLookup(BlobDecoder decoder)
+        {
+            ColumnFieldLookup = decoder.GetSourceFieldLookup();
+            InterHarmColumnFieldLookup = decoder.GetSourceFieldLookup();
+        }
+
+        /// <summary>
+        /// The harmonic rows as [row][field], fields in the decoder's SourceFieldNames order (null for a
+        /// field without a column).
+        /// </summary>
+        public object[][] GetAllData(BlobDecoder decoder)
+        {
+            var fields = decoder.SourceFieldNames;
+            var columns = fields.Select(x => ColumnFieldLookup != null && ColumnFieldLookup.TryGetValue(x, out var col) && col < HarmColumnData.Count ? HarmColumnData[col] : null).ToArray();
+            var rows = columns.Where(x => x != null).Select(x => x.Count).DefaultIfEmpty(0).Max();
+            var data = new object[rows][];
+            for (var row = 0; row < rows; row++)
+            {
+                data[row] = new object[fields.Count];
+                for (var field = 0; field < fields.Count; field++)
+                {
+                    data[row][field] = columns[field] != null && row < columns[field].Count ? columns[field][row] : null;
+                }
+            }
+            return data;
+        }
 
         public T[][] VRms<T>(bool interHarmonics = false)
         {
@@ -248,8 +279,10 @@ namespace Osprey.Common.DataContracts.DataTables
     /// Fixed property order: the reader requires exactly the order WriteJson emits and throws on
     /// any deviation.
     /// </summary>
-    class HarmonicsDataTransferConverter : JsonConverter<HarmonicsDataTransfer>
+    public class HarmonicsDataTransferConverterNewton : JsonConverter<HarmonicsDataTransfer>
     {
+        public static readonly HarmonicsDataTransferConverterNewton Instance = new HarmonicsDataTransferConverterNewton();
+
         public override HarmonicsDataTransfer ReadJson(JsonReader reader, Type objectType, HarmonicsDataTransfer existingValue, bool hasExistingValue, JsonSerializer serializer)
         {
             if (reader.TokenType == JsonToken.Null)

@@ -89,6 +89,80 @@ namespace Osprey.Common.DataContracts.DataTables
 
 
         /// <summary>
+        /// Channels interleaved in the hyper-wave layers.
+        /// </summary>
+        public const int HyperWaveChannels = 4;
+
+        /// <summary>
+        /// Undoes the byte transposition of 16-bit samples: the stored form holds all low bytes, then all
+        /// high bytes (which compresses better); the result holds the little-endian samples in order.
+        /// </summary>
+        public static byte[] InverseTransposeShort(byte[] transposed)
+        {
+            if (transposed.Length % 2 != 0)
+            {
+                throw new Exception(String.Format("Transposed sample data length {0} is not a multiple of 2", transposed.Length));
+            }
+
+            var count = transposed.Length / 2;
+            var result = new byte[transposed.Length];
+            for (var i = 0; i < count; i++)
+            {
+                result[2 * i] = transposed[i];
+                result[2 * i + 1] = transposed[count + i];
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Rebuilds a layer at ten times the rate of baseLayer. baseLayer holds interleaved 16-bit
+        /// samples of HyperWaveChannels channels (little-endian); deltaLayer holds, byte-transposed,
+        /// ten 16-bit deltas per base sample and channel, in the same interleaving: sample 10k+j of
+        /// channel c is base sample k of c plus delta (10k+j)*channels+c. Returns the rebuilt layer
+        /// as interleaved bytes (the base of the next layer) and as one sample array per channel.
+        /// </summary>
+        public static (byte[], short[][]) Decompress10XWaveShort(byte[] baseLayer, byte[] deltaLayer)
+        {
+            var baseSamples = baseLayer.Length / 2 / HyperWaveChannels;
+            var deltas = InverseTransposeShort(deltaLayer);
+            if (deltas.Length != baseLayer.Length * 10)
+            {
+                throw new Exception(String.Format("10x layer holds {0} bytes, expected {1}", deltas.Length, baseLayer.Length * 10));
+            }
+
+            var bytes = new byte[deltas.Length];
+            var channels = new short[HyperWaveChannels][];
+            for (var channel = 0; channel < HyperWaveChannels; channel++)
+            {
+                channels[channel] = new short[baseSamples * 10];
+            }
+
+            for (var k = 0; k < baseSamples; k++)
+            {
+                for (var channel = 0; channel < HyperWaveChannels; channel++)
+                {
+                    var baseValue = BitConverter.ToInt16(baseLayer, 2 * (k * HyperWaveChannels + channel));
+                    for (var j = 0; j < 10; j++)
+                    {
+                        var index = (10 * k + j) * HyperWaveChannels + channel;
+                        var value = (short)(baseValue + BitConverter.ToInt16(deltas, 2 * index));
+                        channels[channel][10 * k + j] = value;
+                        bytes[2 * index] = (byte)value;
+                        bytes[2 * index + 1] = (byte)(value >> 8);
+                    }
+                }
+            }
+
+            return (bytes, channels);
+        }
+
+        public static byte[] Decompress10XWaveShortByteArray(byte[] baseLayer, byte[] deltaLayer)
+        {
+            return Decompress10XWaveShort(baseLayer, deltaLayer).Item1;
+        }
+
+        /// <summary>
         /// Writes a wave, optionally with current samples, to a stream
         /// </summary>
         /// <param name="stream"></param>
