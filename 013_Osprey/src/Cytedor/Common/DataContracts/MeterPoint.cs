@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Runtime.Serialization;
+using Osprey.Light.Strings;
 
 namespace Osprey.Common.DataContracts
 {
@@ -134,6 +135,7 @@ namespace Osprey.Common.DataContracts
         }
 
         [System.Runtime.Serialization.DataMember()]
+        [StringLength(100, MinimumLength = 1, ErrorMessageResourceType = typeof(ValidationStrings), ErrorMessageResourceName = "MeterPoint_000002")]
         public string Name
         {
             get => _name;
@@ -151,6 +153,7 @@ namespace Osprey.Common.DataContracts
 
 
         [System.Runtime.Serialization.DataMember()]
+        [StringLength(2000, ErrorMessageResourceType = typeof(ValidationStrings), ErrorMessageResourceName = "MeterPoint_000003")]
         public string Description
         {
             get => _description;
@@ -352,6 +355,11 @@ namespace Osprey.Common.DataContracts
                 }
             }
         }
+
+        /// <summary>
+        /// Text the client shows for the attached instrument; not a data member, so it is never sent.
+        /// </summary>
+        public string InstrumentDescription { get; set; }
 
         /// <summary>
         /// Transfer selected fields from another onto this

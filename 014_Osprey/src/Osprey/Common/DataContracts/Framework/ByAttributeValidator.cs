@@ -53,7 +53,9 @@ namespace Osprey.Common.DataContracts.Framework
 				.Where(a => a.GetValidationResult(property.GetValue(instance, null), context) != ValidationResult.Success)
 				.Select(a =>
 				{
-					if (string.IsNullOrEmpty(a.ErrorMessage))
+					// An attribute whose message comes from a resource keeps it: setting ErrorMessage
+					// as well makes FormatErrorMessage throw.
+					if (string.IsNullOrEmpty(a.ErrorMessage) && string.IsNullOrEmpty(a.ErrorMessageResourceName))
 					{
 						// This writes the message back onto the attribute instance, which is
 						// shared for the type, so later failures reuse the first message even if
