@@ -8,6 +8,7 @@ namespace MeterDbAccess
 	using System.Linq;
 	using System.Text;
 	using Osprey.Common;
+	using Constants = Osprey.Common.Constants;
 	using Osprey.Common.DataContracts;
 	using Osprey.Common.DataContracts.Extensions;
 	using System.Security.Cryptography;
@@ -251,7 +252,7 @@ namespace MeterDbAccess
 
 		public static long GetOldestTrendPointDate()
 		{
-			using (IDbConnection connection = GetDataConnection(disableLogging: false))
+			using (IDbConnection connection = GetDataConnection(useInMemStreaming: false))
 			{
 				using (IDbCommand cmd = connection.CreateCommand())
 				{
@@ -333,7 +334,7 @@ namespace MeterDbAccess
 
 		public static byte[] LoadDomainMasterKey()
 		{
-			var password = GetEnvironmentValue<string>("Security.DomainPassword", missingValue: null);
+			var password = GetEnvironmentValue<string>("Security.DomainPassword", emptyValue: null);
 			// An environment setting, if present, must be Base64 and takes precedence over the
 			// value stored in the meta database.
 			if (string.IsNullOrWhiteSpace(password))
@@ -410,14 +411,14 @@ namespace MeterDbAccess
 			{
 				switch (database)
 				{
-					case MeterDatabases.MetaData:
+					case MeterDatabases.Meta:
 						connection = DbAccess.GetMetaConnection();
 						break;
 					case MeterDatabases.Data:
-						connection = DbAccess.GetDataConnection(disableLogging: false);
+						connection = DbAccess.GetDataConnection(useInMemStreaming: false);
 						break;
-					case MeterDatabases.Environment:
-						var dbIdStr = GetEnvironmentValue<string>("DB_ID", missingValue: null);
+					case MeterDatabases.Env:
+						var dbIdStr = GetEnvironmentValue<string>("DB_ID", emptyValue: null);
 						Guid id;
 						// The Environment ID lives in an environment value, not in a META_DATA
 						// table. It is created the first time it is asked for.
@@ -433,7 +434,7 @@ namespace MeterDbAccess
 							Guid.TryParse(dbIdStr, out id);
 						}
 						return id;
-					case MeterDatabases.InMemData:
+					case MeterDatabases.DataInMem:
 						// The in-memory data store has no stored ID.
 						return Guid.Empty;
 					default:
@@ -495,7 +496,7 @@ namespace MeterDbAccess
 
 		public static void ClearSegmentsTable()
 		{
-			using (IDbConnection dbConnection = DbAccess.GetDataConnection(disableLogging: false))
+			using (IDbConnection dbConnection = DbAccess.GetDataConnection(useInMemStreaming: false))
 			using (IDbCommand dbCommand = dbConnection.CreateCommand())
 			{
 				dbCommand.CommandText = "DELETE FROM SEGMENTS";
@@ -515,7 +516,7 @@ namespace MeterDbAccess
 						if (MemoryDbDataConnection != null)
 							continue;
 						break;
-					case MeterDatabases.MetaData:
+					case MeterDatabases.Meta:
 						if (MemoryDbMetaConnection != null)
 							continue;
 						break;
@@ -527,11 +528,11 @@ namespace MeterDbAccess
 						if (MemoryDbTlmConnection != null)
 							continue;
 						break;
-					case MeterDatabases.Environment:
+					case MeterDatabases.Env:
 						if (MemoryDbEnvConnection != null)
 							continue;
 						break;
-					case MeterDatabases.InMemData:
+					case MeterDatabases.DataInMem:
 						continue;
 				}
 
@@ -540,7 +541,7 @@ namespace MeterDbAccess
 				{
 					// Only the environment database may be missing. It is built from the meta
 					// database, and any other missing file is an error.
-					if (meterDb == MeterDatabases.Environment)
+					if (meterDb == MeterDatabases.Env)
 					{
 						// create the env DB with the content of the meta DB env table
 						CreateEnvironmentDb(fileName);
@@ -548,8 +549,8 @@ namespace MeterDbAccess
 					else
 					{
 						// should never happen
-						_logger.Error(OspreyCommonLogs.DbAccessFileMissing, "Database file '{0}' not found", null, fileName);
-						throw _exFact.CreateException<FileNotFoundException>(OspreyCommonExceptions.DbAccessFileMissing, "Database file '{0}' not found", fileName);
+						_logger.Error(OspreyCommonLogs.DBFileNotFound, "Database file '{0}' not found", null, fileName);
+						throw _exFact.CreateException<FileNotFoundException>(OspreyCommonExceptions.DBFileNotFound, "Database file '{0}' not found", fileName);
 					}
 				}
 			}
@@ -615,7 +616,7 @@ namespace MeterDbAccess
 				}
 			}
 
-			_logger.Info(OspreyCommonLogs.DbCreateEnvDbFile, "Created environment database");
+			_logger.Info(OspreyCommonLogs.EnvDbCreated, "Created environment database");
 		}
 
 		public static void ValidateDatabaseIDs()
@@ -629,11 +630,11 @@ namespace MeterDbAccess
 					IDbConnection connection;
 					switch (db)
 					{
-						case MeterDatabases.MetaData:
+						case MeterDatabases.Meta:
 							connection = DbAccess.GetMetaConnection();
 							break;
 						case MeterDatabases.Data:
-							connection = DbAccess.GetDataConnection(disableLogging: false);
+							connection = DbAccess.GetDataConnection(useInMemStreaming: false);
 							break;
 						case MeterDatabases.Log:
 							connection = DbAccess.GetLogConnection();
@@ -641,19 +642,19 @@ namespace MeterDbAccess
 						case MeterDatabases.Telemetry:
 							connection = DbAccess.GetTelemetryConnection();
 							break;
-						case MeterDatabases.Environment:
+						case MeterDatabases.Env:
 							// Reading the ID and adding the RequiredRole column act as the health
 							// check for the environment database. If either throws, the file is
 							// deleted and rebuilt. The file is rebuilt only when it is
 							// file-backed, since no in-memory connection is in use.
 							try
 							{
-								DbAccess.GetDatabaseId(MeterDatabases.Environment);
+								DbAccess.GetDatabaseId(MeterDatabases.Env);
 								AddEnvRequiredUserRoleCol();
 							}
 							catch (Exception ex)
 							{
-								_logger.Error(OspreyCommonLogs.DbEnvCorrupt, "Environment DB was corrupt. Deleting and recreating.", ex);
+								_logger.Error(OspreyCommonLogs.EnvDbCorrupt, "Environment DB was corrupt. Deleting and recreating.", ex);
 								try
 								{
 									if (MemoryDbEnvConnection == null)
@@ -664,13 +665,13 @@ namespace MeterDbAccess
 								}
 								catch (Exception ex2)
 								{
-									_logger.Error(OspreyCommonLogs.EnvLoadError, "An error occurred while recreating environment DB", ex2);
+									_logger.Error(OspreyCommonLogs.ErrorRecreateingEnvDb, "An error occurred while recreating environment DB", ex2);
 								}
 							}
 							// The environment database has no META_DATA table, so the shared ID
 							// check below is skipped.
 							continue;
-						case MeterDatabases.InMemData:
+						case MeterDatabases.DataInMem:
 							continue;
 						default:
 							connection = DbAccess.GetConnection(db);
@@ -707,7 +708,7 @@ namespace MeterDbAccess
 										}
 										catch (Exception ex)
 										{
-											_logger.Error(OspreyCommonLogs.DbLogUpdateError, "An error occurred while adding username column to log DB", ex);
+											_logger.Error(OspreyCommonLogs.ErrorAddingUsernameColumnToLogDb, "An error occurred while adding username column to log DB", ex);
 										}
 									}
 
@@ -721,7 +722,7 @@ namespace MeterDbAccess
 										}
 										catch (Exception ex)
 										{
-											_logger.Error(OspreyCommonLogs.DbOspreyUserUpdateError, "An error occurred while adding ospreyuser column to log DB", ex);
+											_logger.Error(OspreyCommonLogs.ErrorAddingOspreyUserColumnToLogDb, "An error occurred while adding ospreyuser column to log DB", ex);
 										}
 									}
 
@@ -750,7 +751,7 @@ namespace MeterDbAccess
 										// database.
 										command.CommandText = "alter table Users add column XWSPasswordHash TEXT";
 										command.ExecuteNonQuery();
-										_logger.Info(OspreyCommonLogs.DbAddedColumn, "Added col XWSPasswordHash to Users");
+										_logger.Info(OspreyCommonLogs.AddedRequiredRole, "Added col XWSPasswordHash to Users");
 									}
 
 									break;
@@ -760,7 +761,7 @@ namespace MeterDbAccess
 				}
 				catch (Exception ex)
 				{
-					_logger.Error(OspreyCommonLogs.DbValidateIdError, "An error occurred while trying to ensure DB {0} has valid ID", ex, db);
+					_logger.Error(OspreyCommonLogs.ErrorEsuringValidDBType, "An error occurred while trying to ensure DB {0} has valid ID", ex, db);
 				}
 			}
 		}
@@ -787,7 +788,7 @@ namespace MeterDbAccess
 					// The command is reused after the reader closes, and only its text changes.
 					cmd.CommandText = "alter table environment add column RequiredRole TEXT";
 					cmd.ExecuteNonQuery();
-					_logger.Info(OspreyCommonLogs.DbAddedColumn, "Added col RequiredRole to environment");
+					_logger.Info(OspreyCommonLogs.AddedRequiredRole, "Added col RequiredRole to environment");
 				}
 			}
 		}
@@ -804,11 +805,11 @@ namespace MeterDbAccess
 				// DataStoreDbFilename, when set, replaces the default data store path.
 				case MeterDatabases.Data: return DataStoreDbFilename ?? Constants.DataStoreDbFilename;
 				case MeterDatabases.Log: return Constants.LogDbFilename;
-				case MeterDatabases.MetaData: return Constants.MetaStoreDbFilename;
+				case MeterDatabases.Meta: return Constants.MetaStoreDbFilename;
 				case MeterDatabases.Telemetry: return Constants.TelemetryDbFilename;
-				case MeterDatabases.Environment: return Constants.EnvDbFilename;
+				case MeterDatabases.Env: return Constants.EnvDbFilename;
 				case MeterDatabases.User: return Constants.UserStoreDbFilename;
-				case MeterDatabases.InMemData: return Constants.DataStoreInMemDbFilename;
+				case MeterDatabases.DataInMem: return Constants.DataStoreInMemDbFilename;
 				default:
 					// Any database type not listed above throws.
 					throw new Exception("Unhandled database type: " + database.ToString());

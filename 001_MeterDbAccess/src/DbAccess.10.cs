@@ -9,11 +9,11 @@ using MoonSharp.Interpreter;
 using Osprey.Common.DataContracts.Framework;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
-using Osprey.Common.Security;
 using System.IO;
 using System.Data.Common;
 using Osprey.Common.DataContracts.Extensions;
 using Ionic.Zlib;
+using ZlibStream = Ionic.Zlib.ZlibStream;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Runtime.Serialization;
@@ -566,7 +566,7 @@ WHERE lower(UserId) = @UserId";
                             {
                                 var pw = rdr.GetString(0);
                                 if (string.IsNullOrEmpty(password) || (HashPassword(password) != pw))
-                                    throw OspreyExceptionManager.CreateException(OspreyMeterExceptions.Instr_LocalUserAuthenticationFailed, "Local user authentication failed for user {0}", username);
+                                    throw OspreyExceptionManager.CreateException(OspreyMeterExceptions.LocalAuthenticationFailure, "Local user authentication failed for user {0}", username);
                             }
                             var authlevel = rdr.GetField<AuthorisationLevels>(1);
                             if (authlevel == AuthorisationLevels.None)
@@ -577,16 +577,16 @@ WHERE lower(UserId) = @UserId";
                                     switch (hmiRole)
                                     {
                                     
-                                    case HmiRoles.AdminUser:
-                                        authlevel = AuthorisationLevels.EnableExpensiveOperations;
+                                    case HmiRoles.Administrator:
+                                        authlevel = AuthorisationLevels.Admin;
                                         break;
 
-                                    case HmiRoles.EnergyUser:
-                                        authlevel = AuthorisationLevels.ChangeThresholds;
+                                    case HmiRoles.InstrumentManager:
+                                        authlevel = AuthorisationLevels.ConfigChange;
                                         break;
 
-                                    case HmiRoles.ViewUser:
-                                        authlevel = AuthorisationLevels.ViewDeviceSettings;
+                                    case HmiRoles.StandardUser:
+                                        authlevel = AuthorisationLevels.ViewConfig;
                                         break;
 
                                     default:
@@ -599,7 +599,7 @@ WHERE lower(UserId) = @UserId";
                     }
                 }
             }
-            throw OspreyExceptionManager.CreateException(OspreyMeterExceptions.Instr_LocalUserNotFound, "Local user authentication failed for user {0}", username);
+            throw OspreyExceptionManager.CreateException(OspreyMeterExceptions.LocalAuthenticationFailure2, "Local user authentication failed for user {0}", username);
         }
 
         public static List<string> GetUsers()
@@ -674,7 +674,7 @@ WHERE lower(UserId) = @UserId";
                     if (mc.TrendFilters[i].TotalLen < 0)
                     {
                         var d = GetBlobDecoderSet(CurrentDecoderSet);
-                        d[BlobDecoderTypes.TrendFilter].InitializeTrendFilter(mc.TrendFilters[i]);
+                        d[BlobDecoderTypes.TrendRms].InitializeTrendFilter(mc.TrendFilters[i]);
                     }
 
                     if (mc.TrendFilters[i].TotalLen == 0)

@@ -1,16 +1,12 @@
-using MeterDbAccess.Implementation;
 using Osprey.Common;
-using Osprey.Common.BlobDecoder;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.CustomScripts;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using Backfill_Manager_Common;
 
 namespace MeterDbAccess
 {
@@ -168,7 +164,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                 // stop the restore.
                 try
                 {
-                    _logger.Info(OspreyCommonLogs.Info_DbAccess_NameBeginRestoreDbAccess, "Restoring database {0}...", database);
+                    _logger.Info(OspreyCommonLogs.RestoringDatabaseStarted, "Restoring database {0}...", database);
                 }
                 catch { }
 
@@ -192,7 +188,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                 File.Copy(GetDatabaseRestoreFileName(database), filename);
 
                 //dispose in-mem db, as it has been used (if it has been created) and open connections might still exist
-                if (database == MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb)
+                if (database == MeterDatabases.Data)
                 {
                     try
                     {
@@ -200,13 +196,13 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(OspreyCommonLogs.Error_NameFailedToDeleteInMemDb, "Failed to delete in-mem db", ex);
+                        _logger.Error(OspreyCommonLogs.FailedToDeleteInMemDb, "Failed to delete in-mem db", ex);
                     }
                 }
 
                 try
                 {
-                    _logger.Info(OspreyCommonLogs.Info_NameFinishRestoreDbAccess, "Restoring database {0} completed", database);
+                    _logger.Info(OspreyCommonLogs.RestoringDatabaseCompleted, "Restoring database {0} completed", database);
                 }
                 catch { }
 
@@ -229,7 +225,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                 {
                     try
                     {
-                        _logger.Error(OspreyCommonLogs.Error_CriticalError_NameErrorRestoringDbAccess, "Error restoring database {0}", ex, database);
+                        _logger.Error(OspreyCommonLogs.ErrorRestoringDB, "Error restoring database {0}", ex, database);
                     }
                     catch { }
                 }
@@ -272,13 +268,13 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
             // one of these lists, never straight from the caller.
             switch (database)
             {
-                case MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb:
+                case MeterDatabases.Data:
                     tables = TimestampDataTableNames;
                     break;
                 case MeterDatabases.Log:
                     tables = LogTables;
                     break;
-                case MeterDatabases.Meters:
+                case MeterDatabases.Meta:
                     tables = MetaDataTables;
                     break;
                 case MeterDatabases.Telemetry:
@@ -320,7 +316,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
             string meterPointIdsForLogging = null;
             // Meter point filtering applies only to the data and Meters databases. For Log and
             // Telemetry, any ids passed in are ignored and the delete covers all meters.
-            if (database.Equals(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb) || database.Equals(MeterDatabases.Meters))
+            if (database.Equals(MeterDatabases.Data) || database.Equals(MeterDatabases.Meta))
             {
                 if (meterPointIds != null && meterPointIds.Length > 0)
                 {
@@ -401,7 +397,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                             // Block child tables have no timestamp or meter point column, so their
                             // rows are chosen through Blocks. This has to run before Blocks itself
                             // is cleared in the next loop, or the subquery would find nothing.
-                            if (database.Equals(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb) && tables.Contains("Blocks"))
+                            if (database.Equals(MeterDatabases.Data) && tables.Contains("Blocks"))
                             {
                                 // Must join Blocks to get MeterPointID data
                                 foreach (var deleteTableName in BlockTableNames)
@@ -428,7 +424,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                                 cmd.ExecuteNonQuery();
                             }
 
-                            if (database.Equals(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb))
+                            if (database.Equals(MeterDatabases.Data))
                             {
                                 // if we are deleting data within a timestamp range
                                 // then delete segments no longer included in an
@@ -482,7 +478,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
             // If previous segments are not deleted the adapter will remain offline and also usually restart itself. Since the adapter will
             // not find a file with the given FileID in Segments and again think the file might be corrupted and restart. This is important for 
             // full migration if it takes time, in other scenarios the database should not need to be emptied. That is why the parameter leaveLatestSegment.
-            _logger.DebugEnglish($"Deleting segments for meterPoint with id {meterPointId} from {MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb}");
+            _logger.DebugEnglish($"Deleting segments for meterPoint with id {meterPointId} from {MeterDatabases.Data}");
             using (IDbConnection conn = GetDataConnection(false))
             {
                 using (IDbCommand cmd = conn.CreateCommand())
@@ -496,7 +492,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
                     cmd.ExecuteNonQuery();
                 }
             }
-            _logger.DebugEnglish($"Finished deleting data from {MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb}");
+            _logger.DebugEnglish($"Finished deleting data from {MeterDatabases.Data}");
         }
 
         /// <summary>
@@ -586,8 +582,8 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
         {
             // Meter metadata is cleared by row delete, while the data database is replaced
             // wholesale with its empty template.
-            DeleteRecords(MeterDatabases.Meters, null, null, null);
-            RestoreEmptyDatabase(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb);
+            DeleteRecords(MeterDatabases.Meta, null, null, null);
+            RestoreEmptyDatabase(MeterDatabases.Data);
             ValidateDatabaseIDs();
         }
 
@@ -600,16 +596,16 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
         {
             // Order matters here. Data rows are removed by meter point first, then all of its
             // segments with none kept, and the meter point's metadata last.
-            DeleteRecords(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb, meterPointId);
+            DeleteRecords(MeterDatabases.Data, meterPointId);
             DeleteSegmentsForMeterPoint(meterPointId, false);
-            DeleteRecords(MeterDatabases.Meters, meterPointId);
+            DeleteRecords(MeterDatabases.Meta, meterPointId);
         }
 
         public static void DeleteDataForAllMeterPoints()
         {
             // Data for every meter is dropped by swapping in the empty template. Meters metadata
             // is kept.
-            RestoreEmptyDatabase(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb);
+            RestoreEmptyDatabase(MeterDatabases.Data);
             ValidateDatabaseIDs();
         }
 
@@ -620,7 +616,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
 
         public static void DeleteDataForSingleMeterPoint(int meterPointId)
         {
-            DeleteRecords(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb, meterPointId);
+            DeleteRecords(MeterDatabases.Data, meterPointId);
             // Unlike the full delete, the latest segment of the meter point survives, along with
             // its metadata.
             DeleteSegmentsForMeterPoint(meterPointId, true);
@@ -628,7 +624,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
 
         public static void DeleteDataForSegment(int segmentId)
         {
-            _logger.DebugEnglish($"Deleting data from {MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb} for segment id {segmentId}...");
+            _logger.DebugEnglish($"Deleting data from {MeterDatabases.Data} for segment id {segmentId}...");
 
             // The segment id is formatted straight into the SQL as an integer.
             string whereClause = $" WHERE SegmentId = {segmentId}";
@@ -714,7 +710,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
 
         public static void DeleteDataForSingleMeterPointForDateRange(int meterPointId, long timestampFrom, long timestampTo, string[] tablesToDelete = null)
         {
-            DeleteRecords(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb, timestampFrom, timestampTo, meterPointId, tablesToDelete);
+            DeleteRecords(MeterDatabases.Data, timestampFrom, timestampTo, meterPointId, tablesToDelete);
         }
 
         public static void DeleteDataForAllMeterPointsForDateRange(DateTime timestampFrom, DateTime timestampTo, string[] tablesToDelete = null)
@@ -735,7 +731,7 @@ select monitor_parameter_offset, monitor_data_type_id, monitor_parameter_type_id
         public static void DeleteDataForAllMeterPointsForDateRange(long timestampFrom, long timestampTo, string[] tablesToDelete = null)
         {
             // A null id array means the delete is not limited to any meter point.
-            DeleteRecords(MeterDatabases.DataWithSQLiteForInMemImplementation_expiredDb, timestampFrom, timestampTo, null, tablesToDelete);
+            DeleteRecords(MeterDatabases.Data, timestampFrom, timestampTo, null, tablesToDelete);
         }
 
         /// <summary>

@@ -368,7 +368,7 @@ namespace MeterDbAccess
 
             using (IDbConnection connection = GetLogConnection())
             {
-                _logger.Info(OspreyCommonLogs.SR_DS_LOGSCAN_STARTED, "Started log read scanning");
+                _logger.Info(OspreyCommonLogs.ScanningLogs, "Started log read scanning");
                 int cursor = 0;
                 int i = 0;
                 for (; !tryDeleteRow; )
@@ -410,12 +410,12 @@ namespace MeterDbAccess
                                     if (SysLogEventID != null) cursor = (int)SysLogEventID;
                                     else throw new System.Exception("SysLogEventID returned null on query");
                                 }
-                                _logger.Info(OspreyCommonLogs.SR_DS_LOGRECOVERY_COMPLETED, "Completed log recovery");
+                                _logger.Info(OspreyCommonLogs.CompletedLogRecovery, "Completed log recovery");
                                 return;
                             }
                             catch (Exception ex)
                             {
-                                _logger.Error(OspreyCommonLogs.SR_DS_LOGRECOVERY_FAILED, "Error while recovering syslog IDs, last ID = {0}, IDs read = {1}", ex, cursor, i);
+                                _logger.Error(OspreyCommonLogs.ErrorRecoveringSysLog, "Error while recovering syslog IDs, last ID = {0}, IDs read = {1}", ex, cursor, i);
                             }
                         }
                     }
@@ -437,14 +437,14 @@ namespace MeterDbAccess
                         }
                         catch (Exception ex)
                         {
-                            _logger.Error(OspreyCommonLogs.SR_DS_LOGSCAN_FAILED, "Failed to determine ID to read, continuing with brute data recovery", ex);
+                            _logger.Error(OspreyCommonLogs.FailedToDeterminteIdToRead, "Failed to determine ID to read, continuing with brute data recovery", ex);
                             tryDeleteRow = true;
                         }
                     }
 
                     if (!tryDeleteRow)
                     {
-                        _logger.Info(OspreyCommonLogs.SR_DS_DELETELOG_ROW, "Attempting to remove row with ID {0}", cursor);
+                        _logger.Info(OspreyCommonLogs.RemovingLogRow, "Attempting to remove row with ID {0}", cursor);
                         using (IDbCommand command = connection.CreateCommand())
                         {
                             try
@@ -456,7 +456,7 @@ namespace MeterDbAccess
                             }
                             catch (Exception ex)
                             {
-                                _logger.Error(OspreyCommonLogs.SR_DS_DELETELOG_FAILED, "Failed to remove row with ID {0}, continuing with brute data recovery", ex, cursor);
+                                _logger.Error(OspreyCommonLogs.FailedToRemoveLogRow, "Failed to remove row with ID {0}, continuing with brute data recovery", ex, cursor);
                                 tryDeleteRow = true;
                             }
                         }
@@ -467,8 +467,8 @@ namespace MeterDbAccess
             if (tryDeleteRow)
             {
                 Console.WriteLine("Failed to recover log DB, attempting recovery by restoring original log DB");
-                RestoreEmptyDatabase(Ds.MeterDatabases.LogDB);
-                _logger.Warn(OspreyCommonLogs.SR_DS_RESETLOG_FAILED, "Failed to recover log DB, attempted recovery by restoring original log DB.", (System.Exception)null);
+                RestoreEmptyDatabase(Ds.MeterDatabases.Log);
+                _logger.Warn(OspreyCommonLogs.FailedToRemoveLogDB, "Failed to recover log DB, attempted recovery by restoring original log DB.", (System.Exception)null);
             }
 
         }
@@ -671,7 +671,7 @@ namespace MeterDbAccess
                                     }
                                     else
                                     {
-                                        _logger.Error(OspreyCommonLogs.FD_LOADERROR_003, "Error loading block cycle file {0}", ex, fileName[i]);
+                                        _logger.Error(OspreyCommonLogs.ErrorLoadingCycleFile, "Error loading block cycle file {0}", ex, fileName[i]);
                                     }
                                 }
                             }
@@ -725,7 +725,7 @@ namespace MeterDbAccess
                                     {
                                         continue;
                                     }
-                                    _logger.Error(OspreyCommonLogs.FD_LOADERROR_004, "Error loading block harmonic file {0}", ex, fileName[i]);
+                                    _logger.Error(OspreyCommonLogs.ErrorLoadingBlockHarm, "Error loading block harmonic file {0}", ex, fileName[i]);
                                 }
                             }
                         }
@@ -776,7 +776,7 @@ namespace MeterDbAccess
                                     {
                                         continue;
                                     }
-                                    _logger.Error(OspreyCommonLogs.FD_LOADERROR_005, "Error loading block rms file {0}", ex, fileName[i]);
+                                    _logger.Error(OspreyCommonLogs.ErrorLoadingBlockRms, "Error loading block rms file {0}", ex, fileName[i]);
                                 }
                             }
                         }

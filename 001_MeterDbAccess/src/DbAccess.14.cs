@@ -137,58 +137,6 @@ namespace MeterDbAccess
         }
 
         /// <summary>
-        /// This records one system event in the log database. Every failure is swallowed, so a call
-        /// never throws, including on a bad format string or a broken connection. This also means a
-        /// lost entry leaves no sign.
-        /// </summary>
-        public static void LogSysEvent(DateTime timestamp, SysLogEventTable.LogSeverity severity, SysLogEventTable.LogType logType, string formatString,
-            Exception exception, OspreyLogNamespaces logNamespace, int logCode, string username, string ospreyUser, params object[] parameters)
-        {
-            try
-            {
-                using (var conn = GetLogConnection())
-                using (var cmd = conn.CreateCommand())
-                {
-                    cmd.CommandText =
-                        "INSERT INTO SysLogEvents(Timestamp,  Message,  Type,  Severity,  Thread,  LogNamespace,  LogCode,  LogParameters,  ExceptionMessage,  Exception,  Username,  OspreyUser) " +
-                        "VALUES (:Timestamp, :Message, :Type, :Severity, :Thread, :LogNamespace, :LogCode, :LogParameters, :ExceptionMessage, :Exception, :Username, :OspreyUser)";
-                    cmd.AddNewParameter("Timestamp", DbType.Int64, DuoData.ConvertTimestamp(timestamp));
-                    // The message is formatted here. Placeholders that do not match the parameters
-                    // throw, and the empty catch below drops the event.
-                    cmd.AddNewParameter("Message", DbType.String, string.Format(formatString, parameters));
-                    cmd.AddNewParameter("Type", DbType.Int32, logType);
-                    cmd.AddNewParameter("Severity", DbType.Int32, (int)severity);
-                    // Threads without a name are logged as "Anon", which keeps the column
-                    // non-null.
-                    cmd.AddNewParameter("Thread", DbType.String, Thread.CurrentThread.Name ?? "Anon");
-                    cmd.AddNewParameter("LogNamespace", DbType.Int32, (int)logNamespace);
-                    cmd.AddNewParameter("LogCode", DbType.Int32, logCode);
-                    cmd.AddNewParameter("LogParameters", DbType.String, (object)OspreyLogManager.GetXmlStringForParameters(parameters) ?? DBNull.Value);
-
-                    // Without an exception, both exception columns are set to DB null, so every
-                    // named placeholder still has a value.
-                    if (exception != null)
-                    {
-                        cmd.AddNewParameter("ExceptionMessage", DbType.String, exception.ToString());
-                        cmd.AddNewParameter("Exception", DbType.String, OspreyExceptionManager.EncodeException(exception));
-                    }
-                    else
-                    {
-                        cmd.AddNewParameter("ExceptionMessage", DBNull.Value);
-                        cmd.AddNewParameter("Exception", DBNull.Value);
-                    }
-
-                    cmd.AddNewParameter("Username", DbType.String, (object)username ?? DBNull.Value);
-                    cmd.AddNewParameter("OspreyUser", DbType.String, (object)ospreyUser ?? DBNull.Value);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-            catch
-            {
-            }
-        }
-
-        /// <summary>
         /// This holds a meter config, its Lua script text, or both. Whichever one is missing is
         /// built from the other the first time it is read and then kept.
         /// </summary>

@@ -623,7 +623,7 @@ namespace MeterDbAccess
             {
                 var scaleFactors = LoadScaleFactors(dataCommand, segmentIds.Concat(","));
 
-                duoData = new DuoData(meterPointData, waveData, instPMUData, nonMeasuredPMUData, segData, frequencyRMSData, blockData, pqEventData, synchroPhasorData, billingData, freqBands, contWaveData, smallSignals, userDefined, scaleFactors);
+                duoData = new DuoData(meterPointData, waveData, instPMUData, nonMeasuredPMUData, segData, frequencyRMSData, blockData, pqEventData, synchroPhasorData, null, billingData, freqBands, contWaveData, null, smallSignals, userDefined, null, null, scaleFactors);
             }
 
             duoData.RemainingTrends = dataCount;

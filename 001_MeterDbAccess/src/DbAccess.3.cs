@@ -9,7 +9,7 @@ using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using LuaSerializers;
+using static MeterDbAccess.LuaSerializers;
 using Osprey.Common.DataContracts.DataTables;
 using Osprey.Common.Data;
 
@@ -248,11 +248,15 @@ namespace MeterDbAccess
                 blocksTable,
                 pqEventTable,
                 phasorsTable,
+                null,
                 billingDbTable,
                 freqBandsMeterTable,
                 contWavesTable,
+                null,
                 smallSignalsMeterTable,
                 userDefinedMeterTable,
+                null,
+                null,
                 scaleFactorsMap);
 
             result.RemainingTrends = remainingTrends;
@@ -297,7 +301,7 @@ namespace MeterDbAccess
                 }
             }
 
-            result.MetaDatabaseId = GetDatabaseId(MeterDatabases.Meter);
+            result.MetaDatabaseId = GetDatabaseId(MeterDatabases.Meta);
 
             return result;
         }
@@ -312,26 +316,26 @@ namespace MeterDbAccess
             // persist after this load returns.
             if (IsMongooseDualLite)
             {
-                downloadSettings.MaxBillingRowsOnLoad = Math.Min(downloadSettings.MaxBillingRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxBillingFast);
-                downloadSettings.MaxBlockRowsOnLoad = Math.Min(downloadSettings.MaxBlockRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxBlocksFast);
-                downloadSettings.MaxContWaveRowsOnLoad = Math.Min(downloadSettings.MaxContWaveRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxContWavesFast);
-                downloadSettings.MaxFreqBandRowsOnLoad = Math.Min(downloadSettings.MaxFreqBandRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxFreqBandFast);
-                downloadSettings.MaxFrequencyRowsOnLoad = Math.Min(downloadSettings.MaxFrequencyRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxFrequencyFast);
-                downloadSettings.MaxPhasorRowsOnLoad = Math.Min(downloadSettings.MaxPhasorRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxPhasorsFast);
-                downloadSettings.MaxPQEventsRowsOnLoad = Math.Min(downloadSettings.MaxPQEventsRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxPQEventsFast);
-                downloadSettings.MaxSysLogEventsRowsOnLoad = Math.Min(downloadSettings.MaxSysLogEventsRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxSysLogEventsFast);
-                downloadSettings.MaxTelemetryRowsOnLoad = Math.Min(downloadSettings.MaxTelemetryRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxTelemetryFast);
-                downloadSettings.MaxTrendRowsOnLoad = Math.Min(downloadSettings.MaxTrendRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxTrendFast);
+                downloadSettings.MaxBillingRowsOnLoad = Math.Min(downloadSettings.MaxBillingRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxBillingFast);
+                downloadSettings.MaxBlockRowsOnLoad = Math.Min(downloadSettings.MaxBlockRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxBlocksFast);
+                downloadSettings.MaxContWaveRowsOnLoad = Math.Min(downloadSettings.MaxContWaveRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxContWavesFast);
+                downloadSettings.MaxFreqBandRowsOnLoad = Math.Min(downloadSettings.MaxFreqBandRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxFreqBandFast);
+                downloadSettings.MaxFrequencyRowsOnLoad = Math.Min(downloadSettings.MaxFrequencyRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxFrequencyFast);
+                downloadSettings.MaxPhasorRowsOnLoad = Math.Min(downloadSettings.MaxPhasorRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxPhasorsFast);
+                downloadSettings.MaxPQEventsRowsOnLoad = Math.Min(downloadSettings.MaxPQEventsRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxPQEventsFast);
+                downloadSettings.MaxSysLogEventsRowsOnLoad = Math.Min(downloadSettings.MaxSysLogEventsRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxSysLogEventsFast);
+                downloadSettings.MaxTelemetryRowsOnLoad = Math.Min(downloadSettings.MaxTelemetryRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxTelemetryFast);
+                downloadSettings.MaxTrendRowsOnLoad = Math.Min(downloadSettings.MaxTrendRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxTrendFast);
 
                 // The medium block and continuous-wave limits apply only when the trend or
                 // frequency-band limit ended up exactly at its fast cap. That holds whether
                 // Math.Min lowered the value or the caller already asked for exactly the cap. A
                 // request below either cap skips this extra tightening.
-                if (downloadSettings.MaxTrendRowsOnLoad == Osprey.Common.Constants.DownloadSettings.MaxTrendFast || downloadSettings.MaxFreqBandRowsOnLoad == Osprey.Common.Constants.DownloadSettings.MaxFreqBandFast)
+                if (downloadSettings.MaxTrendRowsOnLoad == Osprey.Common.DataContracts.Constants.DownloadSettings.MaxTrendFast || downloadSettings.MaxFreqBandRowsOnLoad == Osprey.Common.DataContracts.Constants.DownloadSettings.MaxFreqBandFast)
                 {
                     // Keep the total event count low
-                    downloadSettings.MaxBlockRowsOnLoad = Math.Min(downloadSettings.MaxBlockRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxBlocksMedium);
-                    downloadSettings.MaxContWaveRowsOnLoad = Math.Min(downloadSettings.MaxContWaveRowsOnLoad, Osprey.Common.Constants.DownloadSettings.MaxContWavesMedium);
+                    downloadSettings.MaxBlockRowsOnLoad = Math.Min(downloadSettings.MaxBlockRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxBlocksMedium);
+                    downloadSettings.MaxContWaveRowsOnLoad = Math.Min(downloadSettings.MaxContWaveRowsOnLoad, Osprey.Common.DataContracts.Constants.DownloadSettings.MaxContWavesMedium);
                 }
             }
         }
@@ -396,8 +400,8 @@ namespace MeterDbAccess
                     WriteBlocksDataToCsv(writer, segmentIDs, meterPointIDs, connection);
 
                     writer.WriteLine("Meter Points");
-                    MeterPointsMeterTable.WriteCsvHeader(writer);
-                    LoadMeterPointsData(meterPointIDs.ToArray()).WriteToCsv(writer);
+                    MeterPointsMeterTable.WriteCsvHeader(writer, ",");
+                    LoadMeterPointsData(meterPointIDs.ToArray()).WriteToCsv(writer, ",");
 
                     // Each segment's window runs from its own timestamp to the next segment's
                     // timestamp. That assumes the rows come back ordered by time. Example:
@@ -587,7 +591,7 @@ FROM Configurations c, MeterPoints m WHERE c.ConfigID > {0} AND m.MeterPointID =
                     catch(Exception ex)
                     {
                         _logger.Error(
-                            OspreyCommonLogs.EventID_ConfigurationLoadFailure,
+                            OspreyCommonLogs.ErrorLoadingConfig,
                             "An error occurred while loading a configuration from the DB with config ID = '{0}' and config key = '{1}', skipping config: {2}",
                             ex,
                             configTable.LocalConfigId[rowNum],

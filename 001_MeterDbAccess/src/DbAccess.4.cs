@@ -1,4 +1,5 @@
 using Ionic.Zlib;
+using ZlibStream = Ionic.Zlib.ZlibStream;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.DataTables;
@@ -88,9 +89,9 @@ namespace MeterDbAccess
                         // The decoder sets are indexed by the SegmentID column, here held in
                         // templateID, so every segment in the result must be present in segmentIDs
                         // as passed to GetBlobDecoderSets.
-                        var rmsValues = decoderSets[templateID][BlobDecoderTypes.RmsTrend];
-                        var rmsMinValues = decoderSets[templateID][BlobDecoderTypes.RmsValuesMinimum];
-                        var rmsMaxValues = decoderSets[templateID][BlobDecoderTypes.RmsValuesMaximum];
+                        var rmsValues = decoderSets[templateID][BlobDecoderTypes.TrendRms];
+                        var rmsMinValues = decoderSets[templateID][BlobDecoderTypes.TrendRmsMin];
+                        var rmsMaxValues = decoderSets[templateID][BlobDecoderTypes.TrendRmsMax];
 
                         // if our decoder key changes - we need to write out the CSV header
                         if (currentDecoderKey != rmsValues.DecoderKey)
@@ -108,7 +109,7 @@ namespace MeterDbAccess
                         // segment's VT/CT factors. hasCurrentData tells the decoder whether
                         // current channels are present in the blob.
                         rmsValues.Decode(new BinaryReader(new MemoryStream(rmsData)), rmsTable, 0, scaleFactorMap[templateID], hasCurrentData);
-                        rmsTable.WriteCsvRow(writer, timestamp, new object[] { meterPointID, templateID, trendPeriod });
+                        rmsTable.WriteCsvRow(writer, ",", timestamp, new object[] { meterPointID, templateID, trendPeriod });
 
                         // Min and max blobs are read only when HasMinMax is set. Otherwise the row
                         // ends after the RMS columns, so rows in one section can have different
@@ -117,11 +118,11 @@ namespace MeterDbAccess
                         {
                             rmsTable = new TableDataHandler(1, rmsMinValues);
                             rmsMinValues.Decode(new BinaryReader(new MemoryStream(rmsMinData)), rmsTable, 0, scaleFactorMap[templateID], hasCurrentData);
-                            rmsTable.WriteCsvRow(writer);
+                            rmsTable.WriteCsvRow(writer, 0, ",");
 
                             rmsTable = new TableDataHandler(1, rmsMaxValues);
                             rmsMaxValues.Decode(new BinaryReader(new MemoryStream(rmsMaxData)), rmsTable, 0, scaleFactorMap[templateID], hasCurrentData);
-                            rmsTable.WriteCsvRow(writer);
+                            rmsTable.WriteCsvRow(writer, 0, ",");
                         }
                         writer.WriteLine();
                     }
@@ -145,9 +146,9 @@ namespace MeterDbAccess
                         var factor = scaleFactorMap[templateID];
 
                         var decoderSet = GetBlobDecoderSet(templateID);
-                        var vHarmonics = decoderSet[BlobDecoderTypes.HarmonicsTrend];
-                        var viHarmonics = decoderSet[BlobDecoderTypes.HarmonicsMinimum];
-                        var pHarmonics = decoderSet[BlobDecoderTypes.HarmonicsMaximum];
+                        var vHarmonics = decoderSet[BlobDecoderTypes.HarmRms];
+                        var viHarmonics = decoderSet[BlobDecoderTypes.HarmRmsMin];
+                        var pHarmonics = decoderSet[BlobDecoderTypes.HarmRmsMax];
                         // All three decoder keys are joined into one key, so a change in any of
                         // them starts a new header.
                         var newKey = vHarmonics.DecoderKey + viHarmonics.DecoderKey + pHarmonics.DecoderKey;
@@ -231,7 +232,7 @@ namespace MeterDbAccess
                     ScaleFactors scaleFactors;
                     if (!scaleFactorMap.TryGetValue(forSegmentID, out scaleFactors))
                     {
-                        _logger.Warn(OspreyCommonLogs.SCALEFACTORS_LOADED, "Scalefactor loading failed - most likely configuration for segment ID {0} was not found. Using unity factors.", null, forSegmentID);
+                        _logger.Warn(OspreyCommonLogs.ScalefactorLoadingFailed, "Scalefactor loading failed - most likely configuration for segment ID {0} was not found. Using unity factors.", null, forSegmentID);
                         scaleFactors = new ScaleFactors();
                         scaleFactors.SetUnity();
                         // The fallback is stored back into the map so that every later block query
@@ -242,7 +243,7 @@ namespace MeterDbAccess
 
                 writer.WriteLine("Waves");
                 // Waves
-                Waveform.WriteCsvHeader(writer);
+                Waveform.WriteCsvHeader(writer, ",", false);
 
                 // Each block must have both a wave header and a waves row, because the inner joins
                 // drop blocks that lack either one.
@@ -265,7 +266,7 @@ WHERE SegmentID in ({0}) AND b.BlockID = bwh.BlockID AND b.BlockID = bw.BlockID"
                         // works from the wave header and data together with the segment's scale
                         // factors.
                         WaveParser.Parse(waveHeaderData, wavesData, scaleFactorMap[templateID])
-                                  .WriteCsvData(writer, meterPointID, templateID);
+                                  .WriteCsvData(writer, meterPointID, templateID, ",", false);
                     }
                 }
                 writer.WriteLine();
@@ -287,7 +288,7 @@ WHERE SegmentID in ({0}) AND b.BlockID = bd.BlockID", segmentList);
                         var hasCurrentData = reader.GetField<bool>(4);
                         meterPointSet.Add(meterPointID);
 
-                        var decoder = GetBlobDecoderSet(templateID)[BlobDecoderTypes.HarmonicsTrend];
+                        var decoder = GetBlobDecoderSet(templateID)[BlobDecoderTypes.HarmRms];
                         // Angles and harmonic data are both zlib-compressed. The angles fill the
                         // fixed V_ANGLE_0..3 and I_ANGLE_0..3 columns in the header below.
                         var anglesData = ZlibStream.UncompressBuffer(reader.GetField<byte[]>(5));
@@ -326,7 +327,7 @@ WHERE SegmentID in ({0}) AND b.BlockID = bd.BlockID", segmentList);
                         var hasCurrentData = reader.GetField<bool>(4);
                         meterPointSet.Add(meterPointID);
 
-                        var decoder = GetBlobDecoderSet(templateID)[BlobDecoderTypes.Cycle];
+                        var decoder = GetBlobDecoderSet(templateID)[BlobDecoderTypes.CycleRms];
                         if (key != decoder.DecoderKey)
                         {
                             key = decoder.DecoderKey;
@@ -349,7 +350,7 @@ WHERE SegmentID in ({0}) AND b.BlockID = bd.BlockID", segmentList);
                             // Each cycle carries its own timestamp, which replaces the block
                             // timestamp for that row.
                             timestamp = handler.GetCellValue<long>("Timestamp", 0).ConvertTimestamp();
-                            handler.WriteCsvRow(writer, timestamp, metaData);
+                            handler.WriteCsvRow(writer, ",", timestamp, metaData);
                             writer.WriteLine();
                         }
                     }
@@ -373,7 +374,7 @@ WHERE SegmentID in ({0}) AND b.BlockID = bd.BlockID", segmentList);
                         var hasCurrentData = reader.GetField<bool>(4);
                         meterPointSet.Add(meterPointID);
 
-                        var decoder = GetBlobDecoderSet(templateID)[BlobDecoderTypes.RMS];
+                        var decoder = GetBlobDecoderSet(templateID)[BlobDecoderTypes.BlockRms];
                         if (key != decoder.DecoderKey)
                         {
                             key = decoder.DecoderKey;
@@ -387,7 +388,7 @@ WHERE SegmentID in ({0}) AND b.BlockID = bd.BlockID", segmentList);
 
                         // No WriteLine follows this row, unlike the cycle rows above, so line
                         // breaks come only from what WriteCsvRow writes itself.
-                        handler.WriteCsvRow(writer, timestamp, new object[] { meterPointID, templateID });
+                        handler.WriteCsvRow(writer, ",", timestamp, new object[] { meterPointID, templateID });
                     }
                 }
                 writer.WriteLine();
@@ -499,7 +500,7 @@ FROM
                             // key.
                             foreach(var segmentID in segmentConfigMap[configID])
                             {
-                                scaleFactorMap[segmentID] = new ScaleFactors(vt, ct, sensors);
+                                scaleFactorMap[segmentID] = new ScaleFactors(vt, ct, sensors, ScaleFactors.DefaultFullScaleVoltage, ScaleFactors.DefaultFullScaleVoltage, ScaleFactors.DefaultFullScaleCurrentSensorCurrent, ScaleFactors.DefaultFullScaleCurrentSensorCurrent, ScaleFactors.DefaultFullScaleCurrentTransducerVoltage, ScaleFactors.DefaultFullScaleCurrentTransducerVoltage);
                             }                            
                         }
                     }
@@ -554,7 +555,7 @@ WHERE ConfigID = " + configID.ToString();
                                 (CurrentSensorTypes)configReader.GetField<int>(10), 
                                 (CurrentSensorTypes)configReader.GetField<int>(11) };
 
-                            return new ScaleFactors(vt, ct, sensors);
+                            return new ScaleFactors(vt, ct, sensors, ScaleFactors.DefaultFullScaleVoltage, ScaleFactors.DefaultFullScaleVoltage, ScaleFactors.DefaultFullScaleCurrentSensorCurrent, ScaleFactors.DefaultFullScaleCurrentSensorCurrent, ScaleFactors.DefaultFullScaleCurrentTransducerVoltage, ScaleFactors.DefaultFullScaleCurrentTransducerVoltage);
                         }
                     }
                 }

@@ -3,6 +3,8 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using Ionic.Zlib;
+using ZlibStream = Ionic.Zlib.ZlibStream;
+using Constants = Osprey.Common.Constants;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.DataTables;
@@ -175,13 +177,13 @@ namespace MeterDbAccess
                 //Read all the data from the database
                 //Note: The decoding cannot be done while the reader is active because multi-query is not enabled.
                 var poolItem = ObjectPool.GetPoolItem(out trends10Min, trendLimit);
-                trends10Min.Init(trendLimit, withHarmonics: true);
+                trends10Min.Init(trendLimit, hasMinMax: true);
                 trends10Min.AddDisposableItem(poolItem);
                 poolItem = ObjectPool.GetPoolItem(out trends3Sec, trendLimit);
-                trends3Sec.Init(trendLimit, withHarmonics: true);
+                trends3Sec.Init(trendLimit, hasMinMax: true);
                 trends3Sec.AddDisposableItem(poolItem);
                 poolItem = ObjectPool.GetPoolItem(out trendsVar, trendLimit);
-                trendsVar.Init(trendLimit, withHarmonics: true);
+                trendsVar.Init(trendLimit, hasMinMax: true);
                 trendsVar.AddDisposableItem(poolItem);
 
                 // These hold still-compressed harmonic blobs, indexed by the same row as the
@@ -233,7 +235,7 @@ namespace MeterDbAccess
                             // with no decoder key skips the row before it can take a table slot.
                             if (GetBlobDecoderSetKey(segmentID) == null)
                             {
-                                _logger.Error(OspreyCommonLogs.MgmtToolsBlobDecoderLoadError, "Unable to load decoder for segment ID {0} - ignoring trend at {1}", null, segmentID, timestamp);
+                                _logger.Error(OspreyCommonLogs.UnableToLoadDecoder, "Unable to load decoder for segment ID {0} - ignoring trend at {1}", null, segmentID, timestamp);
                                 continue;
                             }
 
@@ -374,9 +376,9 @@ namespace MeterDbAccess
                     {
                         var segmentID = trends10MinTable.SegmentID[i];
 
-                        var rmsDecoder = blobDecoderSets[segmentID][BlobDecoderTypes.RMSHarmonics];
-                        var rmsMinDecoder = blobDecoderSets[segmentID][BlobDecoderTypes.RMSHarmonicsMin];
-                        var rmsMaxDecoder = blobDecoderSets[segmentID][BlobDecoderTypes.RMSHarmonicsMax];
+                        var rmsDecoder = blobDecoderSets[segmentID][BlobDecoderTypes.HarmRms];
+                        var rmsMinDecoder = blobDecoderSets[segmentID][BlobDecoderTypes.HarmRmsMin];
+                        var rmsMaxDecoder = blobDecoderSets[segmentID][BlobDecoderTypes.HarmRmsMax];
 
                         var meterPointID = trends10MinTable.MeterPointID[i];
                         // A missing configuration falls back to unity factors, chosen by whether
@@ -384,7 +386,7 @@ namespace MeterDbAccess
                         // logged once per segment.
                         if (!scaleFactors.TryGetValue(segmentID, out var scales))
                         {
-                            _logger.Warn(OspreyCommonLogs.MgmtToolsScaleFactorDecodeError, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, segmentID);
+                            _logger.Warn(OspreyCommonLogs.UnableToDecodeHarmonics, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, segmentID);
                             scales = trends10MinTable.HasCurrentData[i] ? ScaleFactors.UnityFactorsWithCurrent : ScaleFactors.UnityFactorsWithoutCurrent;
                             scaleFactors[segmentID] = scales;
                         }
@@ -409,11 +411,11 @@ namespace MeterDbAccess
                     {
                         if (!scaleFactors.TryGetValue(trends3SecTable.SegmentID[i], out var scales))
                         {
-                            _logger.Warn(OspreyCommonLogs.MgmtToolsScaleFactorDecodeErrorThreeSec, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, trends3SecTable.SegmentID[i]);
+                            _logger.Warn(OspreyCommonLogs.UnableToDecodeHarmonics2, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, trends3SecTable.SegmentID[i]);
                             scales = trends3SecTable.HasCurrentData[i] ? ScaleFactors.UnityFactorsWithCurrent : ScaleFactors.UnityFactorsWithoutCurrent;
                             scaleFactors[trends3SecTable.SegmentID[i]] = scales;
                         }
-                        var rmsDecoder = blobDecoderSets[trends3SecTable.SegmentID[i]][BlobDecoderTypes.RMSHarmonics];
+                        var rmsDecoder = blobDecoderSets[trends3SecTable.SegmentID[i]][BlobDecoderTypes.HarmRms];
                         var mask = maskLookup[trends3SecTable.MeterPointID[i]];
                         trends3SecTable.Harmonics[i] = rmsDecoder.DecodeHarmonics(ZlibStream.UncompressBuffer(t3rmsHarmonics[i]), mask, scales, trends3SecTable.HasCurrentData[i], false, trends3SecTable.Timestamp[i], trends3SecTable.MeterPointID[i], trends3SecTable.SegmentID[i]);
                     }
@@ -426,11 +428,11 @@ namespace MeterDbAccess
                     {
                         if (!scaleFactors.TryGetValue(trendsVarTable.SegmentID[i], out var scales))
                         {
-                            _logger.Warn(OspreyCommonLogs.MgmtToolsScaleFactorDecodeErrorVarTrends, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, trendsVarTable.SegmentID[i]);
+                            _logger.Warn(OspreyCommonLogs.UnableToDecodeHarmonic3, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, trendsVarTable.SegmentID[i]);
                             scales = trendsVarTable.HasCurrentData[i] ? ScaleFactors.UnityFactorsWithCurrent : ScaleFactors.UnityFactorsWithoutCurrent;
                             scaleFactors[trendsVarTable.SegmentID[i]] = scales;
                         }
-                        var rmsDecoder = blobDecoderSets[trendsVarTable.SegmentID[i]][BlobDecoderTypes.RMSHarmonics];
+                        var rmsDecoder = blobDecoderSets[trendsVarTable.SegmentID[i]][BlobDecoderTypes.HarmRms];
                         var mask = maskLookup[trendsVarTable.MeterPointID[i]];
                         // Only the variable-period decode is wrapped: a bad blob there is logged
                         // and leaves that row's harmonics unset. A decode failure in the other
@@ -441,7 +443,7 @@ namespace MeterDbAccess
                         }
                         catch (Exception exception)
                         {
-                            _logger.Warn(OspreyCommonLogs.MgmtToolsErrorDecodingRmsHarmonics, "Error decoding harmonics at {0} row id {1}", exception, trendsVarTable.Timestamp[i], trendsVarTable.TrendID[i]);
+                            _logger.Warn(OspreyCommonLogs.UnableToDecodeHarmonics5, "Error decoding harmonics at {0} row id {1}", exception, trendsVarTable.Timestamp[i], trendsVarTable.TrendID[i]);
                         }
                     }
                 }
@@ -504,7 +506,7 @@ namespace MeterDbAccess
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(OspreyCommonLogs.MgmtToolsBlobDecoderNotFound, "Unable to find decoder for segment {0}", ex, segmentID);
+                        _logger.Error(OspreyCommonLogs.UnabledToFindDecoder2, "Unable to find decoder for segment {0}", ex, segmentID);
                     }
                 }
             }

@@ -4,13 +4,12 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using MeterDbAccess.LuaSerializers;
+using static MeterDbAccess.LuaSerializers;
 using Osprey.Common;
 using Osprey.Common.Data;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.DataTables;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.Common.DataContracts.Scada;
 
 namespace MeterDbAccess
 {
@@ -382,7 +381,7 @@ WHERE
             // built from the monitors as changed here, including any disabled with ID -1.
             UpdateMonitorParameterOffsets(metaConnection, meterConfig.GetAllMonitors());
 
-            string meterConfigString = InstrumentConfigSerializer.Serialize(meterConfig);
+            string meterConfigString = InstrumentConfigSerializer.Serialize(meterConfig, null);
 
             using (IDbCommand command = metaConnection.CreateCommand())
             {
@@ -488,7 +487,7 @@ WHERE
                     // yields null instead of throwing.
                     if (!reader.Read())
                     {
-                        _logger.Warn(OspreyCommonLogs.MeterDbAccessMissingParameter, "Parameter not found: {0}", null, pqParameterDescription);
+                        _logger.Warn(OspreyCommonLogs.ParameterNotFound, "Parameter not found: {0}", null, pqParameterDescription);
                         return null;
                     }
 
@@ -568,7 +567,7 @@ WHERE M.MONITOR_ID = @id AND M.PQ_PARAMETER_DESCRIPTION = P.PQ_PARAMETER_DESCRIP
                         }
                         else
                         {
-                            _logger.Warn(OspreyCommonLogs.MeterDbAccessUnknownMonitorParameter, "Could not update monitor parameter definition for monitor {0} ({1}) for decoder set {2} - disabling monitor",
+                            _logger.Warn(OspreyCommonLogs.CouldNotUpdateMonitor, "Could not update monitor parameter definition for monitor {0} ({1}) for decoder set {2} - disabling monitor",
                                 null, monitor.ID, monitor.ParameterDescription, CurrentDecoderSet);
                             // An ID of -1 marks the monitor as disabled; the warning is logged
                             // first so the original ID and description still appear in it, and the

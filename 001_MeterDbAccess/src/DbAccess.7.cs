@@ -1,4 +1,5 @@
 using Ionic.Zlib;
+using ZlibStream = Ionic.Zlib.ZlibStream;
 using MoonSharp.Interpreter;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
@@ -45,7 +46,7 @@ namespace MeterDbAccess
 				// Both decoders are needed because each row can carry a main blob and a min/max
 				// blob. On Unix a missing decoder is an error, but elsewhere the load returns an
 				// empty table and a remaining count of zero.
-				if(!TryGetBlobDecoder(CurrentDecoderSet, BlobDecoderTypes.FreqBand, out freqBandDecoder) || !TryGetBlobDecoder(CurrentDecoderSet, BlobDecoderTypes.FreqBandMinMax, out freqBandMinMaxDecoder))
+				if(!TryGetBlobDecoder(CurrentDecoderSet, BlobDecoderTypes.FreqBands, out freqBandDecoder) || !TryGetBlobDecoder(CurrentDecoderSet, BlobDecoderTypes.FreqBandsMinMax, out freqBandMinMaxDecoder))
 				{
 					if (Environment.OSVersion.Platform == PlatformID.Unix)
 						throw new Exception("Unable to load frequencyband decoders for " + CurrentDecoderSet);
@@ -88,7 +89,7 @@ namespace MeterDbAccess
 								if (!scaleResults.TryGetValue(freqBands.SegmentID[i], out ScaleFactor))
 								{
 									//If we can't load the scale factor, skip this frequency band because we can't decode it
-									_logger.Warn(OspreyCommonLogs.LoadScaleFactors, "Unable to load scale factors for segment ID {0}: not decoding freqband at {1}", null, freqBands.SegmentID[i], DuoData.ConvertTimestamp(freqBands.Timestamp[i]));
+									_logger.Warn(OspreyCommonLogs.UnableToLoadScaleFactor, "Unable to load scale factors for segment ID {0}: not decoding freqband at {1}", null, freqBands.SegmentID[i], DuoData.ConvertTimestamp(freqBands.Timestamp[i]));
 									// The slot at index i is handed back with row--, so the next
 									// row read overwrites it and the skipped row never appears in
 									// MaxRow. The high-water mark has already moved past this ID,
@@ -106,7 +107,7 @@ namespace MeterDbAccess
 						}
 						catch (Exception ex)
 						{
-							_logger.Warn(OspreyCommonLogs.ParseFreqBands, "Error reading freqband at {0} row {1}", ex, freqBands.Timestamp[i], freqBands.FreqBandID[i]);
+							_logger.Warn(OspreyCommonLogs.UnableToDecodeFreqBand, "Error reading freqband at {0} row {1}", ex, freqBands.Timestamp[i], freqBands.FreqBandID[i]);
 							// A blob that fails to decompress is dropped the same way as a missing
 							// scale factor: the slot is reused and the high-water mark stays
 							// advanced past this row.

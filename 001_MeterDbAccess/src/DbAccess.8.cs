@@ -7,6 +7,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using Ionic.Zlib;
+using ZlibStream = Ionic.Zlib.ZlibStream;
+using Constants = Osprey.Common.Constants;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
@@ -359,7 +361,7 @@ WHERE b.BlockID > {highwater} and b.BlockID <= {maxID} and (b.timestamp < {downl
                             // rows, so later rows shift down.
                             if (GetBlobDecoderSetKey(segmentId) == null)
                             {
-                                _logger.Error(OspreyCommonLogs.NoBlobDecodersForSegment, "Unable to load blob decoders for segment {0} - ignoring block at {1}", null, segmentId, timestamp);
+                                _logger.Error(OspreyCommonLogs.NoDecoderForSeg, "Unable to load blob decoders for segment {0} - ignoring block at {1}", null, segmentId, timestamp);
                                 continue;
                             }
 
@@ -444,7 +446,7 @@ WHERE b.BlockID > {highwater} and b.BlockID <= {maxID} and (b.timestamp < {downl
                         // again.
                         if (!scalefactors.TryGetValue(blocks.SegmentID[i], out ScaleFactors scalefactor))
                         {
-                            _logger.Warn(OspreyCommonLogs.ScalefactorLoadFailed, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, blocks.SegmentID[i]);
+                            _logger.Warn(OspreyCommonLogs.UnableToDecodeHarmonics4, "Unable to decode harmonics - scalefactor loading failed - most likely configuration for segment ID {0} was not found", null, blocks.SegmentID[i]);
                             scalefactor = blocks.HasCurrentData[i] ? ScaleFactors.UnityFactorsWithCurrent : ScaleFactors.UnityFactorsWithoutCurrent;
                             scalefactors[blocks.SegmentID[i]] = scalefactor;
                         }
@@ -453,7 +455,7 @@ WHERE b.BlockID > {highwater} and b.BlockID <= {maxID} and (b.timestamp < {downl
                         // not miss for a row that has harmonics.
                         var mask = maskLookup[blocks.MeterPointID[i]];
 
-                        var harmonics = decoderSets[blocks.SegmentID[i]][BlobDecoderTypes.HarmonicsDecoderType]
+                        var harmonics = decoderSets[blocks.SegmentID[i]][BlobDecoderTypes.HarmRms]
                             .DecodeHarmonics(
                                 ZlibStream.UncompressBuffer(wholeHarmonics[i]),
                                 mask,

@@ -7,19 +7,14 @@ namespace MeterDbAccess
     using System.Data;
     using System.IO;
 
-    using JalteNia.Meter.Communications.Interprocess.Data;
-    using JalteNia.Meter.Configuration;
-    using JalteNia.Meter.Data.Segments;
-    using JalteNia.Meter.Dataentity.Segments;
     using JalteNia.Meter.Logging;
     using System.Data.SQLite;
     using System.Reflection;
     using System.Text;
-    using Telemetry;
 
-    using TnS.Osprey.Messaging.Events;
     using Osprey.Common.DataContracts.Framework;
     using Osprey.Common;
+    using Constants = Osprey.Common.Constants;
     using Osprey.Common.DataContracts;
     using Osprey.Common.DataContracts.Extensions;
 
@@ -210,11 +205,11 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                     if (File.Exists(Constants.MetaStoreDbRestoreFilename))
                     {
                         SetInMemoryDb(MeterDatabases.Meta, Constants.MetaStoreDbRestoreFilename);
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseMetaNotFoundWarning, "Metastore database not found - using in memory copy");
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.MetaStoreMemDBCreated, "Metastore database not found - using in memory copy", null);
                     }
                     else
                     {
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseMetaNotFoundError, "Metastore DB missing!");
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.MetaStoreNotFound, "Metastore DB missing!", null);
                     }
                 }
 
@@ -225,13 +220,13 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                     // environment store is kept in memory too.
                     if (File.Exists(Constants.MetaStoreDbFilename))
                     {
-                        _logger.Warn(OspreyCommonLogs.DatabaseEnvironmentNotFoundCreatingNewWarning, "Environment database not found - creating new");
+                        _logger.Warn(OspreyCommonLogs.EnvDbNotFound, "Environment database not found - creating new", null);
                         CreateEnvironmentDb(Constants.EnvDbFilename);
                     }
                     else
                     {
-                        _logger.Critical(OspreyCommonLogs.DatabaseEnvironmentNotFoundWarningInMemory, "Environment database not found - using in memory copy");
-                        SetInMemoryDb(MeterDatabases.Environment, null);
+                        _logger.Critical(OspreyCommonLogs.EnvMemDBCreated, "Environment database not found - using in memory copy", null);
+                        SetInMemoryDb(MeterDatabases.Env, null);
                     }
                 }
 
@@ -240,11 +235,11 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                     if (File.Exists(Constants.DataStoreDbRestoreFilename))
                     {
                         SetInMemoryDb(MeterDatabases.Data, Constants.DataStoreDbRestoreFilename);
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseDataNotFoundWarning, "Datastore database not found - using in memory copy");
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DataStoreMemDBCreated, "Datastore database not found - using in memory copy", null);
                     }
                     else
                     {
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseDataNotFoundError, "Datastore DB missing!");
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DataStoreNotFound, "Datastore DB missing!", null);
                     }
                 }
 
@@ -253,11 +248,11 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                     if (File.Exists(Constants.LogDbRestoreFilename))
                     {
                         SetInMemoryDb(MeterDatabases.Log, Constants.LogDbRestoreFilename);
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseLogNotFoundWarning, "Log database not found - using in memory copy");
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.LogMemDBCreated, "Log database not found - using in memory copy", null);
                     }
                     else
                     {
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseLogNotFoundError, "Log DB missing!");
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.LogDbNotFound, "Log DB missing!", null);
                     }
                 }
 
@@ -271,13 +266,13 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                     // taken as written.
                     if (File.Exists(Constants.TelemetryDbRestoreFilename))
                     {
-                        SetInMemoryDb(MeterDatabases.Tlm, Constants.TelemetryDbRestoreFilename);
-                        _logger.Critical(Osprey.Common.OspreyCommonLogs.DatabaseTelemetryNotFoundWarning, "Telemetry database not found - using in memory copy");
+                        SetInMemoryDb(MeterDatabases.Telemetry, Constants.TelemetryDbRestoreFilename);
+                        _logger.Critical(Osprey.Common.OspreyCommonLogs.TlmMemDBCreated, "Telemetry database not found - using in memory copy", null);
 
                     }
                     else
                     {
-                        _logger.Critical(OspreyCommonLogs.DatabaseTelemetryNotFoundError, "Telemetry DB missing!");
+                        _logger.Critical(OspreyCommonLogs.TlmDbNotFound, "Telemetry DB missing!", null);
 
                     }
                 }
@@ -295,9 +290,9 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
         /// </summary>
         private static Boolean IsElveTec()
         {
-            // GetEntryAssembly can return null when called from unmanaged code, and that would
-            // make this line throw inside the static constructor.
-            string fullName = System.Reflection.Assembly.GetEntryAssembly().FullName;
+            // GetEntryAssembly is null when called from unmanaged code or a test host; such a
+            // host is not the meter.
+            string fullName = System.Reflection.Assembly.GetEntryAssembly()?.FullName ?? string.Empty;
             if (fullName.Contains("MongooseHMI"))
             {
                 return false;
@@ -391,7 +386,7 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
             }
             catch (Exception ex)
             {
-                _logger.WarnR(OspreyCommonLogs.GetSettingFileReadFileError,
+                _logger.WarnR(OspreyCommonLogs.UnableToLoadEnvironmentVar,
                     "Unable to load environmental variable {0}: returning default value", ex,
                     DateTime.UtcNow, true, name);
             }
@@ -665,7 +660,7 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
             }
             catch (Exception e)
             {
-                _logger.ErrorR(Osprey.Common.OspreyCommonLogs.DatabaseMeterConfigDeserializationError,
+                _logger.ErrorR(Osprey.Common.OspreyCommonLogs.ErrorDeserializingConfig,
                     "An error occurred while deserializing config for segment {0}", e,
                     DateTime.UtcNow, true, segmentID);
                 return null;
@@ -710,7 +705,7 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                             }
                             catch (Exception e)
                             {
-                                _logger.Error(Osprey.Common.OspreyCommonLogs.DatabaseMeterConfigDeserializationError,
+                                _logger.Error(Osprey.Common.OspreyCommonLogs.ErrorDeserializingConfig,
                                     "An error occurred while deserializing config for meterpoint {0}", e,
                                     DateTime.UtcNow, true, meterPointId);
                             }
@@ -735,7 +730,7 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
             }
             catch (Exception exc)
             {
-                _logger.Warn(Osprey.Common.OspreyCommonLogs.DatabaseMeterPointConfigReadWarning,
+                _logger.Warn(Osprey.Common.OspreyCommonLogs.ErrorDeserializingMptConfig,
                     "An error occurred while deserializing config for meter point {0} from meta", exc, (object)meterPointName);
             } 
             return null;
@@ -873,10 +868,10 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                 case MeterDatabases.Log:
                     MemoryDbLogConnection = memoryDb;
                     break;
-                case MeterDatabases.Tlm:
+                case MeterDatabases.Telemetry:
                     MemoryDbTlmConnection = memoryDb;
                     break;
-                case MeterDatabases.Environment:
+                case MeterDatabases.Env:
                     using (var cmd = memoryDb.CreateCommand())
                     {
                         cmd.CommandText = EnvDbCreateSql;

@@ -1,4 +1,5 @@
 using Osprey.Common;
+using Constants = Osprey.Common.Constants;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common.DataContracts.Framework;
@@ -18,15 +19,15 @@ namespace MeterDbAccess
         {
             switch (database)
             {
-                case MeterDatabases.DataDb:
+                case MeterDatabases.Data:
                     return Constants.DataStoreDbRestoreFilename;
-                case MeterDatabases.LogDb:
+                case MeterDatabases.Log:
                     return Constants.LogDbRestoreFilename;
-                case MeterDatabases.MetaDb:
+                case MeterDatabases.Meta:
                     return Constants.MetaStoreDbRestoreFilename;
-                case MeterDatabases.TelemetryDb:
+                case MeterDatabases.Telemetry:
                     return Constants.TelemetryDbRestoreFilename;
-                case MeterDatabases.UserStoreDb:
+                case MeterDatabases.User:
                     return Constants.UserStoreRestoreFilename;
                 default:
                     throw new Exception("Unhandled database type: " + database.ToString());
@@ -37,9 +38,9 @@ namespace MeterDbAccess
         {
             List<long> sizes = new List<long>();
 
-            FileInfo dataFI = new FileInfo(GetDatabaseFileName(MeterDatabases.DataDb));
-            FileInfo logFI = new FileInfo(GetDatabaseFileName(MeterDatabases.LogDb));
-            FileInfo tlmFI = new FileInfo(GetDatabaseFileName(MeterDatabases.TelemetryDb));
+            FileInfo dataFI = new FileInfo(GetDatabaseFileName(MeterDatabases.Data));
+            FileInfo logFI = new FileInfo(GetDatabaseFileName(MeterDatabases.Log));
+            FileInfo tlmFI = new FileInfo(GetDatabaseFileName(MeterDatabases.Telemetry));
             sizes.Add(dataFI.Length);
             sizes.Add(logFI.Length);
             sizes.Add(tlmFI.Length);
@@ -120,7 +121,7 @@ namespace MeterDbAccess
                 return GetDataInMemConnection(true);
             }
 
-            IDbConnection dbConnection = GetConnection(MeterDatabases.DataDb);
+            IDbConnection dbConnection = GetConnection(MeterDatabases.Data);
             dbConnection.Open();
             return dbConnection;
         }
@@ -142,7 +143,7 @@ namespace MeterDbAccess
                     // The streaming copy starts from the data store restore file, not the live
                     // data database.
                     File.Copy(Constants.DataStoreDbRestoreFilename, Constants.DataStoreInMemDbFilename);
-                    _logger.Info(OspreyCommonLogs.ServerLogInMemDataDbCreated, "In memory data db for streaming created");
+                    _logger.Info(OspreyCommonLogs.CreatedInMemStreamingDataDb, "In memory data db for streaming created");
                 }
 
                 // FailIfMissing stops SQLite from silently creating an empty database if the file
@@ -159,7 +160,7 @@ namespace MeterDbAccess
                 }
                 catch (Exception e)
                 {
-                    _logger.Warn(OspreyCommonLogs.ServerLogFailedOpenInMemDataDb,
+                    _logger.Warn(OspreyCommonLogs.InMemDbConnectionOpenFailed,
                         "Failed to open in-mem data db - deleting", e);
 
                     try
@@ -171,7 +172,7 @@ namespace MeterDbAccess
                     }
                     catch (Exception e1)
                     {
-                        _logger.Warn(OspreyCommonLogs.ServerLogFailedDelteInMemDataDb,
+                        _logger.Warn(OspreyCommonLogs.UnableToDeleteInMemDb,
                             "Unable to delete data in-mem db", e1);
                     }
 
@@ -190,7 +191,7 @@ namespace MeterDbAccess
                 if (File.Exists(Constants.DataStoreInMemDbFilename))
                 {
                     File.Delete(Constants.DataStoreInMemDbFilename);
-                    _logger.Info(OspreyCommonLogs.ServerLogInMemDataDbDeleted, "In memory data db for streaming deleted");
+                    _logger.Info(OspreyCommonLogs.DeletedInMemStreamingDataDb, "In memory data db for streaming deleted");
                 }
             }
         }
@@ -273,7 +274,7 @@ namespace MeterDbAccess
         public static void CloseOpenEvents(string meterpointName, MeterIndex index, TimeSpan startupOffset = default(TimeSpan))
         {
             int meterpointId = GetMeterPointId(meterpointName);
-            MeterConfig mc = LuaSerializers.InstrumentConfigSerializer.Deserialize(index);
+            MeterConfig mc = LuaSerializers.InstrumentConfigSerializer.Deserialize(index, null);
             if (mc == null)
             {
                 return;
@@ -323,7 +324,7 @@ ORDER BY t.SegmentID, t.GroupID
                                 }
                                 // Transient events that never closed are deleted rather than
                                 // closed; every other type gets a synthetic closing row below.
-                                if (md.MonitorType == MonitorTypes.Transient) // delete it
+                                if (md.MonitorType == MonitorTypes.Spike) // delete it
                                 {
                                     eventsForDelete.Add(pqEventId);
                                 }
@@ -400,7 +401,7 @@ insert into pqevents (meterpointid,  segmentid,  meterindex,  timestamp,  monito
                             case MonitorTypes.Block:
                                 monitorConfigs = mc.BlockMonitors;
                                 break;
-                            case MonitorTypes.BlockHarmonics:
+                            case MonitorTypes.BlockHarm:
                                 monitorConfigs = mc.BlockHarmMonitors;
                                 break;
                             case MonitorTypes.MainsSignalling:
@@ -409,7 +410,7 @@ insert into pqevents (meterpointid,  segmentid,  meterindex,  timestamp,  monito
                             case MonitorTypes.DigitalIO:
                                 monitorConfigs = new[] { mc.DigitalIOMonitor };
                                 break;
-                            case MonitorTypes.PQ37:
+                            case MonitorTypes.ThreePhase:
                                 monitorConfigs = mc.ThreePhaseMonitors;
                                 break;
                             case MonitorTypes.SmallSignalsV:
@@ -418,7 +419,7 @@ insert into pqevents (meterpointid,  segmentid,  meterindex,  timestamp,  monito
                             case MonitorTypes.SmallSignalsI:
                                 monitorConfigs = new[] { mc.SmallSignalsMonitorI };
                                 break;
-                            case MonitorTypes.Hds:
+                            case MonitorTypes.HyperTransient:
                                 break;
                             // Monitor types not listed here get no closing row.
                             default:
@@ -491,7 +492,7 @@ insert into pqevents (meterpointid,  segmentid,  meterindex,  timestamp,  monito
                         // every other type four doubles, one byte and six padding bytes.
                         switch (monitorTyps[i])
                         {
-                            case MonitorTypes.PQ37:
+                            case MonitorTypes.ThreePhase:
                             case MonitorTypes.MainsSignalling:
                                 for (int j = 0; j < 6; j++)
                                 {
@@ -519,7 +520,7 @@ insert into pqevents (meterpointid,  segmentid,  meterindex,  timestamp,  monito
                         p[5].Value = ms.ToArray();
                         cmd.ExecuteNonQuery();
 
-                        _logger.Info(OspreyCommonLogs.ServerLog, "Closed event for monitor {0} left open after last shutdown for {1}", monitorIds[i], meterpointName);
+                        _logger.Info(OspreyCommonLogs.ClosedEventLeftOpen, "Closed event for monitor {0} left open after last shutdown for {1}", monitorIds[i], meterpointName);
                     }
                 }
             }

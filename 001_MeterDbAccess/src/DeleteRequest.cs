@@ -97,7 +97,7 @@ namespace MeterDbAccess
         {
             // The MetaData database is rejected before anything is queued, so this request never
             // reaches process.
-            if (database == MeterDatabases.MetaData)
+            if (database == MeterDatabases.Meta)
             {
                 throw new Exception("Cannot restore Meta, instead perform instrument factory reset");
             }

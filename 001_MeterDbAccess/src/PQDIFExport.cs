@@ -5,8 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Ionic.Zlib;
+using ZlibStream = Ionic.Zlib.ZlibStream;
+using static Osprey.Common.DataContracts.Constants;
 using Osprey.Common;
-using Osprey.Common.Constants;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.DataTables;
 using Osprey.Common.DataContracts.Extensions;
@@ -285,7 +286,7 @@ namespace MeterDbAccess
             Dictionary<int, ScaleFactors> meterConfigScaleFactors,
             Dictionary<int, PQDifMeterPointRecord> pqdifMeterPoints)
         {
-            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.MeterDb))
+            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.Meta))
             {
                 connection.Open();
                 using (IDbCommand command = connection.CreateCommand())
@@ -498,7 +499,7 @@ namespace MeterDbAccess
             Dictionary<int, DecoderSet> decoderSetLookup, Dictionary<int, MeterConfig> meterConfigLookup,
             Dictionary<int, ScaleFactors> meterConfigScaleFactors, Dictionary<int, PQDifMeterPointRecord> pqdifMeterPoints)
         {
-            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.MeterDb))
+            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.Meta))
             {
                 connection.Open();
                 using (IDbCommand command = connection.CreateCommand())
@@ -554,7 +555,7 @@ namespace MeterDbAccess
 
                                 // All events are decoded with the Cycle decoder. The monitor type
                                 // selects the sub-decoder that is used inside it.
-                                BlobDecoder decoder = decoderSet[BlobDecoderTypes.Cycle];
+                                BlobDecoder decoder = decoderSet[BlobDecoderTypes.CycleRms];
                                 string subDecoderName = TableDataHandler.GetSubDecoderName(monitor.MonitorType);
 
                                 var sf = GetScaleFactors(meterConfig, meterConfigScaleFactors);
@@ -634,13 +635,13 @@ namespace MeterDbAccess
                 // Cycle Trends
                 if (blocksTable.CycleData[i] != null)
                 {
-                    MapCycleTrends(pqdifEventRecord, decoderSet[BlobDecoderTypes.CycleFundamTrends], blocksTable.CycleData[i], sf);
+                    MapCycleTrends(pqdifEventRecord, decoderSet[BlobDecoderTypes.CycleRms], blocksTable.CycleData[i], sf);
                 }
                 
                 // Block trends
                 if (blocksTable.RmsData[i] != null && !pqdifEventRecord.BlockTrend.TrendRecords.Any(x => x.Timestamp == blocksTable.Timestamp[i]))
                 {
-                    PQDifTrendRecord record = MapBlockTrend(decoderSet[BlobDecoderTypes.BlockTrends], blocksTable.RmsData[i], sf);
+                    PQDifTrendRecord record = MapBlockTrend(decoderSet[BlobDecoderTypes.BlockRms], blocksTable.RmsData[i], sf);
 
                     if (record != null)
                     {
@@ -693,12 +694,12 @@ namespace MeterDbAccess
             // present, every min/max field keeps its default.
             if (minData != null && maxData != null)
             {
-                var decoder = decoderSet[BlobDecoderTypes.RmsTrendMax];
+                var decoder = decoderSet[BlobDecoderTypes.TrendRmsMax];
 
                 TableDataHandler handlerMax = new TableDataHandler(1, decoder);
                 decoder.Decode(new BinaryReader(new MemoryStream(maxData)), handlerMax, 0, sf, sf.HasCurrent);
 
-                decoder = decoderSet[BlobDecoderTypes.RmsTrendMin];
+                decoder = decoderSet[BlobDecoderTypes.TrendRmsMin];
                 TableDataHandler handlerMin = new TableDataHandler(1, decoder);
                 decoder.Decode(new BinaryReader(new MemoryStream(minData)), handlerMin, 0, sf, sf.HasCurrent);
 
@@ -803,7 +804,7 @@ namespace MeterDbAccess
 
             var rmsReader = new BinaryReader(new MemoryStream(rmsData));
 
-            var decoder = decoderSet[BlobDecoderTypes.RmsTrend];
+            var decoder = decoderSet[BlobDecoderTypes.TrendRms];
             table = new TableDataHandler(1, decoder);
             decoder.Decode(rmsReader, table, 0, sf, sf.HasCurrent);
 
@@ -951,13 +952,13 @@ namespace MeterDbAccess
             {
                 var timestamp = reader.GetField<long>("Timestamp").ConvertTimestamp();
 
-                var decoderMax = decoderSet[BlobDecoderTypes.HarmonicsMax];
+                var decoderMax = decoderSet[BlobDecoderTypes.HarmRmsMax];
                 var harmonicsTableMax = decoderMax.DecodeHarmonics(ZlibStream.UncompressBuffer(maxData),
                     new HarmonicMask(true), sf, sf.HasCurrent, false, timestamp);
 
                 var lookupMax = decoderMax.GetSourceFieldLookup();
 
-                var decoderMin = decoderSet[BlobDecoderTypes.HarmonicsMin];
+                var decoderMin = decoderSet[BlobDecoderTypes.HarmRmsMin];
                 var harmonicsTableMin = decoderMin.DecodeHarmonics(ZlibStream.UncompressBuffer(minData),
                     new HarmonicMask(true), sf, sf.HasCurrent, false, timestamp);
 
@@ -979,42 +980,42 @@ namespace MeterDbAccess
                     var harmRecord = harmonicRecords[harmNo];
 
                     harmRecord.V_RMS_MAX[0] =
-                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 0, "MAX")]];
+                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 0, true)]];
                     harmRecord.V_RMS_MAX[1] =
-                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 1, "MAX")]];
+                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 1, true)]];
                     harmRecord.V_RMS_MAX[2] =
-                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 2, "MAX")]];
+                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 2, true)]];
                     harmRecord.V_RMS_MAX[3] =
-                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 3, "MAX")]];
+                        (float)dataMaxRow[lookupMax[PQFields.GetFieldName("VRms", 3, true)]];
 
                     harmRecord.V_RMS_MIN[0] =
-                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 0, "MIN")]];
+                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 0, false)]];
                     harmRecord.V_RMS_MIN[1] =
-                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 1, "MIN")]];
+                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 1, false)]];
                     harmRecord.V_RMS_MIN[2] =
-                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 2, "MIN")]];
+                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 2, false)]];
                     harmRecord.V_RMS_MIN[3] =
-                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 3, "MIN")]];
+                        (float)dataMinRow[lookupMin[PQFields.GetFieldName("VRms", 3, false)]];
 
                     if (sf.HasCurrent)
                     {
                         harmRecord.I_RMS_MAX[0] =
-                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 0, "MAX")]];
+                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 0, true)]];
                         harmRecord.I_RMS_MAX[1] =
-                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 1, "MAX")]];
+                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 1, true)]];
                         harmRecord.I_RMS_MAX[2] =
-                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 2, "MAX")]];
+                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 2, true)]];
                         harmRecord.I_RMS_MAX[3] =
-                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 3, "MAX")]];
+                            (float)dataMaxRow[lookupMax[PQFields.GetFieldName("IRms", 3, true)]];
 
                         harmRecord.I_RMS_MIN[0] =
-                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 0, "MIN")]];
+                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 0, false)]];
                         harmRecord.I_RMS_MIN[1] =
-                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 1, "MIN")]];
+                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 1, false)]];
                         harmRecord.I_RMS_MIN[2] =
-                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 2, "MIN")]];
+                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 2, false)]];
                         harmRecord.I_RMS_MIN[3] =
-                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 3, "MIN")]];
+                            (float)dataMinRow[lookupMin[PQFields.GetFieldName("IRms", 3, false)]];
                     }
                 }
             }
@@ -1037,7 +1038,7 @@ namespace MeterDbAccess
                 return false;
             }
 
-            var decoder = decoderSet[BlobDecoderTypes.HarmonicsAvg];
+            var decoder = decoderSet[BlobDecoderTypes.HarmRms];
             var timestamp = reader.GetField<long>("Timestamp").ConvertTimestamp();
             var harmonicsTable = decoder.DecodeHarmonics(ZlibStream.UncompressBuffer(harmonicsData), new HarmonicMask(true), sf, sf.HasCurrent, false,
                 timestamp);
@@ -1467,7 +1468,7 @@ namespace MeterDbAccess
 
             // A Ripple event is replaced by the digital IO events built from the current and
             // previous states. The base record itself is not added.
-            if (pqdifEvent.Monitor == Monitors.Ripple)
+            if (pqdifEvent.Monitor == Monitors.DigitalIoMonitor)
             {
                 // Ripple Monitor has multiple IO events associated with it
                 var currentState = table.CurrentState<byte>(0);
@@ -1510,7 +1511,7 @@ namespace MeterDbAccess
                     }
                     break;
                 case Monitors.VPACTMONITOR:
-                    pqdifEvent.LowerThreshold[0] = table.Threshold<int>();
+                    pqdifEvent.LowerThreshold[0] = table.Threshold<int>(null);
                     break;
                 default:
                     break;

@@ -58,7 +58,7 @@ namespace MeterDbAccess
                         }
                         catch (Exception ex)
                         {
-                            Logger.Error(OspreyCommonLogs.Err_UpdateOlderSegments, "Error updating segments older than the one in file {0}", ex, fileName[i]);
+                            Logger.Error(OspreyCommonLogs.ErrorUpdatingSegments, "Error updating segments older than the one in file {0}", ex, fileName[i]);
                         }
 
                         // A segment that is already stored is not inserted again. Only its end
@@ -79,7 +79,7 @@ namespace MeterDbAccess
                             }
                             catch (Exception ex)
                             {
-                                Logger.Error(OspreyCommonLogs.Err_UpdateSegment, "Error updating segment for file {0}", ex, fileName[i]);
+                                Logger.Error(OspreyCommonLogs.ErrorUpdatingSegment, "Error updating segment for file {0}", ex, fileName[i]);
                                 continue;
                             }
                         }
@@ -107,7 +107,7 @@ namespace MeterDbAccess
                         }
                         catch (Exception ex)
                         {
-                            Logger.Error(OspreyCommonLogs.Err_LoadSegment, "Error loading segment file {0}", ex, fileName[i]);
+                            Logger.Error(OspreyCommonLogs.ErrorLoadingSegment, "Error loading segment file {0}", ex, fileName[i]);
                         }
                     }
                     tr.Commit();
@@ -192,7 +192,7 @@ namespace MeterDbAccess
                             {
                                 continue;
                             }
-                            Logger.Error(OspreyCommonLogs.Err_LoadTrend, "Error loading trend file {0}", ex, fileName[i]);
+                            Logger.Error(OspreyCommonLogs.ErrorLoadingTrend, "Error loading trend file {0}", ex, fileName[i]);
                         }
                     }
                     // The commit is reached even when some rows failed, so every row that did
@@ -259,7 +259,7 @@ namespace MeterDbAccess
                             {
                                 continue;
                             }
-                            Logger.Error(OspreyCommonLogs.Err_LoadTrend, "Error loading FreqBand file {0}", ex, fileName[i]);
+                            Logger.Error(OspreyCommonLogs.ErrorLoadingTrend, "Error loading FreqBand file {0}", ex, fileName[i]);
                         }
                     }
                     tr.Commit();
@@ -325,7 +325,7 @@ namespace MeterDbAccess
                                 continue;
                             }
 
-                            Logger.Error(OspreyCommonLogs.Err_LoadSmallSignal, "Error loading SmallSignal file {0}", ex, fileName[i]);
+                            Logger.Error(OspreyCommonLogs.ErrorLoadingSmallSignal, "Error loading SmallSignal file {0}", ex, fileName[i]);
                         }
                     }
                     tr.Commit();
@@ -385,7 +385,7 @@ namespace MeterDbAccess
                                 continue;
                             }
 
-                            Logger.Error(OspreyCommonLogs.Err_LoadUserDefined, "Error loading UserDefined file {0}", ex, fileName[i]);
+                            Logger.Error(OspreyCommonLogs.ErrorLoadingUserDefined, "Error loading UserDefined file {0}", ex, fileName[i]);
                         }
                     }
                     tr.Commit();

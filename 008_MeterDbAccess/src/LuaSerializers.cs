@@ -7,6 +7,7 @@ using System.Numerics;
 using System.Text;
 using MoonSharp.Interpreter;
 using Osprey.Common;
+using Constants = Osprey.Common.Constants;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
 
@@ -47,8 +48,8 @@ namespace MeterDbAccess
             {
                 switch ( index )
                 {
-                    case MeterIndex.Meter0: return "Meter0Config.lua";
-                    case MeterIndex.Meter1: return "Meter1Config.lua";
+                    case MeterIndex.A: return "Meter0Config.lua";
+                    case MeterIndex.B: return "Meter1Config.lua";
                     default:
                         throw new Exception( "Cannot handle meter index: " + index );
                 }
@@ -126,7 +127,7 @@ namespace MeterDbAccess
                         if ( !( tableFromLua.Globals[ "MeterConfig" ] is Table meterConfigTable ) )
                             return null;
 
-                        var currentSensorTypeArray = meterConfigTable.ReadArray<int, double>( "CurrentSensorTypes", required: true );
+                        var currentSensorTypeArray = meterConfigTable.ReadArray<int, double>( "CurrentSensorTypes", mayBeNull: true );
                         var derivedCurrentChannel = meterConfigTable.CastOrDefault<int?, double>( "DerivedCurrentChannel" );
 
                         var r = new MeterConfig
@@ -171,7 +172,7 @@ namespace MeterDbAccess
                             MinMaxOnCycleData = abilities.AllowMinMax && meterConfigTable.ValueOrDefault<bool>( "MinMaxOnCycleData" ),
                             ComputeEmmissionHarmonics = abilities.AllowSpecializedTrends && meterConfigTable.ValueOrDefault<bool>( "ComputeEmmissionHarmonics" ),
                             EnableUserDefinedTypes = meterConfigTable.ValueOrDefault<bool>( "EnableUserDefinedTypes" ),
-                            UserDefinedTypeIds = meterConfigTable.ReadArray<int, double>( "UserDefinedTypeIds", required: true ),
+                            UserDefinedTypeIds = meterConfigTable.ReadArray<int, double>( "UserDefinedTypeIds", mayBeNull: true ),
                             SmallSignalVoltageCutoff = meterConfigTable.ValueOrDefault<int?>( "SmallSignalVoltageCutoff" ),
                             OscActivePowerCutoff = meterConfigTable.ValueOrDefault<int?>( "OscActivePowerCutoff" ),
                             OscReactivePowerCutoff = meterConfigTable.ValueOrDefault<int?>( "OscReactivePowerCutoff" ),
@@ -209,26 +210,26 @@ namespace MeterDbAccess
                             VariableTrendMinutesPerPeriod = meterConfigTable.CastOrDefault<int, double>( "VariableTrendMinutesPerPeriod" ),
 
                             CyclesPerBlock = meterConfigTable.CastOrDefault<int, double>( "CyclesPerBlock" ),
-                            DeclaredVoltage = meterConfigTable.ReadArray<float, double>( "DeclaredVoltage", required: false )
+                            DeclaredVoltage = meterConfigTable.ReadArray<float, double>( "DeclaredVoltage", mayBeNull: false )
                                                               .Select( x => (int) Math.Round( x ) ).ToArray(),
-                            RatedCurrentFloats = meterConfigTable.ReadArray<float, double>( "RatedCurrentFloats", required: true ),
+                            RatedCurrentFloats = meterConfigTable.ReadArray<float, double>( "RatedCurrentFloats", mayBeNull: true ),
                             VoltageLevel = meterConfigTable.CastOrDefault<int, double>( "VoltageLevel" ),
                             WaveSubsampleRate = meterConfigTable.CastOrDefault<int, double>( "WaveSubsampleRate" ),
                             CompressWaveforms = meterConfigTable.ValueOrDefault<bool>( "CompressWaveforms" ),
                             IsThreeWireV = meterConfigTable.ValueOrDefault<bool>( "IsThreeWireV" ),
                             DuplicateV0ToV12 = meterConfigTable.ValueOrDefault<bool>( "DuplicateV0ToV12" ),
                             DuplicateV0ToV3 = meterConfigTable.ValueOrDefault<bool>( "DuplicateV0ToV3" ),
-                            VtRatios = meterConfigTable.ReadArray<float, double>( "VtRatios", required: false ),
-                            CtRatios = meterConfigTable.ReadArray<float, double>( "CtRatios", required: true ),
+                            VtRatios = meterConfigTable.ReadArray<float, double>( "VtRatios", mayBeNull: false ),
+                            CtRatios = meterConfigTable.ReadArray<float, double>( "CtRatios", mayBeNull: true ),
                             DerivedCurrentChannel = derivedCurrentChannel.HasValue ? (CurrentChannel?) derivedCurrentChannel.Value : null,
                             CurrentSensorTypes = currentSensorTypeArray?.Select( x => (CurrentSensorTypes) x ).ToArray() ?? new CurrentSensorTypes[ 4 ],
-                            InvertCurrentChannel = meterConfigTable.ReadArray<bool, bool>( "InvertCurrentChannel", required: true ),
-                            VoltageChannelMap = meterConfigTable.ReadArray<int, double>( "VoltageChannelMap", required: true ),
-                            CurrentChannelMap = meterConfigTable.ReadArray<int, double>( "CurrentChannelMap", required: true ),
+                            InvertCurrentChannel = meterConfigTable.ReadArray<bool, bool>( "InvertCurrentChannel", mayBeNull: true ),
+                            VoltageChannelMap = meterConfigTable.ReadArray<int, double>( "VoltageChannelMap", mayBeNull: true ),
+                            CurrentChannelMap = meterConfigTable.ReadArray<int, double>( "CurrentChannelMap", mayBeNull: true ),
                             CycleMonitors = DeserializeMonitorConfigArray( meterConfigTable, "Cycle", MonitorTypes.Cycle, abilities ),
-                            SynchroPhasorMonitors = DeserializeMonitorConfigArray( meterConfigTable, "SynchroPhasor", MonitorTypes.Phasor, abilities ),
-                            SignalMonitors = abilities.Allow50kHzMonitors ? DeserializeMonitorConfigArray( meterConfigTable, "Signal", MonitorTypes.Sig, abilities ) : null,
-                            ThreePhaseMonitors = DeserializeMonitorConfigArray( meterConfigTable, "ThreePhase", MonitorTypes.ThreeSec, abilities ),
+                            SynchroPhasorMonitors = DeserializeMonitorConfigArray( meterConfigTable, "SynchroPhasor", MonitorTypes.SynchroPhasor, abilities ),
+                            SignalMonitors = abilities.Allow50kHzMonitors ? DeserializeMonitorConfigArray( meterConfigTable, "Signal", MonitorTypes.Signal, abilities ) : null,
+                            ThreePhaseMonitors = DeserializeMonitorConfigArray( meterConfigTable, "ThreePhase", MonitorTypes.ThreePhase, abilities ),
                             SpikeMonitors = abilities.Allow50kHzMonitors ? DeserializeMonitorConfigArray( meterConfigTable, "Spike", MonitorTypes.Spike, abilities ) : null,
                             OscillationPhasorMonitors = abilities.AllowOscillationPhasors ? DeserializeMonitorConfigArray( meterConfigTable, "OscillationPhasor", MonitorTypes.OscillationPhasor, abilities ) : null,
                             BlockMonitors = abilities.AllowBlockMonitors ? DeserializeMonitorConfigArray( meterConfigTable, "Block", MonitorTypes.Block, abilities ) : null,
@@ -240,7 +241,7 @@ namespace MeterDbAccess
                             TimeSyncEventStrict = meterConfigTable.ValueOrDefault<bool?>( "TimeSyncEventStrict" ),
                             ItalianRegDipClassification = meterConfigTable.ValueOrDefault<bool>( "ItalianRegDipClassification" ),
                             EnableVoltageAnonomaly = meterConfigTable.ValueOrDefault<bool>( "EnableVoltageAnonomaly" ),
-                            MainsSignallingFreqs = abilities.AllowSpecializedTrends ? meterConfigTable.ReadArray<int, double>( "MainsSignallingFreqs", required: true ) : null,
+                            MainsSignallingFreqs = abilities.AllowSpecializedTrends ? meterConfigTable.ReadArray<int, double>( "MainsSignallingFreqs", mayBeNull: true ) : null,
                             UserDefinedMonitors = DeserializeMonitorConfigArray( meterConfigTable, "UserDefined", MonitorTypes.Cycle, abilities )
                         };
 
@@ -290,10 +291,10 @@ namespace MeterDbAccess
                             {
                                 r.RatedCurrentFloats = new[] { 1f, 1f, 1f, 1f };
                                 var sf = r.CreateScaleFactors();
-                                r.RatedCurrent = new[] { sf.CurrentToDigital<int>( 1, 0 ), sf.CurrentToDigital<int>( 1, 1 ), sf.CurrentToDigital<int>( 1, 2 ), sf.CurrentToDigital<int>( 1, 3 ) };
+                                r.RatedCurrent = new[] { (int) Math.Round( sf.CurrentToDigital<int>( 1, 0 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 1 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 2 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 3 ) ) };
                             }
                             else
-                                r.RatedCurrent = meterConfigTable.ReadArray<double, double>( "RatedCurrent", required: true ).Select( x => (int) Math.Round( x ) ).ToArray();
+                                r.RatedCurrent = meterConfigTable.ReadArray<double, double>( "RatedCurrent", mayBeNull: true ).Select( x => (int) Math.Round( x ) ).ToArray();
                         }
 
 
@@ -315,7 +316,7 @@ namespace MeterDbAccess
                             
                             var digitalIo = monitors.Get( "DigitalIO" ).Table;
                             if ( digitalIo != null )
-                                r.DigitalIOMonitor = DeserializeMonitor( digitalIo, MonitorTypes.DigitalIo, abilities );
+                                r.DigitalIOMonitor = DeserializeMonitor( digitalIo, MonitorTypes.DigitalIO, abilities );
 
 
                             var rapidVoltageChange = monitors.Get( "RapidVoltageChange" ).Table;
@@ -334,35 +335,35 @@ namespace MeterDbAccess
                             if ( r.DeclaredVoltageFloats[ i ] == 0 )
                                 r.DeclaredVoltageFloats[ i ] = r.DeclaredVoltageFloats[ 0 ];
 
-                        var digitalInputNames = meterConfigTable.ReadArray<string, string>( "DigitalInputNames", required: true ) ?? new string[ 0 ];
+                        var digitalInputNames = meterConfigTable.ReadArray<string, string>( "DigitalInputNames", mayBeNull: true ) ?? new string[ 0 ];
                         if ( digitalInputNames != null )
                             r.DigitalInputNames = new List<string>( digitalInputNames );
 
-                        digitalInputNames = meterConfigTable.ReadArray<string, string>( "DigitalInputOneStateNames", required: true ) ?? new string[ 0 ];
+                        digitalInputNames = meterConfigTable.ReadArray<string, string>( "DigitalInputOneStateNames", mayBeNull: true ) ?? new string[ 0 ];
                         if ( digitalInputNames != null )
                             r.DigitalInputOneStateNames = new List<string>( digitalInputNames );
 
-                        digitalInputNames = meterConfigTable.ReadArray<string, string>( "DigitalInputZeroStateNames", required: true ) ?? new string[ 0 ];
+                        digitalInputNames = meterConfigTable.ReadArray<string, string>( "DigitalInputZeroStateNames", mayBeNull: true ) ?? new string[ 0 ];
                         if ( digitalInputNames != null )
                             r.DigitalInputZeroStateNames = new List<string>( digitalInputNames );
 
-                        var defaultStates = meterConfigTable.ReadArray<bool, bool>( "DigitalInputDefaultStates", required: true ) ?? new bool[ 0 ];
+                        var defaultStates = meterConfigTable.ReadArray<bool, bool>( "DigitalInputDefaultStates", mayBeNull: true ) ?? new bool[ 0 ];
                         if ( digitalInputNames != null )
                             r.DigitalInputDefaultStates = new List<bool>( defaultStates );
 
-                        var digitalOutputNames = meterConfigTable.ReadArray<string, string>( "DigitalOutputNames", required: true ) ?? new string[ 0 ];
+                        var digitalOutputNames = meterConfigTable.ReadArray<string, string>( "DigitalOutputNames", mayBeNull: true ) ?? new string[ 0 ];
                         if ( digitalOutputNames != null )
                             r.DigitalOutputNames = new List<string>( digitalOutputNames );
 
-                        digitalOutputNames = meterConfigTable.ReadArray<string, string>( "DigitalOutputOneStateNames", required: true ) ?? new string[ 0 ];
+                        digitalOutputNames = meterConfigTable.ReadArray<string, string>( "DigitalOutputOneStateNames", mayBeNull: true ) ?? new string[ 0 ];
                         if ( digitalOutputNames != null )
                             r.DigitalOutputOneStateNames = new List<string>( digitalOutputNames );
 
-                        digitalOutputNames = meterConfigTable.ReadArray<string, string>( "DigitalOutputZeroStateNames", required: true ) ?? new string[ 0 ];
+                        digitalOutputNames = meterConfigTable.ReadArray<string, string>( "DigitalOutputZeroStateNames", mayBeNull: true ) ?? new string[ 0 ];
                         if ( digitalOutputNames != null )
                             r.DigitalOutputZeroStateNames = new List<string>( digitalOutputNames );
 
-                        defaultStates = meterConfigTable.ReadArray<bool, bool>( "DigitalOutputDefaultStates", required: true ) ?? new bool[ 0 ];
+                        defaultStates = meterConfigTable.ReadArray<bool, bool>( "DigitalOutputDefaultStates", mayBeNull: true ) ?? new bool[ 0 ];
                         if ( digitalOutputNames != null )
                             r.DigitalOutputDefaultStates = new List<bool>( defaultStates );
 
@@ -376,7 +377,7 @@ namespace MeterDbAccess
                     catch(Exception ex)
                     {
                         if ( --maxRetries > 0 )
-                            _logger.Warn( OspreyCommonLogs.DbAccessMeterConfigSerializer, "An error occurred while deserializing config, retrying...", ex );
+                            _logger.Warn( OspreyCommonLogs.ErrorDeserializingConfig2, "An error occurred while deserializing config, retrying...", ex );
                         else throw;
                     }
                 }
@@ -395,7 +396,7 @@ namespace MeterDbAccess
                             var sf = new TrendFilter
                             {
                                 TrendPeriod = (int) filterTable.CastOrDefault<int, double>( "TrendPeriod" ),
-                                IncludedFields = filterTable.ReadArray<string, string>( "IncludedFields", required: true )
+                                IncludedFields = filterTable.ReadArray<string, string>( "IncludedFields", mayBeNull: true )
                             };
 
                             if ( sf.TrendPeriod == 0 || sf.IncludedFields == null || sf.IncludedFields.Length == 0 )
@@ -415,7 +416,7 @@ namespace MeterDbAccess
             private static void CheckString( string strVal, string fieldName )
             {
                 if ( strVal?.Contains( "'" ) == true || strVal?.Contains( "\n" ) == true )
-                    throw OspreyExceptionManager.CreateException( OspreyMeterExceptions.FieldNameContainsInvalidCharacter, "Field {0} names may not contain an apostrophe or newline", fieldName );
+                    throw OspreyExceptionManager.CreateException( OspreyMeterExceptions.IllegalStringField, "Field {0} names may not contain an apostrophe or newline", fieldName );
             }
 
             public static string Serialize( MeterConfig meterConfig, FrontendParameters frontendParameters = null, InstrumentAbilities abilities = null )
@@ -450,7 +451,7 @@ namespace MeterDbAccess
                 }
                 catch ( Exception ex )
                 {
-                    _logger.Warn( OspreyCommonLogs.DbAccessMeterConfigExtrasDecode, "Unable to load extras for config {0}", ex, meterConfig.ConfigID );
+                    _logger.Warn( OspreyCommonLogs.UnableToLoadConfigExtras, "Unable to load extras for config {0}", ex, meterConfig.ConfigID );
                     meterConfig.Base64LuaExtras = null;
                 }
 
@@ -706,7 +707,7 @@ namespace MeterDbAccess
                     if ( meterConfig.RatedCurrent == null )
                     {
                         var sf = meterConfig.CreateScaleFactors();
-                        meterConfig.RatedCurrent = new[] { sf.CurrentToDigital<int>( 1, 0 ), sf.CurrentToDigital<int>( 1, 1 ), sf.CurrentToDigital<int>( 1, 2 ), sf.CurrentToDigital<int>( 1, 3 ) };
+                        meterConfig.RatedCurrent = new[] { (int) Math.Round( sf.CurrentToDigital<int>( 1, 0 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 1 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 2 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 3 ) ) };
                         meterConfig.RatedCurrentFloats = new[] { 1f, 1f, 1f, 1f };
                     }
                     else if ( meterConfig.RatedCurrentFloats == null )
@@ -956,7 +957,7 @@ namespace MeterDbAccess
                     phase = null;
                 }
 
-                var analogConfig = DbAccess.GetPQParameterOffset( parameter , phase, MonitorDataStructureType.CycleAnalogData, null );
+                var analogConfig = DbAccess.GetPQParameterOffset( parameter , phase, MonitorDataStructureType.Cycle, null );
                 LuaSerializers.MeterConfigSerializer.ParameterClass parameterClass;
                 switch(analogConfig.Item3)
                 {   
@@ -966,9 +967,9 @@ namespace MeterDbAccess
                     case MonitorParameterTypes.Current:
                         parameterClass = LuaSerializers.MeterConfigSerializer.ParameterClass.Current;
                         break;
-                    case MonitorParameterTypes.Power:
+                    case MonitorParameterTypes.RealPower:
                     case MonitorParameterTypes.PowerFactor:
-                    case MonitorParameterTypes.RPower:
+                    case MonitorParameterTypes.ReactivePower:
                         parameterClass = LuaSerializers.MeterConfigSerializer.ParameterClass.Power;
                         break;
                     default:
@@ -1022,8 +1023,8 @@ namespace MeterDbAccess
                 {
                     var hl = new HarmonicLinearization
                     {
-                        MagPoly = linearizationTable.ReadArray<float, double>( "PolyMag", required: true ),
-                        AnglePoly = linearizationTable.ReadArray<float, double>( "PolyAng", required: true ),
+                        MagPoly = linearizationTable.ReadArray<float, double>( "PolyMag", mayBeNull: true ),
+                        AnglePoly = linearizationTable.ReadArray<float, double>( "PolyAng", mayBeNull: true ),
                         TransducerTypeId = linearizationTable.CastOrDefault<int, double>( "TransducerType" ),
                         CurrentWaveOffsetMicroSecs = linearizationTable.CastOrDefault<int, double>( "CurrentWaveOffsetMicroSecs" ),
                         Method = linearizationTable.CastOrDefault<int?, double>( "Method" ),
@@ -1042,7 +1043,7 @@ namespace MeterDbAccess
             {
                 if ( meterConfigTable.Get( "DeclaredVoltageFloats" ).Table != null )
                 {
-                    meterConfig.DeclaredVoltageFloats = meterConfigTable.ReadArray<float, double>( "DeclaredVoltageFloats", required: false );
+                    meterConfig.DeclaredVoltageFloats = meterConfigTable.ReadArray<float, double>( "DeclaredVoltageFloats", mayBeNull: false );
                     return;
                 }
 
@@ -1061,7 +1062,7 @@ namespace MeterDbAccess
                     var tfc = new TransferFunctionConfig
                     {
                         TransferFunctionName = transferFunctionTable.ValueOrDefault<string>( "Type" ),
-                        Arguments = transferFunctionTable.ReadArray<double, double>( "Arguments", required: true ),
+                        Arguments = transferFunctionTable.ReadArray<double, double>( "Arguments", mayBeNull: true ),
                         InitialValue = transferFunctionTable.ValueOrDefault<double?>( "InitialValue" ).GetValueOrDefault(),
                         SettleTime = (int) transferFunctionTable.ValueOrDefault<double?>( "SettleTime" ).GetValueOrDefault()
                     };
@@ -1105,15 +1106,15 @@ namespace MeterDbAccess
                     PhasorStopPostStorePeriod = abilities.AllowSynchroPhasor ? monitor.CastOrDefault<int?, double>( "PhasorStopPostStorePeriod" ) : null,
                     ModbusNumCmdOnStart = abilities.AllowEventModbus ? monitor.CastOrDefault<int?, double>( "ModbusNumCmdOnStart" ) : null,
                     ModbusNumCmdOnStop = abilities.AllowEventModbus ? monitor.CastOrDefault<int?, double>( "ModbusNumCmdOnStop" ) : null,
-                    ModbusServerAddress = abilities.AllowEventModbus ? monitor.ReadArray<byte, double>( "ModbusServerAddress", required: true ) : null,
+                    ModbusServerAddress = abilities.AllowEventModbus ? monitor.ReadArray<byte, double>( "ModbusServerAddress", mayBeNull: true ) : null,
                     ModbusServerPort = abilities.AllowEventModbus ? monitor.CastOrDefault<ushort?, double>( "ModbusServerPort" ) : null,
                     ModbusSlaveId = abilities.AllowEventModbus ? monitor.CastOrDefault<byte, double>( "ModbusSlaveId" ) : null,
-                    ModbusIsCoilOnStart = abilities.AllowEventModbus ? monitor.ReadArray<bool, bool>( "ModbusIsCoilOnStart", required: true ) : null,
-                    ModbusRegisterOnStart = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusRegisterOnStart", required: true ) : null,
-                    ModbusValueOnStart = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusValueOnStart", required: true ) : null,
-                    ModbusIsCoilOnStop = abilities.AllowEventModbus ? monitor.ReadArray<bool, bool>( "ModbusIsCoilOnStop", required: true ) : null,
-                    ModbusRegisterOnStop = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusRegisterOnStop", required: true ) : null,
-                    ModbusValueOnStop = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusValueOnStop", required: true ) : null,
+                    ModbusIsCoilOnStart = abilities.AllowEventModbus ? monitor.ReadArray<bool, bool>( "ModbusIsCoilOnStart", mayBeNull: true ) : null,
+                    ModbusRegisterOnStart = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusRegisterOnStart", mayBeNull: true ) : null,
+                    ModbusValueOnStart = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusValueOnStart", mayBeNull: true ) : null,
+                    ModbusIsCoilOnStop = abilities.AllowEventModbus ? monitor.ReadArray<bool, bool>( "ModbusIsCoilOnStop", mayBeNull: true ) : null,
+                    ModbusRegisterOnStop = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusRegisterOnStop", mayBeNull: true ) : null,
+                    ModbusValueOnStop = abilities.AllowEventModbus ? monitor.ReadArray<ushort, double>( "ModbusValueOnStop", mayBeNull: true ) : null,
                     ToggleRelay = abilities.AllowDigitalOutputs ? monitor.CastOrDefault<int?, double>( "ToggleRelay" ) : null,
                     RelayOffState = abilities.AllowDigitalOutputs ? monitor.ValueOrDefault<bool?>( "RelayOffState" ) : null,
                     DisableAutoRelayReset = abilities.AllowDigitalOutputs ? monitor.ValueOrDefault<bool?>( "DisableAutoRelayReset" ) : null,
@@ -1158,16 +1159,16 @@ namespace MeterDbAccess
                             s.ParameterType = MonitorParameterTypes.Current;
                             break;
                         case "Power":
-                            s.ParameterType = MonitorParameterTypes.Power;
+                            s.ParameterType = MonitorParameterTypes.RealPower;
                             break;
                     }
                 }
 
-                var limits = monitor.ReadArray<float, double>( "Limits", required: true );
+                var limits = monitor.ReadArray<float, double>( "Limits", mayBeNull: true );
                 if ( limits != null )
                     s.Limits = limits.ToList();
 
-                var specialization = monitor.ReadArray<double, double>( "Specialization", required: true );
+                var specialization = monitor.ReadArray<double, double>( "Specialization", mayBeNull: true );
                 if( specialization != null )
                     s.Specialization = specialization.ToList();
 
@@ -1300,9 +1301,9 @@ namespace MeterDbAccess
                     case MonitorParameterTypes.Current:
                         writer.WriteLine( "\t\t\t\t ParameterUnit = 'Current'," );
                         break;
-                    case MonitorParameterTypes.Power:
+                    case MonitorParameterTypes.RealPower:
                     case MonitorParameterTypes.PowerFactor:
-                    case MonitorParameterTypes.RPower:
+                    case MonitorParameterTypes.ReactivePower:
                         writer.WriteLine( "\t\t\t\t ParameterUnit = 'Power'," );
                         break;
                     default:
@@ -1528,7 +1529,7 @@ namespace MeterDbAccess
                 var channel = value.Channel ?? value.DeriveChannel();
                 if ( channel != null )
                     writer.WriteLine( "\t\t\t\t Channel = {0},", channel );
-                if ( value.IsFourthChannel.GetValueOrDefault() || channel == (int) CurrentChannel.A12 )
+                if ( value.IsFourthChannel.GetValueOrDefault() || channel == (int) CurrentChannel.I4 )
                     writer.WriteLine( "\t\t\t\t IsFourthChannel = true," );
 
                 if ( value.ParameterToMonitor != null )
@@ -1646,15 +1647,15 @@ namespace MeterDbAccess
                             DisableBillingAutoLatch = t.ValueOrDefault<bool>( "DisableBillingAutoLatch" ),
                             EnableInterpreter = t.ValueOrDefault<bool>( "EnableInterpreter" ),
                             DisableConfigRelayToggling = t.ValueOrDefault<bool>( "DisableConfigRelayToggling" ),
-                            VoltageHarmCorrection = t.ReadArray<float, double>( "VoltageHarmCorrection", required: true ),
-                            CurrentSensorHarmCorrection = t.ReadArray<float, double>( "CurrentSensorHarmCorrection", required: true ),
+                            VoltageHarmCorrection = t.ReadArray<float, double>( "VoltageHarmCorrection", mayBeNull: true ),
+                            CurrentSensorHarmCorrection = t.ReadArray<float, double>( "CurrentSensorHarmCorrection", mayBeNull: true ),
                             HandleCycleEventsEarly = t.ValueOrDefault<bool>( "HandleCycleEventsEarly" ),
                             DoCurrentFlicker = t.ValueOrDefault<bool>( "DoCurrentFlicker" ),
                             SampledValuesAppId = t.ValueOrDefault<short?>( "SampledValuesAppId" ),
                             SampledValuesVLanId = t.ValueOrDefault<ushort?>( "SampledValuesVLanId" ),
                             SampledValuesVLanPriority = t.ValueOrDefault<byte?>( "SampledValuesVLanPriority" ),
                             SampledValuesVLanTag = t.ValueOrDefault<bool?>( "SampledValuesVLanTag" ),
-                            SampledValuesDestAddress = t.ReadArray<byte, double>( "SampledValuesDestAddress", required: true ),
+                            SampledValuesDestAddress = t.ReadArray<byte, double>( "SampledValuesDestAddress", mayBeNull: true ),
                             EnableInterpreterCycleHandling = t.ValueOrDefault<bool>( "EnableInterpreterCycleHandling" ),
                             EnableInterpreterControl = t.ValueOrDefault<bool>( "EnableInterpreterControl" ),
                             SampledValuesInterface = t.ValueOrDefault<string>( "SampledValuesInterface" ),

@@ -209,6 +209,12 @@ namespace Osprey.Common.DataContracts
             return col[rowNum] == null;
         }
 
+        /// <summary>Sets one cell of the named column (the row must exist).</summary>
+        public void SetCellValue(string fieldName, int rowNum, object value)
+        {
+            GetColumn(fieldName)[rowNum] = value;
+        }
+
         public List<object> GetColumn(string fieldname)
         {
             int i;

@@ -18,5 +18,7 @@ namespace Osprey.Common.DataContracts
         SynchroPhasor = 9,
         FreqBands = 10,
         FreqBandsMinMax = 11,
+        AnalogueChannelMessageDecoder = 12,
+        SignalDecoder = 13,
     }
 }

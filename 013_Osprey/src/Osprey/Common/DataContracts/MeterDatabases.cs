@@ -11,6 +11,8 @@ namespace Osprey.Common.DataContracts
         Telemetry,
         Env,
         User,
-        DataInMem
+        DataInMem,
+        SourceCopy,
+        Invalid = -1
     }
 }

@@ -73,6 +73,10 @@ namespace Osprey.Common.DataContracts
         Litre,
 
         [EnumMember]
-        HertzPerSec
+        HertzPerSec,
+
+        /// <summary>A value relative to the declared voltage.</summary>
+        [EnumMember]
+        Differential
     }
 }

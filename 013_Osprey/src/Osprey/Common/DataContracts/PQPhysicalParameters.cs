@@ -7,6 +7,8 @@ namespace Osprey.Common.DataContracts
     {
         #region default data members.
 
+        /// <summary>A plain digital output, driven by no measured parameter.</summary>
+        DigitalOut = 0,
         CrestFactor = 1,
         CycleCount = 2,
         Duration = 3,

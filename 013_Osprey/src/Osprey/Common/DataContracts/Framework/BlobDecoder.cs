@@ -450,6 +450,16 @@ public class BlobDecoder
     /// <summary>
     /// Writes the field names as a CSV header line after the given leading text.
     /// </summary>
+    /// <summary>
+    /// The decoded fields as XML elements, one per raw field in blob order (skipped bytes are left out).
+    /// </summary>
+    public string GetXml()
+    {
+        InitializeFieldDecoders();
+        return string.Join(Environment.NewLine, _rawFields.Where(x => x.Name != null).Select(x =>
+            $"\t\t<field name=\"{System.Security.SecurityElement.Escape(x.Name)}\" type=\"{x.Type}\" size=\"{x.Size}\" offset=\"{x.Offset}\" channel=\"{x.Channel}\" scale=\"{x.Scale}\" />"));
+    }
+
     public void WriteCsvHeader(StreamWriter writer, string prefix = "", string separator = ",")
     {
         writer.WriteLine(prefix + string.Join(separator, SourceFieldNames));

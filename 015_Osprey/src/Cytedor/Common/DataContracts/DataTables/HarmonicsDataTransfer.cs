@@ -41,6 +41,26 @@ namespace Osprey.Common.DataContracts.DataTables
         /// The harmonic rows as [row][field], fields in the decoder's SourceFieldNames order (null for a
         /// field without a column).
         /// </summary>
+        /// <summary>
+        /// One CSV line per harmonic row: the timestamp, the given meta values, the four voltage and four
+        /// current angles of that harmonic (empty when unknown), then the decoded fields in the decoder's order.
+        /// </summary>
+        public void WriteCsvRows(StreamWriter writer, BlobDecoder decoder, DateTime timestamp, object[] metaData, HarmonicsAngles angles)
+        {
+            var data = GetAllData(decoder);
+            for (var row = 0; row < data.Length; row++)
+            {
+                var cells = new List<object> { timestamp };
+                cells.AddRange(metaData);
+                for (var ch = 0; ch < 4; ch++)
+                    cells.Add(angles?.VAngles != null && ch < angles.VAngles.Length && angles.VAngles[ch] != null && row < angles.VAngles[ch].Length ? angles.VAngles[ch][row] : (object)null);
+                for (var ch = 0; ch < 4; ch++)
+                    cells.Add(angles?.IAngles != null && ch < angles.IAngles.Length && angles.IAngles[ch] != null && row < angles.IAngles[ch].Length ? angles.IAngles[ch][row] : (object)null);
+                cells.AddRange(data[row]);
+                writer.WriteLine(string.Join(",", cells.Select(x => Convert.ToString(x, System.Globalization.CultureInfo.InvariantCulture))));
+            }
+        }
+
         public object[][] GetAllData(BlobDecoder decoder)
         {
             var fields = decoder.SourceFieldNames;

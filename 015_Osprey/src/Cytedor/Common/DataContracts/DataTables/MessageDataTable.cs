@@ -49,8 +49,33 @@ namespace Osprey.Common.DataContracts.DataTables
         /// <summary>
         /// There is nothing to release, so this does nothing.
         /// </summary>
+        private readonly List<IDisposable> _disposableItems = new List<IDisposable>();
+
+        /// <summary>Sizes the columns for numRows rows (a pooled table is reused with new sizes).</summary>
+        public void Init(int numRows)
+        {
+            PhasorID = new int[numRows];
+            METER_POINT_ID = new int[numRows];
+            SEG_ID = new int[numRows];
+            MeterIndex = new int[numRows];
+            MEASUREMENT_DATE_UTC = new DateTime[numRows];
+            Phasors = new byte[numRows][];
+            NumPhasors = new int[numRows];
+        }
+
+        /// <summary>Something (such as the pool lease of this table) that Dispose releases.</summary>
+        public void AddDisposableItem(IDisposable item)
+        {
+            _disposableItems.Add(item);
+        }
+
         public void Dispose()
         {
+            foreach (var item in _disposableItems)
+            {
+                item.Dispose();
+            }
+            _disposableItems.Clear();
         }
     }
 
