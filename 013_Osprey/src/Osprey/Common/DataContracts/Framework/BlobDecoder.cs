@@ -448,9 +448,6 @@ public class BlobDecoder
     }
 
     /// <summary>
-    /// Writes the field names as a CSV header line after the given leading text.
-    /// </summary>
-    /// <summary>
     /// The decoded fields as XML elements, one per raw field in blob order (skipped bytes are left out).
     /// </summary>
     public string GetXml()
@@ -460,6 +457,9 @@ public class BlobDecoder
             $"\t\t<field name=\"{System.Security.SecurityElement.Escape(x.Name)}\" type=\"{x.Type}\" size=\"{x.Size}\" offset=\"{x.Offset}\" channel=\"{x.Channel}\" scale=\"{x.Scale}\" />"));
     }
 
+    /// <summary>
+    /// Writes the field names as a CSV header line after the given leading text.
+    /// </summary>
     public void WriteCsvHeader(StreamWriter writer, string prefix = "", string separator = ",")
     {
         writer.WriteLine(prefix + string.Join(separator, SourceFieldNames));
