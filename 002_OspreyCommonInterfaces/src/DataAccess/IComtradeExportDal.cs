@@ -1,4 +1,3 @@
-using Osprey.Common.Data;
 using Osprey.Common.Interfaces.Services;
 using System;
 

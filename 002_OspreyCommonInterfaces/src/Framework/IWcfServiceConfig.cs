@@ -1,4 +1,5 @@
 using System.Security.Cryptography.X509Certificates;
+using Osprey.Common.DataContracts;
 
 namespace Osprey.Common.Interfaces.Framework
 {
@@ -65,10 +66,10 @@ namespace Osprey.Common.Interfaces.Framework
 
     /// <summary>
     /// Transport used for a WCF service endpoint; DuplexHttp is the first member and so the enum's
-    /// default value.
+    /// default value. HTTP and HTTPS are the plain and secured HTTP transports the host factory tests for.
     /// </summary>
     public enum WcfServiceBindingType
     { 
-        DuplexHttp, BasicHttp, NetTcp
+        DuplexHttp, BasicHttp, NetTcp, HTTP, HTTPS
     }
 }
