@@ -38,7 +38,7 @@ public class StringEncryption
         byte[] nonce = new byte[AesGcm.NonceByteSizes.MaxSize];
         byte[] tag = new byte[AesGcm.TagByteSizes.MaxSize];
 
-        RandomNumberGenerator.Fill(nonce);
+        RandomNumberGenerator.Create().GetBytes(nonce);
         GetAesGcmCryptor().Encrypt(nonce, paddedPasswordBytes, ciphertext, tag, associatedData: null);
 
         for (int i = 0; i < ciphertext.Length; i++)
@@ -124,7 +124,7 @@ public class StringEncryption
     }
 
     private static SecureString _internalPass = new NetworkCredential("", "<internal-password>").SecurePassword;
-    private static byte[] _padding = Convert.FromHexString("bd3272649d1b448bb9cce133479e5448");
+    private static byte[] _padding = Org.BouncyCastle.Utilities.Encoders.Hex.Decode("bd3272649d1b448bb9cce133479e5448");
 
     #endregion
 

@@ -57,19 +57,19 @@ public static class JalteNiaFormatHelper
         int i = 0;
         // Every block written is exactly BlockLength bytes: up to 255 data bytes, then tab
         // padding, then one newline or form feed. The reader depends on this fixed size.
-        foreach (var chunk in data.Chunk(chunkLength))
+        foreach (var chunk in Enumerable.Range(0, (data.Length + chunkLength - 1) / chunkLength).Select(c => data.Skip(c * chunkLength).Take(chunkLength).ToArray()))
         {
             // Write the data chunk
-            stream.Write(chunk);
+            stream.Write(chunk, 0, chunk.Length);
             // pad
             for (int k = chunk.Length; k <= lastPrintableCharacter; k++)
             {
                 // A short last chunk is padded with tabs so that its terminator still lands on the
                 // final byte of the block.
-                stream.Write(cr);
+                stream.Write(cr, 0, cr.Length);
             }
             // note, if i = chunk it wont write the boundary extra.
-            stream.Write(i != chunks ? nl : ff);
+            stream.Write(i != chunks ? nl : ff, 0, 1);
 
             // End sequence
             i++;
@@ -81,9 +81,9 @@ public static class JalteNiaFormatHelper
         {
             for (int k = 0; k < lastPrintableCharacter; k++)
             {
-                stream.Write(cr);
+                stream.Write(cr, 0, cr.Length);
             }
-            stream.Write(ff);
+            stream.Write(ff, 0, ff.Length);
         }
 
         // flush
@@ -111,7 +111,7 @@ public static class JalteNiaFormatHelper
             {
                 // leaveOpen keeps the MemoryStream usable after the writer is disposed so that it
                 // can be rewound and read back.
-                using (StreamWriter sw = new StreamWriter(s, leaveOpen: true))
+                using (StreamWriter sw = new StreamWriter(s, new UTF8Encoding(false), 1024, leaveOpen: true))
                 {
                     ((DataTable)(object)graph).WriteXmlSchema(sw);
                     sw.Flush();
@@ -124,7 +124,7 @@ public static class JalteNiaFormatHelper
             }
             using (MemoryStream s = new MemoryStream())
             {
-                using (StreamWriter sw = new StreamWriter(s, leaveOpen: true))
+                using (StreamWriter sw = new StreamWriter(s, new UTF8Encoding(false), 1024, leaveOpen: true))
                 {
                     ((DataTable)(object)graph).WriteXml(sw);
                 }
@@ -198,18 +198,19 @@ public static class JalteNiaFormatHelper
                 try
                 {
                     // Read a block
-                    stream.ReadExactly(block);
+                    for (int read = 0, n; read < blockData.Length; read += n)
+                        if ((n = stream.Read(blockData, read, blockData.Length - read)) == 0) throw new EndOfStreamException();
 
                     // Check for EOL
                     if (blockData.Last() == nl[0])
                     {
-                        ms.Write(blockData[0..chunkLength]);
+                        ms.Write(blockData, 0, chunkLength);
                     }
 
                     // Check for Form Feed
                     if (blockData.Last() == ff[0])
                     {
-                        ms.Write(blockData[0..chunkLength]);
+                        ms.Write(blockData, 0, chunkLength);
                         ms.Flush();
                         serializedData = ms.ToArray();
                         completed = true;
@@ -243,10 +244,10 @@ public static class JalteNiaFormatHelper
     {
         ValueSerialized valueSerialized = DeserializeNext<ValueSerialized>(stream)!;
         // Throws if V is null; any kind other than true or false gives false.
-        JsonValueKind value = valueSerialized.V!.Value.ValueKind;
+        JsonValueKind value = ((JsonElement)valueSerialized.V!).ValueKind;
         if (value == JsonValueKind.True || value == JsonValueKind.False)
         {
-            return valueSerialized.V!.Value.GetBoolean();
+            return ((JsonElement)valueSerialized.V!).GetBoolean();
         }
         return false;
     }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
-using Osprey.Common.Logging;
 
 namespace Osprey.Common.Framework.Wcf
 {
@@ -21,7 +20,7 @@ namespace Osprey.Common.Framework.Wcf
 			}
 			catch (Exception exc)
 			{
-				OspreyLogManager.GetLogger<OspreyCommonLogs>().Error(OspreyCommonLogs._OSPREYERROR_54_,
+				OspreyLogManager.GetLogger<OspreyCommonLogs>().Error(OspreyCommonLogs.MonoBinderError,
 					"Error loading mono binder for assemblyname = {0}, typeName = {1}", exc,
 					new object[] {assemblyName, typeName});
 				// Errors are logged and null is returned.

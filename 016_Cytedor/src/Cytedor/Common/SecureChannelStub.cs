@@ -8,7 +8,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
 using System.Reflection;
 using Osprey.Common.Framework;
-using Osprey.Common.Configuration;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.DataContracts.DataTables;
@@ -85,7 +84,7 @@ namespace Osprey.Common
 				_logger.Username = _target.Username;
 				_logger.OspreyUser = _target.OspreyUser;
 			}
-			_logger.Info(OspreyCommonLogs.InactivityTimeout, "Inactivity timeout for user {0} - closing connection", _target.Username);
+			_logger.Info(OspreyCommonLogs.InactivityTimeoutClosingConnection, "Inactivity timeout for user {0} - closing connection", _target.Username);
 			_target.CloseConnection();
 		}
 
@@ -208,11 +207,11 @@ namespace Osprey.Common
 
 							if (ex is IOException || ex is System.Net.Sockets.SocketException)
 							{
-								_logger.Info(OspreyCommonLogs.ErrorExecutingFunction, "An error occurred while executing function.", ex);
+								_logger.Info(OspreyCommonLogs.ErrorWhileExecutingFunction, "An error occurred while executing function.", ex);
 							}
 							else
 							{
-								_logger.Warn(OspreyCommonLogs.ErrorExecutingFunction, "An error occurred while executing function.", ex);
+								_logger.Warn(OspreyCommonLogs.ErrorWhileExecutingFunction, "An error occurred while executing function.", ex);
 							}
 
 							BufferPoolItem outputBuffer = bufferPoolItemDecompressed;
@@ -308,7 +307,7 @@ namespace Osprey.Common
 
 			if (!_target.UserMayAccessMethod(methodName))
 			{
-				throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.NoPrivilegeToRequestedData,
+				throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.UserNotAuthorised,
 															 "User {0} not authorised to access method {1}", _target.Username, methodName);
 			}
 
@@ -349,7 +348,7 @@ namespace Osprey.Common
 				}
 				catch (NotSupportedException)
 				{
-					throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.ResultTooBig,
+					throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.ChunkSizeTooBig,
 						"Could not serialize return result, the chunk size > {0}", Constants.BigResultBufferSize);
 				}
 
@@ -365,7 +364,7 @@ namespace Osprey.Common
 				return returnStream;
 			}
 
-			throw OspreyExceptionManager.CreateException<NotSupportedException>(OspreyCommonExceptions.NotSupported, "Method '{0}' not supported on this instrument", methodName);
+			throw OspreyExceptionManager.CreateException<NotSupportedException, OspreyCommonExceptions>(OspreyCommonExceptions.MethodNotSupported, "Method '{0}' not supported on this instrument", methodName);
 		}
 
 		public void Dispose()

@@ -212,7 +212,7 @@ namespace Osprey.Common
                     }
                     catch (Exception ex)
                     {
-                        ex.SetExceptionCode(OspreyCommonExceptions.RpcFailure);
+                        OspreyExceptionManager.SetExceptionCode(ex, OspreyCommonExceptions.RpcTransmissionError);
                         if (_remoteSession.RetryCount > 0)
                         {
                             _remoteSession.RetryCount--;
@@ -358,7 +358,7 @@ namespace Osprey.Common
                 var rpcTime = t - invokeTime;
                 var serverProcessingTime = transferTime - processingTime;
                 var totalOverhead = rpcTime + serverProcessingTime;
-                _logger.Trace(OspreyCommonLogs.SpeedMonitoring,
+                _logger.Trace(OspreyCommonLogs.TransferStat,
                     $"Transferred {overheadKb:F0}KB, {tr.TotalMilliseconds:F0}ms ({speedKbS:F0}KB/s), total time = {t.TotalMilliseconds:F0}ms, rpc time = {processingTime.TotalMilliseconds:F0}ms, total overhead = {totalOverhead.TotalMilliseconds:F0}ms, local overhead = {rpcTime.TotalMilliseconds:F0}ms, remote overhead = {serverProcessingTime.TotalMilliseconds:F0}ms, pct overhead = {totalOverhead.TotalMilliseconds / (t - tr).TotalMilliseconds * 100:F0}%, efficiency = {processingTime.TotalMilliseconds / t.TotalMilliseconds * 100:F0}%");
 
                 if (bytesTransferred > OspreyCommonConstants.Kibibyte * 15)

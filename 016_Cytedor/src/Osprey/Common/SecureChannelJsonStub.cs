@@ -86,7 +86,7 @@ namespace Osprey.Common
                 _logger.Username = _target.Username;
                 _logger.OspreyUser = _target.OspreyUser;
             }
-            _logger.Info(OspreyCommonLogs.Log61,"Inactivity timeout for user {0} - closing connection", _target.Username);
+            _logger.Info(OspreyCommonLogs.InactivityTimeoutClosingConnection,"Inactivity timeout for user {0} - closing connection", _target.Username);
             _target.CloseConnection();
         }
 
@@ -226,14 +226,14 @@ namespace Osprey.Common
                                 _logger.OspreyUser = _target.OspreyUser;
                             }
 
-                            if (remoteEx is IOException || remoteEx is System.Net.Sockets.SocketException || OspreyExceptionManager.IsCode(remoteEx, OspreyCommonExceptions.Exception3))
+                            if (remoteEx is IOException || remoteEx is System.Net.Sockets.SocketException || OspreyExceptionManager.IsCode(remoteEx, OspreyCommonExceptions.ChunkSizeTooBig))
                             {
-                                _logger.Info(OspreyCommonLogs.Log48,"An error occurred while executing function: {0}",
+                                _logger.Info(OspreyCommonLogs.ErrorWhileExecutingFunction,"An error occurred while executing function: {0}",
                                     remoteEx);
                             }
                             else
                             {
-                                _logger.Warn(OspreyCommonLogs.Log48,"An error occurred while executing function",
+                                _logger.Warn(OspreyCommonLogs.ErrorWhileExecutingFunction,"An error occurred while executing function",
                                     remoteEx);
                             }
 
@@ -332,14 +332,14 @@ namespace Osprey.Common
                     MethodInfo methodInfo = null;
                     methodInfo = _target.ServiceTarget.GetType().GetMethods().SingleOrDefault(m => m.Name == methodName);
                     if (methodInfo == null)
-                        throw OspreyExceptionManager.CreateException<NotSupportedException, OspreyCommonExceptions>(OspreyCommonExceptions.Exception4, "Method '{0}' not supported",
+                        throw OspreyExceptionManager.CreateException<NotSupportedException, OspreyCommonExceptions>(OspreyCommonExceptions.MethodNotSupported, "Method '{0}' not supported",
                             methodName);
 
                     if (IsAuthenticated == false && _target.AllowedNonAuthenticatedMethods.Contains(methodName) == false)
                         throw new Exception("Client not non-authenticated on " + methodName);
 
                     if (!_target.UserMayAccessMethod(methodName))
-                        throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.Exception7, "User {0} not authorised to access method {1}", _target.Username, methodName);
+                        throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.UserNotAuthorised, "User {0} not authorised to access method {1}", _target.Username, methodName);
 #pragma warning restore CA1307 // Specify StringComparison
 
                     var parameterTypes = methodInfo.GetParameters().Select(x => x.ParameterType).ToArray();
@@ -418,7 +418,7 @@ namespace Osprey.Common
                     catch (NotSupportedException jsonException)
                     {
                         resultStream?.Dispose();
-                        throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.Exception3, jsonException, "Could not serialize return result, the chunk size > {0}",
+                        throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.ChunkSizeTooBig, jsonException, "Could not serialize return result, the chunk size > {0}",
                             Constants.BigResultBufferSize);
                     }
                     catch (Exception jsonException)
@@ -426,11 +426,11 @@ namespace Osprey.Common
                         resultStream?.Dispose();
                         if (jsonException.Message.Contains("Buffer exceeds maximum memory"))
                         {
-                            throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.Exception3, jsonException,
+                            throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.ChunkSizeTooBig, jsonException,
                                 "Could not serialize return result, the chunk size > {0}",
                                 Constants.BigResultBufferSize);
                         }
-                        throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.Exception13,
+                        throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.ErrorSerializingResult,
                             "An error occurred while serializing the result", jsonException);
                     }
                     finally

@@ -152,7 +152,7 @@ namespace Osprey.Common
                         }
                         catch (Exception ex)
                         {
-                            OspreyExceptionManager.SetExceptionCode(ex, OspreyCommonExceptions.Exception12);
+                            OspreyExceptionManager.SetExceptionCode(ex, OspreyCommonExceptions.RpcTransmissionError);
                             if (_channel is OspreyRemoteSession session && session.RetryCount > 0)
                             {
                                 session.RetryCount--;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.Exceptions;
 using Osprey.Common.DataContracts.Extensions;
 
 
@@ -135,7 +134,7 @@ namespace Osprey.Common.Services
             }
             catch (Exception ex)
             {
-                _logger.Error(OspreyCommonLogs.Watchdog29, "Error while removing watch", ex);
+                _logger.Error(OspreyCommonLogs.ErrorRemovingWatch, "Error while removing watch", ex);
             }
         }
 
@@ -143,7 +142,7 @@ namespace Osprey.Common.Services
         {
             if (!_watchdogItems.TryGetValue(Thread.CurrentThread, out var watchdogItem))
             {
-                _logger.Error(OspreyCommonLogs.Watchdog174, "Watchdog thread not found {0}", null, Thread.CurrentThread.Name);
+                _logger.Error(OspreyCommonLogs.WatchdogNotFound1, "Watchdog thread not found {0}", null, Thread.CurrentThread.Name);
                 return;
             }
 
@@ -161,7 +160,7 @@ namespace Osprey.Common.Services
             // This thread is not watched itself
             try
             {
-                _logger.Info(OspreyCommonLogs.Watchdog8, "Watchdog started");
+                _logger.Info(OspreyCommonLogs.WatchdogStarted, "Watchdog started");
 
                 while (!tokenSource.IsCancellationRequested)
                 {
@@ -187,7 +186,7 @@ namespace Osprey.Common.Services
                             if (item.ShutdownOnExpiry || (item.Thread.Thread.ThreadState == System.Threading.ThreadState.Aborted) || (item.Thread.Thread.ThreadState == System.Threading.ThreadState.AbortRequested))
                             {
                                 // Thread is stuck an shutdown is requested or thread already awkward state so shutdown
-                                _logger.Error(OspreyCommonLogs.Watchdog30, "Thread {0} did not meet deadline, terminating application", null, item.Thread.Thread.Name);
+                                _logger.Error(OspreyCommonLogs.ThreadDeadlineNotMet, "Thread {0} did not meet deadline, terminating application", null, item.Thread.Thread.Name);
 
                                 // First start doomsday timer
                                 StartDoomsdayTimer();
@@ -202,7 +201,7 @@ namespace Osprey.Common.Services
                             else
                             {
                                 // Thread is stuck so cancel it and stop watching it
-                                _logger.Warn(OspreyCommonLogs.Watchdog59, "Thread {0} did not meet deadline, terminating thread", null, item.Thread.Thread.Name);
+                                _logger.Warn(OspreyCommonLogs.ThreadDeadlineNotMetNoShutdown, "Thread {0} did not meet deadline, terminating thread", null, item.Thread.Thread.Name);
                                 item.Thread.Cancel();
                                 RemoveWatch(item.Thread.Thread);
                                 // this should tell the thread to terminate after a given timeout
@@ -220,11 +219,11 @@ namespace Osprey.Common.Services
             }
             catch (Exception ex)
             {
-                _logger.Error(OspreyCommonLogs.Watchdog31, "An error occured in watchdog", ex);
+                _logger.Error(OspreyCommonLogs.WatchdogError, "An error occured in watchdog", ex);
                 Console.WriteLine(ex);
             }
 
-            _logger.Info(OspreyCommonLogs.Watchdog9, "Watchdog terminated");
+            _logger.Info(OspreyCommonLogs.WatchdogTerminated, "Watchdog terminated");
         }
 
         // Called to fire shutdown event
@@ -266,7 +265,7 @@ namespace Osprey.Common.Services
         private void Doomsday()
         {
             // Wait up to 60 sec before exiting process
-            _logger.Info(OspreyCommonLogs.Watchdog4, "Doomsday timer started");
+            _logger.Info(OspreyCommonLogs.DoosdayTimerStarted, "Doomsday timer started");
 
             // Track total sleep time for timeout in 60 seconds
             var endTime = new DateTime(0, DateTimeKind.Utc);
@@ -290,7 +289,7 @@ namespace Osprey.Common.Services
                     if (allTerminated)
                     {
                         Process process = Process.GetCurrentProcess();
-                        _logger.Info(OspreyCommonLogs.Watchdog5, "Process exited cleanly. Killing root process [{0}]...", process.ProcessName);
+                        _logger.Info(OspreyCommonLogs.ProcessExitedKillingRoot, "Process exited cleanly. Killing root process [{0}]...", process.ProcessName);
                         process.Kill();
                     }
 
@@ -303,7 +302,7 @@ namespace Osprey.Common.Services
                 {
                     if (item.Thread.IsAlive)
                     {
-                        _logger.Info(OspreyCommonLogs.Watchdog6, "Thread {0} still alive beyond doomsday deadline", item.Thread.Thread.Name);
+                        _logger.Info(OspreyCommonLogs.ThreadAliveBeyondDeadline, "Thread {0} still alive beyond doomsday deadline", item.Thread.Thread.Name);
                     }
                 }
             }
@@ -312,7 +311,7 @@ namespace Osprey.Common.Services
                 Console.WriteLine(ex);
             }
 
-            _logger.Info(OspreyCommonLogs.Watchdog7, "Doomsday timer killed process");
+            _logger.Info(OspreyCommonLogs.DoosdayTimerKilledProcess, "Doomsday timer killed process");
 
             // Give the event a chance to fire
             KillNow?.Invoke();
@@ -336,7 +335,7 @@ namespace Osprey.Common.Services
             // Log that the watchdog thread started
             try
             {
-                _logger.Info(OspreyCommonLogs.Watchdog50, "Heartbeat started");
+                _logger.Info(OspreyCommonLogs.HeartbeatStarted, "Heartbeat started");
 
                 // Invoke start event
                 if (_heartbeatStarted != null)
@@ -367,11 +366,11 @@ namespace Osprey.Common.Services
             }
             catch (Exception ex)
             {
-                _logger.Error(OspreyCommonLogs.Watchdog52, "An error occured in heartbeat", ex);
+                _logger.Error(OspreyCommonLogs.HeartbeatError, "An error occured in heartbeat", ex);
                 Console.WriteLine(ex);
             }
 
-            _logger.Info(OspreyCommonLogs.Watchdog51, "Heartbeat terminated");
+            _logger.Info(OspreyCommonLogs.HeartbeatTerminated, "Heartbeat terminated");
 
             // Stop the watch
             DefaultService.RemoveWatch();
@@ -381,7 +380,7 @@ namespace Osprey.Common.Services
         {
             if (!_watchdogItems.TryGetValue(Thread.CurrentThread, out var watchdogItem))
             {
-                _logger.Error(OspreyCommonLogs.Watchdog175, "Watchdog thread not found {0}", null, Thread.CurrentThread.Name);
+                _logger.Error(OspreyCommonLogs.WatchdogNotFound2, "Watchdog thread not found {0}", null, Thread.CurrentThread.Name);
                 return;
             }
             watchdogItem.Paused = true;
@@ -392,7 +391,7 @@ namespace Osprey.Common.Services
             Pat();
             if (!_watchdogItems.TryGetValue(Thread.CurrentThread, out var watchdogItem))
             {
-                _logger.Error(OspreyCommonLogs.Watchdog176, "Watchdog thread not found {0}", null, Thread.CurrentThread.Name);
+                _logger.Error(OspreyCommonLogs.WatchdogNotFound3, "Watchdog thread not found {0}", null, Thread.CurrentThread.Name);
                 return;
             }
             watchdogItem.Paused = false;
@@ -409,7 +408,7 @@ namespace Osprey.Common.Services
             var target = thread ?? Thread.CurrentThread;
             if (!_watchdogItems.TryGetValue(target, out var watchdogItem))
             {
-                _logger.Error(OspreyCommonLogs.Watchdog177, "Watchdog thread not found {0}", null, target.Name);
+                _logger.Error(OspreyCommonLogs.WatchdogNotFound4, "Watchdog thread not found {0}", null, target.Name);
                 return;
             }
             watchdogItem.Timeout = timeout;

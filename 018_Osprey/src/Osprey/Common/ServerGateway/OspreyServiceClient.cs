@@ -50,7 +50,7 @@ namespace Osprey.Common.ServerGateway
                     logger.Trace("OnStatusChanged for service: {0} has started...", Id, @event);
                     // Reads Callback when the action runs, so a callback replaced after queuing
                     // receives the event.
-                    Callback.OnStatusChanged(@event);
+                    Callback.StatusChanged(@event);
                     logger.Trace("OnStatusChanged for service: {0} has finished", Id, @event);
                 };
                 eventsQueue.Enqueue(action);
@@ -68,7 +68,7 @@ namespace Osprey.Common.ServerGateway
                 Action action = () =>
                 {
                     logger.Trace("OnTaskProgressChanged for service: {0} has started...", Id, task.Description);
-                    Callback.OnTaskProgressChanged(task);
+                    Callback.TaskProgressChanged(task);
                     logger.Trace("OnTaskProgressChanged for service: {0} has finished", Id, task.Description);
                 };
                 eventsQueue.Enqueue(action);
@@ -86,7 +86,7 @@ namespace Osprey.Common.ServerGateway
 				Action action = () =>
                 {
                     logger.Trace("OnTaskStatusChanged for service: {0} has started...", Id, task.Description);
-                    Callback.OnTaskStatusChanged(task);
+                    Callback.TaskStatusChanged(task);
                     logger.Trace("OnTaskStatusChanged for service: {0} has finished", Id, task.Description);
                 };
                 eventsQueue.Enqueue(action);

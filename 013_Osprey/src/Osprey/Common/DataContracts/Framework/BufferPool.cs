@@ -22,17 +22,12 @@ public static class BufferPool
     private static readonly ConcurrentDictionary<int, ConcurrentBag<byte[]>> FreeBuffers = new ConcurrentDictionary<int, ConcurrentBag<byte[]>>();
 
     /// <summary>
-    /// A buffer of at least size bytes (the size rounded up to a power of two, at least 256).
+    /// A buffer of exactly size bytes: callers take Buffer.Length as the size (the RPC's 5-byte
+    /// call header, the fixed-size harmonic structures of the meter databases).
     /// </summary>
     public static BufferPoolItem GetBuffer(int size)
     {
-        var capacity = 256;
-        while (capacity < size)
-        {
-            capacity <<= 1;
-        }
-
-        return new BufferPoolItem(Take(capacity), size);
+        return new BufferPoolItem(Take(size), size);
     }
 
     /// <summary>

@@ -35,6 +35,8 @@ namespace Osprey.Common.Framework.Remote
         private Func<OspreyRemoteSession, ICallbackTargetInfo> _targetFactoryMethod;
         private IPAddress _listeningIP;
         private int _receivePort;
+        private TimeSpan _watchdogTimeout;
+        private bool _shutdownOnWatchdogExpiry;
         private static char[] _newline = "\n\r".ToCharArray();
 
         private static bool _ipCommandNoJson;
@@ -63,13 +65,13 @@ namespace Osprey.Common.Framework.Remote
                     }
                     catch (Exception ex2)
                     {
-                        _loggerS.WarnR(OspreyCommonLogs.Unable_to_resolve_host_0, ex, DateTime.UtcNow, true, name);
-                        _loggerS.WarnR(OspreyCommonLogs.Unable_to_resolve_domain_host_0, ex2, DateTime.UtcNow, true, domainName);
+                        _loggerS.WarnR(OspreyCommonLogs.UnableToResolveHost, "Unable to resolve host: {0}", ex, DateTime.UtcNow, true, name);
+                        _loggerS.WarnR(OspreyCommonLogs.UnableToResolveDomainHost, "Unable to resolve domain host: {0}", ex2, DateTime.UtcNow, true, domainName);
                     }
                 }
                 else
                 {
-                    _loggerS.WarnR(OspreyCommonLogs.No_host_to_resolve, ex, DateTime.UtcNow, true);
+                    _loggerS.WarnR(OspreyCommonLogs.NoHostToResolve, "No host to resolve", ex, DateTime.UtcNow, true);
                 }
             }
 
@@ -83,12 +85,11 @@ namespace Osprey.Common.Framework.Remote
                 }
             }
 
-            // An interface with no inet address gives null here, and IPAddress.Parse would then
-            // throw.
+            // An interface with no inet address gives null here; it is skipped.
             if (!hostList.Any() && Environment.OSVersion.Platform == PlatformID.Unix)
             {
                 var interfaces = GetInterfaces();
-                hostList.AddRange(interfaces.Select(x=>x.addr_info?.FirstOrDefault(y => y.family == LinuxIpOutput.AddressFamily.inet)?.local).Distinct().Select(x =>
+                hostList.AddRange(interfaces.Select(x=>x.addr_info?.FirstOrDefault(y => y.family == LinuxIpOutput.AddressFamily.inet)?.local).Distinct().Where(x => x != null).Select(x =>
                 {
                     var ipAdress = IPAddress.Parse(x);
                     return ipAdress;
@@ -189,7 +190,7 @@ namespace Osprey.Common.Framework.Remote
                     return GetInterfaces();
                 }
 
-                _loggerS.Warn(OspreyCommonLogs.ip_command_failed, e);
+                _loggerS.Warn(OspreyCommonLogs.UnableToExecuteIp, "ip command failed", e);
                 return new List<LinuxIpOutput>();
             }
         }
@@ -227,7 +228,7 @@ namespace Osprey.Common.Framework.Remote
             }
             catch (Exception e)
             {
-                _loggerS.ErrorR(OspreyCommonLogs.Unable_to_execute_process_0_1, e, DateTime.UtcNow, true, processName, arguments);
+                _loggerS.ErrorR(OspreyCommonLogs.UnableToExecuteProcess, "Unable to execute process '{0} {1}'", e, DateTime.UtcNow, true, processName, arguments);
                 return "";
             }
         }
@@ -244,7 +245,20 @@ namespace Osprey.Common.Framework.Remote
             }
         }
 
-        public static void AddIPListener(IPAddress ipAddress, int receivePort, int sendPort, Func<OspreyRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout, Action<OspreyRemoteSession> connectionEstablishedHandler, Action<Thread, object> stoppedNotification = null)
+        /// <summary>
+        /// As Start above, with the watchdog deadline of the listener threads and whether missing it
+        /// shuts the process down given by the caller (the form above uses 5 minutes and shutdown).
+        /// </summary>
+        public static void Start(int receivePort, int sendPort, Func<OspreyRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout, TimeSpan watchdogTimeout, Action<OspreyRemoteSession> connectionEstablishedHandler, bool isLocalHostListener, bool shutdownOnWatchdogExpiry, Action<Thread, object> stoppedNotification)
+        {
+            lock (_instances)
+            {
+                AddIPListener(IPAddress.Any, receivePort, sendPort, targetFactoryMethod, timeout, connectionEstablishedHandler, stoppedNotification, watchdogTimeout, shutdownOnWatchdogExpiry);
+                AddIPListener(IPAddress.IPv6Any, receivePort, sendPort, targetFactoryMethod, timeout, connectionEstablishedHandler, stoppedNotification, watchdogTimeout, shutdownOnWatchdogExpiry);
+            }
+        }
+
+        public static void AddIPListener(IPAddress ipAddress, int receivePort, int sendPort, Func<OspreyRemoteSession, ICallbackTargetInfo> targetFactoryMethod, TimeSpan timeout, Action<OspreyRemoteSession> connectionEstablishedHandler, Action<Thread, object> stoppedNotification = null, TimeSpan? watchdogTimeout = null, bool shutdownOnWatchdogExpiry = true)
         {
             IPEndPoint receiveEP = new IPEndPoint(ipAddress, receivePort);
             // The check and the insert are not atomic by themselves, and callers outside Start do
@@ -258,7 +272,9 @@ namespace Osprey.Common.Framework.Remote
                     _targetFactoryMethod = targetFactoryMethod,
                     Timeout = timeout,
                     _listeningIP = ipAddress,
-                    _receivePort = receivePort
+                    _receivePort = receivePort,
+                    _watchdogTimeout = watchdogTimeout ?? TimeSpan.FromMinutes(5),
+                    _shutdownOnWatchdogExpiry = shutdownOnWatchdogExpiry
                 };
 
                 instance._serverReceiveThread =
@@ -343,13 +359,13 @@ namespace Osprey.Common.Framework.Remote
             // after the warning and the thread is not joined again.
             if (_serverReceiveThread?.Thread.Join(System.TimeSpan.FromSeconds(15)) == false)
             {
-                _logger.Warn(OspreyCommonLogs.Osprey_remote_service_0_Receive_failed_to_shutdown_timeously, arguments: _serverReceiveThread.Thread.Name);
+                _logger.Warn(OspreyCommonLogs.OspreyRemoteServiceShutdownFailed, "Osprey remote service {0} (Receive) failed to shutdown timeously", null, _serverReceiveThread.Thread.Name);
                 _serverReceiveThread = null;
             }
 
             if (_serverSendThread?.Thread.Join(System.TimeSpan.FromSeconds(15)) == false)
             {
-                _logger.Warn(OspreyCommonLogs.Osprey_remote_service_0_Send_failed_to_shutdown_timeously, arguments: _serverSendThread.Thread.Name);
+                _logger.Warn(OspreyCommonLogs.OspreyRemoteServiceShutdownFailed2, "Osprey remote service {0} (Send) failed to shutdown timeously", null, _serverSendThread.Thread.Name);
                 _serverSendThread = null;
             }
 
@@ -395,7 +411,7 @@ namespace Osprey.Common.Framework.Remote
                         session.Dispose();
             }catch(Exception ex)
             {
-                _logger.Error(OspreyCommonLogs.Error_cleaning_up_expired_sessions,ex);
+                _logger.Error(OspreyCommonLogs.ErrorCleaningUp, "Error cleaning up expired sessions", ex);
             }
         }
 
@@ -403,15 +419,15 @@ namespace Osprey.Common.Framework.Remote
         {
             try
             {
-                _logger.Info(OspreyCommonLogs.RPC_receive_service_thread_started_on_0, arguments: _listeningIP);
-                WatchdogService.DefaultService.AddWatch(CancelableThread.GetCancelableThread(Thread.CurrentThread), TimeSpan.FromMinutes(5), true);
+                _logger.Info(OspreyCommonLogs.OspreyReceiveServiceStarted, "RPC receive service thread started on {0}", _listeningIP);
+                WatchdogService.DefaultService.AddWatch(CancelableThread.GetCancelableThread(Thread.CurrentThread), _watchdogTimeout, _shutdownOnWatchdogExpiry);
                 ServerReceiveThread(tokenSource);
-                _logger.Info(OspreyCommonLogs.RPC_receive_service_thread_terminated_on_0, arguments: _listeningIP);
+                _logger.Info(OspreyCommonLogs.OspreyReceiveServiceStopped, "RPC receive service thread terminated on {0}", _listeningIP);
             }
             catch (Exception ex)
             {
                 Console.WriteLine("An error cause the RPC receive server thread to exit: " + ex);
-                _logger.Error(OspreyCommonLogs.An_error_cause_the_RPC_receive_service_thread_to_exit_on_0, ex, _listeningIP);
+                _logger.Error(OspreyCommonLogs.RPCServerThreadExit, "An error cause the RPC receive service thread to exit on {0}", ex, _listeningIP);
 
                 ServiceTerminatedWithError(this, EventArgs.Empty);
             }
@@ -455,6 +471,9 @@ namespace Osprey.Common.Framework.Remote
             clientSessionCleanup = new Timer((x) => { DoSessionCleanup(); }, null, TimeSpan.FromMinutes(10), TimeSpan.FromMinutes(10));
 
             Socket listeningSocket = new Socket(listeningSocketEP.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+            // The IPv4 and IPv6 listeners share the port: the IPv6 one takes IPv6 only (the Windows default; Linux defaults to dual stack).
+            if (listeningSocketEP.AddressFamily == AddressFamily.InterNetworkV6)
+                listeningSocket.SetSocketOption(SocketOptionLevel.IPv6, SocketOptionName.IPv6Only, true);
             try
             {
                 listeningSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, (int) Timeout.TotalMilliseconds);
@@ -480,7 +499,7 @@ namespace Osprey.Common.Framework.Remote
                         if (!tokenSource.IsCancellationRequested)
                             if ((ex as SocketException)?.ErrorCode != 10054)
                             {
-                                _logger.Error(OspreyCommonLogs.Error_while_accepting_receive_connection, ex);
+                                _logger.Error(OspreyCommonLogs.ErrorAcceptingReceiveTask, "Error while accepting receive connection", ex);
                                 WatchdogService.DefaultService.InvokeShutdown();
                             }
 
@@ -490,9 +509,9 @@ namespace Osprey.Common.Framework.Remote
                             // After a cancel, an endpoint still in _instances means the stop did
                             // not come through Stop(), so the exit is logged as unexpected.
                             if (_instances.ContainsKey(listeningSocketEP))
-                                _logger.Warn(OspreyCommonLogs.Receive_handling_terminated_unexpectedly_after_cancel_request_for_0, arguments: listeningSocketEP);
+                                _logger.Warn(OspreyCommonLogs.ReceiveHandlingCancelledUnexpected, "Receive handling terminated unexpectedly after cancel request for {0}", null, listeningSocketEP);
                             else
-                                _logger.Debug(OspreyCommonLogs.Receive_handling_terminated_after_cancel_request_for_0, arguments: listeningSocketEP);
+                                _logger.Debug(OspreyCommonLogs.ReceiveHandlingCancelled, "Receive handling terminated after cancel request for {0}", listeningSocketEP);
                         }
 
                         // The time is cut down to whole minutes, so errors are counted per
@@ -503,16 +522,16 @@ namespace Osprey.Common.Framework.Remote
                         {
                             if (++errorCount > 15)
                             {
-                                _logger.Error(OspreyCommonLogs.Repeated_errors_while_accepting_receive_connection, ex);
+                                _logger.Error(OspreyCommonLogs.ExcessiveErrorAcceptingReceive, "Repeated errors while accepting receive connection", ex);
                                 WatchdogService.DefaultService.InvokeShutdown();
                             } else
-                                _logger.Debug(OspreyCommonLogs.Error_accepting_receive_connection_0, arguments: ex);
+                                _logger.Debug(OspreyCommonLogs.ErrorAcceptingReceive, "Error accepting receive connection: {0}", ex);
                         }
                         else
                         {
                             errorCount = 1;
                             lastErrorTime = now;
-                            _logger.Debug(OspreyCommonLogs.Error_accepting_receive_connection_0, arguments: ex);
+                            _logger.Debug(OspreyCommonLogs.ErrorAcceptingReceive2, "Error accepting receive connection: {0}", ex);
                         }
                     }
                 }
@@ -533,7 +552,7 @@ namespace Osprey.Common.Framework.Remote
             {
                 if (receiveSocket == null)
                 {
-                    _logger.Debug(OspreyCommonLogs.Could_not_start_receive_handling_socket_is_null);
+                    _logger.Debug(OspreyCommonLogs.CouldNotStartReceiveHandling, "Could not start receive handling - socket is null");
                     return;
                 }
 
@@ -566,7 +585,7 @@ namespace Osprey.Common.Framework.Remote
             {
                 // OutOfMemoryException raises ServiceTerminatedWithError both before and after
                 // cleanup, so handlers can run twice.
-                _logger.Info(OspreyCommonLogs.Error_while_handling_receive_socket, ex);
+                _logger.Info(OspreyCommonLogs.ErrorAcceptingReceiveConnection, "Error while handling receive socket", ex);
                 if (ex is OutOfMemoryException)
                     ServiceTerminatedWithError(this, EventArgs.Empty);
 
@@ -582,14 +601,14 @@ namespace Osprey.Common.Framework.Remote
             try
             {
                 _logger.DebugEnglish("RPC send service thread started on " + _listeningIP);
-                WatchdogService.DefaultService.AddWatch(CancelableThread.GetCancelableThread(Thread.CurrentThread), TimeSpan.FromMinutes(5), true);
+                WatchdogService.DefaultService.AddWatch(CancelableThread.GetCancelableThread(Thread.CurrentThread), _watchdogTimeout, _shutdownOnWatchdogExpiry);
                 ServerSendThread(tokenSource);
                 _logger.DebugEnglish("RPC send service thread terminated on " + _listeningIP);
             }
             catch (Exception ex)
             {
                 Console.WriteLine("An error cause the RPC send server thread to exit: " + ex);
-                _logger.Error(OspreyCommonLogs.An_error_cause_the_RPC_send_server_thread_to_exit, ex);
+                _logger.Error(OspreyCommonLogs.RPCServerThreadExit2, "An error cause the RPC send server thread to exit", ex);
 
                 ServiceTerminatedWithError(this, EventArgs.Empty);
             }
@@ -603,6 +622,9 @@ namespace Osprey.Common.Framework.Remote
         {
             IPEndPoint listeningSocketEP = _sendListeningSocketEP;
             Socket listeningSocket = new Socket(listeningSocketEP.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+            // The IPv4 and IPv6 listeners share the port: the IPv6 one takes IPv6 only (the Windows default; Linux defaults to dual stack).
+            if (listeningSocketEP.AddressFamily == AddressFamily.InterNetworkV6)
+                listeningSocket.SetSocketOption(SocketOptionLevel.IPv6, SocketOptionName.IPv6Only, true);
             listeningSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, (int) Timeout.TotalMilliseconds);
             listeningSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, (int) Timeout.TotalMilliseconds);
             try
@@ -622,7 +644,7 @@ namespace Osprey.Common.Framework.Remote
                     {
                         if (tokenSource.IsCancellationRequested)
                         {
-                            _logger.Debug(OspreyCommonLogs.Send_handling_terminated_after_cancel_request_for_0, arguments: listeningSocketEP);
+                            _logger.Debug(OspreyCommonLogs.SendHandlingCancelled, "Send handling terminated after cancel request for {0}", listeningSocketEP);
                         }
 
                         // A connection reset during accept is only logged, and the loop keeps
@@ -630,18 +652,18 @@ namespace Osprey.Common.Framework.Remote
                         if (ex is SocketException socketEx && socketEx.SocketErrorCode == SocketError.ConnectionReset)
                         {
                             if (!tokenSource.IsCancellationRequested)
-                                _logger.Warn(OspreyCommonLogs.Error_while_accepting_send_sock__remote_host_focibly_closed_connection, ex);
+                                _logger.Warn(OspreyCommonLogs.ConnectionInterrupted, "Error while accepting send socket - remote host focibly closed connection", ex);
                         }
                         else
                         {
                             // if the operation is cancelled, we don't want to restart the service
                             if (ex is OperationCanceledException)
                             {
-                                _logger.Info(OspreyCommonLogs.Send_thread_operation_was_cancelled, ex);
+                                _logger.Info(OspreyCommonLogs.SendThreadAcceptCancelled, "Send thread operation was cancelled", ex);
                             }
                             else
                             {
-                                _logger.Error(OspreyCommonLogs.Error_while_accepting_send_connection, ex);
+                                _logger.Error(OspreyCommonLogs.ErrorAcceptingSendTask, "Error while accepting send connection", ex);
                                 WatchdogService.DefaultService.InvokeShutdown();
                             }
                         }
@@ -662,7 +684,7 @@ namespace Osprey.Common.Framework.Remote
             {
                 if (sendSocket == null)
                 {
-                    _logger.Debug(OspreyCommonLogs.Could_not_start_send_handling_socket_is_null);
+                    _logger.Debug(OspreyCommonLogs.CouldNotStartSendHandling, "Could not start send handling - socket is null");
                     return;
                 }
 
@@ -725,7 +747,7 @@ namespace Osprey.Common.Framework.Remote
                             session.ProtocolVersion = netStream.ReadByte();
 
                         if (!disableDisposeLogging)
-                            _logger.Debug(OspreyCommonLogs.Started_session_with_0_using_protocol_1, arguments: new object[] {sendSocket.RemoteEndPoint,session.ProtocolVersion});
+                            _logger.Debug(OspreyCommonLogs.StartedSession, "Started session with {0} using protocol {1}", sendSocket.RemoteEndPoint, session.ProtocolVersion);
 
                         // The session begins handling calls before ConnectionEstablished is
                         // raised, and the handlers run on this worker task.
@@ -741,11 +763,11 @@ namespace Osprey.Common.Framework.Remote
             {
                 if (ex is OperationCanceledException)
                 {
-                    _logger.Debug(OspreyCommonLogs.Closed_connection_because_shutdown_requested, ex);
+                    _logger.Debug(OspreyCommonLogs.ClosingConnectionForShutdown, "Closed connection because shutdown requested", ex);
                 }
                 else
                 {
-                    _logger.Warn(OspreyCommonLogs.Error_while_accepting_send_connection, ex);
+                    _logger.Warn(OspreyCommonLogs.ErrorAcceptingSendConnection, "Error while accepting send connection", ex);
                 }
                 session?.Dispose();
                 sendSocket?.Dispose();

@@ -61,6 +61,14 @@ namespace Osprey.Common.Framework.Remote
             StartReceiveCallHandling();
 		}
 
+		/// <summary>
+		/// IOspreySession's form: the session's negotiated ProtocolVersion is used.
+		/// </summary>
+		public void InitiateListenerSession(ICallbackTargetInfo callbackTarget, SecurityProvider securityProvider, bool autoAuthenticate = false)
+		{
+			InitiateListenerSession(callbackTarget, securityProvider, ProtocolVersion, autoAuthenticate);
+		}
+
 	    public void ConnectToHost(string host, int receivePort, int sendPort)
 	    {
             try
@@ -119,12 +127,12 @@ namespace Osprey.Common.Framework.Remote
                                 throw new Exception("Connection attempt received unexpected result");
                             }
 
-                            _logger?.Debug(OspreyCommonLogs.SocketInitialize, "Connected to host {0} using protocol {1} (requested protocol was {2})", host, ProtocolVersion, protocol);
+                            _logger?.Debug(OspreyCommonLogs.ConnectedToHost, "Connected to host {0} using protocol {1} (requested protocol was {2})", host, ProtocolVersion, protocol);
                         }
                     }
                     else
                     {
-                        _logger?.Debug(OspreyCommonLogs.SocketInitialize, "Connected to host {0} for sending only, using protocol {1}", host, ProtocolVersion);
+                        _logger?.Debug(OspreyCommonLogs.ConnectedToHost, "Connected to host {0} for sending only, using protocol {1}", host, ProtocolVersion);
                     }
 
                     Initialized = true;
@@ -268,22 +276,22 @@ namespace Osprey.Common.Framework.Remote
 					{
 						if (transportException)
 						{
-							_logger?.Info(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.ErrorInTransportLayer, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.ErrorInTransportLayer, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 					else
 					{
 						if (transportException)
 						{
-							_logger?.Info(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.ErrorInTransportLayer2, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.ErrorInTransportLayer2, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 				}
@@ -419,22 +427,22 @@ namespace Osprey.Common.Framework.Remote
 					{
 						if (transportException)
 						{
-							_logger?.Info(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.ErrorInTransportLayer, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(OspreyCommonLogs.TransportMethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.ErrorInTransportLayer, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 					else
 					{
 						if (transportException)
 						{
-							_logger?.Info(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
+							_logger?.Info(OspreyCommonLogs.ErrorInTransportLayer2, "An error occurred in transport layer of remote call, terminating connection to {0}: {1}\n{2}", endpointModeMessage, e.Message, e);
 						}
 						else
 						{
-							_logger?.Warn(OspreyCommonLogs.MethodCallInvoke, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
+							_logger?.Warn(OspreyCommonLogs.ErrorInTransportLayer2, "An error occurred in transport layer of remote call, terminating connection: {0} : {1}", e, endpointModeMessage, e.Message);
 						}
 					}
 				}
@@ -464,11 +472,11 @@ namespace Osprey.Common.Framework.Remote
 
 					if (endpointModeMessage != null)
 					{
-						_logger?.Warn(OspreyCommonLogs.ConnectionReceive, "An error occurred while handling incoming call from {0} on StartReceiveCallHandling, terminating connection", ex, endpointModeMessage);
+						_logger?.Warn(OspreyCommonLogs.ErrorHandlingIncomingCall, "An error occurred while handling incoming call from {0} on StartReceiveCallHandling, terminating connection", ex, endpointModeMessage);
 					}
 					else
 					{
-						_logger?.Warn(OspreyCommonLogs.ConnectionCallReceive, "An error occurred while handling incoming call on StartReceiveCallHandling, terminating connection", ex);
+						_logger?.Warn(OspreyCommonLogs.ErrorHandlingIncomingCall2, "An error occurred while handling incoming call on StartReceiveCallHandling, terminating connection", ex);
 					}
 				}
 
@@ -583,11 +591,11 @@ namespace Osprey.Common.Framework.Remote
 						}
 						else if (endpointModeMessage != null)
 						{
-							_logger?.Debug(OspreyCommonLogs.ConnectionMethodCallReceive, "An error occurred while handling incoming call from {0} on ReceiveCall, terminating connection: {1}", endpointModeMessage, e);
+							_logger?.Debug(OspreyCommonLogs.ErrorHandlingIncomingCallOnReceive, "An error occurred while handling incoming call from {0} on ReceiveCall, terminating connection: {1}", endpointModeMessage, e);
 						}
 						else
 						{
-							_logger?.Debug(OspreyCommonLogs.ConnectionMethodCallReceive, "An error occurred while handling incoming call on ReceiveCall, terminating connection", e);
+							_logger?.Debug(OspreyCommonLogs.ErrorHandlingIncomingCallOnReceive, "An error occurred while handling incoming call on ReceiveCall, terminating connection", e);
 						}
 					}
 
@@ -621,7 +629,7 @@ namespace Osprey.Common.Framework.Remote
 			        string endPointAddress = _receiveSocket?.RemoteEndPoint?.ToString().Split(':')[0];
 					if (endPointAddress?.StartsWith("127.0.0.1") == false)
 			        {
-				        _logger?.Debug(OspreyCommonLogs.SocketClosing, "Closing connection with {0}", _receiveSocket?.RemoteEndPoint);
+				        _logger?.Debug(OspreyCommonLogs.ClosingConnection, "Closing connection with {0}", _receiveSocket?.RemoteEndPoint);
 			        }
 		        }
 		        catch
