@@ -76,11 +76,11 @@ namespace MeterDbAccess
                     throw new Exception("Field not table or not found: " + fieldName);
             }
             List<TCastType> results = new List<TCastType>();
-            // Values are taken in the table's enumeration order; a nil element throws when cast to
-            // TOrigType.
+            // Values are taken in the table's enumeration order; a nil element (the serializers
+            // write nil for a blank name) keeps its place as the default value.
             foreach (var cTable in table.Values)
             {
-                results.Add(table.ValueOrDefault<TCastType>((IConvertible)(TOrigType)cTable.ToObject()));
+                results.Add(cTable.IsNil() ? default(TCastType) : table.ValueOrDefault<TCastType>((IConvertible)(TOrigType)cTable.ToObject()));
             }
             return results.ToArray();
         }

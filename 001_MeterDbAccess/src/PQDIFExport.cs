@@ -180,7 +180,7 @@ namespace MeterDbAccess
                 Topology = meterPoint.GetTopology(),
                 Frequency = (decimal)meterPoint.SupplyFrequency,
                 VoltageLevel = (decimal)meterPoint.VoltageLevel,
-                RatedCurrent = (decimal?)meterConfig?.RatedCurrentFloats[0],
+                RatedCurrent = (decimal?)meterConfig?.RatedCurrentFloats?[0],
                 CurrentEnabled = meterConfig.IsCurrentMeter,
                 EffectiveFrom = meterConfig.Timestamp.ConvertTimestamp(),
                 InstrumentSerialNumber = serialNumber
@@ -218,7 +218,7 @@ namespace MeterDbAccess
                 pqdifMeterPoint.InstrumentManufacturer =
                     PQDifTagOptions.AllOptions.TagVendorIDOptions.ID_VENDOR_JALTENIA;
                 pqdifMeterPoint.DigitalInputNames = meterConfig.DigitalInputNames ?? new List<string>();
-                pqdifMeterPoint.DigitalInputNames = meterConfig.DigitalOutputNames ?? new List<string>();
+                pqdifMeterPoint.DigitalOutputNames = meterConfig.DigitalOutputNames ?? new List<string>();
             }
 
             // Min/max columns for the 10-minute trend follow the config setting. The 3-second
@@ -286,7 +286,7 @@ namespace MeterDbAccess
             Dictionary<int, ScaleFactors> meterConfigScaleFactors,
             Dictionary<int, PQDifMeterPointRecord> pqdifMeterPoints)
         {
-            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.Meta))
+            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.Data))
             {
                 connection.Open();
                 using (IDbCommand command = connection.CreateCommand())
@@ -499,7 +499,7 @@ namespace MeterDbAccess
             Dictionary<int, DecoderSet> decoderSetLookup, Dictionary<int, MeterConfig> meterConfigLookup,
             Dictionary<int, ScaleFactors> meterConfigScaleFactors, Dictionary<int, PQDifMeterPointRecord> pqdifMeterPoints)
         {
-            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.Meta))
+            using (IDbConnection connection = DbAccess.GetConnection(MeterDatabases.Data))
             {
                 connection.Open();
                 using (IDbCommand command = connection.CreateCommand())

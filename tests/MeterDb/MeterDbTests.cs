@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MeterDbAccess;
 using Osprey.Common.DataContracts;
+using PQDif.Codec;
 using Xunit;
 using Constants = Osprey.Common.Constants;
 
@@ -33,6 +36,7 @@ namespace Osprey.Tests.MeterDb
         {
             DbAccess.MetaStoreDbFilename = null;
             DbAccess.DataStoreDbFilename = null;
+            DbAccess.CurrentDecoderSet = null;
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }
 
@@ -95,6 +99,96 @@ namespace Osprey.Tests.MeterDb
 
             DbAccess.RestoreEmptyDatabase(MeterDatabases.Data);
             Assert.Empty(DbAccess.GetAllSegments());
+        }
+        [Fact]
+        public void ConfigurationIsStoredAsLuaAndReadBackEqual()
+        {
+            var meterPoint = new MeterPoint { Name = "Feeder 3", Description = "Ring main [west]", TopologyId = 1, VoltageLevel = 230, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+            var metering = new MeteringConfigExt
+            {
+                VtRatios = new[] { 100f, 100f, 100f, 1f }, CtRatios = new[] { 40f, 40f, 40f, 1f },
+                CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray(), InvertCurrentChannel = new[] { false, true, false, false },
+                DeclaredVoltage = 230, DeclaredVoltage4 = 0, TenMinuteTrend = true, Is10MinuteTrendHarmonicsEnabled = true, MinMax = true,
+                DigitalInputNames = new List<string> { "Breaker", "Door" }, DigitalInputZeroStateNames = new List<string> { "Open", "Shut" },
+                DigitalInputOneStateNames = new List<string> { "Closed", null }, DigitalInputDefaultStates = new List<bool> { true, false },
+                DigitalOutputNames = new List<string> { "Alarm" }, DigitalOutputZeroStateNames = new List<string> { "Off" },
+                DigitalOutputOneStateNames = new List<string> { "On" }, DigitalOutputDefaultStates = new List<bool> { false },
+                VoltageChannelMap = new[] { 0, 1, 2, 3 }, CurrentChannelMap = new[] { 1, 0, 2, 3 }, MaxEventsPerHour = 20, CreationTime = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc)
+            };
+
+            // The meter's firmware names the decoder set its monitors are resolved against.
+            DbAccess.CurrentDecoderSet = "decoders";
+            var stored = DbAccess.CreateOrUpdateMeterPoint(meterPoint, metering, new MonitorConfig[0]);
+            var back = DbAccess.ReadMeterPointConfigFile("Feeder 3");
+
+            // Gains the config leaves unset are read back as 0.
+            Assert.Equal(stored.ConfigScript, Regex.Replace(LuaSerializers.MeterConfigSerializer.Serialize(back), @"\t[VI]Gain(13|4) = 0,\r?\n", ""));
+            Assert.Equal(new[] { stored.Config.ConfigID, meterPoint.Id }, new[] { back.ConfigID, back.MeterPointID });
+            Assert.Equal(new[] { "Feeder 3", "Ring main [west]" }, new[] { back.MeterPointName, back.Description });
+            Assert.Equal(metering.VtRatios, back.VtRatios);
+            Assert.Equal(metering.InvertCurrentChannel, back.InvertCurrentChannel);
+            Assert.Equal(metering.CurrentChannelMap, back.CurrentChannelMap);
+            Assert.Equal(new[] { 230f, 230f, 230f, 230f }, back.DeclaredVoltageFloats);
+            Assert.True(back.Enable10MinTrend && back.Enable10MinHarmonics && back.EnableMinMax);
+            Assert.Equal(metering.DigitalInputNames, back.DigitalInputNames);
+            Assert.Equal(metering.DigitalOutputNames, back.DigitalOutputNames);
+            Assert.Equal(metering.DigitalInputOneStateNames, back.DigitalInputOneStateNames);
+            Assert.Equal(metering.DigitalInputDefaultStates, back.DigitalInputDefaultStates);
+            Assert.Equal(metering.DigitalOutputZeroStateNames, back.DigitalOutputZeroStateNames);
+
+            // A meter point name is written between apostrophes, so it may not hold one.
+            var error = Assert.ThrowsAny<Exception>(() => LuaSerializers.MeterConfigSerializer.Serialize(new MeterConfig { DeclaredVoltage = new int[4], MeterPointName = "Bay 'A'" }));
+            Assert.True(OspreyExceptionManager.IsCode(error, Osprey.Common.OspreyMeterExceptions.IllegalStringField));
+        }
+        [Fact]
+        public void StoredTrendsAreExportedAsPqdifAndDecodedBack()
+        {
+            DbAccess.CurrentDecoderSet = "decoders";
+            var meterPoint = new MeterPoint { Name = "Feeder 4", Description = "", TopologyId = 1, VoltageLevel = 230, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+            var config = DbAccess.CreateOrUpdateMeterPoint(meterPoint, new MeteringConfigExt
+            {
+                VtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray(),
+                DeclaredVoltage = 230, TenMinuteTrend = true
+            }, new MonitorConfig[0]).Config;
+
+            // The meter hands its decoder set over as a folder of specs, one per blob type.
+            var decoders = Path.Combine(_folder, "decoders");
+            Directory.CreateDirectory(decoders);
+            foreach (BlobDecoderTypes type in Enum.GetValues(typeof(BlobDecoderTypes)))
+                File.WriteAllLines(Path.Combine(decoders, type + ".txt"), type != BlobDecoderTypes.TrendRms ? new[] { "Type " + type }
+                    : new[] { "Type TrendRms", "Field Timestamp, Int64", "Field Frequency, Single", "Field VRms, Single, None, 4" });
+            var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            DbAccess.Insert_Segments(1, new string[1], new[] { true }, new[] { 1 }, new[] { meterPoint.Id }, new int[1], new[] { DuoData.ConvertTimestamp(t0) },
+                new long?[1], new[] { config.ConfigID }, new[] { config.ConfigKey }, new[] { decoders });
+
+            var stamps = new[] { t0.AddMinutes(10), t0.AddMinutes(20) };
+            var rms = stamps.Select((t, i) => TrendRms(t, 50f + i / 100f, 230f + i)).ToArray();
+            var none = new[] { new byte[0], new byte[0] };
+            DbAccess.Insert_Trends(2, new string[2], new[] { true, true }, new[] { 1, 2 }, new[] { meterPoint.Id, meterPoint.Id }, new[] { 1, 1 }, new int[2],
+                stamps.Select(DuoData.ConvertTimestamp).ToArray(), new[] { 600000, 600000 }, new int[2], new int[2],
+                rms, none, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
+
+            var file = Path.Combine(_folder, "feeder4.pqd");
+            PQDIFExport.ExportPQDIF(file, "SN-1", meterPoint.Id);
+
+            var exported = Assert.Single(PQDifCodec.Decode(file));
+            Assert.Equal("Feeder 4", exported.MeterPointName);
+            Assert.Equal(stamps, exported.TenMinTrend.TrendRecords.Select(r => r.Timestamp));
+            Assert.Equal(new double?[] { 50, 50.01 }, exported.TenMinTrend.TrendRecords.Select(r => r.FREQUENCY.HasValue ? Math.Round(r.FREQUENCY.Value, 4) : (double?)null));
+            Assert.Equal(new double?[] { 230, 231 }, exported.TenMinTrend.TrendRecords.Select(r => r.V_RMS[2]));
+        }
+
+        private static byte[] TrendRms(DateTime timestamp, float frequency, float vrms)
+        {
+            var stream = new MemoryStream();
+            using (var writer = new BinaryWriter(stream))
+            {
+                writer.Write(DuoData.ConvertTimestamp(timestamp));
+                writer.Write(frequency);
+                for (var channel = 0; channel < 4; channel++)
+                    writer.Write(vrms);
+            }
+            return stream.ToArray();
         }
     }
 
