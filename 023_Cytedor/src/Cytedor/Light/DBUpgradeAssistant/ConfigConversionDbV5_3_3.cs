@@ -31,7 +31,7 @@ namespace Osprey.Light.DBUpgradeAssistant
                 {
                     connection.Open();
                     var command = connection.CreateCommand();
-                    command.CommandText = "SELECT * FROM user_columns WHERE table_name = 'METERING_CONFIG' AND column_name = 'METERING_CONFIG_JSON'";
+                    command.CommandText = "SELECT * FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'METERING_CONFIG' AND RDB$FIELD_NAME = 'METERING_CONFIG_JSON'";
                     // ExecuteScalar returns null when the query gives no rows, so a null result
                     // means the JSON column is missing even though the database is already past
                     // 5.3.3.
@@ -65,7 +65,7 @@ namespace Osprey.Light.DBUpgradeAssistant
             {
                 connection.Open();
                 var schemaCommand = connection.CreateCommand();
-                schemaCommand.CommandText = "SELECT * FROM user_columns WHERE table_name = 'METERING_CONFIG' AND column_name = 'METERING_CONFIG_JSON'";
+                schemaCommand.CommandText = "SELECT * FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'METERING_CONFIG' AND RDB$FIELD_NAME = 'METERING_CONFIG_JSON'";
                 var exists = schemaCommand.ExecuteScalar();
                 // Rerunning is harmless here: the column is only added when the lookup finds
                 // nothing, and every row is then written again.
@@ -99,8 +99,7 @@ namespace Osprey.Light.DBUpgradeAssistant
                         // Posted to the UI dispatcher because this loop does not touch the window
                         // directly. The lambda reads idParam.Value when it runs, not when it is
                         // queued, so by then it may show a later row's ID.
-                        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background,
-                            new Action(() => MainWindow.AppMainWindow.Write($"Error converting configuration ID {idParam.Value} - setting to empty!!\n")));
+                        WriteToWindow(() => $"Error converting configuration ID {idParam.Value} - setting to empty!!\n");
                         // Any failure while reading or converting stores an empty string instead
                         // of leaving the column unset. The upgrade keeps going instead of
                         // stopping.
@@ -112,9 +111,19 @@ namespace Osprey.Light.DBUpgradeAssistant
                 }
                 // Change the ability to be null to support old odd versions that shouldn't
                 // have been written.
-                schemaCommand.CommandText = $"UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1 WHERE RDB$FIELD_NAME = 'METERING_CONFIG_JSON' AND RDB$RELATION_NAME = 'METERING_CONFIG'";
+                schemaCommand.CommandText = "ALTER TABLE METERING_CONFIG ALTER METERING_CONFIG_JSON SET NOT NULL";
                 schemaCommand.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// Posts a message to the main window's log. Kept out of the conversion loops, so that they
+        /// run without WPF loaded (the upgrade logic runs under Mono); the text is made when it runs.
+        /// </summary>
+        static void WriteToWindow(Func<string> message)
+        {
+            Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background,
+                new Action(() => MainWindow.AppMainWindow.Write(message())));
         }
 
         /// <summary>
@@ -224,21 +233,21 @@ namespace Osprey.Light.DBUpgradeAssistant
                                 };
 
                                 // The input type code is matched case-insensitively. Any code
-                                // other than T, S or V, such as "X", becomes Transducer, the same
+                                // other than T, S or V, such as "X", becomes CurrentTransducer, the same
                                 // as "T".
                                 switch (reader2.GetField<string>(TransducerTypes.Columns.INPUT_TYPE).ToUpper())
                                 {
                                     case "T":
-                                        transducerType.InputType = HarmonicLinearization.InputTypes.Transducer;
+                                        transducerType.InputType = HarmonicLinearization.InputTypes.CurrentTransducer;
                                         break;
                                     case "S":
-                                        transducerType.InputType = HarmonicLinearization.InputTypes.Standard;
+                                        transducerType.InputType = HarmonicLinearization.InputTypes.CurrentSensor;
                                         break;
                                     case "V":
-                                        transducerType.InputType = HarmonicLinearization.InputTypes.VoltageSensor;
+                                        transducerType.InputType = HarmonicLinearization.InputTypes.Voltage;
                                         break;
                                     default:
-                                        transducerType.InputType = HarmonicLinearization.InputTypes.Transducer;
+                                        transducerType.InputType = HarmonicLinearization.InputTypes.CurrentTransducer;
                                         break;
                                 }
                                 return transducerType;
@@ -372,7 +381,7 @@ namespace Osprey.Light.DBUpgradeAssistant
             {
                 connection.Open();
                 var schemaCommand = connection.CreateCommand();
-                schemaCommand.CommandText = "SELECT * FROM user_columns WHERE table_name = 'METER_MONITORS' AND column_name = 'METER_MONITOR_JSON'";
+                schemaCommand.CommandText = "SELECT * FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'METER_MONITORS' AND RDB$FIELD_NAME = 'METER_MONITOR_JSON'";
                 var exists = schemaCommand.ExecuteScalar();
                 if (exists == null)
                 {
@@ -398,8 +407,7 @@ namespace Osprey.Light.DBUpgradeAssistant
                     {
                         // As in the config loop, the message reads idParam.Value only when the
                         // dispatcher runs it.
-                        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background,
-                            new Action(() => MainWindow.AppMainWindow.Write($"Error converting monitor ID {idParam.Value} - setting to empty!!\n")));
+                        WriteToWindow(() => $"Error converting monitor ID {idParam.Value} - setting to empty!!\n");
                         // Resets the shared parameter so a failed monitor does not get the
                         // previous monitor's JSON.
                         jsonParam.Value = "";
@@ -408,7 +416,7 @@ namespace Osprey.Light.DBUpgradeAssistant
                 }
                 // Change the ability to be null to support old odd versions that shouldn't
                 // have been written.
-                schemaCommand.CommandText = $"UPDATE RDB$RELATION_FIELDS SET RDB$NULL_FLAG = 1 WHERE RDB$FIELD_NAME = 'METER_MONITOR_JSON' AND RDB$RELATION_NAME = 'METER_MONITORS'";
+                schemaCommand.CommandText = "ALTER TABLE METER_MONITORS ALTER METER_MONITOR_JSON SET NOT NULL";
                 schemaCommand.ExecuteNonQuery();
             }
         }
