@@ -92,7 +92,7 @@ namespace Osprey.Tests.Common
         public RpcServer(TimeSpan inactivityTimeout, SecurityProvider sessionSecurity = null)
         {
             TestLogging.Ensure();
-            OspreyRemoteService.Start(ReceivePort, SendPort, TimeSpan.FromSeconds(30), session =>
+            Func<OspreyRemoteSession, ICallbackTargetInfo> createTarget = session =>
             {
                 var service = new CalculatorService
                 {
@@ -106,7 +106,12 @@ namespace Osprey.Tests.Common
                     : new[] { nameof(ICalculatorService.Authenticate) });
                 lock (Targets) Targets.Add(target);
                 return target;
-            }, null, true, null);
+            };
+            // Authenticating peers (meters) are served as 018 starts the meter listener; clients as 026 does.
+            if (sessionSecurity != null)
+                OspreyRemoteService.Start(ReceivePort, SendPort, createTarget, TimeSpan.FromSeconds(600), TimeSpan.FromSeconds(300), null, false, true, null);
+            else
+                OspreyRemoteService.Start(ReceivePort, SendPort, TimeSpan.FromSeconds(30), createTarget, null, true, null);
         }
 
         /// <summary>A client session as the WPF client opens one, listening for callbacks on its own target.</summary>
