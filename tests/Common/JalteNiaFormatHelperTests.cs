@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using System.IO;
+using Osprey.Common.Helpers;
+using Xunit;
+
+namespace Osprey.Tests.Common
+{
+    public class JalteNiaFormatHelperTests
+    {
+        [Fact]
+        public void TableRowAndFlagReadBackInOrderFromFixedBlocks()
+        {
+            var table = new DataTable("Meters");
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+            table.Rows.Add(7, new string('m', 400));
+
+            var stream = new MemoryStream();
+            JalteNiaFormatHelper.SerializeNext(stream, table);
+            JalteNiaFormatHelper.SerializeNext(stream, new object[] { 42, "O'Neil", DBNull.Value });
+            JalteNiaFormatHelper.SerializeNext(stream, true);
+
+            Assert.Equal(0, stream.Length % 256);
+            stream.Position = 0;
+            var read = JalteNiaFormatHelper.DecodeDataTable(stream, default);
+            Assert.Equal(7, read.Rows[0]["Id"]);
+            Assert.Equal(new string('m', 400), read.Rows[0]["Name"]);
+            var values = JalteNiaFormatHelper.DecodeDataTableValues(stream);
+            Assert.Equal("O'Neil", values[1]);
+            Assert.Equal(DBNull.Value, values[2]);
+            Assert.True(JalteNiaFormatHelper.DecodeBool(stream));
+            Assert.Throws<EndOfStreamException>(() => JalteNiaFormatHelper.DecodeBool(stream));
+        }
+    }
+}
