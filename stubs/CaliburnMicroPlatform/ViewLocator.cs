@@ -1,0 +1,76 @@
+// Stand-in for Caliburn.Micro's ViewLocator and ViewModelBinder (WPF platform part, not served): the view of
+// X.FooViewModel is X.FooView; a named Button calls the model's method of that name (enabled by Can<Name>), a
+// named ContentControl shows the model's property of that name through its own view, other named controls
+// bind their main property to the model's property of that name.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+
+namespace Caliburn.Micro
+{
+    public static class ViewLocator
+    {
+        public static UIElement LocateForModel(object model)
+        {
+            var modelType = model.GetType();
+            var viewType = modelType.Assembly.GetType(modelType.FullName.Substring(0, modelType.FullName.Length - "Model".Length));
+            var view = viewType != null ? (UIElement)Activator.CreateInstance(viewType) : new TextBlock { Text = "No view for " + modelType.FullName };
+            if (view is FrameworkElement element)
+                ViewModelBinder.Bind(model, element);
+            return view;
+        }
+    }
+
+    public static class ViewModelBinder
+    {
+        private class ModelToViewConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+                => value == null ? null : ViewLocator.LocateForModel(value);
+
+            public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+                => throw new NotSupportedException();
+        }
+
+        public static void Bind(object model, FrameworkElement view)
+        {
+            view.DataContext = model;
+            var type = model.GetType();
+            foreach (var method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.GetParameters().Length == 0 && !m.IsSpecialName))
+            {
+                if (view.FindName(method.Name) is ButtonBase button)
+                {
+                    button.Click += (s, e) => method.Invoke(model, null);
+                    if (type.GetProperty("Can" + method.Name) != null)
+                        button.SetBinding(UIElement.IsEnabledProperty, new Binding("Can" + method.Name));
+                }
+            }
+            foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                switch (view.FindName(property.Name))
+                {
+                    case ContentControl content when !(content is ButtonBase):
+                        content.SetBinding(ContentControl.ContentProperty, new Binding(property.Name) { Converter = new ModelToViewConverter() });
+                        break;
+                    case ToggleButton toggle:
+                        toggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay });
+                        break;
+                    case TextBox textBox:
+                        textBox.SetBinding(TextBox.TextProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay });
+                        break;
+                    case TextBlock textBlock:
+                        textBlock.SetBinding(TextBlock.TextProperty, new Binding(property.Name));
+                        break;
+                    case RangeBase range:
+                        range.SetBinding(RangeBase.ValueProperty, new Binding(property.Name));
+                        break;
+                }
+            }
+            (model as IViewAware)?.AttachView(view);
+        }
+    }
+}
