@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.Configuration;
 using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common.Helpers;
 using Osprey.Common.Interfaces.Providers;

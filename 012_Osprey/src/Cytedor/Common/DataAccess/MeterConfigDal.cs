@@ -21,5 +21,12 @@ namespace Osprey.Common.DataAccess
     {
         [Import(typeof(IOspreySqlProvider))]
         public override IOspreySqlProvider SqlProvider { get; set; }
+
+        /// <summary>
+        /// The example member of IMeterConfigDal: takes no input and returns nothing.
+        /// </summary>
+        public void TestInput()
+        {
+        }
     }
 }

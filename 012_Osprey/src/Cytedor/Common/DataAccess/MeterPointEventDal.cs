@@ -281,12 +281,12 @@ public class MeterPointEventDal : DalBase<IOspreySqlProvider>, IMeterPointEventD
         // The column holds microseconds counted from DateTime.MinValue. Multiplying by
         // TicksPerMicrosecond (10) gives ticks, so 1,000,000 becomes 10,000,000 ticks, which is
         // one second. A NULL here throws, because IsDBNull is not checked.
-        result.MeasurementTimestampUtc = new DateTime(reader.GetInt64(index++) * TimeSpan.TicksPerMicrosecond, DateTimeKind.Utc);
+        result.MeasurementTimestampUtc = new DateTime(reader.GetInt64(index++) * (TimeSpan.TicksPerMillisecond / 1000), DateTimeKind.Utc);
 
-        result.PreStartTimestampUtc = new DateTime(reader.GetInt64(index++) * TimeSpan.TicksPerMicrosecond, DateTimeKind.Utc);
-        result.PostStartTimestampUtc = new DateTime(reader.GetInt64(index++) * TimeSpan.TicksPerMicrosecond, DateTimeKind.Utc);
-        result.PreStopTimestampUtc = new DateTime(reader.GetInt64(index++) * TimeSpan.TicksPerMicrosecond, DateTimeKind.Utc);
-        result.PostStopTimestampUtc = new DateTime(reader.GetInt64(index++) * TimeSpan.TicksPerMicrosecond, DateTimeKind.Utc);
+        result.PreStartTimestampUtc = new DateTime(reader.GetInt64(index++) * (TimeSpan.TicksPerMillisecond / 1000), DateTimeKind.Utc);
+        result.PostStartTimestampUtc = new DateTime(reader.GetInt64(index++) * (TimeSpan.TicksPerMillisecond / 1000), DateTimeKind.Utc);
+        result.PreStopTimestampUtc = new DateTime(reader.GetInt64(index++) * (TimeSpan.TicksPerMillisecond / 1000), DateTimeKind.Utc);
+        result.PostStopTimestampUtc = new DateTime(reader.GetInt64(index++) * (TimeSpan.TicksPerMillisecond / 1000), DateTimeKind.Utc);
         // The flag is stored as text. Only "1" counts as true, any other text is false, and NULL
         // stays null.
         result.StartStopWindowOverlap = reader.IsDBNull(index) ? (bool?) null : reader.GetString(index) == "1";
@@ -378,7 +378,7 @@ public class MeterPointEventDal : DalBase<IOspreySqlProvider>, IMeterPointEventD
         var index = 0;
         // The timestamp uses the same microsecond-to-tick scaling as the event mapper and must not
         // be NULL.
-        result.MeasurementTimestampUtc = new DateTime(reader.GetInt64(index++) * TimeSpan.TicksPerMicrosecond, DateTimeKind.Utc);
+        result.MeasurementTimestampUtc = new DateTime(reader.GetInt64(index++) * (TimeSpan.TicksPerMillisecond / 1000), DateTimeKind.Utc);
         // The values are read as double and narrowed to float, which keeps about 7 significant
         // digits.
         result.Freq = reader.IsDBNull(index) ? (float?) null : (float) reader.GetDouble(index);

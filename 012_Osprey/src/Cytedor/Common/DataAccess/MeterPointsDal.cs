@@ -3,25 +3,19 @@ using Newtonsoft.Json;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 
-using MeterDataLib.DataContracts.Extensions;
-using MeterDataLib.MeterDb.Navigators;
 
-using Osprey.CacheManager;
 using Osprey.Common;
-using Osprey.Common.CWSCommon.Model;
 using Osprey.Common.Data;
 using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.Common.Export;
 using Osprey.Common.Interfaces;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Providers;
 using Osprey.Common.Interfaces.Services;
-using Osprey.Common.Utilities;
 using CultureInfo = System.Globalization.CultureInfo;
-using Directory = Osprey.Common.Directory;
 
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
@@ -309,15 +303,15 @@ namespace Osprey.Common.DataAccess
 
         /// <summary>
         /// Maps the input kind to the single letter stored in INPUT_TYPE. Unlisted values are
-        /// stored as "T", the same letter as Current.
+        /// stored as "T", the same letter as CurrentTransducer.
         /// </summary>
         private string GetInput(HarmonicLinearization.InputTypes type)
         {
             switch (type)
             {
-                case HarmonicLinearization.InputTypes.Current:
+                case HarmonicLinearization.InputTypes.CurrentTransducer:
                     return "T";
-                case HarmonicLinearization.InputTypes.Secondary:
+                case HarmonicLinearization.InputTypes.CurrentSensor:
                     return "S";
                 case HarmonicLinearization.InputTypes.Voltage:
                     return "V";
@@ -327,7 +321,7 @@ namespace Osprey.Common.DataAccess
         }
 
         /// <summary>
-        /// The comparison ignores case. Any other letter maps to Current. A null value throws on
+        /// The comparison ignores case. Any other letter maps to CurrentTransducer. A null value throws on
         /// ToUpper.
         /// </summary>
         private HarmonicLinearization.InputTypes GetInput(string inputChar)
@@ -335,13 +329,13 @@ namespace Osprey.Common.DataAccess
             switch (inputChar.ToUpper())
             {
                 case "T":
-                    return HarmonicLinearization.InputTypes.Current;
+                    return HarmonicLinearization.InputTypes.CurrentTransducer;
                 case "S":
-                    return HarmonicLinearization.InputTypes.Secondary;
+                    return HarmonicLinearization.InputTypes.CurrentSensor;
                 case "V":
                     return HarmonicLinearization.InputTypes.Voltage;
                 default:
-                    return HarmonicLinearization.InputTypes.Current;
+                    return HarmonicLinearization.InputTypes.CurrentTransducer;
             }
         }
 

@@ -22,8 +22,24 @@ public static class Constants
     /// </summary>
     public const int GraphDataLimit = 100000;
 
+    /// <summary>
+    /// The measurement timestamp column of the data tables, read as the database link's high water.
+    /// </summary>
+    public const string Timestamp = "TIMESTAMP_UTC";
+
     public static class Tables
     {
+        /// <summary>
+        /// The columns every data table of the database link carries.
+        /// </summary>
+        public static class MeterData
+        {
+            public static class Columns
+            {
+                public const string SampleIndex = "SampleIndex";
+            }
+        }
+
         /// <summary>
         /// This matches the ROW_ID column that each measurement table also declares as
         /// Columns.RowId. Keep the two spellings identical.
@@ -84,6 +100,10 @@ public static class Constants
                 public const string CalibrationDate = "CALIBRATION_DATE";
                 public const string Calibrator = "CALIBRATOR";
                 public const string Firmware = "FIRMWARE";
+                /// <summary>
+                /// Master data: left out of the database link when ExportMasterData is off.
+                /// </summary>
+                public const string Rnet = "RNET";
 
                 /// <summary>
                 /// This builds the list by reflection over every public static field of Columns, so

@@ -11,6 +11,7 @@ using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common.Helpers;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Providers;
+using DbTypes = Osprey.Common.Interfaces.Providers.DbTypes;
 
 namespace Osprey.Common.DataAccess
 {

@@ -4,7 +4,7 @@ using Osprey.Common.Data;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.DataTables;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.Common.DataContracts.TrendStatistics;
+using static Osprey.Common.DataContracts.TrendStatistics;
 using Osprey.Common.Helpers;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Providers;
@@ -96,7 +96,7 @@ namespace Osprey.Common.DataAccess
                                     string[] stats = leafNode.SqlColumnName.Split(':');
                                     var hourlyTrends = leafNode.Name.Contains("Hourly");
                                     var isVoltage = stats[0] == "VRms";
-                                    period = hourlyTrends ? 3000 : trendPeriod == TrendPeriod.ThreeSec ? 600000 : 3000;
+                                    period = hourlyTrends ? 3000 : trendPeriod == TrendPeriod.Three_Second ? 600000 : 3000;
                                     cmd.CommandText = this.SqlProvider.GetStatSpectrumData(meterPointId, hourlyTrends, period, recordLimit, isVoltage);
                                     cmd.AddNewParameter("RANGE_START", System.Data.DbType.DateTime, dateRange.StartUtc);
                                     cmd.AddNewParameter("RANGE_END", System.Data.DbType.DateTime, dateRange.EndUtc);
@@ -415,7 +415,7 @@ namespace Osprey.Common.DataAccess
                                 string[] stats = leafNode.SqlColumnName.Split(':');
                                 var hourlyTrends = leafNode.Name.Contains("Hourly");
                                 graphData.Config.GapPeriod = TimeSpan.FromHours(hourlyTrends ? 1 : 24);
-                                period = hourlyTrends ? 3000 : (trendPeriod == TrendPeriod.ThreeSec ? 600000 : 3000);
+                                period = hourlyTrends ? 3000 : (trendPeriod == TrendPeriod.Three_Second ? 600000 : 3000);
                                 cmd.CommandText = SqlProvider.GetStatsData(meterPointId, hourlyTrends, period, recordLimit);
                                 cmd.AddNewParameter("RANGE_START", System.Data.DbType.DateTime, dateRange.StartUtc);
                                 cmd.AddNewParameter("RANGE_END", System.Data.DbType.DateTime, dateRange.EndUtc);
@@ -448,7 +448,7 @@ namespace Osprey.Common.DataAccess
                                 cmd.AddNewParameter("RANGE_START", System.Data.DbType.DateTime, dateRange.StartUtc);
                                 cmd.AddNewParameter("RANGE_END", System.Data.DbType.DateTime, dateRange.EndUtc);
 
-                                if (leafNode.IsTenMinPeriodOnly && trendPeriod != TrendPeriod.ThreeSec)
+                                if (leafNode.IsTenMinPeriodOnly && trendPeriod != TrendPeriod.Three_Second)
                                 {
                                     return graphData;
                                 }
@@ -538,7 +538,7 @@ namespace Osprey.Common.DataAccess
                         }
                     }
                     break;
-                case MonitorDataStructureType.WaveForm:
+                case MonitorDataStructureType.Waveform:
                     if (leafNode.SqlTableName == "MDATA_HYPER_WAVES")
                     {
                         using (var conn = DbHelper.CreateDbConnection(this.SqlProvider.DbName))
@@ -776,8 +776,8 @@ WHERE s.SEG_ID = {segId} and s.INSTRUMENT_CONFIG_KEY = m.INSTRUMENT_CONFIG_KEY";
                     while (reader.Read())
                     {
                         var name = reader.GetField<string>("NAME");
-                        var nodes = reader.GetField<string>("ARGUMENTS").Split(',', StringSplitOptions.None).Select(x => lookup[x]).ToArray();
-                        var harmonics = reader.GetField<string>("HARMONIC_SELECTIONS").Split(',', StringSplitOptions.None).Select(x => decimal.Parse(x)).ToList();
+                        var nodes = reader.GetField<string>("ARGUMENTS").Split(new[] { ',' }, StringSplitOptions.None).Select(x => lookup[x]).ToArray();
+                        var harmonics = reader.GetField<string>("HARMONIC_SELECTIONS").Split(new[] { ',' }, StringSplitOptions.None).Select(x => decimal.Parse(x)).ToList();
                         if (harmonics.Count != nodes.Length)
                         {
                             Console.WriteLine("Unable to construction function " + name);

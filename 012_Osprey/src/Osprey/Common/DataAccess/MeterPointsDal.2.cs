@@ -9,12 +9,10 @@ using Newtonsoft.Json;
 using Osprey.Common.Data;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.Common.Exceptions;
 using Osprey.Common.Helpers;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Providers;
 using Osprey.Common.Interfaces.Services;
-using Osprey.Common.Logger;
 using ICSharpCode.SharpZipLib.Zip;
 using System.ServiceModel.Channels;
 using Osprey.Common.DataContracts.DataTables;
@@ -125,8 +123,8 @@ namespace Osprey.Common.DataAccess
                         if (vectoConfig != null)
                         {
                             meterPoint.AttachedInstrumentIsLegacy = true;
-                            // Vecto configs map to Osprey4400, the rest to Osprey4500.
-                            meterPoint.AttachedMeterType = vectoConfig.IsVecto ? MeterTypeEnum.Osprey4400 : MeterTypeEnum.Osprey4500;
+                            // Vecto configs map to Vecto, the rest to Provo.
+                            meterPoint.AttachedMeterType = vectoConfig.IsVecto ? MeterTypeEnum.Vecto : MeterTypeEnum.Provo;
                         }
                     }
                 }

@@ -1,16 +1,12 @@
 #region Using directives
 
-using Osprey.Common.DataAccess.Properties;
 using System.Data;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Providers;
 using Osprey.Common.Interfaces.Services;
-using Osprey.Common.DataContracts.Temporal;
 using Osprey.Common.DataContracts.DataTables;
 using System.Collections.Concurrent;
-using Osprey.Common.DataContracts.EventSelection;
-using Osprey.Common.DataContracts.Import.Config.Segments.Phases;
 using System.Text.Json.Serialization;
 using Osprey.Common.DataContracts.Extensions;
 using ICSharpCode.SharpZipLib.Zip;

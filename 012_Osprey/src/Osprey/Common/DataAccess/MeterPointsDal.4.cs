@@ -6,17 +6,11 @@ using System.IO;
 using System.IO.Compression;
 using System.Text;
 using System.Threading;
-using Osprey.Common.DataAccess.Helpers;
 using Osprey.Common.Interfaces.DataAccess;
-using Osprey.Common.Interfaces.DataAccess.Views;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.Interfaces.Providers;
-using Osprey.Common.Interfaces.Entities;
-using Osprey.Common.Interfaces.Entities.Config;
-using Osprey.Common.Interfaces.Entities.Views;
 using Osprey.Common.DataAccess;
 using Osprey.Common.Helpers;
-using Osprey.Common.Config;
 using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common;
 

@@ -16,7 +16,6 @@ using Osprey.Common.Interfaces.Services;
 using Osprey.Common.Interfaces.Providers;
 using Osprey.Common;
 using System.IO.Compression;
-using MeterDbAccess;
 
 namespace Osprey.Common.DataAccess
 {

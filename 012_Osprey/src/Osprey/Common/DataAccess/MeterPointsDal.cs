@@ -7,8 +7,6 @@ using System.Linq;
 using Osprey.Common.Data;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.Common.DataContracts.Harmonics;
-using Osprey.Common.DataContracts.Overview.OverviewModeClusters.OverviewModeDailyClusters;
 using Osprey.Common.Helpers;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Providers;
@@ -281,7 +279,7 @@ namespace Osprey.Common.DataAccess
             var meterPoint = new MeterPoint{Name = name, ServiceProviderId = serviceProviderId};
             // Any count above zero counts as a match, so duplicate names are also reported as
             // existing.
-            return ExecuteScalar(SqlProvider.GetNumberOfMeterPointsWithName(), meterPoint, ToMeterPointNameParams)>0;
+            return ExecuteScalar<MeterPoint, int>(SqlProvider.GetNumberOfMeterPointsWithName(), meterPoint, ToMeterPointNameParams)>0;
         }
 
         public List<MeterPoint> GetMeterMeterPoints(int meterId)

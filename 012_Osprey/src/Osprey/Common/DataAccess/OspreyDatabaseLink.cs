@@ -7,26 +7,18 @@ namespace Osprey.Common.DataAccess
   using System.Reflection;
   using System.Runtime.Serialization.Formatters.Binary;
   using System.ServiceModel;
-  using Osprey.Common.Attributes;
   using Osprey.Common.DataContracts;
   using Osprey.Common.DataContracts.Extensions;
-  using Osprey.Common.Events;
   using Osprey.Common.Extensions;
   using Osprey.Common.Helpers;
   using Osprey.Common.Interfaces.Providers;
   using Osprey.Common.Interfaces.Services;
-  using Osprey.Common.Manager;
-  using Osprey.Common.Mail;
   using DataContractMeter = Osprey.Common.DataContracts.Meter;
   using System.ComponentModel.Composition;
-  using TELDENO.MeterDbAccess;
-  using Osprey.Common.CommonHelpers;
 
   /// <summary>
   /// The Osprey database link
   /// </summary>
-  [Export(typeof(IOspreyDatabaseLink))]
-  [PartCreationPolicy(CreationPolicy.NonShared)]
   public partial class OspreyDatabaseLink : IOspreyDatabaseLink, IDisposable
   {
 	/// <summary>

@@ -7,6 +7,8 @@ using System.Linq;
 using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Interfaces.Providers;
+using DbTypes = Osprey.Common.Interfaces.Providers.DbTypes;
+using Constants = Osprey.Common.DataAccess.Constants;
 
 namespace Osprey.Light.Providers
 {

@@ -39,6 +39,17 @@ namespace Osprey.Common.DataContracts
         TrendMM,
 
         [EnumMember]
-        ChannelPhasors
+        ChannelPhasors,
+
+        /// <summary>Graph sources of the server database: the measurement tables, the
+        /// summary statistics and the Duo tables (GRAPH_NODES.MONITOR_DATA_STRUCTURE_ID).</summary>
+        [EnumMember]
+        Wideband,
+
+        [EnumMember]
+        Summary,
+
+        [EnumMember]
+        Duo
     }
 }

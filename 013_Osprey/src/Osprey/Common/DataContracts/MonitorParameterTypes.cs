@@ -77,6 +77,14 @@ namespace Osprey.Common.DataContracts
 
         /// <summary>A value relative to the declared voltage.</summary>
         [EnumMember]
-        Differential
+        Differential,
+
+        /// <summary>A timestamp (the time column of an export).</summary>
+        [EnumMember]
+        Time,
+
+        /// <summary>A data rate (bytes per second); scaled by powers of 1024 (024 UnitScaler).</summary>
+        [EnumMember]
+        InformationRate
     }
 }

@@ -8,12 +8,12 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using RALTENIA.COMTRADE;
+using FileFormats = Osprey.Common.DataContracts.FileFormats;
 using Newtonsoft.Json;
 using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Interfaces;
 using Osprey.Common.Interfaces.DataAccess;
-using Osprey.Common.Logs;
 using Osprey.Common.Services;
 using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common.Interfaces.Providers;
@@ -107,7 +107,7 @@ namespace Osprey.Common.DataAccess.Export
                         }
                         catch (Exception ex)
                         {
-                            _logger.Warn(OspreyCommonLogs.ERROR_EXPORTING_COMTRADE, "Error exporting COMTRADE phasors", ex);
+                            _logger.Warn(OspreyCommonLogs.ErrorExportingComtradePhasors, "Error exporting COMTRADE phasors", ex);
                         }
                     }
                     // Cancellation is checked again before each kind, so a cancel stops the later
@@ -124,7 +124,7 @@ namespace Osprey.Common.DataAccess.Export
                         }
                         catch (Exception ex)
                         {
-                            _logger.Warn(OspreyCommonLogs.ERROR_EXPORTING_COMTRADE_WAVES, "Error exporting COMTRADE phasors", ex);
+                            _logger.Warn(OspreyCommonLogs.ErrorExportingComtradeWaves, "Error exporting COMTRADE phasors", ex);
                         }
                     }
                     if (exportCycles && !cancellation.IsCancellationRequested)
@@ -140,7 +140,7 @@ namespace Osprey.Common.DataAccess.Export
                         }
                         catch (Exception ex)
                         {
-                            _logger.Warn(OspreyCommonLogs.ERROR_EXPORTING_COMTRADE_CYCLES, "Error exporting COMTRADE phasors", ex);
+                            _logger.Warn(OspreyCommonLogs.ErrorExportingComtradeCycles, "Error exporting COMTRADE phasors", ex);
                         }
                     }
                 }

@@ -83,7 +83,7 @@ namespace Osprey.Common.DataContracts.Extensions
         /// Null or DBNull gives default(T): 0 or false for value types, null for references and
         /// nullables.
         /// </summary>
-        public static T GetValueOfType<T>(object value)
+        public static T GetValueOfType<T>(this object value)
         {
             Type t = typeof(T);
             if (value == DBNull.Value || value == null)
