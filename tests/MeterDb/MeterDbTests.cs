@@ -5,7 +5,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using MeterDbAccess;
 using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
 using PQDif.Codec;
+using PQDif.Tag;
 using Xunit;
 using Constants = Osprey.Common.Constants;
 
@@ -100,6 +102,7 @@ namespace Osprey.Tests.MeterDb
             DbAccess.RestoreEmptyDatabase(MeterDatabases.Data);
             Assert.Empty(DbAccess.GetAllSegments());
         }
+
         [Fact]
         public void ConfigurationIsStoredAsLuaAndReadBackEqual()
         {
@@ -140,55 +143,103 @@ namespace Osprey.Tests.MeterDb
             var error = Assert.ThrowsAny<Exception>(() => LuaSerializers.MeterConfigSerializer.Serialize(new MeterConfig { DeclaredVoltage = new int[4], MeterPointName = "Bay 'A'" }));
             Assert.True(OspreyExceptionManager.IsCode(error, Osprey.Common.OspreyMeterExceptions.IllegalStringField));
         }
-        [Fact]
-        public void StoredTrendsAreExportedAsPqdifAndDecodedBack()
+
+        /// <summary>
+        /// A voltage meter point configured with the given monitors, and its first segment, whose
+        /// decoder set the meter hands over as a folder of specs (one per blob type; the given one
+        /// with fields, the others empty).
+        /// </summary>
+        private int ConfiguredMeterPoint(string name, MonitorConfig[] monitors, DateTime start, BlobDecoderTypes decoded, params string[] spec)
         {
             DbAccess.CurrentDecoderSet = "decoders";
-            var meterPoint = new MeterPoint { Name = "Feeder 4", Description = "", TopologyId = 1, VoltageLevel = 230, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+            var meterPoint = new MeterPoint { Name = name, Description = "", TopologyId = 1, VoltageLevel = 230, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
             var config = DbAccess.CreateOrUpdateMeterPoint(meterPoint, new MeteringConfigExt
             {
                 VtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray(),
                 DeclaredVoltage = 230, TenMinuteTrend = true
-            }, new MonitorConfig[0]).Config;
+            }, monitors).Config;
 
-            // The meter hands its decoder set over as a folder of specs, one per blob type.
             var decoders = Path.Combine(_folder, "decoders");
             Directory.CreateDirectory(decoders);
             foreach (BlobDecoderTypes type in Enum.GetValues(typeof(BlobDecoderTypes)))
-                File.WriteAllLines(Path.Combine(decoders, type + ".txt"), type != BlobDecoderTypes.TrendRms ? new[] { "Type " + type }
-                    : new[] { "Type TrendRms", "Field Timestamp, Int64", "Field Frequency, Single", "Field VRms, Single, None, 4" });
-            var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            DbAccess.Insert_Segments(1, new string[1], new[] { true }, new[] { 1 }, new[] { meterPoint.Id }, new int[1], new[] { DuoData.ConvertTimestamp(t0) },
+                File.WriteAllLines(Path.Combine(decoders, type + ".txt"), new[] { "Type " + type }.Concat(type == decoded ? spec : new string[0]));
+            DbAccess.Insert_Segments(1, new string[1], new[] { true }, new[] { 1 }, new[] { meterPoint.Id }, new int[1], new[] { DuoData.ConvertTimestamp(start) },
                 new long?[1], new[] { config.ConfigID }, new[] { config.ConfigKey }, new[] { decoders });
-
-            var stamps = new[] { t0.AddMinutes(10), t0.AddMinutes(20) };
-            var rms = stamps.Select((t, i) => TrendRms(t, 50f + i / 100f, 230f + i)).ToArray();
-            var none = new[] { new byte[0], new byte[0] };
-            DbAccess.Insert_Trends(2, new string[2], new[] { true, true }, new[] { 1, 2 }, new[] { meterPoint.Id, meterPoint.Id }, new[] { 1, 1 }, new int[2],
-                stamps.Select(DuoData.ConvertTimestamp).ToArray(), new[] { 600000, 600000 }, new int[2], new int[2],
-                rms, none, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
-
-            var file = Path.Combine(_folder, "feeder4.pqd");
-            PQDIFExport.ExportPQDIF(file, "SN-1", meterPoint.Id);
-
-            var exported = Assert.Single(PQDifCodec.Decode(file));
-            Assert.Equal("Feeder 4", exported.MeterPointName);
-            Assert.Equal(stamps, exported.TenMinTrend.TrendRecords.Select(r => r.Timestamp));
-            Assert.Equal(new double?[] { 50, 50.01 }, exported.TenMinTrend.TrendRecords.Select(r => r.FREQUENCY.HasValue ? Math.Round(r.FREQUENCY.Value, 4) : (double?)null));
-            Assert.Equal(new double?[] { 230, 231 }, exported.TenMinTrend.TrendRecords.Select(r => r.V_RMS[2]));
+            return meterPoint.Id;
         }
 
-        private static byte[] TrendRms(DateTime timestamp, float frequency, float vrms)
+        private static byte[] Blob(long first, params float[] values)
         {
             var stream = new MemoryStream();
             using (var writer = new BinaryWriter(stream))
             {
-                writer.Write(DuoData.ConvertTimestamp(timestamp));
-                writer.Write(frequency);
-                for (var channel = 0; channel < 4; channel++)
-                    writer.Write(vrms);
+                writer.Write(first);
+                foreach (var value in values)
+                    writer.Write(value);
             }
             return stream.ToArray();
+        }
+
+        [Fact]
+        public void StoredTrendsAreExportedAsPqdifAndDecodedBack()
+        {
+            var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            var id = ConfiguredMeterPoint("Feeder 4", new MonitorConfig[0], t0, BlobDecoderTypes.TrendRms,
+                "Field Timestamp, Int64", "Field Frequency, Single", "Field VRms, Single, None, 4");
+            var stamps = new[] { t0.AddMinutes(10), t0.AddMinutes(20) }.Select(DuoData.ConvertTimestamp).ToArray();
+            var none = new[] { new byte[0], new byte[0] };
+            DbAccess.Insert_Trends(2, new string[2], new[] { true, true }, new[] { 1, 2 }, new[] { id, id }, new[] { 1, 1 }, new int[2], stamps, new[] { 600000, 600000 },
+                new int[2], new int[2], stamps.Select((t, i) => Blob(t, 50f + i / 100f, 230f + i, 230f + i, 230f + i, 230f + i)).ToArray(),
+                none, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
+
+            var file = Path.Combine(_folder, "feeder4.pqd");
+            PQDIFExport.ExportPQDIF(file, "SN-1", id);
+
+            var exported = Assert.Single(PQDifCodec.Decode(file));
+            Assert.Equal("Feeder 4", exported.MeterPointName);
+            var trend = exported.TenMinTrend.TrendRecords;
+            Assert.Equal(stamps.Select(DuoData.ConvertTimestamp), trend.Select(r => r.Timestamp));
+            Assert.Equal(new double?[] { 50, 50.01 }, trend.Select(r => r.FREQUENCY.HasValue ? Math.Round(r.FREQUENCY.Value, 4) : (double?)null));
+            Assert.Equal(new double?[] { 230, 231 }, trend.Select(r => r.V_RMS[2]));
+        }
+
+        [Fact]
+        public void StoredEventIsExportedAsPqdifAndDecodedBack()
+        {
+            // The meter's own definitions: monitor 5 watches the voltage of channel 1.
+            using (var meta = DbAccess.GetConnection(DbAccess.MetaStoreDbFilename).OpenAnd())
+            using (var cmd = meta.CreateCommand())
+            {
+                cmd.CommandText = @"INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_DESCRIPTION, MONITOR_TYPE_ID, PQ_PARAMETER_DESCRIPTION, MONITOR_TRANSFER_TYPE_ID,
+                        IS_MOVING_THRESHOLD, CONT_THRESHOLD_UPDATE, IS_FRACTIONAL_THRESHOLDS, TRANSFER_SETTLE_TIME) VALUES (5, 'Channel1Volt', 'Dip L1', 1, 'VRms_0', 1, 0, 0, 0, 0);
+                    INSERT INTO PQ_PARAMETERS (PQ_PARAMETER_DESCRIPTION, PQ_PARAMETER_CHANNEL, MONITOR_PARAMETER_TYPE_ID, MONITOR_DATA_STRUCTURE_ID, MONITOR_DATA_TYPE_ID,
+                        MONITOR_PARAMETER_OFFSET, BLOB_DECODER_SET_KEY) VALUES ('VRms_0', 1, 1, 2, 4, 8, 'decoders');";
+                cmd.ExecuteNonQuery();
+            }
+            var dip = new MonitorConfig { ID = 5, Name = "Dip L1", MonitorType = MonitorTypes.Cycle, ParameterType = MonitorParameterTypes.Voltage, LowerLimit = 207 };
+            var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            var id = ConfiguredMeterPoint("Feeder 5", new[] { dip }, t0, BlobDecoderTypes.CycleRms,
+                "Sub Dip", "Field Duration, Int64", "Field Minimum, Single, None, 3", "Field Maximum, Single, None, 3", "End");
+            // The event ends at its row's timestamp and lasts 150 ms (the duration is in microseconds).
+            var end = t0.AddMinutes(5);
+            using (var data = DbAccess.GetConnection(MeterDatabases.Data).OpenAnd())
+            using (var cmd = data.CreateCommand())
+            {
+                cmd.CommandText = "INSERT INTO PQEvents (MeterPointID, SegmentID, MonitorID, Timestamp, Payload) VALUES (@mp, 1, 5, @ts, @payload)";
+                cmd.AddNewParameter("mp", id);
+                cmd.AddNewParameter("ts", DuoData.ConvertTimestamp(end));
+                cmd.AddNewParameter("payload", Blob(150000, 180f, 229f, 230f, 231f, 232f, 233f));
+                cmd.ExecuteNonQuery();
+            }
+
+            var file = Path.Combine(_folder, "feeder5.pqd");
+            PQDIFExport.ExportPQDIF(file, "SN-1", id);
+
+            var exported = Assert.Single(Assert.Single(PQDifCodec.Decode(file)).Events);
+            Assert.Equal(new object[] { "Dip L1", Monitors.Channel1Volt, end.AddMilliseconds(-150), TimeSpan.FromMilliseconds(150), 180d },
+                new object[] { exported.Name, exported.Monitor, exported.StartTimestamp, exported.Duration, exported.MinMagnitude });
+            Assert.Equal(PQDifTagOptions.AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_SHORTDUR_INSTANT_SAG, exported.Category);
+            Assert.Equal(new[] { true, false, false, false }, exported.ChannelTriggers);
         }
     }
 
