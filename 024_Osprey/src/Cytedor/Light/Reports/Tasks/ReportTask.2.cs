@@ -207,10 +207,10 @@ namespace Osprey.Light.Reports.Tasks
                 // series as it was.
                 switch (_criteria.ClassificationStandardType)
                 {
-                    case Osprey.Common.DataContracts.ClassificationStandardType.NRS_048:
+                    case Osprey.Common.DataContracts.ClassificationStandardType.NRS048_2007:
                         report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_NRS048;
                         break;
-                    case Osprey.Common.DataContracts.ClassificationStandardType.EN_50160:
+                    case Osprey.Common.DataContracts.ClassificationStandardType.EN50160_2010:
                         report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_EN50160;
                         break;
                 }    

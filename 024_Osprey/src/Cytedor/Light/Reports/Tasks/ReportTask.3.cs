@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Text;
-using FluentScheduler;
 using NLog;
 using Telerik.Reporting;
 using Osprey.Common;
@@ -79,10 +78,10 @@ namespace Osprey.Light.Reports.Tasks
             // layout's default text.
             switch (_criteria.ClassificationStandardType)
             {
-                case ClassificationStandardType.NRS048:
+                case ClassificationStandardType.NRS048_2007:
                     report.ClassTextBox.Value = ReportStrings.EventClass_Text_NRS048;
                     break;
-                case ClassificationStandardType.EN50160:
+                case ClassificationStandardType.EN50160_2010:
                     report.ClassTextBox.Value = ReportStrings.EventClass_Text_EN50160;
                     break;
             }

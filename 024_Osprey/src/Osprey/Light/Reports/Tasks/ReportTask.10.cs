@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Reporting;
-using Osprey.Light.Reports.Constants;
 using Osprey.Light.Reports.Interfaces;
 using Osprey.Light.Reports.Layouts;
 using Osprey.Light.Reports.Layouts.Generic;
@@ -18,15 +17,8 @@ using Color = System.Drawing.Color;
 
 namespace Osprey.Light.Reports.Tasks
 {
-    [Export(typeof(IReportTask))]
-    [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class ReportTask : IReportTask
     {
-        /// <summary>
-        /// Static, so it is shared across all ReportTask instances even though the export is
-        /// NonShared. The expression functions below read it.
-        /// </summary>
-        private static AssessmentReportData _data;
 
         #region VoltageFlickerPST
 
@@ -198,7 +190,7 @@ namespace Osprey.Light.Reports.Tasks
                                                     {"P_TOTAL_AVG", new Tuple<Color, string>(Color.Red, null)},
                                                     {"S_TOTAL_AVG", new Tuple<Color, string>(Color.Blue, null)}
                                                 },
-                                 seriesXDataMember: "Timestamp");
+                                 categoryColumn: "Timestamp");
 
             //format consumption profile data
             var apparentSuffix = string.Empty;
@@ -207,7 +199,7 @@ namespace Osprey.Light.Reports.Tasks
             {
                 // Max runs only inside the Any check, because Max on an empty sequence throws.
                 var apparentMaximum = profiles.Select(d => d.S_TOTAL_AVG).Max();
-                var apparentUnitScaler = new UnitScaler(MonitorParameterTypes.VA);
+                var apparentUnitScaler = new UnitScaler(MonitorParameterTypes.ApparentPower);
                 // The formatted string is discarded. The call is made for its effect on
                 // ScalingFactor and Suffix, which are read next.
                 apparentUnitScaler.FormattedValue(Convert.ToDouble(apparentMaximum));
@@ -221,7 +213,7 @@ namespace Osprey.Light.Reports.Tasks
                 // Active power is scaled apart from apparent power, so the two series can carry
                 // different prefixes, as shown in the combined title.
                 var activeMaximum = profiles.Select(d => d.P_TOTAL_AVG).Max();
-                var activeUnitScaler = new UnitScaler(MonitorParameterTypes.Watts);
+                var activeUnitScaler = new UnitScaler(MonitorParameterTypes.RealPower);
                 activeUnitScaler.FormattedValue(Convert.ToDouble(activeMaximum));
                 profiles.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)activeUnitScaler.ScalingFactor);
                 activeSuffix = activeUnitScaler.Suffix;

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using FluentScheduler;
 using NLog;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
@@ -49,7 +48,7 @@ namespace Osprey.Light.Reports.Tasks {
 			// rows.Max throws on an empty sequence, so a data set with no weekday ten-minute rows
 			// stops here before any scaling.
 			var minMax = rows.Max(d => d.S_TOTAL_AVG);
-			var units = new UnitScaler(MonitorParameterTypes.S_TOTAL);
+			var units = new UnitScaler(MonitorParameterTypes.ApparentPower);
 			var formatted = units.FormattedValue((double)minMax);
 			// Each average is divided in place by the scaler's factor so the plotted values match
 			// the unit suffix in the axis title; the S and P columns are scaled independently, so
@@ -59,7 +58,7 @@ namespace Osprey.Light.Reports.Tasks {
 			var apparentPowerMinVal = rows.Min(d => d.S_TOTAL_AVG);
 
 			minMax = rows.Max(d => d.P_TOTAL_AVG);
-			units = new UnitScaler(MonitorParameterTypes.P_TOTAL);
+			units = new UnitScaler(MonitorParameterTypes.RealPower);
 			formatted = units.FormattedValue((double)minMax);
 			rows.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var activePowerUnits = units.Suffix;
@@ -89,14 +88,14 @@ namespace Osprey.Light.Reports.Tasks {
 			});
 			// Max throws when the profile has no rows.
 			var minMax = rows.Max(d => d.S_TOTAL_AVG);
-			var units = new UnitScaler(MonitorParameterTypes.S_TOTAL);
+			var units = new UnitScaler(MonitorParameterTypes.ApparentPower);
 			var formatted = units.FormattedValue((double)minMax);
 			rows.ToList().ForEach(r => r.S_TOTAL_AVG = r.S_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var apparentPowerUnits = units.Suffix;
 			var apparentPowerMinVal = rows.Min(d => d.S_TOTAL_AVG);
 
 			minMax = rows.Max(d => d.P_TOTAL_AVG);
-			units = new UnitScaler(MonitorParameterTypes.P_TOTAL);
+			units = new UnitScaler(MonitorParameterTypes.RealPower);
 			formatted = units.FormattedValue((double)minMax);
 			rows.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var activePowerUnits = units.Suffix;
@@ -173,7 +172,7 @@ namespace Osprey.Light.Reports.Tasks {
 				dataRow.Q_TOTAL = row.Q_TOTAL;
 			});
 			var max = rows.Max(d => d.Q_TOTAL);
-			var units = new UnitScaler(MonitorParameterTypes.Q_TOTAL);
+			var units = new UnitScaler(MonitorParameterTypes.ReactivePower);
 			// max is taken before scaling, so FormattedValue receives the raw reading; its result
 			// becomes the axis maximum while the plotted values are divided by ScalingFactor, so
 			// the two must agree in units.

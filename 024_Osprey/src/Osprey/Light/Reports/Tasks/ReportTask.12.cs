@@ -60,7 +60,7 @@ namespace Osprey.Light.Reports.Tasks
             // The active power values are scaled by their own factor, which can differ from the
             // apparent power factor. Both series still share one Y axis, so the title lists both
             // unit prefixes.
-            unitScaler = new UnitScaler(MonitorParameterTypes.ActivePower);
+            unitScaler = new UnitScaler(MonitorParameterTypes.RealPower);
             double maxActivePowerScaled = maxActivePower.HasValue ? unitScaler.FormattedValue((double)maxActivePower.Value) : 0;
             apparentAndActivePower
                 .Where(d => d.P_TOTAL.HasValue)
@@ -206,7 +206,7 @@ namespace Osprey.Light.Reports.Tasks
             // defaults, but the three tables below are still filled.
             switch (_criteria.ClassificationStandardType)
             {
-                case ClassificationStandardType.NRS048_2_2007:
+                case ClassificationStandardType.NRS048_2007:
                     report.VoltageMagnitudeAppendixSubReport.ReportSource = CreateVoltageMagnitudeAppendixSubReport_NRS048();
             
                     // Set the headers based on the standard
@@ -390,7 +390,7 @@ namespace Osprey.Light.Reports.Tasks
 
             switch (_criteria.ClassificationStandardType)
             {
-                case ClassificationStandardType.NRS048_2_2007:
+                case ClassificationStandardType.NRS048_2007:
                     report.InterruptionAssessmentTitleTextBox.Value = ReportStrings.InterruptionAssessment_Title_NRS048;
                     report.InterruptionsListTextBox.Value = ReportStrings.InterruptionsList_Text_NRS048;
                     break;

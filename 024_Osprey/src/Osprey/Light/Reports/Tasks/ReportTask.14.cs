@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
-using Osprey.Light.Reports.Tasks.EN50160_2010;
-using Osprey.Light.Reports.Tasks.NRS048_2_2007;
 using Osprey.Light.Reports.Layouts.NRS048_2_2007;
 using Osprey.Light.Reports.Layouts;
 using Telerik.Reporting.Processing;

@@ -43,7 +43,7 @@ namespace Osprey.Light.Reports.Tasks
                 // A multi-phase level is taken as line-to-line and converted to phase voltage. For
                 // example, 400 / √3 ≈ 230.94 V. A level that came from the -1 fallback is not
                 // divided, because it is already the declared (phase) value.
-                if (_data.SiteInfo.Topology == MeterPointTopologyEnum.MultiPhase)
+                if (_data.SiteInfo.Topology is MeterPointTopologyEnum.Star or MeterPointTopologyEnum.Delta or MeterPointTopologyEnum.DeltaPhaseCurrent)
                 {
                     _data.SiteInfo.VoltageLevel = _data.SiteInfo.VoltageLevel / Math.Sqrt(3);
                 }

@@ -5,16 +5,13 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Osprey.Common.DataContracts.Model;
 using Osprey.Common.DataContracts.Reporting;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common;
 using Osprey.Light.Reports.Interfaces;
 using Osprey.Light.Reports.Layouts.NRS048_2_2007;
 using Osprey.Light.Reports.Resources;
-using Osprey.Common.Helper;
 using NLog;
-using Osprey.Common.Extentions;
 using Telerik.Reporting;
 
 namespace Osprey.Light.Reports.Tasks

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using FluentScheduler;
 using NLog;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
@@ -9,14 +8,11 @@ using System.Collections.Concurrent;
 using System.ComponentModel.Composition;
 using Osprey.Common;
 using Osprey.Common.DataContracts.Reporting;
-using Osprey.Common.Interfaces.Data;
 using Osprey.Light.Reports.Interfaces;
 using Osprey.Light.Reports.Sources;
 using Osprey.Light.Reports.Sources.NRS048_2_2007;
 using SagSources = Osprey.Light.Reports.Sources.EN50160_2010;
-using IeeSources = Osprey.Light.Reports.Sources.IEEE1159_2009;
 using NrsSources = Osprey.Light.Reports.Sources.NRS048_2_2007;
-using IecSources = Osprey.Light.Reports.Sources.IEC61000_4_30_2003;
 
 
 namespace Osprey.Light.Reports.Tasks

@@ -1,9 +1,5 @@
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.PowerQuality;
 using Osprey.Common.Interfaces;
-using Osprey.Light.Common;
-using Osprey.Light.Common.DataEntityComponents;
-using Osprey.Light.Reports.Entities;
 using Osprey.Light.Reports.Interfaces;
 using Osprey.Light.Reports.Layouts.EN50160_2010;
 using Osprey.Light.Reports.Sources;
@@ -13,12 +9,9 @@ using System.Drawing.Printing;
 using Osprey.Common.DataContracts.Reporting;
 using Osprey.Light.Reports.Sources.EN50160_2010;
 using Telerik.Reporting.Drawing;
-using Telerik.Reporting.XmlSerialization;
 using System.Linq;
 using Osprey.Common;
-using Osprey.Common.DataContracts.Reporting.PredefinedComtrade;
 using Osprey.Light.Reports.Layouts;
-using Osprey.Light.Reports.Sources.Composite;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
 

@@ -261,7 +261,7 @@ namespace Osprey.Light.Reports.Tasks
             }, true);
 
             var max = source.Select(d => d.S_TOTAL).Max();
-            var scaler = new UnitScaler(MonitorParameterTypes.APparentPower);
+            var scaler = new UnitScaler(MonitorParameterTypes.ApparentPower);
             // The formatter is called on the peak so that the scaler picks its unit. When there
             // are no values at all, 1 is passed on instead.
             var sFactor = max.HasValue ? scaler.FormattedValue((double) max.Value) : 1d;

@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Linq;
-using FluentScheduler;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Reporting;
 using Osprey.Common.Extensions;
 using Osprey.Common.Interfaces;
-using Osprey.Light.Reports.Assemblers;
 using Osprey.Light.Reports.Interfaces;
 using Osprey.Light.Reports.Layouts;
 using Osprey.Light.Reports.Layouts.Generic;
-using Osprey.Light.Reports.Layouts.TOU;
 using Osprey.Light.Reports.Resources;
 using Osprey.Light.Reports.Sources;
 using Telerik.Reporting;
@@ -156,9 +153,9 @@ namespace Osprey.Light.Reports.Tasks
                     VTHD_95_COMP   = compatabilityLevel
                 });
 
-                if (_criteria.ClassificationStandardType == ClassificationStandardType.NRS048)
+                if (_criteria.ClassificationStandardType == ClassificationStandardType.NRS048_2007)
                     report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_NRS048;
-                else if (_criteria.ClassificationStandardType == ClassificationStandardType.EN50160)
+                else if (_criteria.ClassificationStandardType == ClassificationStandardType.EN50160_2010)
                     report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_EN50160;
             }
 

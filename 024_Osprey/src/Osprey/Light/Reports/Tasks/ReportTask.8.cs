@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Linq;
-using FluentScheduler;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Reporting;
-using Osprey.Common.Interfaces.Exceptions;
-using Osprey.Common.Interfaces.Reporting;
-using Osprey.Common.Processing;
 using Osprey.Light.Reports.Interfaces;
 using Osprey.Light.Reports.Layouts.Generic;
 using Osprey.Light.Reports.Resources;
@@ -269,10 +265,10 @@ namespace Osprey.Light.Reports.Tasks
                 // as it was.
                 switch (_criteria.ClassificationStandardType)
                 {
-                    case ClassificationStandardType.NRS048:
+                    case ClassificationStandardType.NRS048_2007:
                         report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_NRS048;
                         break;
-                    case ClassificationStandardType.EN50160:
+                    case ClassificationStandardType.EN50160_2010:
                         report.MaxCompLabelSeries.DataPointLabel = ReportStrings.SevenDayCompatibilityLevel_Label_EN50160;
                         break;
                 }

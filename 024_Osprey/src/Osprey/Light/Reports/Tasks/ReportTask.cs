@@ -57,7 +57,7 @@ namespace Osprey.Light.Reports.Tasks
         {
             // Throws if _data or MeteringConfigs is null, because it is evaluated during
             // rendering, after the data has been loaded. An empty list gives false.
-            return _data.MeteringConfigs.Any(c=>c.CurrentSensorType > 0);
+            return _data.MeteringConfigs.Any(c=>c.HasCurrent);
         }
 
         [Function]
@@ -575,7 +575,16 @@ namespace Osprey.Light.Reports.Tasks
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT UserName FROM Win32_ComputerSystem");
             // First() throws if WMI returns no rows. UserName can be null, for example with no
             // interactive session, and then the footer shows an empty name.
-            string createdByUser = (string)searcher.Get().Cast<ManagementBaseObject>().First()["UserName"];
+            string createdByUser;
+            try
+            {
+                createdByUser = (string)searcher.Get().Cast<ManagementBaseObject>().First()["UserName"];
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI: the account the server runs under stands in for the signed-in user.
+                createdByUser = Environment.UserDomainName + "\\" + Environment.UserName;
+            }
 
             createdByTextBox.Value = string.Format(ReportStrings.Footer_CreatedBy_Text, createdByUser);
             // The local server time is used, and the footer also prints the time zone name, since

@@ -1,0 +1,12 @@
+using Osprey.Common.DataContracts.Reporting;
+
+namespace Osprey.Light.Reports.Interfaces
+{
+    /// <summary>
+    /// A report run by the server: 026 ReportService resolves it through MEF and runs it with the client's criteria.
+    /// </summary>
+    public interface IReportTask
+    {
+        ReportResult ExecuteWithCriteria(ReportCriteria criteria);
+    }
+}

@@ -1,0 +1,26 @@
+using Telerik.Reporting;
+
+namespace Osprey.Light.Reports.Layouts.Generic
+{
+    /// <summary>
+    /// One assessment section as its own report: the shared header, the section title (parameter Title), the
+    /// assessment for the selected standard, and a footer with who created it and when.
+    /// </summary>
+    public class VoltageUnbalanceReport : Telerik.Reporting.Report
+    {
+        public SubReport HeaderSubReport;
+        public SubReport VoltageUnbalanceAssessmentSubReport;
+        public TextBox CreatedByTextBox;
+        public TextBox CreatedDateTextBox;
+
+        public VoltageUnbalanceReport()
+        {
+            Name = "VoltageUnbalanceReport";
+            LayoutParts.Parameters(this, "Title");
+            HeaderSubReport = LayoutParts.Sub("HeaderSubReport");
+            VoltageUnbalanceAssessmentSubReport = LayoutParts.Sub("VoltageUnbalanceAssessmentSubReport");
+            LayoutParts.Detail(this, HeaderSubReport, LayoutParts.Text("TitleTextBox", "= Parameters.Title.Value", 14, true), VoltageUnbalanceAssessmentSubReport);
+            LayoutParts.Footer(this, out CreatedByTextBox, out CreatedDateTextBox);
+        }
+    }
+}
