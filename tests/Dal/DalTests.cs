@@ -217,6 +217,19 @@ namespace Osprey.Tests.Dal
         }
 
         [Fact]
+        public void LegacyDownloadFindsItsMeterPointAndConfigurationByNameAndKey()
+        {
+            var dal = new MeterPointsDal { SqlProvider = Sql };
+            var mpId = NewMeterPoint("Legacy point", NewMeter("LEG-METER-1"));
+            _db.Execute($"INSERT INTO METERING_CONFIG (INSTRUMENT_CONFIG_KEY, METER_POINT_ID) VALUES ('LEGKEY', {mpId})");
+
+            Assert.Equal(mpId, dal.GetMeterPointIDByName("Legacy point", 0));
+            Assert.Null(dal.GetMeterPointIDByName("Legacy point", 3));
+            Assert.NotNull(dal.GetMeteringConfigByMeterPointAndKey(mpId, "LEGKEY"));
+            Assert.Null(dal.GetMeteringConfigByMeterPointAndKey(mpId, "OTHERKEY"));
+        }
+
+        [Fact]
         public void UnknownDatabaseNameIsAConfigurationError()
         {
             Assert.Throws<ConfigurationErrorsException>(() => DbHelper.CreateDbConnection("NoSuchOspreyDb"));
