@@ -262,7 +262,7 @@ namespace Telerik.Reporting.Processing
                     if (series.SeriesGroup != null && !Guard(() => ExpressionEvaluator.Passes(series.SeriesGroup.Filters, rc), false)) continue;
                     var xv = series.X == null ? (object)categories.Count : Guard(() => ExpressionEvaluator.Evaluate(series.X, rc), null);
                     var yv = Guard(() => ExpressionEvaluator.Evaluate(series.Y, rc), null);
-                    if (!ExpressionEvaluator.TryNumber(yv, out var y)) continue;
+                    if (!ExpressionEvaluator.TryNumber(yv, out var y) || double.IsNaN(y) || double.IsInfinity(y)) continue;
                     double x;
                     if (xv is DateTime) chart.XIsDate = true;
                     if (!ExpressionEvaluator.TryNumber(xv, out x))
