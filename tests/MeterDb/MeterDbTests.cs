@@ -156,7 +156,11 @@ namespace Osprey.Tests.MeterDb
             var config = DbAccess.CreateOrUpdateMeterPoint(meterPoint, new MeteringConfigExt
             {
                 VtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray(),
-                DeclaredVoltage = 230, TenMinuteTrend = true
+                DeclaredVoltage = 230, TenMinuteTrend = true,
+                DigitalInputNames = new List<string> { "Breaker" }, DigitalInputZeroStateNames = new List<string> { "Open" },
+                DigitalInputOneStateNames = new List<string> { "Closed" }, DigitalInputDefaultStates = new List<bool> { false },
+                DigitalOutputNames = new List<string> { "Alarm" }, DigitalOutputZeroStateNames = new List<string> { "Off" },
+                DigitalOutputOneStateNames = new List<string> { "On" }, DigitalOutputDefaultStates = new List<bool> { false }
             }, monitors).Config;
 
             var decoders = Path.Combine(_folder, "decoders");
@@ -168,15 +172,17 @@ namespace Osprey.Tests.MeterDb
             return meterPoint.Id;
         }
 
-        private static byte[] Blob(long first, params float[] values)
+        private static byte[] Blob(params object[] values)
         {
             var stream = new MemoryStream();
             using (var writer = new BinaryWriter(stream))
-            {
-                writer.Write(first);
                 foreach (var value in values)
-                    writer.Write(value);
-            }
+                    switch (value)
+                    {
+                        case long l: writer.Write(l); break;
+                        case float f: writer.Write(f); break;
+                        case byte b: writer.Write(b); break;
+                    }
             return stream.ToArray();
         }
 
@@ -204,38 +210,46 @@ namespace Osprey.Tests.MeterDb
         }
 
         [Fact]
-        public void StoredEventIsExportedAsPqdifAndDecodedBack()
+        public void StoredEventsAreExportedAsPqdifAndDecodedBack()
         {
-            // The meter's own definitions: monitor 5 watches the voltage of channel 1.
+            // The meter's own definitions: monitor 5 watches the voltage of channel 1, monitor 59 the digital IO.
             using (var meta = DbAccess.GetConnection(DbAccess.MetaStoreDbFilename).OpenAnd())
             using (var cmd = meta.CreateCommand())
             {
                 cmd.CommandText = @"INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_DESCRIPTION, MONITOR_TYPE_ID, PQ_PARAMETER_DESCRIPTION, MONITOR_TRANSFER_TYPE_ID,
-                        IS_MOVING_THRESHOLD, CONT_THRESHOLD_UPDATE, IS_FRACTIONAL_THRESHOLDS, TRANSFER_SETTLE_TIME) VALUES (5, 'Channel1Volt', 'Dip L1', 1, 'VRms_0', 1, 0, 0, 0, 0);
+                        IS_MOVING_THRESHOLD, CONT_THRESHOLD_UPDATE, IS_FRACTIONAL_THRESHOLDS, TRANSFER_SETTLE_TIME) VALUES (5, 'Channel1Volt', 'Dip L1', 1, 'VRms_0', 1, 0, 0, 0, 0),
+                        (59, 'DigitalIoMonitor', 'IO', 10, 'DigitalIO', 1, 0, 0, 0, 0);
                     INSERT INTO PQ_PARAMETERS (PQ_PARAMETER_DESCRIPTION, PQ_PARAMETER_CHANNEL, MONITOR_PARAMETER_TYPE_ID, MONITOR_DATA_STRUCTURE_ID, MONITOR_DATA_TYPE_ID,
-                        MONITOR_PARAMETER_OFFSET, BLOB_DECODER_SET_KEY) VALUES ('VRms_0', 1, 1, 2, 4, 8, 'decoders');";
+                        MONITOR_PARAMETER_OFFSET, BLOB_DECODER_SET_KEY) VALUES ('VRms_0', 1, 1, 2, 4, 8, 'decoders'), ('DigitalIO', NULL, 15, 2, 7, 0, 'decoders');";
                 cmd.ExecuteNonQuery();
             }
             var dip = new MonitorConfig { ID = 5, Name = "Dip L1", MonitorType = MonitorTypes.Cycle, ParameterType = MonitorParameterTypes.Voltage, LowerLimit = 207 };
             var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            var id = ConfiguredMeterPoint("Feeder 5", new[] { dip }, t0, BlobDecoderTypes.CycleRms,
-                "Sub Dip", "Field Duration, Int64", "Field Minimum, Single, None, 3", "Field Maximum, Single, None, 3", "End");
+            var io = new MonitorConfig { ID = 59, Name = "IO", MonitorType = MonitorTypes.DigitalIO, ParameterType = MonitorParameterTypes.Data };
+            var id = ConfiguredMeterPoint("Feeder 5", new[] { dip, io }, t0, BlobDecoderTypes.CycleRms,
+                "Sub Dip", "Field Duration, Int64", "Field Minimum, Single, None, 3", "Field Maximum, Single, None, 3", "End",
+                "Sub DititalIO", "Field Duration, Int64", "Field CurrentState, Byte", "Field PreviousState, Byte", "End");
             // The event ends at its row's timestamp and lasts 150 ms (the duration is in microseconds).
             var end = t0.AddMinutes(5);
             using (var data = DbAccess.GetConnection(MeterDatabases.Data).OpenAnd())
             using (var cmd = data.CreateCommand())
             {
-                cmd.CommandText = "INSERT INTO PQEvents (MeterPointID, SegmentID, MonitorID, Timestamp, Payload) VALUES (@mp, 1, 5, @ts, @payload)";
+                cmd.CommandText = "INSERT INTO PQEvents (MeterPointID, SegmentID, MonitorID, Timestamp, Payload) VALUES (@mp, 1, 5, @ts, @dip), (@mp, 1, 59, @ts + 1000000, @io)";
                 cmd.AddNewParameter("mp", id);
                 cmd.AddNewParameter("ts", DuoData.ConvertTimestamp(end));
-                cmd.AddNewParameter("payload", Blob(150000, 180f, 229f, 230f, 231f, 232f, 233f));
+                cmd.AddNewParameter("dip", Blob(150000L, 180f, 229f, 230f, 231f, 232f, 233f));
+                // Output 1 (bit 0) and input 1 (bit 4) switch on.
+                cmd.AddNewParameter("io", Blob(0L, (byte)0x11, (byte)0));
                 cmd.ExecuteNonQuery();
             }
 
             var file = Path.Combine(_folder, "feeder5.pqd");
-            PQDIFExport.ExportPQDIF(file, "SN-1", id);
+            // A VectoII meter (4 outputs, then 4 inputs) names its digital IO events after its channels.
+            PQDIFExport.ExportPQDIF(file, "MON0000123", id);
 
-            var exported = Assert.Single(Assert.Single(PQDifCodec.Decode(file)).Events);
+            var events = Assert.Single(PQDifCodec.Decode(file)).Events;
+            Assert.Equal(new[] { "Dip L1", "IO (Alarm)", "IO (Breaker)" }, events.Select(e => e.Name));
+            var exported = events[0];
             Assert.Equal(new object[] { "Dip L1", Monitors.Channel1Volt, end.AddMilliseconds(-150), TimeSpan.FromMilliseconds(150), 180d },
                 new object[] { exported.Name, exported.Monitor, exported.StartTimestamp, exported.Duration, exported.MinMagnitude });
             Assert.Equal(PQDifTagOptions.AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_SHORTDUR_INSTANT_SAG, exported.Category);
