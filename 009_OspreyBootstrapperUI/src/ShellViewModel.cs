@@ -878,9 +878,6 @@ namespace Osprey.Bootstrapper.UI
 
         #region Private Methods
 
-        // Caliburn.Micro 4+ activates asynchronously only; activating a Screen completes at once.
-        private void ActivateItem(Screen item) => ActivateItemAsync(item);
-
         /// <summary>
         /// The final state is set before shutdown so the engine reports the chosen result when it
         /// exits.

@@ -1,8 +1,11 @@
 // Stand-in for Caliburn.Micro.BootstrapperBase (WPF platform part, not served): wires IoC to the overrides,
-// calls Configure, runs OnStartup on the application's Startup and shows the root view model.
+// fills AssemblySource, calls Configure, runs OnStartup/OnExit/OnUnhandledException on the application's events
+// and shows the root view model.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows;
+using System.Windows.Threading;
 
 namespace Caliburn.Micro
 {
@@ -23,15 +26,26 @@ namespace Caliburn.Micro
             if (_isInitialized)
                 return;
             _isInitialized = true;
+            if (Execute.InDesignMode)
+                return;
             IoC.GetInstance = GetInstance;
             IoC.GetAllInstances = GetAllInstances;
             IoC.BuildUp = BuildUp;
+            AssemblySource.Instance.Clear();
+            AssemblySource.Instance.AddRange(SelectAssemblies());
             if (_useApplication)
             {
                 Application = Application ?? Application.Current;
                 Application.Startup += OnStartup;
+                Application.Exit += OnExit;
+                Application.DispatcherUnhandledException += OnUnhandledException;
             }
             Configure();
+        }
+
+        protected virtual IEnumerable<Assembly> SelectAssemblies()
+        {
+            return new[] { GetType().Assembly };
         }
 
         protected virtual void Configure()
@@ -53,6 +67,14 @@ namespace Caliburn.Micro
         }
 
         protected virtual void OnStartup(object sender, StartupEventArgs e)
+        {
+        }
+
+        protected virtual void OnExit(object sender, EventArgs e)
+        {
+        }
+
+        protected virtual void OnUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
         }
 

@@ -14,13 +14,13 @@ namespace Caliburn.Micro
 {
     public static class ViewLocator
     {
-        public static UIElement LocateForModel(object model)
+        public static UIElement LocateForModel(object model, DependencyObject displayLocation, object context)
         {
             var modelType = model.GetType();
             var viewType = modelType.Assembly.GetType(modelType.FullName.Substring(0, modelType.FullName.Length - "Model".Length));
             var view = viewType != null ? (UIElement)Activator.CreateInstance(viewType) : new TextBlock { Text = "No view for " + modelType.FullName };
             if (view is FrameworkElement element)
-                ViewModelBinder.Bind(model, element);
+                ViewModelBinder.Bind(model, element, context);
             return view;
         }
     }
@@ -30,13 +30,13 @@ namespace Caliburn.Micro
         private class ModelToViewConverter : IValueConverter
         {
             public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
-                => value == null ? null : ViewLocator.LocateForModel(value);
+                => value == null ? null : ViewLocator.LocateForModel(value, null, null);
 
             public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
                 => throw new NotSupportedException();
         }
 
-        public static void Bind(object model, FrameworkElement view)
+        public static void Bind(object model, FrameworkElement view, object context)
         {
             view.DataContext = model;
             var type = model.GetType();
@@ -70,7 +70,7 @@ namespace Caliburn.Micro
                         break;
                 }
             }
-            (model as IViewAware)?.AttachView(view);
+            (model as IViewAware)?.AttachView(view, context);
         }
     }
 }

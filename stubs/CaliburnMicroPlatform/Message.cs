@@ -1,0 +1,95 @@
+// Stand-in for Caliburn.Micro 2.x's actions (not served as that API): the cal:Message.Attach attached property
+// ("[Event E] = [Action M]" or "M"; calls the view model's method M when the element raises E, Click by default),
+// ActionMessage and ActionExecutionContext.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+
+[assembly: System.Windows.Markup.XmlnsDefinition("http://www.caliburnproject.org", "Caliburn.Micro")]
+
+namespace Caliburn.Micro
+{
+    public class ActionMessage
+    {
+        public string MethodName { get; set; }
+
+        public FrameworkElement Source { get; set; }
+
+        public void UpdateAvailability()
+        {
+            if (Source?.DataContext == null)
+                return;
+            var guard = Source.DataContext.GetType().GetProperty("Can" + MethodName);
+            if (guard != null)
+                Source.IsEnabled = (bool)guard.GetValue(Source.DataContext);
+        }
+
+        public void Invoke(object eventArgs)
+        {
+            var target = Source?.DataContext;
+            var method = target?.GetType().GetMethods().FirstOrDefault(m => m.Name == MethodName);
+            if (method == null)
+                return;
+            var parameters = method.GetParameters();
+            var args = parameters.Select(p => p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
+                : p.ParameterType.IsInstanceOfType(Source) ? Source : null).ToArray();
+            var result = method.Invoke(target, args);
+            if (result is System.Collections.Generic.IEnumerable<IResult> coroutine)
+                Coroutine.BeginExecute(coroutine.GetEnumerator(), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });
+            else if (result is IResult single)
+                Coroutine.BeginExecute(new[] { single }.AsEnumerable().GetEnumerator(), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });
+        }
+    }
+
+    public class ActionExecutionContext
+    {
+        public ActionMessage Message { get; set; }
+        public FrameworkElement Source { get; set; }
+        public object EventArgs { get; set; }
+        public object Target { get; set; }
+        public DependencyObject View { get; set; }
+        public MethodInfo Method { get; set; }
+        public Func<bool> CanExecute { get; set; }
+    }
+
+    public static class Message
+    {
+        public static readonly DependencyProperty AttachProperty = DependencyProperty.RegisterAttached(
+            "Attach", typeof(string), typeof(Message), new PropertyMetadata(null, OnAttachChanged));
+
+        public static void SetAttach(DependencyObject d, string attachText) => d.SetValue(AttachProperty, attachText);
+
+        public static string GetAttach(DependencyObject d) => (string)d.GetValue(AttachProperty);
+
+        private static void OnAttachChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (!(d is FrameworkElement element) || !(e.NewValue is string text))
+                return;
+            foreach (var part in text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var eventName = "Click";
+                var action = part.Trim();
+                var eq = action.IndexOf("] = [", StringComparison.Ordinal);
+                if (action.StartsWith("[Event ") && eq > 0)
+                {
+                    eventName = action.Substring(7, eq - 7).Trim();
+                    action = action.Substring(eq + 5).TrimEnd(']');
+                }
+                if (action.StartsWith("Action "))
+                    action = action.Substring(7);
+                var paren = action.IndexOf('(');
+                var message = new ActionMessage { Source = element, MethodName = (paren < 0 ? action : action.Substring(0, paren)).Trim() };
+                var eventInfo = element.GetType().GetEvent(eventName);
+                if (eventInfo == null)
+                    continue;
+                var invoke = typeof(ActionMessage).GetMethod(nameof(ActionMessage.Invoke));
+                var handlerParameters = eventInfo.EventHandlerType.GetMethod("Invoke").GetParameters()
+                    .Select(p => System.Linq.Expressions.Expression.Parameter(p.ParameterType)).ToArray();
+                var body = System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(message), invoke,
+                    System.Linq.Expressions.Expression.Convert(handlerParameters.Last(), typeof(object)));
+                eventInfo.AddEventHandler(element, System.Linq.Expressions.Expression.Lambda(eventInfo.EventHandlerType, body, handlerParameters).Compile());
+            }
+        }
+    }
+}

@@ -1,0 +1,151 @@
+// Stand-in for Caliburn.Micro 2.x's PropertyChangedBase and BindableCollection (not served as that API): property
+// change notification, raised on the UI thread.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+
+namespace Caliburn.Micro
+{
+    public interface INotifyPropertyChangedEx : INotifyPropertyChanged
+    {
+        bool IsNotifying { get; set; }
+        void NotifyOfPropertyChange(string propertyName);
+        void Refresh();
+    }
+
+    public class PropertyChangedBase : INotifyPropertyChangedEx
+    {
+        public PropertyChangedBase()
+        {
+            IsNotifying = true;
+        }
+
+        public virtual event PropertyChangedEventHandler PropertyChanged;
+
+        public bool IsNotifying { get; set; }
+
+        public virtual void Refresh()
+        {
+            NotifyOfPropertyChange(string.Empty);
+        }
+
+        public virtual void NotifyOfPropertyChange([CallerMemberName] string propertyName = null)
+        {
+            if (IsNotifying && PropertyChanged != null)
+                Execute.OnUIThread(() => OnPropertyChanged(new PropertyChangedEventArgs(propertyName)));
+        }
+
+        public void NotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property)
+        {
+            NotifyOfPropertyChange(property.GetMemberInfo().Name);
+        }
+
+        protected void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            PropertyChanged?.Invoke(this, e);
+        }
+
+        public virtual bool Set<T>(ref T oldValue, T newValue, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(oldValue, newValue))
+                return false;
+            oldValue = newValue;
+            NotifyOfPropertyChange(propertyName);
+            return true;
+        }
+    }
+
+    public static class ExpressionExtensions
+    {
+        public static System.Reflection.MemberInfo GetMemberInfo(this Expression expression)
+        {
+            var lambda = (LambdaExpression)expression;
+            var body = lambda.Body is UnaryExpression unary ? unary.Operand : lambda.Body;
+            return ((MemberExpression)body).Member;
+        }
+    }
+
+    public interface IObservableCollection<T> : IList<T>, INotifyPropertyChangedEx, INotifyCollectionChanged
+    {
+        void AddRange(IEnumerable<T> items);
+        void RemoveRange(IEnumerable<T> items);
+    }
+
+    public class BindableCollection<T> : ObservableCollection<T>, IObservableCollection<T>
+    {
+        public BindableCollection()
+        {
+            IsNotifying = true;
+        }
+
+        public BindableCollection(IEnumerable<T> collection) : base(collection)
+        {
+            IsNotifying = true;
+        }
+
+        public bool IsNotifying { get; set; }
+
+        public void NotifyOfPropertyChange(string propertyName)
+        {
+            if (IsNotifying)
+                Execute.OnUIThread(() => OnPropertyChanged(new PropertyChangedEventArgs(propertyName)));
+        }
+
+        public void Refresh()
+        {
+            Execute.OnUIThread(() =>
+            {
+                OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+                OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            });
+        }
+
+        protected override void InsertItem(int index, T item) => Execute.OnUIThread(() => base.InsertItem(index, item));
+        protected override void SetItem(int index, T item) => Execute.OnUIThread(() => base.SetItem(index, item));
+        protected override void RemoveItem(int index) => Execute.OnUIThread(() => base.RemoveItem(index));
+        protected override void ClearItems() => Execute.OnUIThread(() => base.ClearItems());
+
+        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
+        {
+            if (IsNotifying)
+                base.OnCollectionChanged(e);
+        }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (IsNotifying)
+                base.OnPropertyChanged(e);
+        }
+
+        public virtual void AddRange(IEnumerable<T> items)
+        {
+            Execute.OnUIThread(() =>
+            {
+                var previous = IsNotifying;
+                IsNotifying = false;
+                foreach (var item in items)
+                    Add(item);
+                IsNotifying = previous;
+                Refresh();
+            });
+        }
+
+        public virtual void RemoveRange(IEnumerable<T> items)
+        {
+            Execute.OnUIThread(() =>
+            {
+                var previous = IsNotifying;
+                IsNotifying = false;
+                foreach (var item in new List<T>(items))
+                    Remove(item);
+                IsNotifying = previous;
+                Refresh();
+            });
+        }
+    }
+}
