@@ -56,10 +56,32 @@ public class FieldMapper : Dictionary<string, string>
     }
 
     /// <summary>
-    /// Lets the dictionary base restore its entries during serialisation.
+    /// Lets the dictionary base restore its entries during serialisation, and restores the mapper's own fields.
     /// </summary>
     protected FieldMapper(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
     {
+        Derivations = (List<IDerivation>)info.GetValue(nameof(Derivations), typeof(List<IDerivation>));
+        DbColumnNames = (HashSet<string>)info.GetValue(nameof(DbColumnNames), typeof(HashSet<string>));
+        DbColumnTypes = (Dictionary<string, DbType>)info.GetValue(nameof(DbColumnTypes), typeof(Dictionary<string, DbType>));
+        ParameterTypeOverride = (Dictionary<string, MonitorParameterTypes>)info.GetValue(nameof(ParameterTypeOverride), typeof(Dictionary<string, MonitorParameterTypes>));
+        SystemType = (Dictionary<string, Type>)info.GetValue(nameof(SystemType), typeof(Dictionary<string, Type>));
+        DestinationTable = info.GetString(nameof(DestinationTable));
+        _functionMap = (Dictionary<string, MethodInfo>)info.GetValue(nameof(_functionMap), typeof(Dictionary<string, MethodInfo>));
+    }
+
+    /// <summary>
+    /// The dictionary base writes only its entries; the mapper's own fields go with them.
+    /// </summary>
+    public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+    {
+        base.GetObjectData(info, context);
+        info.AddValue(nameof(Derivations), Derivations);
+        info.AddValue(nameof(DbColumnNames), DbColumnNames);
+        info.AddValue(nameof(DbColumnTypes), DbColumnTypes);
+        info.AddValue(nameof(ParameterTypeOverride), ParameterTypeOverride);
+        info.AddValue(nameof(SystemType), SystemType);
+        info.AddValue(nameof(DestinationTable), DestinationTable);
+        info.AddValue(nameof(_functionMap), _functionMap);
     }
 
     public string ReverseLookup(string dbFieldName)
@@ -336,6 +358,7 @@ public class FieldMapper : Dictionary<string, string>
     /// <summary>
     /// Represents a field mapping derivation - converts a source field into a destination field
     /// </summary>
+    [Serializable]
     private abstract class Derivation : IDerivation
     {
         /// <summary>
@@ -370,6 +393,7 @@ public class FieldMapper : Dictionary<string, string>
     /// <summary>
     /// Derives a cos value (in degrees) of a source field
     /// </summary>
+    [Serializable]
     private class CosDerivation : Derivation
     {
         /// <summary>
@@ -401,6 +425,7 @@ public class FieldMapper : Dictionary<string, string>
     /// <summary>
     /// Derives the invert of the input
     /// </summary>
+    [Serializable]
     private class InvertDerivation : Derivation
     {
         /// <summary>
@@ -433,6 +458,7 @@ public class FieldMapper : Dictionary<string, string>
     /// <summary>
     /// Multiplies the input (which must be a decimal) by 10 (which is also a decimal)
     /// </summary>
+    [Serializable]
     private class TimesTen : Derivation
     {
         /// <summary>
@@ -461,6 +487,7 @@ public class FieldMapper : Dictionary<string, string>
         }
     }
 
+    [Serializable]
     private class TimestampToDateDerivation : Derivation
     {
         public TimestampToDateDerivation(string destFieldName, string sourceFieldName) : base(destFieldName, sourceFieldName)

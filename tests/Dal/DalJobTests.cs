@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Osprey.Common.DataAccess;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Light.Providers;
+using Xunit;
+
+namespace Osprey.Tests.Dal
+{
+    /// <summary>
+    /// Metering configurations, blob decoders and field mappers through their DALs against Firebird.
+    /// </summary>
+    [Collection("Firebird")]
+    public class DalJobTests
+    {
+        private readonly FirebirdFixture _db;
+        private static readonly FbOspreySqlProvider Sql = new FbOspreySqlProvider();
+
+        public DalJobTests(FirebirdFixture db)
+        {
+            _db = db;
+        }
+
+        private static BlobDecoderDal Decoders() => new BlobDecoderDal { SqlProvider = Sql };
+
+        private static MeteringConfigDal Configs() => new MeteringConfigDal
+        {
+            SqlProvider = Sql,
+            BlobDecoderDal = Decoders(),
+            MonitorsDal = new MonitorsDal { SqlProvider = Sql },
+            MeterMonitorsDal = new MeterMonitorsDal { SqlProvider = Sql },
+            MeteringTemplateDal = new MeteringTemplateDal { SqlProvider = Sql },
+            VectoDal = new VectoDal { SqlProvider = Sql }
+        };
+
+        [Fact]
+        public void MeteringConfigKeepsTrendFiltersBetweenMeterTextAndGraphNodes()
+        {
+            var meterId = new MetersDal { SqlProvider = Sql }.AddIfNotExistMeterDirect(new Meter { SerialNumber = "MC-METER-1", Password = "pw", ServiceProviderId = 0 });
+            var mpId = new MeterPointsDal { SqlProvider = Sql }.CreateMeterPoint(new MeterPoint { Name = "Config point", Description = "d", TopologyId = 1, VoltageLevel = 400, MeterId = meterId });
+            _db.Execute("INSERT INTO GRAPH_NODES (NAME, SEQUENCE_NUMBER) VALUES ('TF Voltage', 1)");
+            _db.Execute("INSERT INTO GRAPH_NODES (NAME, PARENT, SEQUENCE_NUMBER, SQL_COLUMN, SQL_TABLE, MONITOR_PARAMETER_TYPE_ID) VALUES ('TF V1 RMS', 'TF Voltage', 2, 'V_RMS_1', 'MDATA_10M', 1)");
+            _db.Execute("INSERT INTO GRAPH_NODES (NAME, SEQUENCE_NUMBER, SQL_COLUMN, SQL_TABLE) VALUES ('TF Harmonic', 3, 'V_HARM_1', 'MDATA_HARM_10M')");
+            Decoders().InsertFieldMapper(FieldMapperTypes.MDATA_10M, FieldMapper.Create(new[] { "Table MDATA_10M", "VRms_0, V_RMS_1, Double" }));
+            var dal = Configs();
+
+            var config = new MeteringConfigExt
+            {
+                InstrumentConfigKey = "MC-KEY-1", MeterPointID = mpId, DeclaredVoltage = 230, VtRatios = new float[] { 1, 1, 1 },
+                TrendFilterString = "TrendFilters = { { TrendPeriod = 600000, IncludedFields = { 'VRms_0', }, }, }"
+            };
+            dal.InitializeTrendFilters(config);
+            Assert.Equal("TF V1 RMS", config.TenMinuteTrendFilters.Single().Name);
+
+            config.TrendFilterString = null;
+            dal.PrepareMeteringConfigForUpload(MeterTypeEnum.VectoMeter, config, 1f);
+            Assert.Equal(new[] { "VRms_0" }, config.TrendFilters.Single().IncludedFields);
+            Assert.Contains("'VRms_0'", config.TrendFilterString);
+
+            var id = dal.InsertMeteringConfig(config);
+            var stored = dal.GetMeteringConfigForMeterPoint(mpId);
+            Assert.Equal(id, stored.MeteringConfigID);
+            Assert.Equal("TF V1 RMS", stored.TenMinuteTrendFilters.Single().Name);
+            Assert.Equal(id, dal.ListMeteringConfigsForMeterPoint(mpId).Single().MeteringConfigID);
+            Assert.Equal(meterId, dal.GetMeterId(mpId));
+            Assert.True(dal.MeterIdExists(mpId));
+            Assert.True(dal.MeterConfigExists(meterId));
+
+            var group = dal.GetTrendFilterGraph().Children.Single(n => n.Name == "TF Voltage");
+            Assert.Equal("TF V1 RMS", group.Children.Single().Name);
+            Assert.DoesNotContain(dal.GetTrendFilterGraph().Children, n => n.Name == "TF Harmonic");
+        }
+
+        [Fact]
+        public void LegacyInstrumentsKeepTheirConfigurationForUpload()
+        {
+            var config = new MeteringConfigExt { TrendFilterString = "TrendFilters = { }" };
+            Configs().PrepareMeteringConfigForUpload(MeterTypeEnum.Vecto, config, 1f);
+            Assert.Equal("TrendFilters = { }", config.TrendFilterString);
+        }
+
+        [Fact]
+        public void TemplateConfigurationIsStoredWithItsMonitors()
+        {
+            var dal = Configs();
+            var template = new MeteringTemplates { TemplateName = "MC-T1", TemplateDescription = "x", TemplateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII };
+            dal.InsertMeteringConfig(new MeteringConfigExt { InstrumentConfigKey = "MC-TKEY" }, new List<MeterMonitor> { new MeterMonitor { MonitorId = 31 } }, template);
+
+            var saved = new MeteringTemplateDal { SqlProvider = Sql }.GetMeterTemplateByName("MC-T1", MeteringTemplateTypeEnum.ImpedoDuoVectoII);
+            Assert.Equal("MC-TKEY", dal.GetMeteringConfig(saved.MeteringConfigID).InstrumentConfigKey);
+            Assert.Equal(31, new MeterMonitorsDal { SqlProvider = Sql }.GetMeterMonitors(saved.MeteringConfigID).Single().MonitorId);
+        }
+
+        [Fact]
+        public void DecoderSetsAreStoredAndFoundBySegment()
+        {
+            var dal = Decoders();
+            var decoder = BlobDecoder.CreateDecoder(new[] { "Type TrendRms", "Key DEC-TEST-1", "Skip 2", "Field VRms, Single, Voltage, 3" });
+            dal.InsertBlobDecoder(BlobDecoderTypes.TrendRms, decoder, "SET-TEST-1");
+            Assert.False(dal.BlobDecoderSetExists("SET-TEST-1"));
+            dal.InsertBlobDecoderSet("SET-TEST-1", new[] { "DEC-TEST-1" });
+
+            Assert.True(dal.BlobDecoderSetExists("SET-TEST-1"));
+            Assert.True(dal.BlobDecoderExists("DEC-TEST-1"));
+            Assert.Equal(14, dal.GetDecoderSet("SET-TEST-1")[BlobDecoderTypes.TrendRms].RecordLength);
+
+            _db.Execute("INSERT INTO SEGMENTS (SEG_ID, METER_ID, METER_SEGMENT_ID, BLOB_DECODER_SET_KEY) VALUES (8101, 1, 1, 'SET-TEST-1')");
+            var cache = new Dictionary<int, DecoderSet>();
+            Assert.Equal("SET-TEST-1", dal.GetDecoderSet(cache, 8101).DecoderSetKey);
+            Assert.Equal(new[] { "VRms_0", "VRms_1", "VRms_2" }, cache[8101][BlobDecoderTypes.TrendRms].SourceFieldNames);
+        }
+
+        [Fact]
+        public void UnknownDecodersAndSetsAreErrors()
+        {
+            var dal = Decoders();
+            Assert.Contains("NO-SUCH-DECODER", Assert.Throws<Exception>(() => dal.GetBlobDecoder("NO-SUCH-DECODER")).Message);
+            Assert.Throws<Exception>(() => dal.GetDecoderSet("NO-SUCH-SET"));
+            Assert.Throws<Exception>(() => dal.GetDecoderSet(new Dictionary<int, DecoderSet>(), 999999));
+        }
+
+        [Fact]
+        public void FieldMappersKeepTheirDerivations()
+        {
+            var dal = Decoders();
+            Assert.Null(dal.GetFieldMapper(FieldMapperTypes.MDATA_OP_H));
+            dal.InsertFieldMapper(FieldMapperTypes.MDATA_CYCLE, FieldMapper.Create(new[] { "Table MDATA_CYCLE", "Angle_0, P_ANGLE_1, Double", "P_FACTOR_1, $COS, Angle_0, Double" }));
+
+            var mapper = dal.GetFieldMapper(FieldMapperTypes.MDATA_CYCLE);
+            Assert.Equal("MDATA_CYCLE", mapper.DestinationTable);
+            Assert.Equal("Angle_0", mapper.ReverseLookup("P_ANGLE_1"));
+            Assert.Equal(0.5, (double)mapper.Derivations.Single().Derive(60.0), 9);
+        }
+    }
+}
