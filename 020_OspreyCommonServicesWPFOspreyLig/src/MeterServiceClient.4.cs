@@ -4,8 +4,6 @@ namespace Osprey.Common.Services.WPF.OspreyLightServiceReference
     using System.ServiceModel;
     using System.ServiceModel.Channels;
 
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterServiceClient : System.ServiceModel.ClientBase<MeterService>, MeterService
     {
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]

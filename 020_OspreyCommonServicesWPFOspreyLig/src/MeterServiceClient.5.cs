@@ -1,6 +1,4 @@
 namespace Osprey.Common.Services.WPF.OspreyLightServiceReference {
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterServiceClient : System.ServiceModel.ClientBase<Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService>, Osprey.Common.Services.WPF.OspreyLightServiceReference.MeterService {
         
         /// <remarks/>

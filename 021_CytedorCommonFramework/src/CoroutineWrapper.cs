@@ -11,7 +11,7 @@ namespace Osprey.Common.Framework
     {
         public event EventHandler<ResultCompletionEventArgs> Completed;
 
-        public ActionExecutionContext Context { get; set; }
+        public CoroutineExecutionContext Context { get; set; }
         public object Result { get; set; }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace Osprey.Common.Framework
             return this;
         }
 
-        public void Execute(ActionExecutionContext context)
+        public void Execute(CoroutineExecutionContext context)
         {
             Context = context;
             work(this);

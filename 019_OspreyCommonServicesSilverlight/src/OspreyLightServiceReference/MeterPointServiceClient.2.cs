@@ -1,16 +1,10 @@
 namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference
 {
     using System;
-    using System.Net.Browser;
-    using System.Windows.Browser;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.ComponentModel;
     using System.Windows;
-    using System.Windows.Controls;
-    using System.Windows.Documents;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
     using OspreyLightServiceReference;
     using System.Collections.Generic;
     using Osprey.Common.DataContracts;

@@ -1,8 +1,6 @@
 namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterPointServiceClient : System.ServiceModel.ClientBase<MeterPointService>, MeterPointService {
         public void DeleteDataForSingleMeterPointForDateRangeAsync(Osprey.Common.DataContracts.DataSource source, int meterPointId, System.DateTime periodStart, System.DateTime periodEnd, object userState) {
             if ((this.onBeginDeleteDataForSingleMeterPointForDateRangeDelegate == null)) {

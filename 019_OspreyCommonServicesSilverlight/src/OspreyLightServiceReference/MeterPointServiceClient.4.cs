@@ -1,8 +1,6 @@
 namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterPointServiceClient : System.ServiceModel.ClientBase<MeterPointService>, MeterPointService {
         
         private object[] OnEndGetMeterPoint(System.IAsyncResult result) {

@@ -3,8 +3,6 @@ namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     using Osprey.Common.DataContracts;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterServiceClient : System.ServiceModel.ClientBase<Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterService>, Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterService {
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.IAsyncResult Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterService.BeginSetNetworkInfo(int meterId, Osprey.Common.DataContracts.NetworkInfo networkInfo, System.AsyncCallback callback, object asyncState) {

@@ -2,8 +2,6 @@ namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     using System;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterServiceClient : System.ServiceModel.ClientBase<Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterService>, Osprey.Common.Services.Silverlight.OspreyLightServiceReference.MeterService {
         
         private void OnDownloadMeterTelemetryDataCompleted(object state) {

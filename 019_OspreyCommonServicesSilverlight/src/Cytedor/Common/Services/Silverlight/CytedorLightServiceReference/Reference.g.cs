@@ -2,8 +2,6 @@ namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     using System.ServiceModel;
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MeterPointServiceClient : System.ServiceModel.ClientBase<MeterPointService>, MeterPointService {
 	   private void OnGetDiskInfoCompleted(object state) {
 	        if ((this.GetDiskInfoCompleted != null)) {
