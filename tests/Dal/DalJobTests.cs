@@ -133,5 +133,79 @@ namespace Osprey.Tests.Dal
             Assert.Equal("Angle_0", mapper.ReverseLookup("P_ANGLE_1"));
             Assert.Equal(0.5, (double)mapper.Derivations.Single().Derive(60.0), 9);
         }
+
+        private static int NewPoint(string serial, string name)
+        {
+            var meterId = new MetersDal { SqlProvider = Sql }.AddIfNotExistMeterDirect(new Meter { SerialNumber = serial, Password = "pw", ServiceProviderId = 0 });
+            return new MeterPointsDal { SqlProvider = Sql }.CreateMeterPoint(new MeterPoint
+            {
+                Name = name, Description = "d", TopologyId = 1, VoltageLevel = 400, MeterId = meterId, SupplyFrequency = SupplyFrequenciesEnum.Hertz50
+            });
+        }
+
+        private void AddTrendAndEvent(int mpId, DateTime at)
+        {
+            var ts = DuoData.ConvertTimestamp(at);
+            _db.Execute($"INSERT INTO MDATA_10M (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_POINT_ID, FREQ, V_RMS_1) VALUES ({ts}, '{at:yyyy-MM-dd HH:mm:ss}', {mpId}, 50.01, 231.5)");
+            _db.Execute("INSERT INTO MDATA_EVENTS (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_POINT_ID, EVENT_TYPE_ID, MONITOR_ID, START_TIMESTAMP_UTC, MIN1, MAX1, DURATION) " +
+                        $"VALUES ({ts}, '{at:yyyy-MM-dd HH:mm:ss}', {mpId}, 1, 4, {ts - 200000}, 180.5, 230.1, 0.2)");
+        }
+
+        private static OspreyConfigDal Config() => new OspreyConfigDal { SqlProvider = Sql, MonitorsDal = new MonitorsDal { SqlProvider = Sql } };
+
+        [Fact]
+        public void ElvolioExportWritesNewRowsOnceAndMovesTheMarks()
+        {
+            var mpId = NewPoint("EX-METER-1", "Elvolio point");
+            AddTrendAndEvent(mpId, new DateTime(2023, 6, 1, 10, 0, 0, DateTimeKind.Utc));
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "osprey-elvolio-" + Guid.NewGuid().ToString("N"));
+            Config().SetEnvironmentValue("Osprey.ElvolioExportPath", folder);
+            var meterPoints = new MeterPointsDal { SqlProvider = Sql };
+            var dal = new ElvolioExportDal { SqlProvider = Sql, MeterPointsDal = meterPoints, OspreyConfigDal = Config() };
+
+            dal.ExportNew(mpId);
+
+            var files = System.IO.Directory.GetFiles(folder).Select(System.IO.Path.GetFileName).ToList();
+            Assert.Contains(files, f => f.StartsWith("Elvolio point_10M_"));
+            Assert.Contains(files, f => f.StartsWith("Elvolio point_EVENTS_"));
+            Assert.Contains("231.5", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "*_10M_*").Single()));
+            Assert.True(meterPoints.GetMeterPoint(mpId).ElvolioExportHwm10M > 0);
+
+            System.IO.Directory.Delete(folder, true);
+            dal.ExportNew(mpId);
+            Assert.Empty(System.IO.Directory.GetFiles(folder));
+        }
+
+        [Fact]
+        public void PQDifExportReadsBackAndImportsIntoAnotherMeterPoint()
+        {
+            var mpId = NewPoint("PQ-METER-1", "PQDIF point");
+            var at = new DateTime(2023, 7, 1, 10, 0, 0, DateTimeKind.Utc);
+            AddTrendAndEvent(mpId, at);
+            var meterPoints = new MeterPointsDal { SqlProvider = Sql };
+            var export = new PQDifExportDal
+            {
+                SqlProvider = Sql, MeterPointsDal = meterPoints, MetersDal = new MetersDal { SqlProvider = Sql },
+                MeteringConfigDal = Configs(), MonitorsDal = new MonitorsDal { SqlProvider = Sql }
+            };
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "osprey-dal-" + Guid.NewGuid().ToString("N") + ".pqd");
+
+            export.ExportPQDif(file, mpId);
+
+            var record = global::PQDif.Codec.PQDifCodec.Decode(file).Single();
+            Assert.Equal("PQDIF point", record.MeterPointName);
+            Assert.Equal(231.5, record.TenMinTrend.TrendRecords.Single().V_RMS[0]);
+            Assert.Contains(record.Events, e => e.Category != null && e.Duration == TimeSpan.FromSeconds(0.2));
+
+            var target = NewPoint("PQ-METER-2", "PQDIF copy");
+            var import = new PQDifImportDal { SqlProvider = Sql, MeterPointsDal = meterPoints, MeteringConfigDal = Configs() };
+            Assert.Equal(mpId, import.SetupDefaultMeterPointIndex(new List<global::PQDif.Data.PQDifMeterPointRecord> { record })[0].Item1);
+            Assert.Empty(import.SetupDefaultMeterPointIndex(new List<global::PQDif.Data.PQDifMeterPointRecord> { record }, null, true));
+            import.ImportPQDif(file, new Dictionary<int, Tuple<int, int>> { [0] = Tuple.Create(target, 0) });
+            System.IO.File.Delete(file);
+
+            var copied = new MeterPointTrendsDal { SqlProvider = Sql }.ListTenMinuteTrendData(target, at.AddMinutes(-1), at.AddMinutes(1), "V_RMS_1");
+            Assert.NotEmpty(copied);
+        }
     }
 }
