@@ -27,6 +27,19 @@ namespace Osprey.Common.Framework
             Coroutine.BeginExecute(actions, context, callback);
         }
 
+        public static void Run(this IEnumerable<IResult> actions, EventHandler<ResultCompletionEventArgs> coroutine_Completed)
+        {
+            actions.Run(null, coroutine_Completed);
+        }
+
+        /// <summary>
+        /// Runs the results on behalf of target, which they see as their context's target.
+        /// </summary>
+        public static void Run(this object target, IEnumerable<IResult> actions, CoroutineExecutionContext context = null, EventHandler<ResultCompletionEventArgs> callback = null)
+        {
+            actions.Run(context ?? new CoroutineExecutionContext { Target = target }, callback);
+        }
+
         public static IResult Sequence(this IEnumerable<IResult> actions)
         {
             return actions.GetEnumerator().Sequence();
