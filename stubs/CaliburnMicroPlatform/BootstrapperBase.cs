@@ -36,11 +36,16 @@ namespace Caliburn.Micro
             if (_useApplication)
             {
                 Application = Application ?? Application.Current;
-                Application.Startup += OnStartup;
-                Application.Exit += OnExit;
-                Application.DispatcherUnhandledException += OnUnhandledException;
+                PrepareApplication();
             }
             Configure();
+        }
+
+        protected virtual void PrepareApplication()
+        {
+            Application.Startup += OnStartup;
+            Application.Exit += OnExit;
+            Application.DispatcherUnhandledException += OnUnhandledException;
         }
 
         protected virtual IEnumerable<Assembly> SelectAssemblies()

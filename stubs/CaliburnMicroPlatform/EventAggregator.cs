@@ -100,9 +100,6 @@ namespace Caliburn.Micro
 
     public static class EventAggregatorExtensions
     {
-        public static void Publish(this IEventAggregator eventAggregator, object message)
-            => eventAggregator.Publish(message, action => action.OnUIThread());
-
         public static void PublishOnCurrentThread(this IEventAggregator eventAggregator, object message)
             => eventAggregator.Publish(message, action => action());
 

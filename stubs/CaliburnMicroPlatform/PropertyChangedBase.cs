@@ -69,6 +69,15 @@ namespace Caliburn.Micro
         }
     }
 
+    public static class EnumerableExtensions
+    {
+        public static void Apply<T>(this IEnumerable<T> enumerable, Action<T> action)
+        {
+            foreach (var item in enumerable)
+                action(item);
+        }
+    }
+
     public interface IObservableCollection<T> : IList<T>, INotifyPropertyChangedEx, INotifyCollectionChanged
     {
         void AddRange(IEnumerable<T> items);

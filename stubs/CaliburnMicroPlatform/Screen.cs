@@ -150,7 +150,7 @@ namespace Caliburn.Micro
         public virtual event EventHandler<DeactivationEventArgs> AttemptingDeactivation;
         public virtual event EventHandler<DeactivationEventArgs> Deactivated;
 
-        void IActivate.Activate()
+        public void Activate()
         {
             if (IsActive)
                 return;
@@ -169,7 +169,7 @@ namespace Caliburn.Micro
 
         protected virtual void OnActivate() { }
 
-        void IDeactivate.Deactivate(bool close)
+        public void Deactivate(bool close)
         {
             if (IsActive || (IsInitialized && close))
             {
