@@ -4,6 +4,7 @@ using System.Linq;
 using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.DataContracts.Reporting;
 using Osprey.Light.Providers;
 using Xunit;
 
@@ -206,6 +207,36 @@ namespace Osprey.Tests.Dal
 
             var copied = new MeterPointTrendsDal { SqlProvider = Sql }.ListTenMinuteTrendData(target, at.AddMinutes(-1), at.AddMinutes(1), "V_RMS_1");
             Assert.NotEmpty(copied);
+        }
+
+        [Fact]
+        public void AssessmentDataHoldsTheWeeksStatisticsAndAvailability()
+        {
+            var mpId = NewPoint("RP-METER-1", "Report point");
+            var from = new DateTime(2023, 8, 1, 0, 0, 0, DateTimeKind.Utc);
+            for (var i = 0; i < 20; i++)
+            {
+                var at = from.AddMinutes(10 * i);
+                _db.Execute($"INSERT INTO MDATA_10M (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_POINT_ID, IEC_CONF_FLAG, V_RMS_PCT_1, V_RMS_PCT_2, V_RMS_PCT_3, S_TOTAL, P_TOTAL) " +
+                            $"VALUES ({DuoData.ConvertTimestamp(at)}, '{at:yyyy-MM-dd HH:mm:ss}', {mpId}, '{(i == 0 ? "T" : "F")}', {100 + i}, 100, 100, {i}, 6)");
+            }
+            var dal = new ReportingDal { SqlProvider = Sql };
+            var criteria = new ReportCriteria { MeterPoint = new MeterPointsDal { SqlProvider = Sql }.GetMeterPoint(mpId), DateFrom = from, DateTo = from.AddDays(7) };
+
+            var data = dal.GetAssessmentReportData(criteria);
+
+            Assert.Equal(20, data.TenMinuteRows.Count);
+            var week = Assert.Single(data.SevenDayAssessments);
+            Assert.Equal(119m, week.VRMS_MAX);
+            Assert.Equal(Math.Round(1000m / 19, 6), Math.Round(week.VRMS1_PCT_BETWEEN_90_110, 6));
+            Assert.Equal(1, data.DataAvailabilityAssessment.FlaggedRecords);
+            Assert.Equal(1008, data.DataAvailabilityAssessment.ExpectedRecords);
+            Assert.Equal(19m, data.ConsumptionSummary.MaxDemandS);
+            Assert.Equal(20m, Math.Round(data.ConsumptionSummary.TotalActiveEnergy, 6));
+
+            criteria.DateFrom = from.AddYears(-1);
+            criteria.DateTo = from.AddYears(-1).AddDays(7);
+            Assert.Null(dal.GetAssessmentReportData(criteria));
         }
     }
 }
