@@ -322,12 +322,12 @@ namespace Osprey.Light.ServerGateway
             }
         }
 
-        public override void ExecuteInsertTrendStatsHourlyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
+        public void ExecuteInsertTrendStatsHourlyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
         {
             ExecuteInsertTrendStatsCommand(meterId, serviceProviderId, data, meterPointLookup, true, transaction);
         }
 
-        public override void ExecuteInsertTrendStatsDailyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
+        public void ExecuteInsertTrendStatsDailyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
         {
             ExecuteInsertTrendStatsCommand(meterId, serviceProviderId, data, meterPointLookup, false, transaction);
         }
@@ -374,7 +374,7 @@ namespace Osprey.Light.ServerGateway
         }
 
 
-        public override void ExecuteInsertSynchroPhasorsCommand(
+        public void ExecuteInsertSynchroPhasorsCommand(
             int meterId,
             int serviceProviderId,
             DuoData duoData,
@@ -532,12 +532,12 @@ namespace Osprey.Light.ServerGateway
                         {
                             var index = tableData.Count;
                             tableData.AddRow();
-                            tableData.SetCellValue("TIMESTAMP_UTC", index, DuoData.ConvertTimestamp(timestamp), mapper);
-                            tableData.SetCellValue("MEASUREMENT_DATE_UTC", index, timestamp, mapper);
-                            tableData.SetCellValue("METER_POINT_ID", index, meterpointId, mapper);
-                            tableData.SetCellValue("SEG_ID", index, segmentId, mapper);
-                            tableData.SetCellValue("METER_ID", index, meterId, mapper);
-                            tableData.SetCellValue("SERVICE_PROVIDER_ID", index, serviceProviderId, mapper);
+                            tableData.SetCellValue("TIMESTAMP_UTC", index, DuoData.ConvertTimestamp(timestamp));
+                            tableData.SetCellValue("MEASUREMENT_DATE_UTC", index, timestamp);
+                            tableData.SetCellValue("METER_POINT_ID", index, meterpointId);
+                            tableData.SetCellValue("SEG_ID", index, segmentId);
+                            tableData.SetCellValue("METER_ID", index, meterId);
+                            tableData.SetCellValue("SERVICE_PROVIDER_ID", index, serviceProviderId);
                             return index;
                         });
                     if (count == 0)
@@ -561,10 +561,10 @@ namespace Osprey.Light.ServerGateway
                     // current only when scale factors include current.
                     decoder.DecodeAndMap(reader, tableData, index, scaleFactors, mapper, binaryData || scaleFactors.HasCurrent);
 
-                    tableData.SetCellValue("METER_POINT_ID", index, meterpointId, mapper);
-                    tableData.SetCellValue("SEG_ID", index, segmentId, mapper);
-                    tableData.SetCellValue("METER_ID", index, meterId, mapper);
-                    tableData.SetCellValue("SERVICE_PROVIDER_ID", index, serviceProviderId, mapper);
+                    tableData.SetCellValue("METER_POINT_ID", index, meterpointId);
+                    tableData.SetCellValue("SEG_ID", index, segmentId);
+                    tableData.SetCellValue("METER_ID", index, meterId);
+                    tableData.SetCellValue("SERVICE_PROVIDER_ID", index, serviceProviderId);
                 
                     // For binary data without current scaling, the current-only decoder channels
                     // are cleared after decoding.
@@ -578,12 +578,12 @@ namespace Osprey.Light.ServerGateway
 
                     if (v10NeedsOff)
                     {
-                        tableData.SetCellValue((string)mapper["PFundamTotal"], index, null, mapper);
-                        tableData.SetCellValue((string)mapper["QFundamTotal"], index, null, mapper);
-                        tableData.SetCellValue((string)mapper["FundamPowerAngleTotal"], index, null, mapper);
-                        tableData.SetCellValue((string)mapper["PTotal"], index, null, mapper);
-                        tableData.SetCellValue((string)mapper["QTotal"], index, null, mapper);
-                        tableData.SetCellValue((string)mapper["PowerAngleTotal"], index, null, mapper);
+                        tableData.SetCellValue((string)mapper["PFundamTotal"], index, null);
+                        tableData.SetCellValue((string)mapper["QFundamTotal"], index, null);
+                        tableData.SetCellValue((string)mapper["FundamPowerAngleTotal"], index, null);
+                        tableData.SetCellValue((string)mapper["PTotal"], index, null);
+                        tableData.SetCellValue((string)mapper["QTotal"], index, null);
+                        tableData.SetCellValue((string)mapper["PowerAngleTotal"], index, null);
                     }
                 }
             }
@@ -934,7 +934,7 @@ namespace Osprey.Light.ServerGateway
                         formatter.Serialize(memoryStream, waveform);
                         // The waveform is serialised and then zlib-compressed before being stored
                         // as a single binary value.
-                        command.Parameters[index++].Value = ZlibStream.CompressBuffer(memoryStream.ToArray(), CompressionLevel.SmallestSize);
+                        command.Parameters[index++].Value = ZlibStream.CompressBuffer(memoryStream.ToArray(), CompressionLevel.Optimal);
                         count++;
 
                         try
@@ -1076,7 +1076,7 @@ namespace Osprey.Light.ServerGateway
             _logger.Debug(string.Format("Inserting {0} continuous waveforms/cycles took {1} ms", count, (DateTime.Now - start).TotalMilliseconds));
         }
 
-        public override void ExecuteInsertHyperWavesCommand(int meterId, int serviceProviderId, HyperWavesTable data,
+        public void ExecuteInsertHyperWavesCommand(int meterId, int serviceProviderId, HyperWavesTable data,
             Dictionary<int, int> segmentIdToSegmentIdMap, Dictionary<int, int> meterPointLookup,
             Dictionary<int, ScaleFactors> scaleFactorLookup, IDbTransaction transaction)
         {
@@ -1191,7 +1191,21 @@ namespace Osprey.Light.ServerGateway
 
         }
 
-        public override void ExecuteInsertTableDataCommand(string insertKind, TableDataHandler tableData, IDbTransaction transaction, CancellationTokenSource cancelToken)
+        /// <summary>The base class's (older) form: the insert runs without a cancellation request.</summary>
+        public override void ExecuteInsertTableDataCommand(string insertKind, TableDataHandler tableData, IDbTransaction transaction)
+        {
+            ExecuteInsertTableDataCommand(insertKind, tableData, transaction, new CancellationTokenSource());
+        }
+
+        /// <summary>The base class's (older) form: phasors come from the DuoData; no segment has a known configuration here.</summary>
+        public override void ExecuteInsertSynchroPhasorsCommand(int meterId, int serviceProviderId, DuoData duoData, Dictionary<int, DecoderSet> ospreySegToDecoderMap, FieldMapper mapper,
+                                                                Dictionary<int, int> segmentIdToSegmentIdMap, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
+        {
+            ExecuteInsertSynchroPhasorsCommand(meterId, serviceProviderId, duoData, duoData.SynchroPhasorData, ospreySegToDecoderMap, segmentIdToSegmentIdMap, meterPointLookup,
+                                               new Dictionary<int, MeterConfig>(), transaction, new CancellationTokenSource());
+        }
+
+        public void ExecuteInsertTableDataCommand(string insertKind, TableDataHandler tableData, IDbTransaction transaction, CancellationTokenSource cancelToken)
         {
             //Check if there is any data first
             var data = tableData.GetColumn("METER_POINT_ID");

@@ -7,7 +7,6 @@ using Osprey.Common.DataContracts;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.ServerGateway;
 using Osprey.Common.ServerGateway.Interfaces;
-using VectoProvoComms;
 
 namespace Osprey.Light.ServerGateway
 {
@@ -21,7 +20,7 @@ namespace Osprey.Light.ServerGateway
             : base(numWorkerThreads)
         {
             // 104857600 bytes is 100 * 1024 * 1024, a 100 MiB buffer for large results.
-            Constants.BigResultBufferSize = 104857600;
+            Osprey.Common.DataContracts.Constants.BigResultBufferSize = 104857600;
 
             DatabaseName = @"OspreyLightDb";
 
@@ -202,10 +201,7 @@ namespace Osprey.Light.ServerGateway
 
         protected override IMeterWorkerInfo CreateWorker()
         {
-            return new OspreyLightMeterWorkerInfo
-            {
-                Properties = new Dictionary<string, object>(),
-            };
+            throw new NotSupportedException("OspreyLightMeterWorkerInfo is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
         }
     }
 }

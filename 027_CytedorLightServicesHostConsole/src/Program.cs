@@ -51,9 +51,22 @@ namespace Osprey.Light.Services.Host.Console
         [STAThread]
         static void Main()
         {
-            ctrlHandler = ConsoleCtrlCheck;
-            SetConsoleCtrlHandler(ctrlHandler, true);
-            OspreyApplications.StartFirebird();
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                ctrlHandler = ConsoleCtrlCheck;
+                SetConsoleCtrlHandler(ctrlHandler, true);
+                OspreyApplications.StartFirebird();
+            }
+            else
+            {
+                // Kernel32 and the Firebird Windows service are not there: Ctrl-C comes as CancelKeyPress,
+                // and Firebird runs as the system's own service.
+                System.Console.CancelKeyPress += (sender, e) =>
+                {
+                    e.Cancel = true;
+                    ConsoleCtrlCheck(CtrlTypes.CTRL_C_EVENT);
+                };
+            }
             // The "utc_date" renderer is registered before the log factory is set, so layouts that
             // use it can resolve it.
             ConfigurationItemFactory.Default.LayoutRenderers.RegisterDefinition("utc_date", typeof(UtcDateRenderer));

@@ -260,11 +260,9 @@ namespace Osprey.Light.ServerGateway.Legacy
                 switch (meter.MeterType)
                 {
                     case MeterTypeEnum.Provo:
-                        meterClient = new OspreyLightProvoMeterClient(meter, (int)serialNumber, this);
-                        break;
+                        throw new NotSupportedException("OspreyLightProvoMeterClient is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
                     case MeterTypeEnum.Vecto:
-                        meterClient = new OspreyLightVectoMeterClient(meter, (int)serialNumber, this);
-                        break;
+                        throw new NotSupportedException("OspreyLightVectoMeterClient is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
                     default:
                         throw new NotImplementedException(meter.MeterType.ToString());
                 }
@@ -285,7 +283,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     {
                         meterClient.Connect(meter);
                         DataClients.Add(meterClient);
-                        ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterClientsChanged);
+                        ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.ConnectedMetersChanged);
 
                         // The entry is removed only after the client is in DataClients, so the
                         // meter is visible in one set or the other at every point. A duplicate
@@ -341,7 +339,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                 return;
             }
 
-            ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterClientsChanged);
+            ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.ConnectedMetersChanged);
         }
 
         public List<T> GetOnlineMeterClients<T>() where T : class
@@ -380,7 +378,7 @@ namespace Osprey.Light.ServerGateway.Legacy
             // therefore cannot both queue a download for the same client.
             lock (_lockerSchedule)
             {
-                if (meterClient.DownloadState == MeterDownloadState.Idle)
+                if (meterClient.DownloadState == MeterDownloadState.NotQueued)
                 {
                     ServerGateway.ScheduleThreadPoolTask("Download for " + meterClient.DBSerialNumber + " (" + Guid.NewGuid().ToString() + ")", serviceClientId,
                        delegate (ICancellation cancelationToken, IProgressIndicator progressUpdate)
@@ -397,11 +395,11 @@ namespace Osprey.Light.ServerGateway.Legacy
                            {
                                worker.DbConnection.Close();
                            }
-                       }, meterClient.DBSerialNumber, DataContracts.TaskType.Download, null, null);
+                       }, meterClient.DBSerialNumber, Osprey.Common.DataContracts.TaskType.DownloadingData, null, null);
 
                     // Set right after queuing, not inside the task, so that a call arriving before
                     // the task starts still sees the client as busy.
-                    meterClient.DownloadState = MeterDownloadState.Downloading;
+                    meterClient.DownloadState = MeterDownloadState.InProgress;
                 }
             }
         }
@@ -438,7 +436,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                        // holds is still fetched.
                        ScheduleDownloadTask(serviceClientId, meterClient);
                    }
-               }, meterClient.DBSerialNumber, DataContracts.TaskType.TimedRecording, null, null);
+               }, meterClient.DBSerialNumber, Osprey.Common.DataContracts.TaskType.SchedulingTimedRecording, null, null);
         }
 
         private void ElvolioExportSchedulerThreadProc(System.Threading.CancellationTokenSource tokenSource)
@@ -564,10 +562,7 @@ namespace Osprey.Light.ServerGateway.Legacy
 
         protected override IMeterWorkerInfo CreateWorker()
         {
-            return new OspreyLightMeterWorkerInfo()
-            {
-                Properties = new Dictionary<string, object>()
-            };
+            throw new NotSupportedException("OspreyLightMeterWorkerInfo is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
         }
 
         public override void AutoConnectInstruments()
@@ -576,11 +571,11 @@ namespace Osprey.Light.ServerGateway.Legacy
         }
 
         protected override void DownloadClientData(IMeterClient meterClient, IMeterWorkerInfo worker, IProgressIndicator progressIndicator, ICancellation cancellationToken,
-                                                   DateTime? periodStartUtc = null, DateTime? periodEndUtc = null, DataContracts.DataDownloadSettings dataDownload = null)
+                                                   DateTime? periodStartUtc = null, DateTime? periodEndUtc = null, Osprey.Common.DataContracts.DataDownloadSettings dataDownload = null)
         {
             // Set again here because this method can also be entered without going through
             // ScheduleDownloadTask.
-            meterClient.DownloadState = MeterDownloadState.Downloading;
+            meterClient.DownloadState = MeterDownloadState.InProgress;
 
             try
             {
@@ -621,7 +616,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     if (!ospreyLightLegacyMeterClient.Connected)
                     {
                         RemoveDataClient(meterClient);
-                        ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterClientsChanged);
+                        ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.ConnectedMetersChanged);
                         var meter = MetersDal.GetMeter(meterClient.Id);
                         LegacyConnect(meter);
                         ospreyLightLegacyMeterClient = null;
@@ -651,18 +646,18 @@ namespace Osprey.Light.ServerGateway.Legacy
                 // later schedule calls can queue it again.
                 if (meterClient != null)
                 {
-                    meterClient.DownloadState = MeterDownloadState.Idle;
+                    meterClient.DownloadState = MeterDownloadState.NotQueued;
                 }
             }
         }
 
-        public override void ScheduleDownloadTask(string taskOwnerId, IMeterClient meterClient, string meterPointName, DateTime? periodStartUtc = null, DateTime? periodEndUtc = null, DataContracts.DataDownloadSettings dataDownloadSettings = null, string taskTag = null)
+        public override void ScheduleDownloadTask(string taskOwnerId, IMeterClient meterClient, string meterPointName, DateTime? periodStartUtc = null, DateTime? periodEndUtc = null, Osprey.Common.DataContracts.DataDownloadSettings dataDownloadSettings = null, string taskTag = null)
         {
             lock (_lockerSchedule)
             {
                 // Same busy check and ordering as the other overload. The period and settings
                 // arguments are not passed on to DownloadClientData.
-                if (meterClient.DownloadState == MeterDownloadState.Idle)
+                if (meterClient.DownloadState == MeterDownloadState.NotQueued)
                 {
                     ServerGateway.ScheduleThreadPoolTask("Download for " + meterClient.DBSerialNumber + " (" + Guid.NewGuid().ToString() + ")", taskOwnerId,
                        delegate (ICancellation cancelationToken, IProgressIndicator progressUpdate)
@@ -679,9 +674,9 @@ namespace Osprey.Light.ServerGateway.Legacy
                            {
                                worker.DbConnection.Close();
                            }
-                       }, meterClient.DBSerialNumber, DataContracts.TaskType.Download, taskTag);
+                       }, meterClient.DBSerialNumber, Osprey.Common.DataContracts.TaskType.DownloadingData, taskTag);
 
-                    meterClient.DownloadState = MeterDownloadState.Downloading;
+                    meterClient.DownloadState = MeterDownloadState.InProgress;
                 }
             }
         }

@@ -14,4 +14,5 @@ public enum ElveTecExceptions
     UserAuthorizationFailed = 5,
     UserAuthenticationFailed3 = 6,
     MeterAddressNotSet = 7,
+    InvalidArgumentException = 8,
 }

@@ -20,5 +20,6 @@ public enum OspreyCommonExceptions
     MeterAuthenticationFailed3 = 10,
     MeterAuthenticationFailed4 = 11,
     RpcTransmissionError = 12,
-    ErrorSerializingResult = 13
+    ErrorSerializingResult = 13,
+    MetaDataItemNotFoundException = 14
 }

@@ -215,6 +215,12 @@ namespace Osprey.Common.DataContracts
             GetColumn(fieldName)[rowNum] = value;
         }
 
+        /// <summary>Sets the named column's cell in the last row (the one AddRow just added).</summary>
+        public void SetCellValue(string fieldName, object value)
+        {
+            SetCellValue(fieldName, NumRows - 1, value);
+        }
+
         public List<object> GetColumn(string fieldname)
         {
             int i;

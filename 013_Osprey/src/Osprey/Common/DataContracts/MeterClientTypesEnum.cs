@@ -13,6 +13,11 @@ namespace Osprey.Common.DataContracts
         //Unable to have both 1 and 2, because 2 needs to be backwards compatible with old 1(DSP-AB)
         //Not a Data Client Type but rather a Diagnostic Client Type
         [EnumMember]
-        DiagnosticClientType = 3
+        DiagnosticClientType = 3,
+        // The kinds of online client the server asks its gateway for (026): meter-gateway and Modbus clients.
+        [EnumMember]
+        MeterGateway = 4,
+        [EnumMember]
+        ModbusClients = 5
     }
 }

@@ -34,6 +34,28 @@ namespace Osprey.Common.DataContracts
         VectoTransient = 7,
 
         [EnumMember]
-        VectoNode = 8
+        VectoNode = 8,
+
+        /// <summary>Types named by the server (026): dual-meter, billing and gateway instruments, and virtual meters.</summary>
+        [EnumMember]
+        SEL734 = 9,
+
+        [EnumMember]
+        Nansen = 10,
+
+        [EnumMember]
+        Access9460 = 11,
+
+        [EnumMember]
+        PowerQ134 = 12,
+
+        [EnumMember]
+        VectoMeter = 13,
+
+        [EnumMember]
+        MeterGateway = 14,
+
+        [EnumMember]
+        Virtual = 15
     }
 }

@@ -85,6 +85,10 @@ namespace Osprey.Common.DataContracts
 
         /// <summary>A data rate (bytes per second); scaled by powers of 1024 (024 UnitScaler).</summary>
         [EnumMember]
-        InformationRate
+        InformationRate,
+
+        /// <summary>A waveform capture (sent to current meters only, 026 MeterPointService).</summary>
+        [EnumMember]
+        Waveform
     }
 }

@@ -1,12 +1,8 @@
-using JalteNia.MeterDbAccess;
 using NLog;
 using NLog.Targets;
 using Osprey.Common.DataAccess;
-using Osprey.Common.DataAccess.Rational;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
-using Osprey.Common.DataContracts.MeterDataService;
-using Osprey.Common.Exceptions;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Remote;
 using Osprey.Common.Interfaces;
@@ -14,7 +10,6 @@ using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.ServerGateway.MeterGateway;
 using Osprey.Common.ServerGateway.Services;
-using Osprey.Light.Strings.Source;
 using Resources;
 using System;
 using System.Collections.Generic;
@@ -25,7 +20,6 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.ServiceModel;
 using System.Threading;
-using Osprey.Common.DataContracts.MeterDataService.DataProcessing;
 
 
 namespace Osprey.Common.ServerGateway
@@ -166,6 +160,9 @@ namespace Osprey.Common.ServerGateway
             set { _iPAddress = value; }
         }
 
+        /// <summary>The meter's firmware version, when known (null otherwise).</summary>
+        public Version FirmwareVersion { get; set; }
+
         #region Meter Management
 
         public void OnNewDataAvailabe()
@@ -189,7 +186,7 @@ namespace Osprey.Common.ServerGateway
         {
             // SingleOrDefault throws if two configs share a meter point name and returns null if
             // none does; it also throws if MeterConfigs has not been loaded yet.
-            return MeterConfigs.Where(config => config.MeterPointName == meterPoint.Id).SingleOrDefault();
+            return MeterConfigs.Where(config => config.MeterPointName == meterPoint.Name).SingleOrDefault();
         }
 
         public int GetMeterPointIndex(string meterPointName)
@@ -420,7 +417,7 @@ namespace Osprey.Common.ServerGateway
         /// For ALL meter configs, check that the decoder sets exist in the local database
         /// If they dont, retrieve them from the server and store them in the local database
         /// </summary>
-        public void CheckDecoderSets(IBlobDecoderDal blobDecoderDal, string[] dataGenerationKeys)
+        public void CheckDecoderSets(IBlobDecoderDal blobDecoderDal, string[] dataGenerationKeys, bool reload = false)
         {
             //parse out unique data generation keys, these relate to the blob decoder sets
             var decoderSetKeysClient = new HashSet<string>(dataGenerationKeys);
@@ -428,7 +425,7 @@ namespace Osprey.Common.ServerGateway
             foreach (string decoderSetKey in decoderSetKeysClient)
             {
                 //Check that our decoder set exists
-                if (!blobDecoderDal.BlobDecoderSetExists(decoderSetKey))
+                if (reload || !blobDecoderDal.BlobDecoderSetExists(decoderSetKey))
                 {
                     //download all decoders required to decode
                     DecoderSetInfo set = MeterGatewayService.GetDecoderSetInfo(decoderSetKey);
@@ -436,7 +433,7 @@ namespace Osprey.Common.ServerGateway
                     {
                         // Decoders can be shared between sets, so one already stored is not
                         // downloaded again.
-                        if (!blobDecoderDal.BlobDecoderExists(info.BlobDecoderKey))
+                        if (reload || !blobDecoderDal.BlobDecoderExists(info.BlobDecoderKey))
                         {
                             byte[] decoderBytes = MeterGatewayService.GetBlobDecoderBySet(decoderSetKey, info.BlobDecoderType);
                             DataContractSerializer dcSeralizer = new DataContractSerializer(typeof(BlobDecoder));

@@ -14,11 +14,10 @@ using Osprey.Common.DataContracts.DataTables;
 using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.DataContracts.Interfaces;
-using Osprey.Common.Interfaces.DataServer;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.Services;
 using Osprey.Common.ServerGateway.Interfaces;
-using MeterDbAccess.LuaSerializers;
+using static MeterDbAccess.LuaSerializers;
 
 namespace Osprey.Common.ServerGateway
 {
@@ -112,25 +111,25 @@ namespace Osprey.Common.ServerGateway
                         {
                             _log.Warn(String.Format(Strings.MeterWorkerInfoBase_ReadTrendData_WARNING__SegmentID_0__not_in_SEGMENT_table_, trendTable.SegmentID[i]));
                         }
-                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null, mapper);
+                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null);
                         continue;
                     }
                     if (trendTable.TrendRms[i] == null)
                     {
-                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null, mapper);
+                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null);
                         continue;
                     }
-                    trendDecoder = ospreySegToDecoderMap[meterSegIdToOspreySegIdMap[trendTable.SegmentID[i]]][BlobDecoderTypes.TrendRmsSum32];
-                    minDecoder = ospreySegToDecoderMap[meterSegIdToOspreySegIdMap[trendTable.SegmentID[i]]][BlobDecoderTypes.TrendRmsMin32];
-                    maxDecoder = ospreySegToDecoderMap[meterSegIdToOspreySegIdMap[trendTable.SegmentID[i]]][BlobDecoderTypes.TrendRmsMax32];
+                    trendDecoder = ospreySegToDecoderMap[meterSegIdToOspreySegIdMap[trendTable.SegmentID[i]]][BlobDecoderTypes.TrendRms];
+                    minDecoder = ospreySegToDecoderMap[meterSegIdToOspreySegIdMap[trendTable.SegmentID[i]]][BlobDecoderTypes.TrendRmsMin];
+                    maxDecoder = ospreySegToDecoderMap[meterSegIdToOspreySegIdMap[trendTable.SegmentID[i]]][BlobDecoderTypes.TrendRmsMax];
 
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, ospreyMeterPointId, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, i, ospreySegId, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, i, meterID, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, i, serviceProviderID, mapper);
-                    if (trendPeriod == TrendPeriod.PeriodVariable)
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, ospreyMeterPointId);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, i, ospreySegId);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, i, meterID);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, i, serviceProviderID);
+                    if (trendPeriod == TrendPeriod.Variable)
                     {
-                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_periodIdFieldName, i, trendTable.TrendPeriod[i], mapper);
+                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_periodIdFieldName, i, trendTable.TrendPeriod[i]);
                     }
 
                     TrendFilter[] filters = null;
@@ -171,7 +170,7 @@ namespace Osprey.Common.ServerGateway
                             reader.WriteCsvRow(header, i, Strings.MeterWorkerInfoBase_ListSeparator);
                             Console.WriteLine(header.ToString());
                         }
-                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null, mapper);
+                        reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null);
                     }
                     catch (Exception)
                     {
@@ -211,11 +210,11 @@ namespace Osprey.Common.ServerGateway
                     int j = reader.NumRows - 1;
                     var decoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[blocksTable.SegmentID[i]]][BlobDecoderTypes.BlockRms];
 
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, j, ospreyMeterPointId, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, j, ospreySegId, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, j, meterID, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, j, serviceProviderID, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_periodIdFieldName, j, 200, mapper);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, j, ospreyMeterPointId);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, j, ospreySegId);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, j, meterID);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, j, serviceProviderID);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_periodIdFieldName, j, 200);
                     reader.ReadBlob(decoder, blocksTable.RmsData[i], j, scaleFactors, blocksTable.HasCurrentData[i]);
                 }
             }
@@ -286,9 +285,9 @@ namespace Osprey.Common.ServerGateway
                     scaleFactors.SetUnity();
                     scaleFactorLookup[segmentIDs[i]] = scaleFactors;
                 }
-                var harmonicsDecoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[segmentIDs[i]]][BlobDecoderTypes.Harmonics];
-                var harmonicsMinDecoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[segmentIDs[i]]][BlobDecoderTypes.HarmonicsMin];
-                var harmonicsMaxDecoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[segmentIDs[i]]][BlobDecoderTypes.HarmonicsMax];
+                var harmonicsDecoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[segmentIDs[i]]][BlobDecoderTypes.HarmRms];
+                var harmonicsMinDecoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[segmentIDs[i]]][BlobDecoderTypes.HarmRmsMin];
+                var harmonicsMaxDecoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[segmentIDs[i]]][BlobDecoderTypes.HarmRmsMax];
 
                 for (int j = 0; j < 3; j++)
                 {
@@ -425,15 +424,15 @@ namespace Osprey.Common.ServerGateway
 
             // Initialize the resulting tables -- one for each period.
             Dictionary<TrendPeriod, TableDataHandler> tables = new Dictionary<TrendPeriod, TableDataHandler>();
-            tables[TrendPeriod.Period10Min] = new TableDataHandler(0, mapper10M);
-            tables[TrendPeriod.Period3Sec] = new TableDataHandler(0, mapper3S);
-            tables[TrendPeriod.PeriodVariable] = new TableDataHandler(0, mapperVar);
+            tables[TrendPeriod.Ten_Minute] = new TableDataHandler(0, mapper10M);
+            tables[TrendPeriod.Three_Second] = new TableDataHandler(0, mapper3S);
+            tables[TrendPeriod.Variable] = new TableDataHandler(0, mapperVar);
 
             // Collect the list of field names present
             Dictionary<TrendPeriod, HashSet<string>> tablesFieldNames = new Dictionary<TrendPeriod, HashSet<string>>();
-            tablesFieldNames[TrendPeriod.Period10Min] = new HashSet<string>(mapper10M.DbColumnNames);
-            tablesFieldNames[TrendPeriod.Period3Sec] = new HashSet<string>(mapper3S.DbColumnNames);
-            tablesFieldNames[TrendPeriod.PeriodVariable] = new HashSet<string>(mapperVar.DbColumnNames);
+            tablesFieldNames[TrendPeriod.Ten_Minute] = new HashSet<string>(mapper10M.DbColumnNames);
+            tablesFieldNames[TrendPeriod.Three_Second] = new HashSet<string>(mapper3S.DbColumnNames);
+            tablesFieldNames[TrendPeriod.Variable] = new HashSet<string>(mapperVar.DbColumnNames);
 
             for (int i = 0; i < dataSource.Length; i++)
             {
@@ -478,18 +477,18 @@ namespace Osprey.Common.ServerGateway
                 {
                     case 3000:
                         mapper = mapper3S;
-                        fieldNamesPresent = tablesFieldNames[TrendPeriod.Period3Sec];
-                        harmonicsTable = tables[TrendPeriod.Period3Sec];
+                        fieldNamesPresent = tablesFieldNames[TrendPeriod.Three_Second];
+                        harmonicsTable = tables[TrendPeriod.Three_Second];
                         break;
                     case 600000:
                         mapper = mapper10M;
-                        fieldNamesPresent = tablesFieldNames[TrendPeriod.Period10Min];
-                        harmonicsTable = tables[TrendPeriod.Period10Min];
+                        fieldNamesPresent = tablesFieldNames[TrendPeriod.Ten_Minute];
+                        harmonicsTable = tables[TrendPeriod.Ten_Minute];
                         break;
                     default:
                         mapper = mapperVar;
-                        fieldNamesPresent = tablesFieldNames[TrendPeriod.PeriodVariable];
-                        harmonicsTable = tables[TrendPeriod.PeriodVariable];
+                        fieldNamesPresent = tablesFieldNames[TrendPeriod.Variable];
+                        harmonicsTable = tables[TrendPeriod.Variable];
                         break;
                 }
 
@@ -581,7 +580,7 @@ namespace Osprey.Common.ServerGateway
                     }
 
                     // Only the 10 minute table gets min/max columns.
-                    if (harmonicsTable != tables[TrendPeriod.Period10Min])
+                    if (harmonicsTable != tables[TrendPeriod.Ten_Minute])
                         break;
                 }
 
@@ -640,7 +639,7 @@ namespace Osprey.Common.ServerGateway
                 var srcCol = walltrendTable.GetColumn(derivation.SourceFieldName);
                 var destCol = walltrendTable.GetColumn(derivation.DestFieldName);
 
-                var type = mapper.DbColumnSystemTypes[walltrendTable.ColumnLookup[derivation.SourceFieldName]];
+                var type = mapper.SystemType[derivation.SourceFieldName];
                 if (srcCol.Count != estimateIdColumn.Count)
                 {
                     continue;
@@ -700,25 +699,25 @@ namespace Osprey.Common.ServerGateway
                     {
                         _log.Warn(String.Format(Strings.MeterWorkerInfoBase_ReadTrendData_WARNING__SegmentID_0__not_in_SEGMENT_table_, pqEventsTable.SegmentID[i]));
                     }
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null, mapper);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null);
                     continue;
                 }
 
                 try
                 {
-                    var decoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[pqEventsTable.SegmentID[i]]][BlobDecoderTypes.PQEvent];
+                    var decoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[pqEventsTable.SegmentID[i]]][BlobDecoderTypes.PQEvents];
 
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_timestamp, i, DuoData.ConvertTimestamp(pqEventsTable.Timestamp[i]), mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_epochTimestamp, i, pqEventsTable.Timestamp[i], mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_estimateIdFieldName, i, ospreyMeterPointId, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, i, ospreySegId, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, i, meterID, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, i, serviceProviderID, mapper);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_timestamp, i, DuoData.ConvertTimestamp(pqEventsTable.Timestamp[i]));
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_epochTimestamp, i, pqEventsTable.Timestamp[i]);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_estimateIdFieldName, i, ospreyMeterPointId);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, i, ospreySegId);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, i, meterID);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, i, serviceProviderID);
                     info = monitorToInfoMap[pqEventsTable.MonitorID[i]];
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_eventType, i, (int)info.Item3, mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_monitorID, i, pqEventsTable.MonitorID[i], mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_groupID, i, pqEventsTable.GroupID[i], mapper);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_payload, i, pqEventsTable.Payload[i] != null, mapper);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_eventType, i, (int)info.Item3);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_monitorID, i, pqEventsTable.MonitorID[i]);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_groupID, i, pqEventsTable.GroupID[i]);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_payload, i, pqEventsTable.Payload[i] != null);
                     if (pqEventsTable.Payload[i] != null)
                     {
                         string subDecoderName = TableDataHandler.GetSubDecoderName(info.Item1);
@@ -734,11 +733,11 @@ namespace Osprey.Common.ServerGateway
                             decoder.DecodeAndMapEvent(subDecoderName, info.Item2, info.Item4, payloadReader, reader, i,
                                 scaleFactors, mapper, false);
 
-                            if (info.Item1 == MonitorTypes.Impulse)
+                            if (info.Item1 == MonitorTypes.Spike)
                             {
                                 //Temporary solution to set irrelevent fields to null
-                                reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_parameterType, null);
-                                reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_threshold, null);
+                                reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_parameterType, i, null);
+                                reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadPQEventData_fieldName_threshold, i, null);
                             }
                         }
                     }
@@ -746,7 +745,7 @@ namespace Osprey.Common.ServerGateway
                 catch (Exception exception)
                 {
                     _log.ErrorException(String.Format(Strings.MeterWorkerInfoBase_ReadPQEventData_Error_reading_timestamp___0___on_meter___1_, reader.GetCellValueSafe("timestamp", i), meterID), exception);
-                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null, mapper);
+                    reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, i, null);
                 }
             }
             return reader;
@@ -961,7 +960,7 @@ namespace Osprey.Common.ServerGateway
 
                     if (data.BlockData != null && data.BlockData.MeterPointID.Length != 0)
                     {
-                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.BlockRms);
+                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_BLOCKS);
                         blobDecoderDal.UpdateDecoderSets(decoderSets, segmentIdToSegmentIdMap.Values, DbConnection, transaction);
                         TableDataHandler tableData = ReadBlockRmsData(meterId, serviceProviderId, data.BlockData, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup);
                         if (tableData.NumRows > 0)
@@ -969,7 +968,7 @@ namespace Osprey.Common.ServerGateway
                             ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_BlockRms, tableData, transaction);
                         }
 
-                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.BlockHarmonics);
+                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_HARM_BLOCKS);
                         int[] periods = new int[data.BlockData.BlockID.Length];
                         for (int i = 0; i < periods.Length; i++)
                         {
@@ -985,7 +984,7 @@ namespace Osprey.Common.ServerGateway
 
                         ExecuteInsertWavesCommand(meterId, serviceProviderId, data.BlockData, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, transaction);
 
-                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.CycleData);
+                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_CYCLE);
                         tableData = ReadCycleData(meterId, serviceProviderId, data.BlockData, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_CycleData, tableData, transaction);
                     }
@@ -997,36 +996,36 @@ namespace Osprey.Common.ServerGateway
 
                     if (data.TrendData10Min != null)
                     {
-                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.Trend10Min);
+                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_10M);
                         blobDecoderDal.UpdateDecoderSets(decoderSets, segmentIdToSegmentIdMap.Values, DbConnection, transaction);
-                        TableDataHandler trendData = ReadTrendData(meterId, serviceProviderId, data.TrendData10Min, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, trendFilterMap, TrendPeriod.Period10Min);
+                        TableDataHandler trendData = ReadTrendData(meterId, serviceProviderId, data.TrendData10Min, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, trendFilterMap, TrendPeriod.Ten_Minute);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_Trend10Min, trendData, transaction);
 
-                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.Harmonics10Min);
+                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_HARM_10M);
                         trendData = ReadHarmonicData(meterId, serviceProviderId, data.TrendData10Min, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, true);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_Harmonics10Min, trendData, transaction);
                     }
 
                     if (data.TrendData3Sec != null)
                     {
-                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.Trend3Sec);
+                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_3S);
                         blobDecoderDal.UpdateDecoderSets(decoderSets, segmentIdToSegmentIdMap.Values, DbConnection, transaction);
-                        TableDataHandler trendData = ReadTrendData(meterId, serviceProviderId, data.TrendData3Sec, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, trendFilterMap, TrendPeriod.Period3Sec);
+                        TableDataHandler trendData = ReadTrendData(meterId, serviceProviderId, data.TrendData3Sec, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, trendFilterMap, TrendPeriod.Three_Second);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_Trend3Sec, trendData, transaction);
 
-                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.Harmonics3Sec);
+                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_HARM_3S);
                         trendData = ReadHarmonicData(meterId, serviceProviderId, data.TrendData3Sec, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, false);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_Harmonics3Sec, trendData, transaction);
                     }
 
                     if (data.TrendDataVar != null)
                     {
-                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.TrendVariable);
+                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_VAR);
                         blobDecoderDal.UpdateDecoderSets(decoderSets, segmentIdToSegmentIdMap.Values, DbConnection, transaction);
-                        TableDataHandler trendData = ReadTrendData(meterId, serviceProviderId, data.TrendDataVar, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, trendFilterMap, TrendPeriod.PeriodVariable);
+                        TableDataHandler trendData = ReadTrendData(meterId, serviceProviderId, data.TrendDataVar, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, trendFilterMap, TrendPeriod.Variable);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_TrendVariable, trendData, transaction);
 
-                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.HarmonicsVariable);
+                        mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_HARM_VAR);
                         trendData = ReadHarmonicData(meterId, serviceProviderId, data.TrendDataVar, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, false);
                         ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_HarmonicsVariable, trendData, transaction);
                     }
@@ -1034,21 +1033,21 @@ namespace Osprey.Common.ServerGateway
                     if (data.FreqBands != null && data.FreqBands.MaxRow > 0)
                     {
                         Dictionary<TrendPeriod, TableDataHandler> freqBandTables = ReadFreqBands(meterId, serviceProviderId, data.FreqBands,
-                            blobDecoderDal.GetFieldMapper(FieldMapperTypes.FreqBands10Min),
-                            blobDecoderDal.GetFieldMapper(FieldMapperTypes.FreqBands3Sec),
-                            blobDecoderDal.GetFieldMapper(FieldMapperTypes.FreqBandsVariable),
+                            blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_FREQBANDS_10M),
+                            blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_FREQBANDS_3S),
+                            blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_FREQBANDS_VAR),
                             decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup);
-                        if (freqBandTables[TrendPeriod.Period10Min].NumRows > 0)
+                        if (freqBandTables[TrendPeriod.Ten_Minute].NumRows > 0)
                         {
-                            ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_FreqBands10Min, freqBandTables[TrendPeriod.Period10Min], transaction);
+                            ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_FreqBands10Min, freqBandTables[TrendPeriod.Ten_Minute], transaction);
                         }
-                        if (freqBandTables[TrendPeriod.Period3Sec].NumRows > 0)
+                        if (freqBandTables[TrendPeriod.Three_Second].NumRows > 0)
                         {
-                            ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_FreqBands3Sec, freqBandTables[TrendPeriod.Period3Sec], transaction);
+                            ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_FreqBands3Sec, freqBandTables[TrendPeriod.Three_Second], transaction);
                         }
-                        if (freqBandTables[TrendPeriod.PeriodVariable].NumRows > 0)
+                        if (freqBandTables[TrendPeriod.Variable].NumRows > 0)
                         {
-                            ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_FreqBandsVariable, freqBandTables[TrendPeriod.PeriodVariable], transaction);
+                            ExecuteInsertTableDataCommand(Strings.MeterWorkerInfoBase_ProcessData_InsertKind_FreqBandsVariable, freqBandTables[TrendPeriod.Variable], transaction);
                         }
                     }
 
@@ -1065,13 +1064,13 @@ namespace Osprey.Common.ServerGateway
                     if (data.SynchroPhasorData != null && data.SynchroPhasorData.PhasorID.Length != 0)
                     {
                         blobDecoderDal.UpdateDecoderSets(decoderSets, segmentIdToSegmentIdMap.Values, DbConnection, transaction);
-                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.SynchroPhasors);
+                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_SP);
                         ExecuteInsertSynchroPhasorsCommand(meterId, serviceProviderId, data, decoderSets, mapper, segmentIdToSegmentIdMap, meterPointLookup, transaction);
                     }
 
                     if (data.PQEventData != null && data.PQEventData.MeterPointID.Length != 0)
                     {
-                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.PQEvents);
+                        FieldMapper mapper = blobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_EVENTS);
                         blobDecoderDal.UpdateDecoderSets(decoderSets, segmentIdToSegmentIdMap.Values, DbConnection, transaction);
                         IDictionary<int, Tuple<MonitorTypes, MonitorParameterTypes, PQEventTypes, int>> monitorToInfoMap = CreateMonitorToInfoMap(transaction);
                         TableDataHandler pqEventData = ReadPQEventData(meterId, serviceProviderId, data.PQEventData, mapper, decoderSets, segmentIdToSegmentIdMap, meterPointLookup, data.ScaleFactorLookup, monitorToInfoMap);
@@ -1136,17 +1135,17 @@ namespace Osprey.Common.ServerGateway
                         continue;
                     }
 
-                    BlobDecoder decoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[blocksTable.SegmentID[i]]][BlobDecoderTypes.CycleData];
+                    BlobDecoder decoder = ospreySegToDecoderMap[segmentIdToSegmentIdMap[blocksTable.SegmentID[i]]][BlobDecoderTypes.CycleRms];
                     BinaryReader cycleReader = new BinaryReader(new MemoryStream(blocksTable.CycleData[i]));
                     try
                     {
                         while (cycleReader.HasMoreData())
                         {
                             reader.AddRow();
-                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, row, ospreyMeterPointId, mapper);
-                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, row, ospreySegId, mapper);
-                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, row, meterID, mapper);
-                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, row, serviceProviderID, mapper);
+                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_estimateIdFieldName, row, ospreyMeterPointId);
+                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_trendIdFieldName, row, ospreySegId);
+                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_meterIdFieldName, row, meterID);
+                            reader.SetCellValue(Strings.MeterWorkerInfoBase_ReadTrendData_fieldName_serviceProviderIdFieldName, row, serviceProviderID);
                             decoder.DecodeAndMap(cycleReader, reader, row, scaleFactors, mapper, blocksTable.HasCurrentData[i]);
                             row++;
                         }
@@ -1274,12 +1273,12 @@ namespace Osprey.Common.ServerGateway
             ((IDbDataParameter)parameters[index++]).Value = highWaterMarks.LogDatabaseId;
             ((IDbDataParameter)parameters[index++]).Value = highWaterMarks.TelemetryDatabaseId;
             ((IDbDataParameter)parameters[index++]).Value = highWaterMarks.VectoHighwater;
-            ((IDbDataParameter)parameters[index++]).Value = DataExtentionsClass.ToByteArray(highWaterMarks.VectoSystemPartialRecord);
-            ((IDbDataParameter)parameters[index++]).Value = DataExtentionsClass.ToByteArray(highWaterMarks.VectoDipSurgePartialRecord);
-            ((IDbDataParameter)parameters[index++]).Value = DataExtentionsClass.ToByteArray(highWaterMarks.VectoPhasorPartialRecord);
-            ((IDbDataParameter)parameters[index++]).Value = DataExtentionsClass.ToByteArray(highWaterMarks.VectoImpulsePartialRecord);
-            ((IDbDataParameter)parameters[index++]).Value = DataExtentionsClass.ToByteArray(highWaterMarks.VectoTrendPartialRecord);
-            ((IDbDataParameter)parameters[index++]).Value = DataExtentionsClass.ToByteArray(highWaterMarks.VectoRelayPartialRecord);
+            ((IDbDataParameter)parameters[index++]).Value = ToByteArray(highWaterMarks.VectoSystemPartialRecord);
+            ((IDbDataParameter)parameters[index++]).Value = ToByteArray(highWaterMarks.VectoDipSurgePartialRecord);
+            ((IDbDataParameter)parameters[index++]).Value = ToByteArray(highWaterMarks.VectoPhasorPartialRecord);
+            ((IDbDataParameter)parameters[index++]).Value = ToByteArray(highWaterMarks.VectoImpulsePartialRecord);
+            ((IDbDataParameter)parameters[index++]).Value = ToByteArray(highWaterMarks.VectoTrendPartialRecord);
+            ((IDbDataParameter)parameters[index++]).Value = ToByteArray(highWaterMarks.VectoRelayPartialRecord);
             ((IDbDataParameter)parameters[index++]).Value = meterId;
 
             UpdateHighwaterCommand.ExecuteNonQuery();
@@ -1599,6 +1598,17 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.CreateInsertSystemEventsCommand_param_eventLogStartTime, DbType.String));
             command.Parameters.Add(CreateInputParameter(command, Strings.CreateInsertSystemEventsCommand_param_eventLogRunTime, DbType.String));
             return command;
+        }
+
+        /// <summary>A partial record as stored in the meter history: the binary-formatted int[] (null stays null).</summary>
+        private static byte[] ToByteArray(int[] partialRecord)
+        {
+            if (partialRecord == null) return null;
+            using (var stream = new MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, partialRecord);
+                return stream.ToArray();
+            }
         }
     }
 }

@@ -141,11 +141,11 @@ namespace Osprey.Common.ServerGateway
         }
         private bool StatusCanceling
         {
-            get { return Status == TaskStatus.Canceling; }
+            get { return Status == TaskStatus.Cancelling; }
         }
         private bool StatusCanceled
         {
-            get { return Status == TaskStatus.Canceled; }
+            get { return Status == TaskStatus.Cancelled; }
         }
         #endregion status helpers
 
@@ -161,11 +161,11 @@ namespace Osprey.Common.ServerGateway
                 // it, because it only runs tasks that are Created or Scheduled.
                 if (StatusCreated || StatusScheduled)
                 {
-                    Status = TaskStatus.Canceled;
+                    Status = TaskStatus.Cancelled;
                 }
                 else
                 {
-                    Status = TaskStatus.Canceling;
+                    Status = TaskStatus.Cancelling;
                     // A StatusChanged handler can run in between and change the status, so it is
                     // checked again before the timer is armed.
                     if(StatusCanceling)
@@ -173,7 +173,7 @@ namespace Osprey.Common.ServerGateway
                         Timer timer = null;
                         TimerCallback callBack = (param) =>
                         {
-                            Status = TaskStatus.Canceled;
+                            Status = TaskStatus.Cancelled;
                             if (timer != null)
                             {
                                 timer.Dispose();
@@ -219,12 +219,12 @@ namespace Osprey.Common.ServerGateway
                     // finished. If Cancel changed the status in the meantime, it counts as
                     // canceled.
                     bool finished = StatusRunning;
-                    Status = finished ? TaskStatus.Finished : TaskStatus.Canceled;
+                    Status = finished ? TaskStatus.Completed : TaskStatus.Cancelled;
                     LogManager.GetCurrentClassLogger().Info("Task: " + Description + (finished ? " - Finished [Thread Pool worker]" : " - Canceled [Thread Pool worker]"));
                 }
                 catch (ThreadAbortException)
                 {
-                    Status = TaskStatus.Canceled;
+                    Status = TaskStatus.Cancelled;
                     // Without ResetAbort the ThreadAbortException would be raised again at the end
                     // of the catch block and would end the pool thread.
                     Thread.ResetAbort();// so it doesn't wreck the threadpool
@@ -235,7 +235,7 @@ namespace Osprey.Common.ServerGateway
                 {
                     // Any failure in the work item ends as Canceled. The task has no separate
                     // failed state.
-                    Status = TaskStatus.Canceled;
+                    Status = TaskStatus.Cancelled;
                     LogManager.GetCurrentClassLogger().ErrorException("Task: " + Description + " [Thread Pool worker] - EXCEPTION: " + ex.Message, ex);
 
 

@@ -13,7 +13,7 @@ using System.ServiceModel;
 using System.Threading;
 using System.ServiceModel.Channels;
 using Osprey.Common.ServerGateway.Services;
-using Osprey.Common.Utility;
+using Osprey.Light.Services.Services;
 
 
 namespace Osprey.Common.Services
@@ -287,7 +287,7 @@ namespace Osprey.Common.Services
 					switch (key.KeyChar.ToString().ToUpper())
 					{
 						case "B":
-                            ServerGatewayBase.BroadcastServerAvailable(Constants.ServerGatewayTypes.DnpServer);
+                            ServerGatewayBase.BroadcastServerAvailable(DataContracts.Constants.ServerGatewayTypes.DnpServer);
 							break;
 						case "Q":
 							waiting = false;
@@ -479,7 +479,7 @@ namespace Osprey.Common.Services
 			lock (syncRoot)
 			{
 				// The second placeholder is the current UTC year.
-				_logger.Info("Osprey Server {0}.  (c) Continental Ralralin 2003-{1}", Constants.VersionString,
+				_logger.Info("Osprey Server {0}.  (c) Continental Ralralin 2003-{1}", DataContracts.Constants.VersionString,
 					DateTime.UtcNow.Date.Year);
 			}
 		}

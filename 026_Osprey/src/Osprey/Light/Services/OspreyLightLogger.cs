@@ -4,7 +4,6 @@ using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.Framework.Logging;
 using Osprey.Common.Interfaces.DataAccess;
-using Osprey.Common.Interfaces.Framework.Logging;
 using Osprey.Common.Services;
 using Osprey.Light.Providers;
 using System.ComponentModel.Composition;

@@ -1,6 +1,5 @@
 using Osprey.Common;
 using Osprey.Common.DataAccess;
-using Osprey.Common.Framework.Configuration;
 using Osprey.Common.Framework.Remote;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.ServerGateway;

@@ -28,15 +28,14 @@ using ICSharpCode.SharpZipLib.Zip;
 
 using Newtonsoft.Json;
 using Osprey.Common;
-using Osprey.Common.Constants;
+using ServerGatewayTypes = Osprey.Common.DataContracts.Constants.ServerGatewayTypes;
 using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
-using Osprey.Common.DataContracts.Framework.Abstractions.DataTransfer;
-using Osprey.Common.DataContracts.Framework.Models.DataTransfer;
 using Osprey.Common.DataContracts.Reporting;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Remote;
+using Osprey.Common.Framework.Logging;
 using Osprey.Common.Helpers;
 using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.Interfaces.Services;
@@ -65,7 +64,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     new HashSet<string>(
       typeof (OspreyLightServices).GetMethods().Select(x => x.Name));
 
-  private byte[] _padding = Convert.FromHexString("00000000000000000000000000000000");
+  private byte[] _padding = new byte[16];
 
 
 #pragma warning disable CS8618
@@ -376,7 +375,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     else
     {
       throw OspreyExceptionManager.CreateException(
-        ElveTecExceptions.FailedToAuthenticateUser,
+        ElveTecExceptions.UserAuthenticationFailed3,
         "Failed to authenticate user {0} for access to PQ analyzers",
         new object[1] { user.DomainUserName });
     }
@@ -848,7 +847,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
   [Import(typeof (OspreyServerGateway), RequiredCreationPolicy = CreationPolicy.NonShared)]
   public OspreyServerGateway MGateway { get; set; }
 
-  [Import(typeof (IMeterPointsDal), RequiredCreationPolicy = CreationPolicy.NonShared)]
+  [Import(typeof (IMeterPointsDal), RequiredCreationPolicy = CreationPolicy.Shared)]
   public IMeterPointsDal MeterPointsDal { get; set; }
 
   public List<MeterPoint> GetMeterPoints()
@@ -1367,7 +1366,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     newHighWater.MetaDatabaseId = highWater.MetaDatabaseId;
     newHighWater.MeterPointsHighwater = highWater.MeterPointsHighwater;
     newHighWater.SegHighwater = highWater.SegHighwater;
-    var work = new OspreyLightMeterWorkerInfo();
+    var work = Gateway.NewWorker();
     using (var Conn = DbHelper.CreateDbConnection(Gateway.DatabaseName))
     {
       Conn.Open();
@@ -1422,7 +1421,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
         Gateway.ImportMeterDbs(filename, meter, downloadSettings, prevHighwater, fromDate, toDate,
           progressIndicator, cancellationToken);
       };
-      taskType = TaskType.ImportMeterDbs;
+      taskType = TaskType.ImportingFromMeterDb;
     }
     else
     {
@@ -1431,7 +1430,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
         Gateway.ImportMeterData(filename, meter, progressIndicator,
           cancellationToken.TokenSource);
       };
-      taskType = TaskType.ImportMeterData;
+      taskType = TaskType.ImportingFromMeterExportFile;
     }
 
     Gateway.ScheduleThreadPoolTask(
@@ -1474,7 +1473,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
 
     try
     {
-      meterClient.MeterGatewayService.DetachMeterPoint(MeterIndex.MeterA);
+      meterClient.MeterGatewayService.DetachMeterPoint(MeterIndex.A);
     }
     catch (Exception e)
     {
@@ -1486,7 +1485,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     {
       try
       {
-        meterClient.MeterGatewayService.DetachMeterPoint(MeterIndex.MeterB);
+        meterClient.MeterGatewayService.DetachMeterPoint(MeterIndex.B);
       }
       catch (Exception e)
       {
@@ -1936,7 +1935,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
             }
           }
         },
-        meterClient.DBSerialNumber, TaskType.OpkgCommand,null);
+        meterClient.DBSerialNumber, TaskType.FirmwareUpdate,null);
     }
     catch (Exception e)
     {
@@ -2398,7 +2397,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     }
     else
     {
-      throw OspreyExceptionManager.CreateException(ElveTecExceptions.MeterAddressNotSetException,
+      throw OspreyExceptionManager.CreateException(ElveTecExceptions.MeterAddressNotSet,
         "Meter address not set for {0}",
         new object[1] { meter.SerialNumber });
     }
@@ -2447,13 +2446,13 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     var meter = MetersDal.GetMeter(meterId);
     var task =
       Gateway.ActiveTaskQueue.Where(t =>
-        t.TaskType == TaskType.DeleteMeter && t.MeterSerialNumber == meter.SerialNumber).SingleOrDefault();
+        t.TaskType == TaskType.DeletingOspreyData && t.MeterSerialNumber == meter.SerialNumber).SingleOrDefault();
     if (task is null)
     {
       Gateway.ScheduleThreadPoolTask(
         $"Delete Meter {meter.SerialNumber} ({Guid.NewGuid()})",
         null, (cancelToken, progress) => { MetersDal.DeleteMeter(meterId, cancelToken, progress); },
-        meter.SerialNumber, TaskType.DeleteMeter, null);
+        meter.SerialNumber, TaskType.DeletingOspreyData, null);
     }
     else
     {
@@ -2469,7 +2468,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
       (OspreyMeterClient)Gateway.GetMeterDataClientByMeterId(meterId);
     switch (db)
     {
-      case MeterDatabases.Logs:
+      case MeterDatabases.Log:
         _logger.Info("Deleting all logs on {0}", meterClient.SerialNumber);
         meterClient.MeterGatewayService.DeleteAllLogs();
         break;
@@ -2564,7 +2563,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
   public void DeleteUnusedMeters()
   {
     var task = Gateway.ActiveTaskQueue
-      .Where(t => t.TaskType == TaskType.DeleteMeter && t.TaskTag == "DeleteUnusedMeters")
+      .Where(t => t.TaskType == TaskType.DeletingOspreyData && t.TaskTag == "DeleteUnusedMeters")
       .SingleOrDefault();
     if (task is null)
     {
@@ -2600,20 +2599,20 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
 
             if (cancelToken.IsCancellationRequested)
             {
-              Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.Connected,
+              Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.ConnectedMetersChanged,
                 null);
               Gateway.NotifyServiceClientStatusChanged(
-                ServerGatewayEvent.MeterStatusChanged, null);
+                ServerGatewayEvent.MetersChanged, null);
               return;
             }
           }
 
-          Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.Connected,
+          Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.ConnectedMetersChanged,
             null);
-          Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterStatusChanged,
+          Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MetersChanged,
             null);
         },
-        null, TaskType.DeleteMeter, "DeleteUnusedMeters");
+        null, TaskType.DeletingOspreyData, "DeleteUnusedMeters");
     }
     else
     {

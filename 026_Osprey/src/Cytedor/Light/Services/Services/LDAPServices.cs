@@ -52,7 +52,7 @@ namespace Osprey.Light.Services.Services
                                         // Lookup failures in the group search are reported as an
                                         // access failure, then the outer catches wrap them again
                                         // as login and authentication failures.
-                                        throw OspreyExceptionManager.CreateException(ElveTecExceptions.ElveTecUserAccessFailed, "User {0} not authorized to access instrument", exp, username);
+                                        throw OspreyExceptionManager.CreateException(ElveTecExceptions.UserNotAuthorized, "User {0} not authorized to access instrument", exp, username);
                                     }
                                 }
                             }
@@ -60,7 +60,7 @@ namespace Osprey.Light.Services.Services
                     }
                     catch (Exception exp)
                     {
-                        throw OspreyExceptionManager.CreateException(ElveTecExceptions.ElveTecUserLoginFailed,  "User authentication failed for {0}", exp, username);
+                        throw OspreyExceptionManager.CreateException(ElveTecExceptions.UserAuthenticationFailed,  "User authentication failed for {0}", exp, username);
                     }
                 }
 
@@ -69,7 +69,7 @@ namespace Osprey.Light.Services.Services
             }
             catch (Exception exp)
             {
-                throw OspreyExceptionManager.CreateException(ElveTecExceptions.ElveTecAuthenticationFailure, "Failed to authenticate user {0}", exp, username);
+                throw OspreyExceptionManager.CreateException(ElveTecExceptions.UserAuthenticationFailed2, "Failed to authenticate user {0}", exp, username);
             }
         }
     }

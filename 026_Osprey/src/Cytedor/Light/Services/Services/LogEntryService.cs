@@ -11,7 +11,7 @@ namespace Osprey.Light.Services.Services
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class LogEntryService
     {
-        [Import(typeof (ILogEntryDal), RequiredCreationPolicy = CreationPolicy.Shared)]
+        [Import(typeof (ILogEntryDal), RequiredCreationPolicy = CreationPolicy.NonShared)]
         public ILogEntryDal LogEntryDal { get; set; }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace Osprey.Light.Services.Services
     using Osprey.Common.DataAccess;
     using Osprey.Common.DataContracts;
     using Osprey.Common.DataContracts.Framework;
+    using Osprey.Common.Framework.Logging;
     using Osprey.Common.Interfaces.DataAccess;
     using Osprey.Common.ServerGateway;
 

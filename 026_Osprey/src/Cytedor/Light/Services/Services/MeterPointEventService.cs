@@ -259,7 +259,7 @@ namespace Osprey.Light.Services.Services
                     // Categories not listed in this switch draw nothing, so the image stays blank.
                     switch (category)
                     {
-                        case SixthCycleSparkLineCategory.V:
+                        case SixthCycleSparkLineCategory.Vrms:
                             // X values are DateTime ticks, so the horizontal scale is
                             // time-proportional. With the 150×38 size this gives a small trend
                             // image.
@@ -273,7 +273,7 @@ namespace Osprey.Light.Services.Services
                                             dataset.Select(x => x.VRmsPct3.GetValueOrDefault()).ToArray(),
                                             Channel3Color, 1, 0);
                             break;
-                        case SixthCycleSparkLineCategory.I:
+                        case SixthCycleSparkLineCategory.Irms:
                             plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.IRms1.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1, 0);
@@ -284,12 +284,12 @@ namespace Osprey.Light.Services.Services
                                             dataset.Select(x => x.IRms3.GetValueOrDefault()).ToArray(),
                                             Channel3Color, 1, 0);
                             break;
-                        case SixthCycleSparkLineCategory.P:
+                        case SixthCycleSparkLineCategory.Ptotal:
                             plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.PTotal.GetValueOrDefault()).ToArray(),
                                             Color.Black, 1, 0);
                             break;
-                        case SixthCycleSparkLineCategory.Q:
+                        case SixthCycleSparkLineCategory.Qtotal:
                             plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.QTotal.GetValueOrDefault()).ToArray(),
                                             Color.Black, 1, 0);
@@ -299,7 +299,7 @@ namespace Osprey.Light.Services.Services
                                             dataset.Select(x => x.Freq.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1, 0);
                             break;
-                        case SixthCycleSparkLineCategory.VAng:
+                        case SixthCycleSparkLineCategory.Angle:
                             plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VFundAngle1.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1,0 );

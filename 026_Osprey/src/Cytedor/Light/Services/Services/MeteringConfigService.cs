@@ -4,8 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.Exceptions;
-using Osprey.Common.DataContracts.PqDataContracts;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.ServerGateway;
 using Osprey.Common.Interfaces.DataAccess;
@@ -36,7 +34,7 @@ namespace Osprey.Light.Services.Services
         [Import(typeof(IMeterMonitorsDal))]
         public IMeterMonitorsDal MeterMonitorsDal { get; set; }
 
-        [Import(typeof(IMonitorsDal), RequiredCreationPolicy = CreationPolicy.Shared)]
+        [Import(typeof(IMonitorsDal), RequiredCreationPolicy = CreationPolicy.NonShared)]
         public IMonitorsDal MonitorsDal { get; set; }
 
         public List<MeteringConfigExt> GetAllMeteringConfigsForMeterPoint(int meterPointId)
@@ -233,7 +231,7 @@ namespace Osprey.Light.Services.Services
                 monitorConfigs = new List<MonitorConfig>();
 
                 //Get MeterConfig
-                var meterConfig = MeterConfig.Create(new MeterPoint { TopologyId = 1, SupplyFrequency = SupplyFrequenciesEnum.s50Hz },
+                var meterConfig = MeterConfig.Create(new MeterPoint { TopologyId = 1, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 },
                     meteringConfig, monitorConfigs.ToArray(), false);
 
                 //Get MonitorConfigs
@@ -288,7 +286,7 @@ namespace Osprey.Light.Services.Services
                         }
                     },
                     null,
-                    TaskType.SaveConfigTemplate,
+                    TaskType.PushingConfigTemplateToInstruments,
                     templateName,
                     null);
             }

@@ -1,5 +1,5 @@
 using Osprey.Common;
-using Osprey.Common.Constants;
+using ServerGatewayTypes = Osprey.Common.DataContracts.Constants.ServerGatewayTypes;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.DataTables;
 using Osprey.Common.DataContracts.Framework;
@@ -31,7 +31,7 @@ namespace Osprey.Light.Services.Services
 
         #region MEF
 
-        [Import(typeof(IMeterPointsDal), RequiredCreationPolicy = CreationPolicy.NonShared)]
+        [Import(typeof(IMeterPointsDal), RequiredCreationPolicy = CreationPolicy.Shared)]
 		public IMeterPointsDal MeterPointsDal { get; set; }
 
 		[Import(typeof(IVectoDal), RequiredCreationPolicy = CreationPolicy.NonShared)]
@@ -134,10 +134,10 @@ namespace Osprey.Light.Services.Services
 			{
 				switch (source)
 				{
-				case DataSource.Database:
+				case DataSource.Osprey:
 					return MeterPointsDal.GetDataDateRange(meterPointId);
 
-				case DataSource.Meter:
+				case DataSource.Instrument:
 					{
 						string meterPointName = GetMeterPoint(meterPointId).Name;
 						return Gateway.GetMeterDataClientByMeterPointName(meterPointName).MeterGatewayService.GetDataDateRange(meterPointName);
@@ -160,10 +160,10 @@ namespace Osprey.Light.Services.Services
 			{
 				switch (source)
 				{
-				case DataSource.Database:
+				case DataSource.Osprey:
 					return MeterPointsDal.ListSegments(meterPointId);
 
-				case DataSource.Meter:
+				case DataSource.Instrument:
 					{
 						string meterPointName = GetMeterPoint(meterPointId).Name;
 						return Gateway.GetMeterDataClientByMeterPointName(meterPointName).MeterGatewayService.ListSegments(meterPointName).ToList();
@@ -187,7 +187,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask("Merging Meter Point Data (" + Guid.NewGuid() + ")", null, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.MergeMeterPointData(meterPointId1, meterPointId2, progressIndicator);
-			}, null, TaskType.MergeMeterPointData, string.Format("{0},{1}", meterPointId1, meterPointId2));
+			}, null, TaskType.MergingOspreyMeterPoints, string.Format("{0},{1}", meterPointId1, meterPointId2));
 		}
 
 		public void DiscoverMeters(ServerGatewayTypes serverType)
@@ -641,12 +641,12 @@ namespace Osprey.Light.Services.Services
         {
             if (config.IsVecto)
             {
-				OspreyLightVectoMeterClient meterClient = (OspreyLightVectoMeterClient)LegacyGateway.GetMeterDataClientByMeterId(meter.Id);
+				dynamic meterClient = LegacyGateway.GetMeterDataClientByMeterId(meter.Id); // OspreyLightVectoMeterClient
                 meterClient.Configure(meter, config);
             }
             else
             {
-				OspreyLightProvoMeterClient meterClient = (OspreyLightProvoMeterClient)LegacyGateway.GetMeterDataClientByMeterId(meter.Id);
+				dynamic meterClient = LegacyGateway.GetMeterDataClientByMeterId(meter.Id); // OspreyLightProvoMeterClient
                 meterClient.Configure(meter, config);
             }
             _logger.Info(string.Format("Meterpoint config updated for {0} on {1}", config.MeterPointName, meter.SerialNumber));
@@ -751,17 +751,17 @@ namespace Osprey.Light.Services.Services
 
 				switch (source)
 				{
-				case DataSource.Database:
+				case DataSource.Osprey:
 					// Database deletion runs as a background task, so this method returns before
 					// the rows are gone, and the log line is written after scheduling.
 					Gateway.ScheduleThreadPoolTask("Deleting Osprey data (" + Guid.NewGuid() + ")", null, delegate (ICancellation x, IProgressIndicator progressIndicator)
 					{
 						MeterPointsDal.DeleteMeterPoint(meterPointId, progressIndicator);
-					}, null, TaskType.BulkDataDelete, meterPointId.ToString());
+					}, null, TaskType.DeletingOspreyData, meterPointId.ToString());
 					_logger.Info("Starting deletion of " + meterPointName);
 					break;
 
-				case DataSource.Meter:
+				case DataSource.Instrument:
 					OspreyMeterClient meterClient = Gateway.GetMeterDataClientByMeterPointName(meterPointName);
 					_logger.Info("Issuing command to delete " + meterPointName + " from " + meterClient.SerialNumber);
 					meterClient.DeleteEverythingForSingleMeterPoint(meterPointName);
@@ -805,7 +805,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask("Deleting Osprey data for range " + periodStart.ToLocalTime() + " to " + periodEnd.ToLocalTime() + " (" + Guid.NewGuid() + ")", null, delegate (ICancellation x, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.DeleteDataByDateRange(null, periodStart, periodEnd, progressIndicator);
-			}, null, TaskType.BulkDataDelete);
+			}, null, TaskType.DeletingOspreyData);
 			_logger.Info("Starting deletion of Osprey data for range " + periodStart.ToLocalTime() + " to " + periodEnd.ToLocalTime());
 		}
 
@@ -817,17 +817,17 @@ namespace Osprey.Light.Services.Services
 
 				switch (source)
 				{
-				case DataSource.Database:
+				case DataSource.Osprey:
 					Gateway.ScheduleThreadPoolTask("Deleting Osprey data for " + meterPointName + " (" + Guid.NewGuid() + ")", null, delegate (ICancellation x, IProgressIndicator progressIndicator)
 					{
 						// DateTime.MinValue to MaxValue covers every record, so all data is
 						// deleted but the meter point itself stays.
 						MeterPointsDal.DeleteDataByDateRange(meterPointId, DateTime.MinValue, DateTime.MaxValue, progressIndicator);
-					}, null, TaskType.BulkDataDelete, meterPointName);
+					}, null, TaskType.DeletingOspreyData, meterPointName);
 					_logger.Info("Starting deletion of all data for " + meterPointName);
 					break;
 
-				case DataSource.Meter:
+				case DataSource.Instrument:
 					OspreyMeterClient meterClient = Gateway.GetMeterDataClientByMeterPointName(meterPointName);
 					_logger.Info("Issuing delete command for all data for " + meterPointName + " from " + meterClient.SerialNumber);
 					meterClient.MeterGatewayService.DeleteDataForSingleMeterPoint(meterPointName);
@@ -877,14 +877,14 @@ namespace Osprey.Light.Services.Services
 				string meterPointName = GetMeterPoint(meterPointId).Name;
 				switch (source)
 				{
-				case DataSource.Database:
+				case DataSource.Osprey:
 					_logger.Info($"Starting deletion of data between {periodStart} UTC and {periodEnd} UTC for {meterPointName}");
 					Gateway.ScheduleThreadPoolTask($"Deleting Osprey data {meterPointName} {Guid.NewGuid()}", null, delegate (ICancellation x, IProgressIndicator progressIndicator)
 					{
 						MeterPointsDal.DeleteDataByDateRange(meterPointId, periodStart, periodEnd, progressIndicator);
-					}, null, TaskType.BulkDataDelete);
+					}, null, TaskType.DeletingOspreyData);
 					break;
-				case DataSource.Meter:
+				case DataSource.Instrument:
 					OspreyMeterClient meterClient = Gateway.GetMeterDataClientByMeterPointName(meterPointName);
 					_logger.Info($"Issuing delete command for data between {periodStart} UTC and {periodEnd} UTC for {meterPointName} on {meterClient.SerialNumber}");
 					meterClient.MeterGatewayService.DeleteDataForSingleMeterPointForDateRange(meterPointName, periodStart, periodEnd);
@@ -987,7 +987,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting CSV to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.ExportMeterPointDataToTxt(filename, meterPointId, clientId, isXml, includeContDiagnostics, progressIndicator, cancellationToken);
-			}, null, TaskType.ExportCsv);
+			}, null, TaskType.CsvExport);
 		}
 
 		public void ExportMeterPointDataByRangeToTxt(string filename, int meterPointID, DateTime periodStartUtc, DateTime periodEndUtc, bool isXml, bool includeContDiagnostics, string clientId)
@@ -995,7 +995,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting CSV to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.ExportMeterPointDataByRangeToTxt(filename, meterPointID, periodStartUtc, periodEndUtc, clientId, isXml, includeContDiagnostics, progressIndicator, cancellationToken);
-			}, null, TaskType.ExportCsv);
+			}, null, TaskType.CsvExport);
 		}
 
 		public void ExportMeterPointDataToPQDif(string filename, int meterPointId, string clientId)
@@ -1003,7 +1003,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting PQDIF to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				PQDifExportDal.ExportPQDif(filename, meterPointId, progressIndicator);
-			}, null, TaskType.ExportPQDif);
+			}, null, TaskType.PqdifExport);
 		}
 
 		public void ExportMeterPointDataByRangeToPQDif(string filename, int meterPointID, DateTime periodStartUtc, DateTime periodEndUtc, string clientId)
@@ -1011,7 +1011,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting PQDIF to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				PQDifExportDal.ExportPQDif(filename, meterPointID, periodStartUtc, periodEndUtc, progressIndicator);
-			}, null, TaskType.ExportPQDif);
+			}, null, TaskType.PqdifExport);
 		}
 
 		public void ExportMeterPointDataToComtrade(string filename, int meterPointId, string clientId)
@@ -1020,7 +1020,7 @@ namespace Osprey.Light.Services.Services
 			{
 				// MinValue to MaxValue exports the full history of the point.
 				ComtradeExportDal.ExportComtrade(filename, meterPointId, DateTime.MinValue, DateTime.MaxValue, true, true, true, cancellationToken, progressIndicator);
-			}, null, TaskType.ExportComtrade);
+			}, null, TaskType.ComtradeExport);
 		}
 
 		public void ExportMeterPointDataByRangeToComtrade(string filename, int meterPointID, DateTime periodStartUtc, DateTime periodEndUtc, string clientId)
@@ -1028,7 +1028,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting COMTRADE zip to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				ComtradeExportDal.ExportComtrade(filename, meterPointID, periodStartUtc, periodEndUtc, true, true, true, cancellationToken, progressIndicator);
-			}, null, TaskType.ExportComtrade);
+			}, null, TaskType.ComtradeExport);
 		}
 
 		public void ExportAllDataToDbTransfer(string filename, string clientId, bool exportMeterKeys, bool useNrbf = true, bool useJalteNiaFormat = false)
@@ -1036,7 +1036,7 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting DB to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.ExportAllDataToDbTransfer(filename, clientId, progressIndicator, cancellationToken, exportMeterKeys, useNrbf, useJalteNiaFormat);
-			}, null, TaskType.ExportSubset);
+			}, null, TaskType.DbExport);
 		}
 
 		public void ExportMeterPointDataToDbTransfer(string filename, int meterPointID, string clientId, bool exportMeterKeys, bool useNrbf = true, bool useJalteNiaFormat = false)
@@ -1044,14 +1044,14 @@ namespace Osprey.Light.Services.Services
 			Gateway.ScheduleThreadPoolTask($"Exporting DB to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.ExportMeterPointDataToDbTransfer(filename, meterPointID, clientId, progressIndicator, cancellationToken, exportMeterKeys, useNrbf, useJalteNiaFormat);
-			}, null, TaskType.ExportSubset);
+			}, null, TaskType.DbExport);
 		}
 		public void ExportMeterPointRangeDataToDbTransfer(string filename, int meterPointID, DateTime periodStartUtc, DateTime periodEndUtc, string clientId, bool exportMeterKeys, bool useNrbf, bool useJalteNiaFormat)
 		{
 			Gateway.ScheduleThreadPoolTask($"Exporting DB to {System.IO.Path.GetFileName(filename)} ({Guid.NewGuid()})", clientId, delegate (ICancellation cancellationToken, IProgressIndicator progressIndicator)
 			{
 				MeterPointsDal.ExportMeterPointRangeDataToDbTransfer(filename, meterPointID, periodStartUtc, periodEndUtc, clientId, progressIndicator, cancellationToken, exportMeterKeys, useNrbf, useJalteNiaFormat);
-			}, null, TaskType.ExportSubset);
+			}, null, TaskType.DbExport);
 		}
 
 		public void ImportMeterPointDataFromDbTransfer(string filename, string clientId, bool useNrbf = true, bool useJalteNiaFormat = false)
@@ -1072,9 +1072,9 @@ namespace Osprey.Light.Services.Services
 
 				// Clients are notified only after a successful import, because an exception skips
 				// this line.
-				Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointClientListChanged, null);
+				Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged, null);
 
-			}, null, TaskType.ImportSubset);
+			}, null, TaskType.DbImport);
 		}
 
 		public void UpdateMeterPointElvolioExportEnabled(int meterPointId, bool enabled)

@@ -50,7 +50,7 @@ namespace Osprey.Light.Services.Services
             {
                 // GZipStream closes the MemoryStream when it is disposed, since leaveOpen is not
                 // set; only ToArray is called afterwards.
-                using (var gzip = new GZipStream(ms, CompressionLevel.SmallestSize))
+                using (var gzip = new GZipStream(ms, CompressionLevel.Optimal))
                 using (var writer = new StreamWriter(gzip))
                 using (var jsonWriter = new JsonTextWriter(writer))
                 {

@@ -61,12 +61,12 @@ namespace Osprey.Light.Services.Services
 				
 				switch (meteringTemplateType)
 				{
-					case MeteringTemplateTypeEnum.MeteringOpsTemplateType:
+					case MeteringTemplateTypeEnum.ImpedoDuoVectoII:
 						var config = MeteringConfigDal.GetMeteringConfig(template.MeteringConfigID);
 						var monitors = MeterMonitorsDal.GetMeterMonitors(template.MeteringConfigID);
 						toSerialize = new Tuple<MeteringTemplates, MeteringConfigExt, List<MeterMonitor>>(template, config, monitors);
 						break;
-					case MeteringTemplateTypeEnum.VectoTemplateType:
+					case MeteringTemplateTypeEnum.VectoGraph:
 						var vectoConfig = VectoDal.GetVectoConfig(template.MeteringConfigID);
 						toSerialize = new Tuple<MeteringTemplates, VectoConfiguration>(template, vectoConfig);
 						break;
@@ -86,7 +86,7 @@ namespace Osprey.Light.Services.Services
 				var formatter = new BinaryFormatter();
 
 				dynamic deserialized = null;
-				MeteringTemplateTypeEnum templateType = MeteringTemplateTypeEnum.MeteringOpsTemplateType;
+				MeteringTemplateTypeEnum templateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII;
 				Tuple<MeteringTemplates, MeteringConfigExt, List<MeterMonitor>> meteringTemplate = null;
 				Tuple<MeteringTemplates, VectoConfiguration> vectoTemplate = null;
 
@@ -109,12 +109,12 @@ namespace Osprey.Light.Services.Services
 
 					if (deserialized is Tuple<MeteringTemplates, MeteringConfigExt, List<MeterMonitor>>)
 					{
-						templateType = MeteringTemplateTypeEnum.MeteringOpsTemplateType;
+						templateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII;
 						meteringTemplate = (Tuple<MeteringTemplates, MeteringConfigExt, List<MeterMonitor>>) deserialized;
 					}
 					else if (deserialized is Tuple<MeteringTemplates, VectoConfiguration>)
 					{
-						templateType = MeteringTemplateTypeEnum.VectoTemplateType;
+						templateType = MeteringTemplateTypeEnum.VectoGraph;
 						vectoTemplate = (Tuple<MeteringTemplates, VectoConfiguration>) deserialized;
 					}
 					else
@@ -143,11 +143,11 @@ namespace Osprey.Light.Services.Services
 
 				switch (templateType)
 				{
-					case MeteringTemplateTypeEnum.MeteringOpsTemplateType:
+					case MeteringTemplateTypeEnum.ImpedoDuoVectoII:
 						deserialized.Item2.MeterPointID = null;
 						MeteringConfigDal.InsertMeteringConfig(meteringTemplate.Item2, meteringTemplate.Item3.ToList(), meteringTemplate.Item1);
 						break;
-					case MeteringTemplateTypeEnum.VectoTemplateType:
+					case MeteringTemplateTypeEnum.VectoGraph:
 						deserialized.Item2.MeterPointId = null;
 						MeteringConfigDal.InsertMeteringConfig(vectoTemplate.Item2, vectoTemplate.Item1);
 						break;
