@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
+using Osprey.Common.Framework.Remote;
+using Osprey.Common.Interfaces.Services;
+using Osprey.Light.Services;
+using Osprey.Tests.Common;
+using Osprey.Tests.Dal;
+using OspreyMeter;
+using Xunit;
+
+namespace Osprey.Tests.Server
+{
+    /// <summary>
+    /// The ElveTec server started in-process (027's OspreyLightServiceHost) on a fresh Firebird database,
+    /// listening on its own ports: 27032/27030 for clients, 27033/27034 for meters.
+    /// </summary>
+    public sealed class ServerHostFixture : IDisposable
+    {
+        public static readonly string Host = Environment.GetEnvironmentVariable("OSPREY_TEST_HOST") ?? "127.0.0.1";
+
+        public FirebirdFixture Database { get; } = new FirebirdFixture();
+        public OspreyLightServiceHost Server { get; }
+
+        public ServerHostFixture()
+        {
+            Server = new OspreyLightServiceHost();
+        }
+
+        /// <summary>A client session as 028's client opens one; its callbacks go to callback.</summary>
+        public OspreyRemoteSession Connect(IOspreyClientCallback callback)
+        {
+            var factory = OspreyRemoteService.CreateSessionFactory(s => s.CallbackTarget, TimeSpan.FromSeconds(30));
+            OspreyRemoteSession session = null;
+            for (var attempt = 0; session == null; attempt++)
+            {
+                session = factory.CreateClientSession(new CancellationTokenSource());
+                try
+                {
+                    session.ConnectToHost(Host, 27032, 27030);
+                }
+                catch (SocketException) when (attempt < 100)
+                {
+                    session = null;
+                    Thread.Sleep(100);
+                }
+            }
+            var target = new TargetInfo { ServiceTarget = callback };
+            target.AllowedNonAuthenticatedMethods.UnionWith(typeof(IOspreyClientCallback).GetMethods().Select(m => m.Name));
+            session.InitiateListenerSession(target, null, true);
+            return session;
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            Database.Dispose();
+        }
+    }
+
+    // The host owns fixed ports and stops every RPC listener of the process when it stops: it runs alone.
+    [CollectionDefinition("Server", DisableParallelization = true)]
+    public class ServerCollection : ICollectionFixture<ServerHostFixture> { }
+
+    [Collection("Server")]
+    public class ServerHostTests
+    {
+        private readonly ServerHostFixture _fixture;
+
+        public ServerHostTests(ServerHostFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void ClientSubscribesPingsAndReadsSettingsAndMeters()
+        {
+            var callback = new ClientCallback();
+            using (var session = _fixture.Connect(callback))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+
+                // An unknown id answers true (the client must subscribe); a subscribed one is known.
+                Assert.True(service.Ping("ui-1"));
+                Assert.True(service.Subscribe("ui-1"));
+                Assert.False(service.Subscribe("ui-1"));
+                Assert.True(service.Ping("ui-1"));
+
+                Assert.NotNull(service.ListConfig());
+                Assert.Empty(service.ListTasks());
+            }
+        }
+
+        [Fact]
+        public void LogEntriesWrittenByAClientAreListed()
+        {
+            using (var session = _fixture.Connect(new ClientCallback()))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                var from = DateTime.UtcNow.AddMinutes(-1);
+
+                service.Log(LogLevelEnum.Error, "Meter {0} unreachable", new List<string> { "P42" });
+
+                var to = DateTime.UtcNow.AddMinutes(1);
+                Assert.True(service.GetCountLogEntries(from, to) >= 1);
+                Assert.Contains(service.GetLogEntries(100, 0, from, to), e => e.LogMessage == "Meter P42 unreachable");
+            }
+        }
+
+        [Fact]
+        public void ModernMeterSignsInOnTheMeterPortsAndIsOnlineUntilDisconnected()
+        {
+            using (var session = _fixture.Connect(new ClientCallback()))
+            using (var meter = new StandInOspreyMeter("Nod000000042", Encoding.UTF8.GetBytes("pass key of meter Nod000000042 ..")))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                var stored = service.AddMeterFromMeterFile(meter.CreateMeterFile(), 1);
+                Assert.Contains(service.GetMeters(), m => m.Id == stored.Id && m.SerialNumber == "Nod000000042");
+
+                meter.Connect(ServerHostFixture.Host, 27033, 27034);
+
+                Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000042"), 10000));
+                Assert.True(service.CheckOnlineStatus(stored));
+                Assert.True(meter.ConfigReads > 0);
+
+                service.Disconnect(stored);
+                Assert.False(service.CheckOnlineStatus(stored));
+            }
+        }
+
+        [Fact]
+        public void MeterWithAnotherKeyIsRefused()
+        {
+            using (var session = _fixture.Connect(new ClientCallback()))
+            using (var meter = new StandInOspreyMeter("Nod000000043", Encoding.UTF8.GetBytes("pass key of meter Nod000000043 ..")))
+            using (var impostor = new StandInOspreyMeter("Nod000000043", Encoding.UTF8.GetBytes("a guessed pass key, 32 bytes ....")))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                service.AddMeterFromMeterFile(meter.CreateMeterFile(), 1);
+
+                Assert.ThrowsAny<Exception>(() => impostor.Connect(ServerHostFixture.Host, 27033, 27034));
+                // Without signing in the meter may not call the server.
+                Assert.ThrowsAny<Exception>(() => impostor.Server.NotifyConfigurationChanged());
+                Assert.DoesNotContain("Nod000000043", service.GetAllOnlineMeterClientSerialNumbers());
+            }
+        }
+    }
+}
