@@ -24,8 +24,9 @@ namespace Visiblox.Charts
         public IComparable Maximum { get; set; }
     }
 
-    public class CategoryRange : List<object>, IRange
+    public class CategoryRange : IRange
     {
+        public List<object> Categories { get; } = new List<object>();
         public IComparable Minimum { get; set; }
         public IComparable Maximum { get; set; }
     }
@@ -87,6 +88,7 @@ namespace Visiblox.Charts
     public abstract class ChartSeriesBase : Control, IChartSeries
     {
         public IDataSeries DataSeries { get; set; }
+        public IAxis YAxis { get; set; }
     }
 
     public class LineSeries : ChartSeriesBase
@@ -100,7 +102,14 @@ namespace Visiblox.Charts
         }
     }
 
-    public class DiscontinuousLineSeries : LineSeries { }
+    public enum NullHandlingMode { Skip, Discontinuous }
+
+    public class DiscontinuousLineSeries : LineSeries
+    {
+        public NullHandlingMode NullHandlingMode { get; set; }
+        public Style NullHandlingStyle { get; set; }
+        public Style NormalStyle { get; set; }
+    }
 
     public class ScatterSeries : ChartSeriesBase { }
 

@@ -1,5 +1,4 @@
 using System;
-using Osprey.Light.Client.Features.Jobs;
 
 namespace Osprey.Light.Client.Events
 {

@@ -1,4 +1,3 @@
-using Osprey.Light.Client.Features.Jobs;
 
 namespace Osprey.Light.Client.Events
 {

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reactive.Linq;
 
 using Caliburn.Micro;
@@ -11,5 +14,18 @@ namespace Osprey.Light.Client.Framework
         /// directly.
         /// </summary>
         public static void Publish(this IEventAggregator x, object message) { x.PublishOnUIThread(message); }
+
+        /// <summary>
+        /// ErrorHelper.EnsureExecuteOK as an extension of the completion arguments.
+        /// </summary>
+        public static bool EnsureExecuteOK(this AsyncCompletedEventArgs e) { return ErrorHelper.EnsureExecuteOK(e); }
+
+        public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+            {
+                action(item);
+            }
+        }
     }
 }

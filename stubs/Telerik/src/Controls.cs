@@ -14,7 +14,21 @@ namespace Telerik.Windows.Controls
 
     public class RadComboBox : ComboBox { }
 
-    public class RadListBox : ListBox { }
+    public class RadListBox : ListBox
+    {
+        public ListBoxSelectionHelper SelectionHelper => new ListBoxSelectionHelper(this);
+    }
+
+    public class ListBoxSelectionHelper
+    {
+        private readonly ListBox _listBox;
+        public ListBoxSelectionHelper(ListBox listBox) { _listBox = listBox; }
+        public void SelectItems(IEnumerable items)
+        {
+            foreach (var item in items)
+                _listBox.SelectedItems.Add(item);
+        }
+    }
 
     public class RadToolBar : ToolBar { }
 
@@ -25,6 +39,17 @@ namespace Telerik.Windows.Controls
     public class RadTreeViewItem : TreeViewItem
     {
         public object Item { get; set; }
+        public bool IsRootItem => RootItem == this;
+        public RadTreeViewItem RootItem
+        {
+            get
+            {
+                var item = this;
+                while (ItemsControl.ItemsControlFromItemContainer(item) is RadTreeViewItem parent)
+                    item = parent;
+                return item;
+            }
+        }
     }
 
     public class RadTreeViewItemPreparedEventArgs : Telerik.Windows.RadRoutedEventArgs
@@ -124,6 +149,15 @@ namespace Telerik.Windows.Controls
     public class RadCartesianChart : Control
     {
         public System.Collections.ObjectModel.ObservableCollection<object> Annotations { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries> Series { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries>();
+        public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior> Behaviors { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior>();
+        public Telerik.Windows.Controls.ChartView.CartesianAxis HorizontalAxis { get; set; }
+        public Telerik.Windows.Controls.ChartView.CartesianAxis VerticalAxis { get; set; }
+        public Point PanOffset { get; set; }
+        public Size Zoom { get; set; } = new Size(1, 1);
+        public bool PlotAreaClip { get; set; }
+        public DataTemplate TooltipTemplate { get; set; }
+        public Telerik.Charting.DataTuple ConvertPointToData(Point coordinates) => new Telerik.Charting.DataTuple(coordinates.X, coordinates.Y);
     }
 
     public class RadPdfViewer : Control { }
@@ -135,14 +169,16 @@ namespace Telerik.Windows.Controls
 
     public enum DockState { DockedLeft, DockedRight, DockedTop, DockedBottom, FloatingDockable, FloatingOnly }
 
-    public class RadSplitContainer : ItemsControl
+    public interface ISplitItem { }
+
+    public class RadSplitContainer : ItemsControl, ISplitItem
     {
-        public void AddItem(RadPaneGroup paneGroup, Telerik.Windows.Controls.Docking.DockPosition dockPosition) => Items.Add(paneGroup);
+        public void AddItem(ISplitItem item, Telerik.Windows.Controls.Docking.DockPosition dockPosition, ISplitItem relativeTo = null) => Items.Add(item);
 
         public DockState InitialPosition { get; set; }
     }
 
-    public class RadPaneGroup : TabControl
+    public class RadPaneGroup : TabControl, ISplitItem
     {
         public void PinAllPanes()
         {
@@ -155,6 +191,7 @@ namespace Telerik.Windows.Controls
     public class RadPane : TabItem
     {
         public bool IsPinned { get; set; } = true;
+        public bool IsHidden { get; set; }
         public double AutoHideWidth { get; set; }
         public double AutoHideHeight { get; set; }
 
@@ -179,4 +216,60 @@ namespace Telerik.Windows.Controls
 namespace Telerik.Windows.Controls.Docking
 {
     public enum DockPosition { Left, Right, Top, Bottom, Center }
+}
+
+namespace Telerik.Windows.Controls
+{
+    public enum PlacementMode { Bottom, Right, Left, Top, Mouse, MousePoint }
+
+    public class RadContextMenu : ItemsControl
+    {
+        public PlacementMode Placement { get; set; }
+        public UIElement PlacementTarget { get; set; }
+        public bool IsOpen { get; set; }
+        public static void SetContextMenu(DependencyObject element, RadContextMenu menu) => element.SetValue(ContextMenuProperty, menu);
+        public static readonly DependencyProperty ContextMenuProperty = DependencyProperty.RegisterAttached("ContextMenu", typeof(RadContextMenu), typeof(RadContextMenu));
+    }
+
+    public class RadMenuItem : MenuItem
+    {
+        public new event Telerik.Windows.RadRoutedEventHandler Click;
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            Click?.Invoke(this, new Telerik.Windows.RadRoutedEventArgs(MenuItem.ClickEvent, this));
+        }
+    }
+
+    public class DelegateCommand : System.Windows.Input.ICommand
+    {
+        private readonly Action<object> _execute;
+        private readonly Predicate<object> _canExecute;
+
+        public DelegateCommand(Action<object> execute, Predicate<object> canExecute = null)
+        {
+            _execute = execute;
+            _canExecute = canExecute;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public bool CanExecute(object parameter) => _canExecute?.Invoke(parameter) ?? true;
+
+        public void Execute(object parameter) => _execute(parameter);
+
+        public void InvalidateCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+    }
+
+    public class Theme { }
+
+    public class Office_BlackTheme : Theme { }
+
+    public static class StyleManager
+    {
+        public static readonly DependencyProperty ThemeProperty = DependencyProperty.RegisterAttached("Theme", typeof(Theme), typeof(StyleManager));
+        public static Theme ApplicationTheme { get; set; }
+        public static void SetTheme(DependencyObject element, Theme theme) => element.SetValue(ThemeProperty, theme);
+    }
 }

@@ -14,6 +14,8 @@ namespace Telerik.Windows.Controls
         public object Header { get; set; }
         public string UniqueName { get; set; }
         public double ActualWidth { get; set; }
+        public double MaxWidth { get; set; }
+        public bool IsVisible { get; set; } = true;
         public Telerik.Windows.Data.IColumnFilterDescriptor ColumnFilterDescriptor { get; } = new Telerik.Windows.Data.ColumnFilterDescriptor();
     }
 
@@ -45,8 +47,10 @@ namespace Telerik.Windows.Controls
         public System.Collections.Generic.IList<object> RemovedItems { get; set; } = new System.Collections.Generic.List<object>();
     }
 
-    public class RadGridView : MultiSelector
+    public class RadGridView : MultiSelector, System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
         public RadGridView()
         {
             Columns = new GridViewColumnCollection();

@@ -10,6 +10,8 @@ using System.Windows.Media;
 
 namespace Telerik.Windows
 {
+    public delegate void RadRoutedEventHandler(object sender, RadRoutedEventArgs e);
+
     public class RadRoutedEventArgs : RoutedEventArgs
     {
         public RadRoutedEventArgs() { }
@@ -85,6 +87,20 @@ namespace Telerik.Windows.Documents.Fixed
 namespace Telerik.Charting
 {
     public enum ChartAxisLabelFitMode { None, MultiLine, Rotate }
+
+    public struct ValueRange<T> where T : System.IComparable
+    {
+        public ValueRange(T minimum, T maximum) { Minimum = minimum; Maximum = maximum; }
+        public T Minimum { get; set; }
+        public T Maximum { get; set; }
+    }
+
+    public struct DataTuple
+    {
+        public DataTuple(object firstValue, object secondValue) { FirstValue = firstValue; SecondValue = secondValue; }
+        public object FirstValue { get; }
+        public object SecondValue { get; }
+    }
 }
 
 namespace Telerik.Windows.Controls.Charting

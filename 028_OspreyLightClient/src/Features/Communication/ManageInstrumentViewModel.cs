@@ -17,7 +17,6 @@ using Osprey.Light.Client.Features.MeterPoints;
 using Osprey.Light.Client.Features.Other;
 using Osprey.Light.Client.Features.Shell;
 using Osprey.Light.Client.Framework;
-using Osprey.Light.Client.Framework.Extensions;
 using Osprey.Light.Client.Interfaces;
 using Osprey.Light.Client.Services;
 

@@ -6,6 +6,7 @@ using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
+using DataErrorInfo = Osprey.Light.Client.Framework.UI.DataErrorInfo;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Caliburn.Micro.Common;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Interfaces.Services;

@@ -7,7 +7,6 @@ using Osprey.Light.Client.Assets.Resources;
 using Osprey.Common.Framework.Events;
 using System.ComponentModel.Composition;
 using Osprey.Common.DataContracts.Extensions;
-using Osprey.Common.DataContracts.HarmonicLinearization;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
 

@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Osprey.Light.Client.Framework.Validation.Attributes;
-using Osprey.Common.DataContracts.FlexDataClasses;
 
 namespace Osprey.Light.Client.Features.Configuration
 {

@@ -9,6 +9,7 @@ using Osprey.Light.Client.Features.MeterPoints;
 using Osprey.Light.Client.Features.Shell;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
+using DataErrorInfo = Osprey.Light.Client.Framework.UI.DataErrorInfo;
 using Osprey.Light.Client.Interfaces;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using Osprey.Light.Client.Features.EventViewer;
 using Osprey.Light.Client.Features.Graphs;
 using Osprey.Light.Client.Features.Graphs.Enums;
 using Osprey.Light.Client.Features.Shell;
-using Osprey.Light.Client.Framework.Controls;
 using Osprey.Light.Client.Interfaces;
 using Telerik.Charting;
 

@@ -10,7 +10,6 @@ using Osprey.Common.Interfaces.Services;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Log.Silverlight;
-using Osprey.Common.Service;
 
 using Caliburn.Micro;
 

@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Caliburn.Micro;
-using Osprey.Common.ClientServices.Interfaces;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Log.Silverlight;
-using Osprey.Common.WCF.EventProxy;
 using Osprey.Light.Client.Assets.Resources;
-using Osprey.Light.Client.Infrastructure.Events;
 using Osprey.Light.Client.Views;
 using Visiblox.Charts;
-using Axis = Osprey.Light.Client.Infrastructure;
 using Color = System.Windows.Media.Color;
 
 namespace Osprey.Light.Client.Features.EventViewer

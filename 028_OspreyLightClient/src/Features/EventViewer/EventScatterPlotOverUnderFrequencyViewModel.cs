@@ -3,19 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Caliburn.Micro;
-using Osprey.Common.ClientServices.Interfaces;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Log.Silverlight;
-using Osprey.Common.WCF.EventProxy;
 using Osprey.Light.Client.Assets.Resources;
-using Osprey.Light.Client.Infrastructure.Events;
-using Osprey.Light.Client.Infrastructure.Resources;
 using Osprey.Light.Client.Views;
 using ApplicationStrings = Osprey.Light.Client.Assets.Resources.ApplicationStrings;
-using Area = Visiblox.Charts.Area;
 using Color = System.Windows.Media.Color;
 using LineSeries = Visiblox.Charts.LineSeries;
-using LineStyle = Osprey.Light.Client.Features.EventViewer.FlotChartControl.LineStyle;
 using ScatterSeries = Visiblox.Charts.ScatterSeries;
 
 namespace Osprey.Light.Client.Features.EventViewer

@@ -1,10 +1,7 @@
 using Caliburn.Micro;
 using Newtonsoft.Json.Linq;
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.Common;
 using Osprey.Common.Log.Silverlight;
-using Osprey.Common.ViewModels.Events.Adapters;
-using Osprey.Common.ViewModels.Events.Enums;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Framework;
 using System;

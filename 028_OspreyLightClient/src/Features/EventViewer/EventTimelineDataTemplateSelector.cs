@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Telerik.Windows.Controls.Timeline;
 using Osprey.Common.Log.Silverlight;
 using System.Windows.Media;
-using Osprey.Common.ViewModels.Events.Enums;
 
 namespace Osprey.Light.Client.Features.EventViewer
 {

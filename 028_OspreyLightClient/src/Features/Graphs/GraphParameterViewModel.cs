@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Interfaces.Services;
-using Osprey.Desktop.Client.Framework.Styles;
 using Osprey.Light.Client.Features.Graphs.Enums;
 using Osprey.Light.Client.Features.Graphs.Models;
 using Osprey.Light.Client.Features.MeterPoints;

@@ -9,20 +9,17 @@ using System.Windows.Media.Animation;
 using Caliburn.Micro;
 using Osprey.Light.Client.Features.Shell;
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.Enums;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Features.Graphs.Enums;
 using Osprey.Light.Client.Features.Graphs.Models;
 using Osprey.Common.Framework;
 using Osprey.Light.Client.Framework;
-using Osprey.Light.Client.Framework.Events;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.ChartView;
 using Telerik.Windows.Controls.Legend;
 using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Data;
-using MahApps.Metro.Controls.Dialogs;
 using Console = System.Console;
 
 namespace Osprey.Light.Client.Features.Graphs
@@ -247,6 +244,19 @@ namespace Osprey.Light.Client.Features.Graphs
             }
             catch
             {
+            }
+        }
+
+        /// <summary>
+        /// Reads what the server's GzipJsonStreamSerialize wrote: gzip-compressed JSON of a T (Newtonsoft defaults).
+        /// </summary>
+        private static T GzipJsonStreamDeserialize<T>(byte[] bytes)
+        {
+            using (var gzip = new System.IO.Compression.GZipStream(new System.IO.MemoryStream(bytes), System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new System.IO.StreamReader(gzip))
+            using (var jsonReader = new Newtonsoft.Json.JsonTextReader(reader))
+            {
+                return new Newtonsoft.Json.JsonSerializer().Deserialize<T>(jsonReader);
             }
         }
 

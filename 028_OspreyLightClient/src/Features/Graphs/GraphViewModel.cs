@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Osprey.Common.Framework;
 using Osprey.Light.Client.Features.Graphs.Enums;
-using Osprey.Light.Client.Features.Graphs.Messages;
 using System;
 using System.ComponentModel;
 using Telerik.Windows.Data;
@@ -15,14 +14,12 @@ using System.Windows.Controls;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Interfaces;
 using Osprey.Light.Client.Features.Meters;
-using Osprey.Light.Client.Features.Events;
 using System.Windows;
 using System.Reactive.Linq;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using System.Windows.Media;
 using Telerik.Charting;
-using Osprey.Light.Client.Features.Common;
 using MediaColor = System.Windows.Media.Color;
 
 namespace Osprey.Light.Client.Features.Graphs

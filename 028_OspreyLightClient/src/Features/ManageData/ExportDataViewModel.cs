@@ -8,13 +8,11 @@ using System.IO;
 
 using Caliburn.Micro;
 using Osprey.Light.Client.Features.Graphs;
-using Osprey.Light.Client.Framework.Collections;
 using Osprey.Light.Client.Framework;
 using Osprey.Common.Framework;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Services;
 using Osprey.Common.Interfaces.Services;
-using Osprey.Light.Client.Framework.Data;
 using Osprey.Light.Client.Features.ManageData;
 using Osprey.Common.Helpers;
 using Osprey.Light.Client.Framework.UI;

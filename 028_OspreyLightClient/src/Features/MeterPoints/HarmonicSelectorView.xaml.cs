@@ -1,5 +1,3 @@
-using Osprey.Light.Client.Framework.Services.Serialization;
-using Osprey.Common.DataContracts.SOEHarmonics;
 using System.Windows;
 using System.Windows.Controls;
 

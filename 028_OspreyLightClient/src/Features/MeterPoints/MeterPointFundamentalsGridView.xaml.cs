@@ -1,7 +1,6 @@
 namespace Osprey.Light.Client.Features.MeterPoints
 {
 	using System.Windows.Controls;
-	using Models.MeterReads;
 	using Telerik.Windows.Controls.GridView;
 
 	public partial class MeterPointFundamentalsGridView : UserControl

@@ -9,7 +9,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
     using System.Windows;
     using System.Windows.Media;
     using Caliburn.Micro;
-    using Common.DataContracts;
+    using Osprey.Common.DataContracts;
     using Framework;
 
     #endregion

@@ -6,9 +6,9 @@ namespace Osprey.Light.Client.Features.MeterPoints
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using Caliburn.Micro;
-    using Common.DataContracts;
+    using Osprey.Common.DataContracts;
     using Common.Framework;
-    using Common.Framework.Events;
+    using Osprey.Common.Framework.Events;
     using Features.Shell;
     using Framework;
     using Interfaces;

@@ -6,7 +6,6 @@ using Osprey.Common.Log.Silverlight;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Features.MeterPoints.Interfaces;
 using Osprey.Light.Client.Framework;
-using Osprey.Light.Client.ServiceAgents;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

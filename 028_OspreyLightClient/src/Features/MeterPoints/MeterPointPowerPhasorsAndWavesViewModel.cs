@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using Osprey.Common.Framework;
-using Osprey.Light.Client.ServiceAgents;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;

@@ -5,7 +5,6 @@ using Osprey.Common.Interfaces.Services;
 using Osprey.Common.Log.Silverlight;
 using Osprey.Light.Client.Features.MeterPoints.Interfaces;
 using Osprey.Light.Client.Framework;
-using Osprey.Light.Client.ServiceAgents;
 using System;
 using System.ComponentModel.Composition;
 

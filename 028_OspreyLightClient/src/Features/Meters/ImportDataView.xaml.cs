@@ -7,9 +7,6 @@ using Caliburn.Micro;
 using Telerik.Windows.Data;
 
 
-using Osprey.Common.DataContracts.Points;
-using Osprey.Common.DataContracts.Common;
-using Osprey.Common.DataContracts.Meters;
 using Osprey.Common.Interfaces;
 
 namespace Osprey.Light.Client.Features.Meters

@@ -1,6 +1,6 @@
 using Caliburn.Micro;
-using Osprey.Common.Constants;
 using Osprey.Common.DataContracts;
+using DownloadSettings = Osprey.Common.DataContracts.Constants.DownloadSettings;
 using Osprey.Common.Framework;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;

@@ -1,6 +1,3 @@
-using Osprey.Light.Client.Framework.Services;
-using Osprey.Light.Client.Framework.Services.Serialization;
-using Osprey.Common.DataContracts.SystemConfiguration.Response;
 using System.Windows;
 using System.Windows.Controls;
 

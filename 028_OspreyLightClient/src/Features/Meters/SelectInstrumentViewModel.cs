@@ -1,4 +1,3 @@
-using Osprey.Light.Client.Extensions;
 using Osprey.Light.Client.Interfaces;
 using System;
 using System.Linq;

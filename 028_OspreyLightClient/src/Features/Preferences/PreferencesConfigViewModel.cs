@@ -9,7 +9,7 @@ using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
-using Osprey.Light.Client.Framework.UI.Panels;
+using DataErrorInfo = Osprey.Light.Client.Framework.UI.DataErrorInfo;
 using Osprey.Light.Client.Services;
 using System;
 using System.Collections.Generic;
@@ -24,7 +24,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using MahApps;
 
 namespace Osprey.Light.Client.Features.Preferences
 {

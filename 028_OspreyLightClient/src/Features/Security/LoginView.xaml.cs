@@ -1,10 +1,8 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Osprey.Light.Client.Utilities.IoC;
 using System.Net.NetworkInformation;
 using Telerik.Windows.Controls;
-using Osprey.Light.Client.Utilities.Localization;
 
 namespace Osprey.Light.Client.Features.Security
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Caliburn.Micro;
-using Osprey.Common.Converters;
 using Osprey.Light.Client.Events;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Interfaces;

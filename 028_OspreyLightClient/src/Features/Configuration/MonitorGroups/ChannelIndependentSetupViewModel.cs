@@ -1,8 +1,6 @@
 namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {
-    using Osprey.Light.Client.Configuration;
     using Osprey.Light.Client.Framework.UI;
-    using Osprey.Light.Client.Shell;
     using Caliburn.Micro;
     using Osprey.Common.DataContracts;
     using System.Collections.Generic;

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Caliburn.Micro;
 using Osprey.Common.DataContracts;
-using Osprey.Light.Client.Framework.Models;
 using Osprey.Light.Client.Framework.UI;
 
 #endregion

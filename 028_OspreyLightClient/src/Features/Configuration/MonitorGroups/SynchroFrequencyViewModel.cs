@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Osprey.Common.DataContracts;
-using Osprey.Light.Client.Infrastructure;
 using System.ComponentModel.DataAnnotations;
-using Osprey.Util;
 
 namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {

@@ -1,5 +1,4 @@
 using Osprey.Common.DataContracts;
-using Osprey.Light.Client.Infrastructure;
 
 namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 {

@@ -5,7 +5,7 @@ using System.Windows.Shapes;
 
 namespace Osprey.Common.Controls.Silverlight
 {
-    public class Phasor : Control
+    public class Phasor : System.Windows.Controls.Control
     {
         public static readonly DependencyProperty AngleProperty =
             DependencyProperty.Register("Angle", typeof(double), typeof(Phasor), new PropertyMetadata(PhasorDiagram_AngleChanged));

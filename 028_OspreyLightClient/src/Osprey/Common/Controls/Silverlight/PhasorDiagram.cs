@@ -12,7 +12,7 @@ namespace Osprey.Common.Controls.Silverlight
    /// Draws a rim with six spokes 30 degrees apart and scales each phasor group on its own inside
    /// it.
    /// </summary>
-   public class PhasorDiagram : Control
+   public class PhasorDiagram : System.Windows.Controls.Control
    {
       #region Members
       public static readonly DependencyProperty PhasorsProperty = DependencyProperty.Register("Phasors", typeof(PhasorCollection), typeof(PhasorDiagram), new PropertyMetadata(PhasorDiagram_PhasorsChanged));

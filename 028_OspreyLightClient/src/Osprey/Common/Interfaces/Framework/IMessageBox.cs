@@ -1,7 +1,17 @@
 using System;
+using Caliburn.Micro;
 
 namespace Osprey.Common.Interfaces.Framework 
 {
+    /// <summary>
+    /// A message box screen: the dialog manager fills it in and activates it; the caller reads it back when it closes.
+    /// </summary>
+    public interface IMessageBox : IScreen
+    {
+        string Message { get; set; }
+        MessageBoxOptions Options { get; set; }
+    }
+
     public enum EditModeEnum
     {
         Undefined,

@@ -155,7 +155,7 @@ namespace Osprey.Common.Log.Silverlight
                 return;
             }
 
-            _logs.Enqueue(new LogMsg { Level = level, Message = message, Args = args.ToList() });
+            _logs.Enqueue(new LogMsg { Level = (LogLevelEnum)level, Message = message, Args = args.ToList() });
         }
 
         public static void Log(object code, LogLevel level, string message, params object[] args)
@@ -166,17 +166,31 @@ namespace Osprey.Common.Log.Silverlight
                 return;
             }
 
-            _logs.Enqueue(new LogMsg { Level = level, Message = message, Args = args.ToList(), Code = code });
+            _logs.Enqueue(new LogMsg { Level = (LogLevelEnum)level, Message = message, Args = args.ToList(), Code = code });
         }
 
         public static void Log(Exception e, LogLevel level, string message, params object[] args)
         {
-            _logs.Enqueue(new LogMsg { Level = level, Message = message, Args = args.ToList(), Ex = e});
+            _logs.Enqueue(new LogMsg { Level = (LogLevelEnum)level, Message = message, Args = args.ToList(), Ex = e});
         }
 
         internal static void StopLogger()
         {
             _loggerThread?.Cancel();
         }
+    }
+
+    /// <summary>
+    /// The client's log levels; the values match LogLevelEnum, to which they are cast when sent.
+    /// </summary>
+    public enum LogLevel
+    {
+        Trace = 0,
+        Debug = 1,
+        Info = 2,
+        Warn = 3,
+        Error = 4,
+        Fatal = 5,
+        Off = 6
     }
 }

@@ -10,14 +10,9 @@ using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
 using Osprey.Common.Log.Silverlight;
-using Osprey.Common.Services.Silverlight;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;
-using Osprey.Light.Client.Features.Common;
-using Osprey.Light.Client.Features.Configuration.Utilities;
 using Osprey.Light.Client.Framework;
-using Osprey.Light.Client.Framework.CaliburnMicro;
-using Osprey.Light.Client.Framework.Exceptions;
 using Osprey.Light.Client.Framework.UI;
 
 namespace Osprey.Light.Client.Features.Configuration
@@ -47,8 +42,7 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 // The lookups are loaded only while empty, so after the first successful load
                 // later meter points reuse them without calling the service.
-                yield return new WebServiceResult<MeterPointServiceClient, GetMeterPointTopologiesCompletedEventArgs>(
-                    s => s.GetMeterPointTopologiesAsync(),
+                yield return new WebServiceResult<List<MeterPointTopology>>(s => s.GetMeterPointTopologies(),
                     e => { error = e.Error; if (error == null) Topologies.AddRange(e.Result); });
 
                 // On failure the error goes to the caller's callback and the remaining lookups are
@@ -63,8 +57,7 @@ namespace Osprey.Light.Client.Features.Configuration
             // if it exists, no need to load the current sensor type lookup
             if (CurrentSensorTypes.Count == 0)
             {
-                yield return new WebServiceResult<MeteringConfigServiceClient, ListCurrentSensorTypesCompletedEventArgs>(
-                    s => s.ListCurrentSensorTypesAsync(),
+                yield return new WebServiceResult<List<CurrentSensorType>>(s => s.ListCurrentSensorTypes(),
                     e => { error = e.Error; if (error == null) CurrentSensorTypes = e.Result; });
 
                 if (!ErrorHelper.EnsureExecuteOK(error))
@@ -110,8 +103,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 //                                        Map<MonitorId, MonitorGroup>
                 MonitorIdToMonitorGroupTypeMap = new Dictionary<int, MonitorGroupType>();
 
-                yield return new WebServiceResult<MonitorsServiceClient, GetMonitorGroupsCompletedEventArgs>(
-                    s => s.GetMonitorGroupsAsync(),
+                yield return new WebServiceResult<List<MonitorGroup>>(s => s.GetMonitorGroups(),
                     e => { error = e.Error; if (error == null) monitorGroups = e.Result; });
 
                 if (error != null)
@@ -125,8 +117,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 foreach (MonitorGroup monitorGroup in monitorGroups)
                 {
                     IList<MonitorDefinition> monitors = null;
-                    yield return new WebServiceResult<MonitorsServiceClient, GetMonitorsByGroupCompletedEventArgs>(
-                       s => s.GetMonitorsByGroupAsync(monitorGroup.MonitorGroupId),
+                    yield return new WebServiceResult<List<MonitorDefinition>>(s => s.GetMonitorsByGroup(monitorGroup.MonitorGroupId),
                        e => { error = e.Error; if (error == null) monitors = e.Result; });
 
                     if (error != null)
@@ -192,8 +183,7 @@ namespace Osprey.Light.Client.Features.Configuration
             IList<MeterMonitor> monitors = new MeterMonitor[0];
 
             // Unlike the other lookups, transducer types are fetched again on every load.
-            yield return new WebServiceResult<MeterPointServiceClient, GetTransducerTypesCompletedEventArgs>(
-                s => s.GetTransducerTypesAsync(),
+            yield return new WebServiceResult<List<HarmonicLinearization>>(s => s.GetTransducerTypes(),
                 e => { error = e.Error; if (error == null) TransducerTypes = e.Result; });
 
             if (!ErrorHelper.EnsureExecuteOK(error))
@@ -202,8 +192,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 yield break;
             }
 
-            yield return new WebServiceResult<MeteringConfigServiceClient, GetMeteringConfigForMeterPointCompletedEventArgs>(
-                s => s.GetMeteringConfigForMeterPointAsync(src.Id),
+            yield return new WebServiceResult<MeteringConfigExt>(s => s.GetMeteringConfigForMeterPoint(src.Id),
                 e => { error = e.Error; if (error == null) configuration = e.Result; });
 
             if (!ErrorHelper.EnsureExecuteOK(error))
@@ -214,8 +203,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
             // This call uses the configuration returned by the previous step, so that step must
             // have succeeded.
-            yield return new WebServiceResult<MeterMonitorsServiceClient, GetMeterMonitorsCompletedEventArgs>(
-                s => s.GetMeterMonitorsAsync(configuration.MeteringConfigID),
+            yield return new WebServiceResult<List<MeterMonitor>>(s => s.GetMeterMonitors(configuration.MeteringConfigID),
                 e =>
                 {
                     error = e.Error;

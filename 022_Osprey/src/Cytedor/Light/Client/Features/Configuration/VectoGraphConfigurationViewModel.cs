@@ -12,7 +12,6 @@ using Telerik.Windows.Controls;
 
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
-using Osprey.Common.Features;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
 
@@ -20,15 +19,14 @@ using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Converters;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
+using DataErrorInfo = Osprey.Light.Client.Framework.UI.DataErrorInfo;
 using Osprey.Light.Client.Interfaces;
 using Osprey.Light.Client.Features.MeterPoints;
 using Osprey.Light.Client.Features.Shell;
 using Osprey.Light.Client.Features.Templates;
 
-using Osprey.Common.DataAccess.Constants;
 
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
-using Telerik.Windows.Controls.Primitives;
+using Osprey.Common.Interfaces.Services;
 
 namespace Osprey.Light.Client.Features.Configuration
 {
@@ -209,7 +207,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 BusyMessage =  ApplicationStrings.TemplateSaving;
                 BusyWatcher.AddWatch(false, 20000);
 
-                var wr = new WebServiceResult<MeteringConfigServiceClient, AsyncCompletedEventArgs>(s => s.InsertMeteringTemplateForVectoAsync(VectoConfig,viewModel.MeteringTemplate), delegate(AsyncCompletedEventArgs e)
+                var wr = new WebServiceResult(s => s.InsertMeteringTemplateForVecto(VectoConfig,viewModel.MeteringTemplate), delegate(AsyncCompletedEventArgs e)
                 {
                     EnableControls();
 
@@ -281,7 +279,7 @@ namespace Osprey.Light.Client.Features.Configuration
             Exception error = null;
             VectoConfiguration newConfig = null;
 
-            var wr = new WebServiceResult<MeterPointServiceClient, GetVectoGraphConfigurationFromMeteringConfigIdCompletedEventArgs>(s => s.GetVectoGraphConfigurationFromMeteringConfigIdAsync(meteringTemplate.MeteringConfigID),
+            var wr = new WebServiceResult<VectoConfiguration>(s => s.GetVectoGraphConfigurationFromMeteringConfigId(meteringTemplate.MeteringConfigID),
                 e =>
                 {
                     if (ErrorHelper.EnsureExecuteOK(e.Error))
@@ -419,7 +417,7 @@ namespace Osprey.Light.Client.Features.Configuration
             BusyMessage = ApplicationStrings.SavingConfigurationMessage;
             BusyWatcher.AddWatch(false, 20000);
 
-            var wr = new WebServiceResult<MeterPointServiceClient, AsyncCompletedEventArgs>(s => s.UpdateVectoGraphConfigurationAsync(meter, vectoConfig),
+            var wr = new WebServiceResult(s => s.UpdateVectoGraphConfiguration(meter, vectoConfig),
                 e =>
                 {
                     if (ErrorHelper.EnsureExecuteOK(e.Error))
@@ -441,7 +439,7 @@ namespace Osprey.Light.Client.Features.Configuration
             // this instance. Only topologies 1 and 2 are kept, which match IsStar and IsDelta.
             if (Topologies.Count == 0)
             {
-                var wr = new WebServiceResult<MeterPointServiceClient, GetMeterPointTopologiesCompletedEventArgs>(s => s.GetMeterPointTopologiesAsync(),
+                var wr = new WebServiceResult<List<MeterPointTopology>>(s => s.GetMeterPointTopologies(),
                     e =>
                     {
                         error = e.Error;
@@ -468,7 +466,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 VoltageLevels.AddRange(CreateVoltageLevels());
             }
 
-            var wr2 = new WebServiceResult<MeterPointServiceClient, GetVectoGraphConfigurationCompletedEventArgs>(s => s.GetVectoGraphConfigurationAsync(meterPoint.Id),
+            var wr2 = new WebServiceResult<VectoConfiguration>(s => s.GetVectoGraphConfiguration(meterPoint.Id),
                 e =>
                 {
                     error = e.Error;
@@ -752,13 +750,13 @@ namespace Osprey.Light.Client.Features.Configuration
             Value = Enumerable.Range(0, 64).Aggregate<int, long>(0, (acc, item) => item % 3 == 0 && item % 2 != 0 ? acc | 1L << item : acc);
         }
 
-        public void EnabledHarmonics_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        public void EnabledHarmonics_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             EnabledHarmonics_SelectedItems = (sender as RadListBox).SelectedItems.Cast<HarmonicViewModel>().ToList();
             ValidateUserInterface();
         }
 
-        public void DisabledHarmonics_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        public void DisabledHarmonics_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             DisabledHarmonics_SelectedItems = (sender as RadListBox).SelectedItems.Cast<HarmonicViewModel>().ToList();
             ValidateUserInterface();
@@ -2457,7 +2455,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 
                 // _currentTemplate is set only by FetchTemplateConfig, so this needs a template to
                 // have been fetched first.
-                var deleteResult = new WebServiceResult<MeteringTemplateServiceClient, AsyncCompletedEventArgs>(s => s.DeleteMeteringTemplateAsync(_currentTemplate.MeteringConfigID), e => error = e.Error);
+                var deleteResult = new WebServiceResult(s => s.DeleteMeteringTemplate(_currentTemplate.MeteringConfigID), e => error = e.Error);
                 yield return deleteResult;
 
                 // If the delete fails, the old template is kept and nothing is inserted.
@@ -2478,7 +2476,7 @@ namespace Osprey.Light.Client.Features.Configuration
                     _currentTemplate.TemplateDescription = TemplateDescription;
                 }
 
-                var insertResult = new WebServiceResult<MeteringConfigServiceClient, AsyncCompletedEventArgs>(s => s.InsertMeteringTemplateForVectoAsync(VectoConfig, _currentTemplate), SaveTemplateCompleted);
+                var insertResult = new WebServiceResult(s => s.InsertMeteringTemplateForVecto(VectoConfig, _currentTemplate), SaveTemplateCompleted);
                 yield return insertResult;
 		}
 

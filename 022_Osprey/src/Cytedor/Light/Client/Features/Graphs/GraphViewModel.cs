@@ -14,13 +14,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Caliburn.Micro;
-using ImageTools.Helpers;
 using Osprey.Common.Controls.Silverlight;
 using Osprey.Common.DataContracts;
-using Osprey.Common.DataContracts.Silverlight;
 using Osprey.Common.Framework;
-using Osprey.Common.Services.Silverlight;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Features.Graphs.Enums;
 using Osprey.Light.Client.Features.Graphs.Models;
 using Telerik.Charting;
@@ -29,7 +26,6 @@ using Telerik.Windows.Controls.ChartView;
 using Telerik.Windows.Controls.Legend;
 using Point = System.Windows.Point;
 using Osprey.Common.Log.Silverlight;
-using Polenter.Serialization;
 using Fixed = Osprey.Light.Client.Features.Shell;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Features.MeterPoints;
@@ -37,7 +33,7 @@ using Osprey.Light.Client.Framework;
 
 namespace Osprey.Light.Client.Features.Graphs
 {
-    public class GraphViewModel : Screen, IDisposable
+    public partial class GraphViewModel : Screen, IDisposable
     {
         #region Private Members
 
@@ -839,7 +835,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
                 var watch = Fixed.Stopwatch.StartNew();
 
-                var wsr = new WebServiceResult<MeterPointTrendsServiceClient, GetGraphDataBytesCompletedEventArgs>(s => s.GetGraphDataBytesAsync(meterId, meterPointId, chartModel.GraphNode,
+                var wsr = new WebServiceResult<byte[]>(s => s.GetGraphDataBytes(meterId, meterPointId, chartModel.GraphNode,
                                                                         dateRange, chartModel.CurrQueryParms.SelectedPeriod,
                                                                         chartModel.CurrQueryParms.SelectedVariablePeriod * chartModel.CurrQueryParms.VariableMultiplier, chartModel.CurrentHarmonicValue),
                                                                         args =>
@@ -850,12 +846,7 @@ namespace Osprey.Light.Client.Features.Graphs
                                                                                 try
                                                                                 {
                                                                                     var graphData = new GraphData();
-                                                                                    var serializer = new SharpSerializer(true); //true == compression
-                                                                                    using (MemoryStream stream = new MemoryStream(args.Result))
-                                                                                    {
-
-                                                                                        graphData = (GraphData)serializer.Deserialize(stream);
-                                                                                    }
+                                                                                    graphData = GzipJsonStreamDeserialize<GraphData>(args.Result);
 
                                                                                     DetailVM.DiagnosticMessage = string.Format("Fetched data for {0} between {1} and {2} for {4}. Took {3} seconds", name, dateRange.StartLocal, dateRange.EndLocal,
                                                                                         watch.ElapsedTime, chartModel.GraphNode.LongName);

@@ -8,15 +8,10 @@ using System.Collections;
 using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using Osprey.Common.DataContracts;
-using Osprey.Common.Framework.Checks;
 using Osprey.Common.Framework.Events;
 using Osprey.Light.Client.Framework.UI;
 using Osprey.Common.Control;
-using Osprey.Light.Client.Framework.Extensions;
-using Osprey.Light.Client.Framework.Messages;
-using Osprey.Light.Client.Framework.Interfaces;
 using Osprey.Light.Client.Features.Configuration.MonitorGroups;
-using Osprey.Common.Silverlight.UI;
 
 namespace Osprey.Light.Client.Features.Configuration
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
 using Caliburn.Micro;
-using ImageTools.Helpers;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
@@ -12,7 +11,6 @@ using Osprey.Common.Services;
 using Osprey.Light.Client.Framework.UI;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
-using Osprey.Common.DataContracts.HarmonicLinearization;
 using Osprey.Light.Client.Assets.Resources;
 
 namespace Osprey.Light.Client.Features.Configuration

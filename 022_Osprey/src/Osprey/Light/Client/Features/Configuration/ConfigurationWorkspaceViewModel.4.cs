@@ -10,7 +10,7 @@ using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
 using Osprey.Common.Services;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
@@ -304,7 +304,7 @@ namespace Osprey.Light.Client.Features.Configuration
         /// <summary>
         /// Result of the export-enabled query is stored without further checks.
         /// </summary>
-        private void HandleGetElvolioExportEnabled(GetElvolioExportEnabledCompletedEventArgs args)
+        private void HandleGetElvolioExportEnabled(AsyncCompletedEventArgs<bool> args)
         {
             ElvolioExportEnabled = args.Result;
         }

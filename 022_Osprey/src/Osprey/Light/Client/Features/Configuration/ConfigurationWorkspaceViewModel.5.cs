@@ -5,15 +5,13 @@ using Caliburn.Micro;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Framework;
 using Osprey.Light.Client.Framework.UI;
 using Osprey.Light.Client.Assets.Resources;
 
 namespace Osprey.Light.Client.Features.Configuration
 {
-    [Export(typeof(ConfigurationWorkspaceViewModel))]
-    [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class ConfigurationWorkspaceViewModel : DataErrorInfo, IHandle<ItemActivationEvent<MeterPoint>>
     {
         /// <summary>
@@ -47,8 +45,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 yield break;
             }
 
-            yield return new WebServiceResult<MeteringConfigServiceClient, GetMeteringConfigCompletedEventArgs>(
-                s => s.GetMeteringConfigAsync(meteringTemplate.MeteringConfigID),
+            yield return new WebServiceResult<MeteringConfigExt>(s => s.GetMeteringConfig(meteringTemplate.MeteringConfigID),
                 e =>
                 {
                     // On failure, configuration stays null and the error stops the coroutine
@@ -69,8 +66,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 yield break;
             }
 
-            yield return new WebServiceResult<MeterMonitorsServiceClient, GetMeterMonitorsCompletedEventArgs>(
-                s => s.GetMeterMonitorsAsync(meteringTemplate.MeteringConfigID),
+            yield return new WebServiceResult<List<MeterMonitor>>(s => s.GetMeterMonitors(meteringTemplate.MeteringConfigID),
                 e =>
                 {
                     error = e.Error;

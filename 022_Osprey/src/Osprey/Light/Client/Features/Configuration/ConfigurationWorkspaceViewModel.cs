@@ -10,7 +10,7 @@ using Caliburn.Micro;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Converters;
 using Osprey.Light.Client.Features.Configuration.MonitorGroups;
@@ -25,14 +25,14 @@ namespace Osprey.Light.Client.Features.Configuration
 {
     [Export(typeof(ConfigurationWorkspaceViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class ConfigurationWorkspaceViewModel : DataErrorInfo, IHandle<ItemActivationEvent<Common.DataContracts.MeterPoint>>
+    public partial class ConfigurationWorkspaceViewModel : DataErrorInfo, IHandle<ItemActivationEvent<Osprey.Common.DataContracts.MeterPoint>>
     {
         #region Part 1 - Variables and Properties
 
         private bool _isDifferenceValid = true;
 
         private string _busyMessage;
-        private Common.DataContracts.MeterPoint _meterPoint;
+        private Osprey.Common.DataContracts.MeterPoint _meterPoint;
 
         private TelerikWindowManager _telerikWindowManager;
         private MeterPointSelectorViewModel _meterPointSelectorVM;
@@ -44,7 +44,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
         private MeteringTemplates _currentTemplate;
         
-        private Common.DataContracts.MeterPoint _currentMeterPointLoading;
+        private Osprey.Common.DataContracts.MeterPoint _currentMeterPointLoading;
 
         private bool _formatDescription;
         private string _name;
@@ -153,7 +153,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
         #region Part 2 - Example getter/setters of simple properties and references
 
-        public Common.DataContracts.MeterPoint MeterPoint
+        public Osprey.Common.DataContracts.MeterPoint MeterPoint
         {
             get { return _meterPoint; }
             // Changing the meter point re-evaluates validity and every button guard that depends
@@ -257,7 +257,7 @@ namespace Osprey.Light.Client.Features.Configuration
             }
         }
 
-		private Common.DataContracts.MeteringConfigExt Configuration { get; set; }
+		private Osprey.Common.DataContracts.MeteringConfigExt Configuration { get; set; }
 
         public IList<MonitorGroupViewModel> MonitorGroups { get; set; }
 
@@ -289,7 +289,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
             // The export flag is fetched once, asynchronously, when the view model is built. It
             // stays false until the call completes.
-            new WebServiceResult<OspreyConfigServiceClient, GetElvolioExportEnabledCompletedEventArgs>(s => s.GetElvolioExportEnabledAsync(), (s) =>
+            new WebServiceResult<bool>(s => s.GetElvolioExportEnabled(), (s) =>
             {
                 ElvolioExportEnabled = s.Result;
             }).BeginExecute(null);
@@ -339,9 +339,9 @@ namespace Osprey.Light.Client.Features.Configuration
             };
         }
 
-        public void HandleWrapper(ItemActivationEvent<Common.DataContracts.MeterPoint> message)
+        public void HandleWrapper(ItemActivationEvent<Osprey.Common.DataContracts.MeterPoint> message)
         {
-            ((IHandle<ItemActivationEvent<Common.DataContracts.MeterPoint>>)this).Handle(message);
+            ((IHandle<ItemActivationEvent<Osprey.Common.DataContracts.MeterPoint>>)this).Handle(message);
         }
         #endregion
 
@@ -478,14 +478,14 @@ namespace Osprey.Light.Client.Features.Configuration
 			NotifyOfPropertyChange(() => CanSaveTemplate);
         }
 
-        void IHandle<ItemActivationEvent<Common.DataContracts.MeterPoint>>.Handle(
-            ItemActivationEvent<Common.DataContracts.MeterPoint> message)
+        void IHandle<ItemActivationEvent<Osprey.Common.DataContracts.MeterPoint>>.Handle(
+            ItemActivationEvent<Osprey.Common.DataContracts.MeterPoint> message)
         {
             if (message.EventArgs.Item != null)
             {
                 lock (_locker)
                 {
-                    Common.DataContracts.MeterPoint item = message.EventArgs.Item;
+                    Osprey.Common.DataContracts.MeterPoint item = message.EventArgs.Item;
 
                     // Only one load is tracked at a time. A second activation for a meter point
                     // with the same name is ignored while that point is loading. An activation for

@@ -2,7 +2,7 @@ using System.ComponentModel.Composition;
 using Caliburn.Micro;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework.Events;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Features.MeterPoints;
 
 namespace Osprey.Light.Client.Features.Configuration

@@ -15,14 +15,15 @@ namespace Osprey.Light.Client.Features.Graphs
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
+    using System.Windows.Media.Imaging;
+    using Microsoft.Win32;
     using System.Windows.Markup;
     using System.Windows.Threading;
     using Caliburn.Micro;
-    using global::ImageTools.Helpers;
     using Osprey.Common.DataContracts;
     using Osprey.Common.DataContracts.Controls;
     using Osprey.Common.Framework;
-    using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+    using Osprey.Common.Interfaces.Services;
     using Osprey.Light.Client.Assets.Resources;
     using Osprey.Light.Client.Features.EventViewer;
     using Osprey.Light.Client.Features.Graphs.Converters;
@@ -1913,12 +1914,12 @@ namespace Osprey.Light.Client.Features.Graphs
             try
             {
                 var graph = (GraphView)this.Charts.FirstOrDefault(g => g.ChartModel == this.LegendVM.SelectedChart).GetView();
-                // The PNG bytes are sent to a service call instead of the Silverlight clipboard
-                // API; ToArray copies them before the finally disposes the stream.
+                // The PNG is decoded from the stream and put on the clipboard before the finally
+                // disposes the stream.
                 graph.GraphContent.ExportToImage(stream, new PngBitmapEncoder());
 
-                new WebServiceResult<MeterPointTrendsServiceClient, AsyncCompletedEventArgs>(
-                        s => s.SetGraphImageOnClipboardAsync(stream.ToArray()), e => Osprey.Light.Client.Framework.ErrorHelper.EnsureExecuteOK(e)).BeginExecute(null);
+                stream.Position = 0;
+                Clipboard.SetImage(System.Windows.Media.Imaging.BitmapFrame.Create(stream, System.Windows.Media.Imaging.BitmapCreateOptions.None, System.Windows.Media.Imaging.BitmapCacheOption.OnLoad));
             }
             finally
             {
@@ -2518,8 +2519,8 @@ namespace Osprey.Light.Client.Features.Graphs
                     var watch = Stopwatch.StartNew();
                     // From and To are local times and are converted to UTC here, so the server
                     // receives UTC bounds whatever the client's time zone.
-                    var call = new WebServiceResult<MeterPointTrendsServiceClient, GetDataRangeDescCompletedEventArgs>(
-                        s => s.GetDataRangeDescAsync(dataStructureType, meterId, meterPointId, this.From.ToUniversalTime(), this.To.ToUniversalTime(), table.Name, table.Period),
+                    var call = new WebServiceResult<List<DataRangeDesc>>(
+                        s => s.GetDataRangeDesc(dataStructureType, meterId, meterPointId, this.From.ToUniversalTime(), this.To.ToUniversalTime(), table.Name, table.Period),
                         e =>
                             {
                                 watch.Stop();
@@ -3373,8 +3374,8 @@ namespace Osprey.Light.Client.Features.Graphs
         /// </returns>
         private IResult FetchAutoSeachDateWindowSize()
         {
-            return new WebServiceResult<OspreyConfigServiceClient, GetGraphDataWindowCompletedEventArgs>(
-                s => s.GetGraphDataWindowAsync(),
+            return new WebServiceResult<int>(
+                s => s.GetGraphDataWindow(),
                 e =>
                     {
                         this._graphDataWindow = e.Result;

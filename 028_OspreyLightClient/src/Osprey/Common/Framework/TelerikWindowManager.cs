@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel.Composition;
+using Caliburn.Micro;
+using Telerik.Windows.Controls;
+
+namespace Osprey.Common.Framework
+{
+    /// <summary>
+    /// The client's window manager: view models are shown as dialogs through Caliburn's window manager, and
+    /// alerts, confirmations and prompts as Telerik's predefined RadWindow dialogs.
+    /// </summary>
+    [Export(typeof(TelerikWindowManager)), PartCreationPolicy(CreationPolicy.Shared)]
+    public class TelerikWindowManager : WindowManager
+    {
+        public static void Alert(string header, string content, string okButtonContent)
+        {
+            Execute.OnUIThread(() => RadWindow.Alert(new DialogParameters
+            {
+                Header = header,
+                Content = content,
+                OkButtonContent = okButtonContent
+            }));
+        }
+
+        /// <summary>
+        /// onOk runs when the user confirms; onCancel, when given, when the user declines or closes the window.
+        /// </summary>
+        public static void Confirm(string header, string content, System.Action onOk, System.Action onCancel = null)
+        {
+            Execute.OnUIThread(() => RadWindow.Confirm(new DialogParameters
+            {
+                Header = header,
+                Content = content,
+                Closed = (sender, e) =>
+                {
+                    if (e.DialogResult == true)
+                        onOk?.Invoke();
+                    else
+                        onCancel?.Invoke();
+                }
+            }));
+        }
+
+        /// <summary>
+        /// onResult gets the text the user entered, or null when the prompt was cancelled.
+        /// </summary>
+        public static void Prompt(string header, string content, string defaultPromptResultValue, Action<string> onResult)
+        {
+            Execute.OnUIThread(() => RadWindow.Prompt(new DialogParameters
+            {
+                Header = header,
+                Content = content,
+                DefaultPromptResultValue = defaultPromptResultValue,
+                Closed = (sender, e) => onResult?.Invoke(e.DialogResult == true ? e.PromptResult : null)
+            }));
+        }
+    }
+}
