@@ -10,10 +10,10 @@ namespace Osprey.Common.Framework
         /// <summary>
         /// A null sequence is ignored, so nothing runs and the callback is never raised.
         /// </summary>
-        public static void Run(this IEnumerable<IResult> actions, CoroutineExecutionContext context = null, EventHandler<ResultCompletionEventArgs> callback = null)
+        public static void Run(this IEnumerable<IResult> actions, CoroutineExecutionContext context = null, EventHandler<ResultCompletionEventArgs> completedHandler = null)
         {
             if (actions != null)
-                actions.GetEnumerator().Run(context, callback);
+                actions.GetEnumerator().Run(context, completedHandler);
         }
 
         public static void Run(this IEnumerator<IResult> actions, CoroutineExecutionContext context = null, EventHandler<ResultCompletionEventArgs> callback = null)

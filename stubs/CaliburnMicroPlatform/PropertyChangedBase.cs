@@ -98,6 +98,8 @@ namespace Caliburn.Micro
 
         public bool IsNotifying { get; set; }
 
+        protected virtual void OnUIThread(System.Action action) => action.OnUIThread();
+
         public void NotifyOfPropertyChange(string propertyName)
         {
             if (IsNotifying)

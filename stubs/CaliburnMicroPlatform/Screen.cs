@@ -213,3 +213,17 @@ namespace Caliburn.Micro
         }
     }
 }
+
+namespace Caliburn.Micro
+{
+    public static class ScreenExtensions
+    {
+        public static void TryActivate(this object potentialActivatable) => (potentialActivatable as IActivate)?.Activate();
+
+        public static void TryDeactivate(this object potentialDeactivatable, bool close) => (potentialDeactivatable as IDeactivate)?.Deactivate(close);
+
+        public static void CloseItem(this IConductor conductor, object item) => conductor.DeactivateItem(item, true);
+
+        public static void CloseItem<T>(this ConductorBase<T> conductor, T item) where T : class => conductor.DeactivateItem(item, true);
+    }
+}

@@ -20,6 +20,10 @@ namespace Osprey.Light.Client.Framework
         /// </summary>
         public static bool EnsureExecuteOK(this AsyncCompletedEventArgs e) { return ErrorHelper.EnsureExecuteOK(e); }
 
+        public static bool EnsureExecuteOK(this AsyncCompletedEventArgs e, string customErrorText) { return ErrorHelper.EnsureExecuteOK(e, customErrorText); }
+
+        public static void ShowErrorDialog(this Exception ex) { ErrorHelper.ShowErrorDialog(ex); }
+
         public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
         {
             foreach (var item in items)

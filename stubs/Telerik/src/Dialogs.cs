@@ -36,6 +36,12 @@ namespace Telerik.Windows.Controls
             parameters.Closed?.Invoke(null, new WindowClosedEventArgs { DialogResult = result == MessageBoxResult.OK });
         }
 
+        public static void Alert(object content) => Alert(new DialogParameters { Content = content });
+
+        public static void Confirm(object content, EventHandler<WindowClosedEventArgs> closed) => Confirm(new DialogParameters { Content = content, Closed = closed });
+
+        public static void Prompt(object content, EventHandler<WindowClosedEventArgs> closed) => Prompt(new DialogParameters { Content = content, Closed = closed });
+
         public static void Prompt(DialogParameters parameters)
         {
             var text = new TextBox { Text = parameters.DefaultPromptResultValue ?? string.Empty, Margin = new Thickness(8) };

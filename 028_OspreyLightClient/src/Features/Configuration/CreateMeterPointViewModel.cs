@@ -942,14 +942,14 @@ namespace Osprey.Light.Client.Features.Configuration
         /// </summary>
         public bool Is50Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum.F50; }
-            set { if (value) SupplyFrequency = SupplyFrequenciesEnum.F50; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz50; }
+            set { if (value) SupplyFrequency = SupplyFrequenciesEnum.Hertz50; }
         }
 
         public bool Is60Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum.F60; }
-            set { if (value) SupplyFrequency = SupplyFrequenciesEnum.F60; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz60; }
+            set { if (value) SupplyFrequency = SupplyFrequenciesEnum.Hertz60; }
         }
 
         /// <summary>
@@ -963,8 +963,8 @@ namespace Osprey.Light.Client.Features.Configuration
 
         public bool Is16_6Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum.F17; }
-            set { if (value) SupplyFrequency = SupplyFrequenciesEnum.F17; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz16_6; }
+            set { if (value) SupplyFrequency = SupplyFrequenciesEnum.Hertz16_6; }
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace Osprey.Light.Client.Features.Configuration
             this.BusyMessage = ApplicationStrings.LoadFromTemplate_Busy_Message;
             // Every AddWatch here is paired with the RemoveWatch in the callback, including on
             // failure, so the indicator always clears.
-            this.BusyWatcher.AddWatch(silent: false, timeOut: 20000);
+            this.BusyWatcher.AddWatch(reset: false, timeoutMs: 20000);
 
             WebServiceResult<List<MeteringTemplates>> results = new WebServiceResult<List<MeteringTemplates>>(s => s.GetAllMeteringTemplates(), e =>
             {

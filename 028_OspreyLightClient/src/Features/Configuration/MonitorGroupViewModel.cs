@@ -418,19 +418,19 @@ namespace Osprey.Light.Client.Features.Configuration
             // other enum value the switch sets nothing, and the existing thresholds are kept.
             switch (monitorGroup.MeterPoint.SupplyFrequency)
             {
-                case SupplyFrequenciesEnum.FiftyHz:
+                case SupplyFrequenciesEnum.Hertz50:
                     monitor.DTO.LowerThreshold = 48.75F;
                     monitor.DTO.UpperThreshold = 51.25F;
                     break;
-                case SupplyFrequenciesEnum.SixtyHz:
+                case SupplyFrequenciesEnum.Hertz60:
                     monitor.DTO.LowerThreshold = 58.75F;
                     monitor.DTO.UpperThreshold = 61.25F;
                     break;
-                case SupplyFrequenciesEnum.FourHundredHz:
+                case SupplyFrequenciesEnum.Hertz400:
                     monitor.DTO.LowerThreshold = 390;
                     monitor.DTO.UpperThreshold = 410;
                     break;
-                case SupplyFrequenciesEnum.SeventeenHz:
+                case SupplyFrequenciesEnum.Hertz16_6:
                     monitor.DTO.LowerThreshold = 16.25F;
                     monitor.DTO.UpperThreshold = 17.08F;
                     break;
@@ -455,19 +455,19 @@ namespace Osprey.Light.Client.Features.Configuration
             // table changes, the other must be changed to match.
             switch(monitorGroup.MeterPoint.SupplyFrequency)
             {
-                case SupplyFrequenciesEnum.FiftyHz:
+                case SupplyFrequenciesEnum.Hertz50:
                     monitor.DTO.LowerThreshold = 48.75F;
                     monitor.DTO.UpperThreshold = 51.25F;
                     break;
-                case SupplyFrequenciesEnum.SixtyHz:
+                case SupplyFrequenciesEnum.Hertz60:
                     monitor.DTO.LowerThreshold = 58.75F;
                     monitor.DTO.UpperThreshold = 61.25F;
                     break;
-                case SupplyFrequenciesEnum.FourHundredHz:
+                case SupplyFrequenciesEnum.Hertz400:
                     monitor.DTO.LowerThreshold = 390;
                     monitor.DTO.UpperThreshold = 410;
                     break;
-                case SupplyFrequenciesEnum.SeventeenHz:
+                case SupplyFrequenciesEnum.Hertz16_6:
                     monitor.DTO.LowerThreshold = 16.25F;
                     monitor.DTO.UpperThreshold = 17.08F;
                     break;

@@ -1088,13 +1088,13 @@ namespace Osprey.Light.Client.Features.Configuration
         {
             get
             {
-                return SupplyFrequency == SupplyFrequenciesEnum.The50Hertz;
+                return SupplyFrequency == SupplyFrequenciesEnum.Hertz50;
             }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum.The50Hertz;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz50;
                 }
             }
         }
@@ -1103,13 +1103,13 @@ namespace Osprey.Light.Client.Features.Configuration
         {
             get
             {
-                return SupplyFrequency == SupplyFrequenciesEnum.The60Hertz;
+                return SupplyFrequency == SupplyFrequenciesEnum.Hertz60;
             }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum.The60Hertz;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz60;
                 }
             }
         }

@@ -137,7 +137,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                                                     point.VRmsPct3));
                         }
 
-                    case (MonitorParameterTypes.CURRENT):
+                    case (MonitorParameterTypes.Current):
                         {
                             return (point =>
                                         point == null
@@ -152,7 +152,7 @@ namespace Osprey.Light.Client.Features.EventViewer
 
                     // Frequency is a single value, so it goes to phase 1 only, and phases 2 and 3
                     // stay empty for every sample.
-                    case (MonitorParameterTypes.FREQUENCY):
+                    case (MonitorParameterTypes.Frequency):
                         {
                             return (point =>
                                         point == null
@@ -219,12 +219,12 @@ namespace Osprey.Light.Client.Features.EventViewer
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_VrmPercYAxisTitle;
                         }
 
-                    case (MonitorParameterTypes.CURRENT):
+                    case (MonitorParameterTypes.Current):
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_IrmYAxisTitle;
                         }
 
-                    case (MonitorParameterTypes.FREQUENCY):
+                    case (MonitorParameterTypes.Frequency):
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_FreqYAxisTitle;
                         }

@@ -189,7 +189,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                                                     point.VRmsPct3));
                         }
 
-                    case (MonitorParameterTypes.CURRENT):
+                    case (MonitorParameterTypes.Current):
                         {
                             return (point =>
                                         point == null
@@ -204,7 +204,7 @@ namespace Osprey.Light.Client.Features.EventViewer
 
                     // Frequency fills only the first phase, so the green and blue lines stay fully
                     // empty.
-                    case (MonitorParameterTypes.FREQUENCY):
+                    case (MonitorParameterTypes.Frequency):
                         {
                             return (point =>
                                         point == null
@@ -271,12 +271,12 @@ namespace Osprey.Light.Client.Features.EventViewer
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_VrmPercYAxisTitle;
                         }
 
-                    case (MonitorParameterTypes.CURRENT):
+                    case (MonitorParameterTypes.Current):
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_IrmYAxisTitle;
                         }
 
-                    case (MonitorParameterTypes.FREQUENCY):
+                    case (MonitorParameterTypes.Frequency):
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_FreqYAxisTitle;
                         }

@@ -309,18 +309,18 @@ namespace Osprey.Light.Client.Features.Graphs
                                        {
                                            if (graphNode.IsTenMinPeriodOnly)
                                            {
-                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.TenMinute));
+                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Ten_Minute));
                                            }
                                            else
                                            {
-                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.TenMinute));
+                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Ten_Minute));
                                                _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Hourly));
                                                _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Block));
                                            }
                                        }
                                        else
                                        {
-                                           _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.TenMinute));
+                                           _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Ten_Minute));
                                            _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Hourly));
                                            _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Block));
                                        }
@@ -707,7 +707,7 @@ namespace Osprey.Light.Client.Features.Graphs
         {
             base.OnInitialize();
 
-            SelectedPeriod = TrendPeriod.TenMinute;
+            SelectedPeriod = TrendPeriod.Ten_Minute;
 
             // Moves the collection-changed subscription with the selected chart, so that only the
             // selected chart's parameter changes refresh CurrentParamType.

@@ -199,7 +199,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
 				foreach (var root in _rootNode)
 				{
-					foreach (var node in root.GetDescendants())
+					foreach (var node in GraphNode.GetDescendants(root))
 					{
 						if (node.IsHarmonic)
 							node.Harmonic = _selectedHarmonic.HasValue ? (decimal)_selectedHarmonic.Value : (decimal)0.1;
@@ -301,7 +301,7 @@ namespace Osprey.Light.Client.Features.Graphs
 						{
 							foreach (var root in RootNode)
 							{
-								root.GetDescendants().Where(node => node.IsSelected).ToList().ForEach(node =>
+								GraphNode.GetDescendants(root).Where(node => node.IsSelected).ToList().ForEach(node =>
 								{
 									node.IsSelected = false;
 								});
@@ -322,7 +322,7 @@ namespace Osprey.Light.Client.Features.Graphs
 								case ChartType.Line:
 									foreach (var root in RootNode)
 									{
-										foreach (var descendant in root.GetDescendants())
+										foreach (var descendant in GraphNode.GetDescendants(root))
 										{
 											// For a line chart a node is enabled only when neither
 											// it nor its parent is a phasor and neither it nor its
@@ -342,12 +342,12 @@ namespace Osprey.Light.Client.Features.Graphs
 								case ChartType.Spectrum:
 									foreach (var root in RootNode)
 									{
-										foreach (var descendant in root.GetDescendants())
+										foreach (var descendant in GraphNode.GetDescendants(root))
 										{
 											// Ancestors of spectrum nodes stay enabled so the
 											// spectrum leaves under them can still be reached in
 											// the tree.
-											if (descendant.IsSpectrum || descendant.GetDescendants().Any(n => n.IsSpectrum))
+											if (descendant.IsSpectrum || GraphNode.GetDescendants(descendant).Any(n => n.IsSpectrum))
 											{
 												descendant.IsEnabled = true;
 											}
@@ -368,9 +368,9 @@ namespace Osprey.Light.Client.Features.Graphs
 
 									foreach (var root in RootNode)
 									{
-										foreach (var descendant in root.GetDescendants())
+										foreach (var descendant in GraphNode.GetDescendants(root))
 										{
-											if (descendant.IsPhasor || descendant.GetDescendants().Any(n => n.IsPhasor))
+											if (descendant.IsPhasor || GraphNode.GetDescendants(descendant).Any(n => n.IsPhasor))
 											{
 												descendant.IsEnabled = true;
 											}
@@ -391,7 +391,7 @@ namespace Osprey.Light.Client.Features.Graphs
 							// eg. opening a new workspace
 							foreach (var root in RootNode)
 							{
-								foreach (var descendant in root.GetDescendants())
+								foreach (var descendant in GraphNode.GetDescendants(root))
 								{
 									descendant.IsEnabled = true;
 								}
@@ -558,7 +558,7 @@ namespace Osprey.Light.Client.Features.Graphs
 							}
 
 							// All the child parameters and nodes from the server have to be added into the _graphNodes variable so they can be loaded by the controller.
-							var children = args.Result.GetDescendants();
+							var children = GraphNode.GetDescendants(args.Result);
 							children.ForEach(n => GraphNodes.Add(n));
 
 							children.ForEach(node =>

@@ -158,7 +158,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
       this.BusyMessage = ApplicationStrings.DeleteData_LoadingMeterPoints;
       // The busy indicator does not block the UI and is given a 20000 timeout. It is removed first
       // in the callback, so it clears whether the call succeeds or fails.
-      this.BusyWatcher.AddWatch(busyOwnsUI: false, 20000);
+      this.BusyWatcher.AddWatch(reset: false, 20000);
       new WebServiceResult<Dictionary<string, bool>>((IElveTecService s) => s.GetConnectedMeterMeterPoints(Registry.ActiveMeter.Id), delegate (AsyncCompletedEventArgs<Dictionary<string, bool>> e)
       {
         this.BusyWatcher.RemoveWatch();

@@ -8,6 +8,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
     using Caliburn.Micro;
     using Osprey.Common.DataContracts;
     using Common.Framework;
+    using Osprey.Common.Framework;
     using Osprey.Common.Framework.Events;
     using Features.Shell;
     using Framework;

@@ -1,5 +1,6 @@
 using Caliburn.Micro;
 using Osprey.Common.Framework;
+using Osprey.Light.Client.Framework;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;

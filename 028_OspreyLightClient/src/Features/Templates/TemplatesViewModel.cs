@@ -256,7 +256,7 @@ namespace Osprey.Light.Client.Features.Templates
 
                 // Every AddWatch must be paired with a RemoveWatch in the callback, on success or
                 // failure, or the busy indicator stays up.
-                BusyWatcher.AddWatch(timeoutSeconds: 20000);
+                BusyWatcher.AddWatch(timeoutMs: 20000);
                 BusyMessage = ApplicationStrings.TemplatesExporting;
                 new WebServiceResult(a => a.ExportMeteringTemplate(SelectedTemplate.TemplateName, _fileName, SelectedTemplate.TemplateType),
                     e =>
@@ -297,7 +297,7 @@ namespace Osprey.Light.Client.Features.Templates
         /// </summary>
         public void GetTemplates(string templateName = null)
         {
-            BusyWatcher.AddWatch(timeoutSeconds: 20000);
+            BusyWatcher.AddWatch(timeoutMs: 20000);
             BusyMessage = ApplicationStrings.TemplatesLoading;
             new WebServiceResult<List<MeteringTemplates>>(a => a.GetAllMeteringTemplates(),
                 e =>
@@ -390,7 +390,7 @@ namespace Osprey.Light.Client.Features.Templates
                     yield return prompt;
                 }
 
-                BusyWatcher.AddWatch(timeoutSeconds: 20000);
+                BusyWatcher.AddWatch(timeoutMs: 20000);
                 BusyMessage = ApplicationStrings.TemplatesImporting;
                 // prompt.NewTemplateName is null on the first pass, which leaves the server to use
                 // the template's own name.

@@ -1265,10 +1265,10 @@ namespace Osprey.Light.Client.Features.Graphs.Models
         {
             switch (parameterType)
             {
-                case MonitorParameterTypes.ParameterType_Frequency:
+                case MonitorParameterTypes.Frequency:
                 case MonitorParameterTypes.ParameterType_PST:
                 case MonitorParameterTypes.ParameterType_Checksum:
-                case MonitorParameterTypes.ParameterType_RTDTemperature:
+                case MonitorParameterTypes.Temperature:
                 case MonitorParameterTypes.ParameterType_NoneUsed:
                 case MonitorParameterTypes.ParameterType_DAQStatus:
                 case MonitorParameterTypes.ParameterType_MeterStatus:
@@ -1276,14 +1276,14 @@ namespace Osprey.Light.Client.Features.Graphs.Models
                 case MonitorParameterTypes.ParameterType_RMS:
                 case MonitorParameterTypes.ParameterType_Integral:
                 case MonitorParameterTypes.ParameterType_TRF:
-                case MonitorParameterTypes.ParameterType_Voltage:
-                case MonitorParameterTypes.ParameterType_Current:
-                case MonitorParameterTypes.ParameterType_Flicker:
+                case MonitorParameterTypes.Voltage:
+                case MonitorParameterTypes.Current:
+                case MonitorParameterTypes.Flicker:
                 case MonitorParameterTypes.ParameterType_Power:
                 case MonitorParameterTypes.ParameterType_Bytes:
-                case MonitorParameterTypes.ParameterType_Energy:
-                case MonitorParameterTypes.ParameterType_VAHour:
-                case MonitorParameterTypes.ParameterType_VARHour:
+                case MonitorParameterTypes.Energy:
+                case MonitorParameterTypes.VoltAmpereHour:
+                case MonitorParameterTypes.VAReactiveHour:
                     return true;
                 default:
                     return false;

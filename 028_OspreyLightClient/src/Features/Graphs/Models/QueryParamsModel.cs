@@ -65,7 +65,7 @@ namespace Osprey.Light.Client.Features.Graphs.Models
                 {
                     switch (SelectedPeriod)
                     {
-                        case TrendPeriod.Minutes10:
+                        case TrendPeriod.Ten_Minute:
                             return 600000;
                         case TrendPeriod.Second:
                             return 10000;

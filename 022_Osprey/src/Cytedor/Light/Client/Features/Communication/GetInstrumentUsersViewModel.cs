@@ -5,7 +5,7 @@ using System.Linq.Expressions;
 using System.Windows.Controls;
 using Caliburn.Micro;
 using Osprey.Common.Framework;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
+using Osprey.Common.Interfaces.Services;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Features.MeterPoints;
 using Osprey.Light.Client.Framework;
@@ -185,8 +185,7 @@ namespace Osprey.Light.Client.Features.Communication
             BusyMessage = ApplicationStrings.GetInstrumentUsers_GettingUsers_Busy_Message;
             // The busy watch is removed in the callback on both success and failure.
             BusyWatcher.AddWatch(false, 20000);
-            new WebServiceResult<MeterServiceClient, GetInstrumentUsersCompletedEventArgs>(
-                s => s.GetInstrumentUsersAsync(MeterPointRegistry.ActiveMeter.Id),
+            new WebServiceResult<List<string>>(s => s.GetInstrumentUsers(MeterPointRegistry.ActiveMeter.Id),
                 e =>
                 {
                     BusyWatcher.RemoveWatch();

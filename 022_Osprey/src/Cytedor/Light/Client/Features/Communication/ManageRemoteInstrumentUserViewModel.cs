@@ -11,6 +11,9 @@ namespace Osprey.Light.Client.Features.Communication
   using Framework.UI;
   using MeterPoints;
   using Osprey.Common.DataContracts.Framework;
+  using DataErrorInfo = Osprey.Light.Client.Framework.UI.DataErrorInfo;
+  using ValidationResult = System.ComponentModel.DataAnnotations.ValidationResult;
+  using PropertyChangedBase = Caliburn.Micro.PropertyChangedBase;
 
 
   /// <summary>

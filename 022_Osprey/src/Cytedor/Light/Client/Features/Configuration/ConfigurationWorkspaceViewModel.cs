@@ -376,7 +376,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
         public bool Is50Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum._50; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz50; }
             set
             {
                 // Only a true assignment acts, because radio buttons also set false on the options
@@ -385,7 +385,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 // for the new frequency.
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum._50;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz50;
                     SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor50Hz;
                     IsSynchroPhasorTrendEnabled = false;
                 }
@@ -394,12 +394,12 @@ namespace Osprey.Light.Client.Features.Configuration
 
         public bool Is60Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum._60; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz60; }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum._60;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz60;
                     SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor60Hz;
                     IsSynchroPhasorTrendEnabled = false;
                 }
@@ -409,12 +409,12 @@ namespace Osprey.Light.Client.Features.Configuration
 
         public bool Is400Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum._400; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz400; }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum._400;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz400;
                     SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor400Hz;
                     IsSynchroPhasorTrendEnabled = false;
                 }
@@ -426,12 +426,12 @@ namespace Osprey.Light.Client.Features.Configuration
         /// </summary>
         public bool Is16_6Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum._17; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz16_6; }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum._17;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz16_6;
                     SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor16_6Hz;
                     IsSynchroPhasorTrendEnabled = false;
                 }

@@ -1565,24 +1565,24 @@ namespace Osprey.Light.Client.Features.Configuration
 
         public bool Is50Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum.Value50; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz50; }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum.Value50;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz50;
                 }
             }
         }
 
         public bool Is60Hertz
         {
-            get { return SupplyFrequency == SupplyFrequenciesEnum.Value60; }
+            get { return SupplyFrequency == SupplyFrequenciesEnum.Hertz60; }
             set
             {
                 if (value)
                 {
-                    SupplyFrequency = SupplyFrequenciesEnum.Value60;
+                    SupplyFrequency = SupplyFrequenciesEnum.Hertz60;
                 }
             }
         }

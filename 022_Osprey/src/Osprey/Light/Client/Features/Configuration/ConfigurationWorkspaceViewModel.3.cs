@@ -315,7 +315,7 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 switch (MeterPoint.SupplyFrequency)
                 {
-                    case SupplyFrequenciesEnum.Fifty:
+                    case SupplyFrequenciesEnum.Hertz50:
                         SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor50Hz;
 
                         if (Configuration.SynchrophasorCycleInterval.HasValue)
@@ -329,7 +329,7 @@ namespace Osprey.Light.Client.Features.Configuration
                             SynchroPhasorTrendCycleInterval = SynchrophasorTrendCycleIntervalsFor50Hz.Last();
                         }
                         break;
-                    case SupplyFrequenciesEnum.Sixty:
+                    case SupplyFrequenciesEnum.Hertz60:
                         SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor60Hz;
 
                         if (Configuration.SynchrophasorCycleInterval.HasValue)
@@ -341,7 +341,7 @@ namespace Osprey.Light.Client.Features.Configuration
                             SynchroPhasorTrendCycleInterval = SynchrophasorTrendCycleIntervalsFor60Hz.Last();
                         }
                         break;
-                    case SupplyFrequenciesEnum.FourHundred:
+                    case SupplyFrequenciesEnum.Hertz400:
                         SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor400Hz;
 
                         if (Configuration.SynchrophasorCycleInterval.HasValue)
@@ -353,7 +353,7 @@ namespace Osprey.Light.Client.Features.Configuration
                             SynchroPhasorTrendCycleInterval = SynchrophasorTrendCycleIntervalsFor400Hz.Last();
                         }
                         break;
-                    case SupplyFrequenciesEnum.Seventeen:
+                    case SupplyFrequenciesEnum.Hertz16_6:
                         SynchroPhasorTrendCycleIntervalOptions = SynchrophasorTrendCycleIntervalsFor16_6Hz;
 
                         if (Configuration.SynchrophasorCycleInterval.HasValue)
