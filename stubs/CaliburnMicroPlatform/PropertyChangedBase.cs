@@ -116,10 +116,15 @@ namespace Caliburn.Micro
             });
         }
 
-        protected override void InsertItem(int index, T item) => Execute.OnUIThread(() => base.InsertItem(index, item));
-        protected override void SetItem(int index, T item) => Execute.OnUIThread(() => base.SetItem(index, item));
-        protected override void RemoveItem(int index) => Execute.OnUIThread(() => base.RemoveItem(index));
-        protected override void ClearItems() => Execute.OnUIThread(() => base.ClearItems());
+        protected override void InsertItem(int index, T item) => OnUIThread(() => InsertItemBase(index, item));
+        protected override void SetItem(int index, T item) => OnUIThread(() => SetItemBase(index, item));
+        protected override void RemoveItem(int index) => OnUIThread(() => RemoveItemBase(index));
+        protected override void ClearItems() => OnUIThread(ClearItemsBase);
+
+        protected virtual void InsertItemBase(int index, T item) => base.InsertItem(index, item);
+        protected virtual void SetItemBase(int index, T item) => base.SetItem(index, item);
+        protected virtual void RemoveItemBase(int index) => base.RemoveItem(index);
+        protected virtual void ClearItemsBase() => base.ClearItems();
 
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {

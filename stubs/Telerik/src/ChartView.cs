@@ -97,6 +97,12 @@ namespace Telerik.Windows.Controls.ChartView
         public DataPointBinding ValueBinding { get; set; }
     }
 
+    public class BarSeries : CartesianSeries
+    {
+        public DataPointBinding CategoryBinding { get; set; }
+        public DataPointBinding ValueBinding { get; set; }
+    }
+
     public class ScatterLineSeries : CartesianSeries
     {
         public Brush Stroke { get; set; }

@@ -137,7 +137,16 @@ namespace Telerik.Windows.Controls
         public DataTemplate TimelineItemTemplate { get; set; }
     }
 
-    public class RadLegend : ItemsControl { }
+    public class RadLegend : Control
+    {
+        public static readonly DependencyProperty ItemsProperty = DependencyProperty.Register("Items", typeof(Telerik.Windows.Controls.Legend.LegendItemCollection), typeof(RadLegend));
+
+        public Telerik.Windows.Controls.Legend.LegendItemCollection Items
+        {
+            get => (Telerik.Windows.Controls.Legend.LegendItemCollection)GetValue(ItemsProperty);
+            set => SetValue(ItemsProperty, value);
+        }
+    }
 
     public class RadChart : Control
     {
@@ -155,9 +164,12 @@ namespace Telerik.Windows.Controls
         public Telerik.Windows.Controls.ChartView.CartesianAxis VerticalAxis { get; set; }
         public Point PanOffset { get; set; }
         public Size Zoom { get; set; } = new Size(1, 1);
-        public bool PlotAreaClip { get; set; }
+        public Telerik.Charting.RadRect PlotAreaClip { get; set; }
+        public Telerik.Windows.Controls.Legend.LegendItemCollection LegendItems { get; } = new Telerik.Windows.Controls.Legend.LegendItemCollection();
         public DataTemplate TooltipTemplate { get; set; }
         public Telerik.Charting.DataTuple ConvertPointToData(Point coordinates) => new Telerik.Charting.DataTuple(coordinates.X, coordinates.Y);
+
+        public Telerik.Charting.DataTuple ConvertPointToData(Point coordinates, Telerik.Windows.Controls.ChartView.CartesianAxis horizontalAxis, Telerik.Windows.Controls.ChartView.CartesianAxis verticalAxis) => ConvertPointToData(coordinates);
     }
 
     public class RadPdfViewer : Control { }

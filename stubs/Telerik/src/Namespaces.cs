@@ -95,6 +95,25 @@ namespace Telerik.Charting
         public T Maximum { get; set; }
     }
 
+    public struct RadRect
+    {
+        public RadRect(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+        public RadPoint Location => new RadPoint(X, Y);
+        public double Right => X + Width;
+        public double Bottom => Y + Height;
+    }
+
+    public struct RadPoint
+    {
+        public RadPoint(double x, double y) { X = x; Y = y; }
+        public double X { get; set; }
+        public double Y { get; set; }
+    }
+
     public struct DataTuple
     {
         public DataTuple(object firstValue, object secondValue) { FirstValue = firstValue; SecondValue = secondValue; }

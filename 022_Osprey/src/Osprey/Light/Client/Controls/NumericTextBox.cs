@@ -64,17 +64,16 @@ namespace Osprey.Light.Client.Controls
                     e.Handled = false;
                     break;
 
-                case Key.Unknown:
-                    // Keys the platform cannot map arrive as Unknown. Only the code in
-                    // PlatformCodeForDecimalOnWindows gets through, and again only without
-                    // modifiers.
-                    e.Handled = e.PlatformKeyCode != PlatformCodeForDecimalOnWindows || Keyboard.Modifiers != ModifierKeys.None;
+                case Key.OemPeriod:
+                    // The decimal point key: only the code in PlatformCodeForDecimalOnWindows gets
+                    // through, and again only without modifiers.
+                    e.Handled = KeyInterop.VirtualKeyFromKey(e.Key) != PlatformCodeForDecimalOnWindows || Keyboard.Modifiers != ModifierKeys.None;
                     break;
 
                 case Key.Enter:
-                case Key.Shift:
-                case Key.Ctrl:
-                case Key.Alt:
+                case Key.LeftShift: case Key.RightShift:
+                case Key.LeftCtrl: case Key.RightCtrl:
+                case Key.LeftAlt: case Key.RightAlt:
                 case Key.CapsLock:
                 case Key.Escape:
                 case Key.Space:

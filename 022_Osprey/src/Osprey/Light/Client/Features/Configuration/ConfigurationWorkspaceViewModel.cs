@@ -415,7 +415,7 @@ namespace Osprey.Light.Client.Features.Configuration
             TemplateType = template.TemplateTypeName;
             TemplateDescription = template.TemplateDescription;
             _currentTemplate = template;
-            this.Run(SelectTemplateAsync(template), null, (s, e) =>
+            this.Run(LoadFromTemplate(template), null, (s, e) =>
             {
                 EnableControls();
             });

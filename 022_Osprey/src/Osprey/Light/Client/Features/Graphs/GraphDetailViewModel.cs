@@ -17,6 +17,7 @@ namespace Osprey.Light.Client.Features.Graphs
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
     using Microsoft.Win32;
+    using Stopwatch = Osprey.Light.Client.Features.Shell.Stopwatch;
     using System.Windows.Markup;
     using System.Windows.Threading;
     using Caliburn.Micro;
@@ -3011,7 +3012,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
             // The template is parsed from XAML text so that the fill colour can be put in per
             // series.
-            var dataTemplate = (DataTemplate)XamlReader.Load(@"<DataTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'>
+            var dataTemplate = (DataTemplate)XamlReader.Parse(@"<DataTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'>
                                                                 <Ellipse Height='6' Width='6' Fill='" + brushStr + @"' /></DataTemplate>");
 
             return dataTemplate;
