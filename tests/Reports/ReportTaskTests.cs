@@ -14,6 +14,14 @@ using Xunit;
 
 namespace Osprey.Tests.Reports
 {
+    /// <summary>The report task keeps its data in a static field, so reports run one at a time (the Firebird
+    /// reports of tests/Dal run before these).</summary>
+    [CollectionDefinition("Reports", DisableParallelization = true)]
+    public class ReportsCollection
+    {
+    }
+
+    [Collection("Reports")]
     public class ReportTaskTests
     {
         private static readonly DateTime From = new DateTime(2024, 3, 4, 0, 0, 0, DateTimeKind.Utc);

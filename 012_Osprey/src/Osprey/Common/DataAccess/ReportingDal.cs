@@ -22,7 +22,7 @@ namespace Osprey.Common.DataAccess
     /// </summary>
     [Export(typeof(IReportingDal))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class ReportingDal : DalBase<IOspreySqlProvider>, IReportingDal
+    public partial class ReportingDal : DalBase<IOspreySqlProvider>, IReportingDal
     {
         private static readonly TimeSpan TenMinutes = TimeSpan.FromMinutes(10);
 
@@ -138,8 +138,8 @@ namespace Osprey.Common.DataAccess
                 SevenDayAssessments = weeks,
                 ReportAssessment = ToReportAssessment(rows, harmonicRows),
                 DataAvailabilityAssessment = ToAvailability(rows, Expected(period.Item2, period.Item3)),
-                AssessmentResults = new List<AssessmentResult>(),
-                ClassifiedEvents = new List<ReportClassifiedEvent>(),
+                AssessmentResults = ToAssessmentResults(criteria.ClassificationStandardType, meterPoint, declared, rows, harmonicRows),
+                ClassifiedEvents = ReadClassifiedEvents(criteria.ClassificationStandardType, period, segments.ToDictionary(p => p.Key, p => p.Value.DeclaredVoltage), declared),
                 MeteringConfigs = configs,
                 DeclaredVoltageChangedRows = configs.Zip(configs.Skip(1), (a, b) => new { a, b }).Where(p => p.a.DeclaredVoltage != p.b.DeclaredVoltage)
                     .Select(p => new DeclaredVoltageChangedRow { OldDeclaredVoltage = p.a.DeclaredVoltage, NewDeclaredVoltage = p.b.DeclaredVoltage, ChangedDate = p.b.FirstDateUtc }).ToList(),
