@@ -490,17 +490,17 @@ namespace Osprey.Light.Client.Features.Communication
     {
       switch (reg)
       {
-        case ModemNetworkRegistrations.ModemNetworkHomeNotSearching:
+        case ModemNetworkRegistrations.HomeNetworkNotRegistered:
           return ApplicationStrings.NetworkRegistrations_HomeNetworkNotRegistered;
-        case ModemNetworkRegistrations.ModemNetworkHomeRegistered:
+        case ModemNetworkRegistrations.HomeNetworkRegistered:
           return ApplicationStrings.NetworkRegistrations_HomeNetworkRegistered;
-        case ModemNetworkRegistrations.ModemNetworkNotHomeSearching:
+        case ModemNetworkRegistrations.NotRegisteredButSearching:
           return ApplicationStrings.NetworkRegistrations_NotRegisteredButSearching;
-        case ModemNetworkRegistrations.ModemNetworkRegistrationDenied:
+        case ModemNetworkRegistrations.RegistrationDenied:
           return ApplicationStrings.NetworkRegistrations_RegistrationDenied;
-        case ModemNetworkRegistrations.ModemNetworkRoaming:
+        case ModemNetworkRegistrations.RoamingRegistered:
           return ApplicationStrings.NetworkRegistrations_RoamingRegistered;
-        case ModemNetworkRegistrations.ModemNetworkRegistrationStatusUnknown:
+        case ModemNetworkRegistrations.Unknown:
           return ApplicationStrings.NetworkRegistrations_Unknown;
         default:
           return ApplicationStrings.Unknown;
@@ -514,21 +514,21 @@ namespace Osprey.Light.Client.Features.Communication
     {
       switch (protocol)
       {
-        case ModemNetworkProtocols.ModemNetworkGSM:
+        case ModemNetworkProtocols.Gsm:
           return "GSM";
-        case ModemNetworkProtocols.ModemNetworkGSMCompact:
+        case ModemNetworkProtocols.GsmCompact:
           return "GSM Compact";
-        case ModemNetworkProtocols.ModemNetworkGSMorEGPRS:
+        case ModemNetworkProtocols.GsmEgprs:
           return "GSM & EGPRS";
-        case ModemNetworkProtocols.ModemNetworkHSDPA:
+        case ModemNetworkProtocols.UtranHsdpa:
           return "UTRAN";
-        case ModemNetworkProtocols.ModemNetworkHSDPAandHSUPA:
+        case ModemNetworkProtocols.UtranHsdpaHsupa:
           return "UTRAN & HSDPA";
         case ModemNetworkProtocols.ModemNetworkHSDPAandHSUPAandHSPA:
           return "UTRAN & HSDPA & HSUPA";
-        case ModemNetworkProtocols.ModemNetworkHSUPA:
+        case ModemNetworkProtocols.UtranHsupa:
           return "UTRAN & HSUPA";
-        case ModemNetworkProtocols.ModemNetworkLTE:
+        case ModemNetworkProtocols.Eutran:
           return "4G LTE";
         default:
           return ApplicationStrings.Unknown;
@@ -543,23 +543,23 @@ namespace Osprey.Light.Client.Features.Communication
     {
       switch (ber)
       {
-        case BerRxQualityBands.BerRxLessThanTenth:
+        case BerRxQualityBands.RxQuality_0:
           return "< 0.1%";
-        case BerRxQualityBands.BerRxBetweenTenthAndThird:
+        case BerRxQualityBands.RxQuality_1:
           return "[0.26% , 0.3%]";
-        case BerRxQualityBands.BerRxBetweenThirdAndHalf:
+        case BerRxQualityBands.RxQuality_2:
           return "[0.51% , 0.64%]";
-        case BerRxQualityBands.BerRxBetweenHalfAndOne:
+        case BerRxQualityBands.RxQuality_3:
           return "[1.0% , 1.3%]";
-        case BerRxQualityBands.BerRxBetweenOneAndTwo:
+        case BerRxQualityBands.RxQuality_4:
           return "[1.9% , 2.7%]";
-        case BerRxQualityBands.BerRxBetweenTwoAndFour:
+        case BerRxQualityBands.RxQuality_5:
           return "[3.8% , 5.4%]";
-        case BerRxQualityBands.BerRxBetweenFourAndEight:
+        case BerRxQualityBands.RxQuality_6:
           return "[7.6% , 11.0%]";
-        case BerRxQualityBands.BerRxMoreThanFifteen:
+        case BerRxQualityBands.RxQuality_7:
           return "> 15%";
-        case BerRxQualityBands.UnknownOrNotDetectable:
+        case BerRxQualityBands.RxQuality_Unknown:
           return ApplicationStrings.Unknown;
         default:
           return ApplicationStrings.Unknown;

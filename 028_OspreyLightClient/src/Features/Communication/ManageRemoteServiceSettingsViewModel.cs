@@ -342,7 +342,7 @@ namespace Osprey.Light.Client.Features.Communication
         {
             get
             {
-                return IsTCIPForDNP3?DNP3ServiceMode.TCIP:DNP3ServiceMode.SERIAL;
+                return IsTCIPForDNP3?DNP3ServiceMode.TCPIP:DNP3ServiceMode.Serial;
             }
         }
 
@@ -365,8 +365,8 @@ namespace Osprey.Light.Client.Features.Communication
                     if (IsStorerEnabled != OriginalServiceSettings.IsStorerEnabled ||
                         IsModbusEnabled != OriginalServiceSettings.IsModbusEnabled ||
                         IsDNP3Enabled != OriginalServiceSettings.IsDNP3Enabled ||
-                        (IsTCIPForDNP3 && OriginalServiceSettings.DNP3Mode != DNP3ServiceMode.TCIP) ||
-                        (IsSerialForDNP3 && OriginalServiceSettings.DNP3Mode != DNP3ServiceMode.SERIAL) ||
+                        (IsTCIPForDNP3 && OriginalServiceSettings.DNP3Mode != DNP3ServiceMode.TCPIP) ||
+                        (IsSerialForDNP3 && OriginalServiceSettings.DNP3Mode != DNP3ServiceMode.Serial) ||
                         IsFTPExportEnabled != OriginalServiceSettings.IsFTPExportEnabled ||
                         IsIEC61850Enabled != OriginalServiceSettings.IsIEC61850Enabled ||
                         DNP3SerialBaud != OriginalServiceSettings.DNP3SerialBaud ||
@@ -495,8 +495,8 @@ namespace Osprey.Light.Client.Features.Communication
                         IsStorerEnabled = e.Result.IsStorerEnabled;
                         IsModbusEnabled = e.Result.IsModbusEnabled;
                         IsDNP3Enabled = e.Result.IsDNP3Enabled;
-                        IsTCIPForDNP3 = e.Result.DNP3Mode == DNP3ServiceMode.TCIP;
-                        IsSerialForDNP3 = e.Result.DNP3Mode == DNP3ServiceMode.SERIAL;
+                        IsTCIPForDNP3 = e.Result.DNP3Mode == DNP3ServiceMode.TCPIP;
+                        IsSerialForDNP3 = e.Result.DNP3Mode == DNP3ServiceMode.Serial;
                         IsFTPExportEnabled = e.Result.IsFTPExportEnabled;
                         IsIEC61850Enabled = e.Result.IsIEC61850Enabled;
 

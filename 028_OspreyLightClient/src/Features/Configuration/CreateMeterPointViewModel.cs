@@ -509,7 +509,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 case Osprey.Common.DataContracts.CurrentSensorTypes.CurrentSensor:
                     return ApplicationStrings.CurrentSensorTooltip;
 
-                case Osprey.Common.DataContracts.CurrentSensorTypes.NoCurrent:
+                case Osprey.Common.DataContracts.CurrentSensorTypes.None:
                 default:
                     return ApplicationStrings.NoneCurrentSensorTooltip;
             }

@@ -153,7 +153,7 @@ namespace Osprey.Light.Client.Features.Graphs
                     switch (_detailVM.GraphMode)
                     {
                         case GraphMode.Events:
-                            templType = GraphTemplateType.Event;
+                            templType = GraphTemplateType.Events;
                             break;
                         case GraphMode.Trends:
                             templType = GraphTemplateType.Trends;
@@ -256,7 +256,7 @@ namespace Osprey.Light.Client.Features.Graphs
             switch (_detailVM.GraphMode)
             {
                 case GraphMode.Events:
-                    templType = GraphTemplateType.Event;
+                    templType = GraphTemplateType.Events;
                     break;
                 case GraphMode.Trends:
                     templType = GraphTemplateType.Trends;

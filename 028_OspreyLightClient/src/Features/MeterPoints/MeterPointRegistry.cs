@@ -803,7 +803,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             // The event is a flags value, so several branches can run for one message. The meter
             // point refresh is started as a separate coroutine and not yielded, so it is not
             // ordered with the yielded steps below.
-            if (@event.HasFlag(ServerGatewayEvent.MeterPointChanged))
+            if (@event.HasFlag(ServerGatewayEvent.MeterPointsChanged))
             {
                 var seq = new[]
                 {
@@ -812,7 +812,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                 };
                 seq.SelectMany(e => e).Run();
             }
-            if (@event.HasFlag(ServerGatewayEvent.MeterChanged))
+            if (@event.HasFlag(ServerGatewayEvent.MetersChanged))
             {
                 foreach (var action in RefreshMetersAsync()) yield return action;
             }

@@ -138,8 +138,8 @@ namespace Osprey.Light.Client.Features.Meters
                 // removed next.
                 List<Tuple<Meter, MeterIndex>> meters = new List<Tuple<Meter, MeterIndex>>
                 {
-                    Tuple.Create(Instrument, MeterIndex.MI1),
-                    Tuple.Create(Instrument, MeterIndex.MI2)
+                    Tuple.Create(Instrument, MeterIndex.A),
+                    Tuple.Create(Instrument, MeterIndex.B)
                 };
                 var meterPoints = MeterPointRegistry.FindMeterPointsForMeter(Instrument);
 
@@ -157,7 +157,7 @@ namespace Osprey.Light.Client.Features.Meters
                 // second channel.
                 if (!Instrument.SerialNumber.ToLower().StartsWith("duo"))
                 {
-                    var temp = meters.FirstOrDefault(pair => pair.Item2 == MeterIndex.MI2);
+                    var temp = meters.FirstOrDefault(pair => pair.Item2 == MeterIndex.B);
                     if (temp != null)
                         meters.Remove(temp);
                 }
