@@ -135,6 +135,7 @@ namespace Visiblox.Charts
         public UIElement AnnotationElement { get; set; }
         public virtual void DoInvalidate() { }
         protected virtual void PopulateGrippers() { }
+        protected void ClearGrippers() { }
         protected Point GetPointRenderPosition(IDataPoint point) => new Point();
     }
 

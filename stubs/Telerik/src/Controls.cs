@@ -14,6 +14,11 @@ namespace Telerik.Windows.Controls
 
     public class RadComboBox : ComboBox { }
 
+    public class RadNumericUpDown : RangeBase
+    {
+        public System.Globalization.NumberFormatInfo NumberFormatInfo { get; set; }
+    }
+
     public class RadListBox : ListBox
     {
         public ListBoxSelectionHelper SelectionHelper => new ListBoxSelectionHelper(this);
@@ -157,7 +162,7 @@ namespace Telerik.Windows.Controls
 
     public class RadCartesianChart : Control
     {
-        public System.Collections.ObjectModel.ObservableCollection<object> Annotations { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianChartAnnotation> Annotations { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianChartAnnotation>();
         public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries> Series { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries>();
         public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior> Behaviors { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior>();
         public Telerik.Windows.Controls.ChartView.CartesianAxis HorizontalAxis { get; set; }

@@ -77,7 +77,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             {
                 EventEventListViewModel vm = EventSummary.EventEventList as EventEventListViewModel;
                 // Only secondary alarm-service events can be deleted.
-                return vm != null && vm.SelectedItem != null && vm.SelectedItem.ClassificationStandardType == Common.DataContracts.ClassificationStandardType.SecondaryAlarmServiceEvents;
+                return vm != null && vm.SelectedItem != null && vm.SelectedItem.ClassificationStandardType == Osprey.Common.DataContracts.ClassificationStandardType.SecondaryAlarmServiceEvents;
             }
         }
 
@@ -147,8 +147,8 @@ namespace Osprey.Light.Client.Features.EventViewer
             string header = string.Empty;
             switch (SearchCriteria.ClassificationStandard.Type)
             {
-                case Common.DataContracts.ClassificationStandardType.RequiredEvents:
-                case Common.DataContracts.ClassificationStandardType.IndustryGuide2013Events:
+                case Osprey.Common.DataContracts.ClassificationStandardType.RequiredEvents:
+                case Osprey.Common.DataContracts.ClassificationStandardType.IndustryGuide2013Events:
                     // Columns 1, 2, 3, 8 and 9: start, class, duration with " [s]" appended,
                     // description and monitor group.
                     header = string.Format("{0},{1},{2} [s],{3},{4}"
@@ -171,7 +171,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                         sbDisplay.AppendLine(row);
                     }
                     break;
-                case Common.DataContracts.ClassificationStandardType.SecondaryAlarmServiceEvents:
+                case Osprey.Common.DataContracts.ClassificationStandardType.SecondaryAlarmServiceEvents:
                     // Alarm-service events have no event class, so column 2 is left out and each
                     // row has four fields.
                     header = string.Format("{0},{1} [s],{2},{3}"                      
@@ -240,7 +240,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 // The title combines the meter point name, the local period start and end, and the
                 // name of the point's topology.
                 DisplayName = e == EventSearchCriteria.Empty ? Assets.Resources.ApplicationStrings.EventViewer_TitleEmpty : string.Format(Assets.Resources.ApplicationStrings.EventViewer_TitleSelection, e.MeterPoint.Name, e.PeriodStartLocal, e.PeriodEndLocal,
-                    ((Common.DataContracts.MeterPointTopologyEnum)e.MeterPoint.TopologyId).ToString());
+                    ((Osprey.Common.DataContracts.MeterPointTopologyEnum)e.MeterPoint.TopologyId).ToString());
             }
             catch (Exception ex)
             {

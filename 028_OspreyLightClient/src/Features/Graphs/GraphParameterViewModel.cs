@@ -651,7 +651,7 @@ namespace Osprey.Light.Client.Features.Graphs
 						}
 					});
 
-				fetchGraphSettingsSrv.Execute();
+				fetchGraphSettingsSrv.Execute(null);
 
 				if (_graphMode == GraphMode.Spectrum || _graphMode == GraphMode.Trends)
 				{

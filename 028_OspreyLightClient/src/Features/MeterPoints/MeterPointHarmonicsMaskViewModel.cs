@@ -86,7 +86,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             Cancel();
 
             // Display the download data subview
-            ShellViewModel shell = IoC.Get<IOspreyShell>() as ShellViewModel;
+            ShellViewModel shell = IoC.Get<Osprey.Light.Client.Interfaces.IOspreyShell>() as ShellViewModel;
             shell.ShowDownloadData();
         }
         

@@ -67,7 +67,7 @@ namespace Osprey.Light.Client.Features.Meters
                 // active.
                 if (this._isCreate == false)
                 {
-                    ShellViewModel sh = IoC.Get<Interfaces.IOspreyShell>() as ShellViewModel;
+                    ShellViewModel sh = IoC.Get<Osprey.Light.Client.Interfaces.IOspreyShell>() as ShellViewModel;
                     WorkspaceViewModel wvm = sh.ActiveItem as WorkspaceViewModel;
                     ConfigurationWrapperViewModel cwvm = wvm.DetailViewPart as ConfigurationWrapperViewModel;
                     if (cwvm.ActiveItem is ConfigurationWorkspaceViewModel)

@@ -120,7 +120,7 @@ namespace Osprey.Light.Client.Features.Other
 
             // Passes each registration step on to the coroutine runner, so the active meter is
             // looked up only after all of them have completed.
-            foreach (var action in MeterPointRegistry.RegisterMetersAsync(infos, ServerGatewayTypes.MainServer))
+            foreach (var action in MeterPointRegistry.RegisterMetersAsync(infos, (int)ServerGatewayTypes.MainServer))
             {
                 yield return action;
             }
@@ -145,7 +145,7 @@ namespace Osprey.Light.Client.Features.Other
                 // Reads every queued file before the first registration step. If any file cannot
                 // be read, nothing is sent.
                 var infos = _fileNames.Select(File.ReadAllBytes).ToList();
-                foreach (var action in MeterPointRegistry.RegisterMetersAsync(infos, ServerGatewayTypes.MainServer))
+                foreach (var action in MeterPointRegistry.RegisterMetersAsync(infos, (int)ServerGatewayTypes.MainServer))
                 {
                     yield return action;
                 }

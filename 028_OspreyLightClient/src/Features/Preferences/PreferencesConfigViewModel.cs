@@ -1456,7 +1456,7 @@ namespace Osprey.Light.Client.Features.Preferences
 
             if (isOK)
             {
-                yield return new WebServiceResult<string>(s => s.GetEnvironmentVariable<string>("ElveTec.BruteForceDownloadFolder", null), e =>
+                yield return new WebServiceResult<string>(s => s.GetEnvironmentVariable("ElveTec.BruteForceDownloadFolder", null), e =>
                 {
                     isOK = ErrorHelper.EnsureExecuteOK(e);
 

@@ -96,7 +96,7 @@ namespace Osprey.Light.Client.Features.SystemLog
         {
             // Reads the attached view, so this throws if it is evaluated before OnViewAttached has
             // run.
-            get { return _view.SysLogsGrid.SelectedItems.Any(); }
+            get { return _view.SysLogsGrid.SelectedItems.Cast<object>().Any(); }
         }
 
         public bool CanSelectAll

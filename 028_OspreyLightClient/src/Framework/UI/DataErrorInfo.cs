@@ -48,7 +48,7 @@ namespace Osprey.Light.Client.Framework.UI
         /// Runs validators in order and stops at the first failure. Validators after it are not
         /// called, so they neither set nor clear their own entries.
         /// </summary>
-        protected static ValidationResult RunValidators(Func<ValidationResult>[] validators)
+        protected static ValidationResult RunValidators(params Func<ValidationResult>[] validators)
         {
             foreach (var validate in validators)
             {

@@ -10,6 +10,7 @@ namespace Osprey.Common.Interfaces.Framework
     {
         string Message { get; set; }
         MessageBoxOptions Options { get; set; }
+        bool WasSelected(MessageBoxOptions option);
     }
 
     public enum EditModeEnum
