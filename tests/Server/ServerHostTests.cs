@@ -30,6 +30,10 @@ namespace Osprey.Tests.Server
 
         public ServerHostFixture()
         {
+            // Elvolio export is switched on in the database before start-up, when the server decides
+            // whether to run its export scheduler.
+            new Osprey.Common.DataAccess.OspreyConfigDal { SqlProvider = new Osprey.Light.Providers.FbOspreySqlProvider() }
+                .SetEnvironmentValue("Osprey.ElvolioExportEnabled", true);
             Server = new OspreyLightServiceHost();
         }
 
