@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
+using System.IO.Compression;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using NLog;
+using Osprey.Common.Framework.Remote;
+using Osprey.Common.Interfaces.DataAccess;
 using Osprey.Common.DataAccess;
 using Osprey.Common.Helpers;
 using Osprey.Common.DataContracts;
@@ -427,25 +432,229 @@ namespace Osprey.Common.ServerGateway
         #endregion
 
         #region imports
+        /// <summary>DbAccess (001) reads one meter database folder at a time: it is static.</summary>
+        private static readonly object _meterDbFolderLock = new object();
+
+        /// <summary>
+        /// Imports the data of a copied meter database folder (metastore.db, datastore.db) for meter:
+        /// its meter points and configurations first (ImportMeterDbsMeterPoints), the decoder sets the
+        /// data names, then the data in blocks as a download reads them from the meter. Without dates
+        /// the data past previousHighwater is read and the meter's high-water marks follow it; with
+        /// dates only that period is read.
+        /// </summary>
         public void ImportMeterDbs(string directoryName, Meter meter, DataDownloadSettings downloadSettings, HighwaterMarks previousHighwater, DateTime? fromDate, DateTime? toDate,
                                    IProgressIndicator progressIndicator, ICancellation cancellationToken)
         {
-            throw new NotSupportedException("Importing meter database folders is not part of this server build.");
+            ImportMeterDbsMeterPoints(directoryName, meter);
+            var settings = downloadSettings ?? new DataDownloadSettings(true);
+            var highWater = fromDate.HasValue || toDate.HasValue ? new HighwaterMarks() : previousHighwater ?? new HighwaterMarks();
+            var blobDecoderDal = Osprey.Common.Services.MefComposer.Instance.Container.GetExportedValue<IBlobDecoderDal>();
+            lock (_meterDbFolderLock)
+            {
+                UseMeterDbFolder(directoryName);
+                var worker = CreateWorker();
+                worker.Init(DbHelper.CreateDbConnection(DatabaseName));
+                worker.DbConnection.Open();
+                try
+                {
+                    var masks = worker.CreateMeterPointNameToMaskMap(MeterDbAccess.DbAccess.GetMeterPointNames(), meter.ServiceProviderId);
+                    while (!cancellationToken.IsCancellationRequested && masks.Count > 0)
+                    {
+                        progressIndicator?.Update($"[Importing data for {meter.SerialNumber} from {directoryName}]");
+                        using (var data = fromDate.HasValue || toDate.HasValue
+                            ? MeterDbAccess.DbAccess.LoadData(highWater, fromDate ?? DateTime.MinValue, toDate ?? DateTime.UtcNow, masks, settings)
+                            : MeterDbAccess.DbAccess.LoadNewData(highWater, masks, settings))
+                        {
+                            if (data == null) break;
+                            if (data.SegmentsData?.BlobDecoderSetKey != null)
+                                StoreDecoderSets(blobDecoderDal, data.SegmentsData.BlobDecoderSetKey);
+                            worker.ProcessData(meter.Id, meter.SerialNumber, meter.ServiceProviderId, highWater, data);
+                            if (!fromDate.HasValue && !toDate.HasValue)
+                                worker.UpdateDataHighwaterMarks(meter.Id, highWater);
+                            if (!MoreDataRemaining(data)) break;
+                        }
+                    }
+                }
+                finally
+                {
+                    worker.DbConnection.Close();
+                    UseMeterDbFolder(null);
+                }
+            }
+            NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged, meter.SerialNumber);
         }
 
+        /// <summary>
+        /// Imports a meter export file (.exp, gzip-compressed when its name ends in .gz): the DuoData
+        /// blocks the meter exported, binary-formatted one after another, each stored as a downloaded block.
+        /// </summary>
         public void ImportMeterData(string filename, Meter meter, IProgressIndicator progressIndicator, CancellationTokenSource tokenSource)
         {
-            throw new NotSupportedException("Importing meter data files is not part of this server build.");
+            var worker = CreateWorker();
+            worker.Init(DbHelper.CreateDbConnection(DatabaseName));
+            worker.DbConnection.Open();
+            // A compressed file is unpacked beside the temporary files first: the blocks are read up to its end.
+            var plain = filename.EndsWith(".gz", StringComparison.OrdinalIgnoreCase) ? Path.GetTempFileName() : filename;
+            try
+            {
+                if (plain != filename)
+                {
+                    using (var gz = new GZipStream(File.OpenRead(filename), CompressionMode.Decompress))
+                    using (var target = File.Create(plain))
+                        gz.CopyTo(target);
+                }
+                using (var file = File.OpenRead(plain))
+                {
+                    var formatter = new BinaryFormatter();
+                    var highWater = new HighwaterMarks();
+                    while (!tokenSource.IsCancellationRequested && file.Position < file.Length)
+                    {
+                        progressIndicator?.Update($"[Importing data for {meter.SerialNumber} from '{Path.GetFileName(filename)}']: {file.Position / 1048576.0:F3} MB read");
+                        using (var data = (DuoData)formatter.Deserialize(file))
+                        {
+                            worker.ProcessData(meter.Id, meter.SerialNumber, meter.ServiceProviderId, highWater, data);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                worker.DbConnection.Close();
+                if (plain != filename) File.Delete(plain);
+            }
+            NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged, meter.SerialNumber);
         }
 
+        /// <summary>
+        /// Stores the meter points and configurations of a copied meter database folder for meter, as
+        /// a connected meter's new meter points and configurations are stored.
+        /// </summary>
         public void ImportMeterDbsMeterPoints(string directoryName, Meter meter)
         {
-            throw new NotSupportedException("Importing meter points from meter databases is not part of this server build.");
+            var meterPointsDal = Osprey.Common.Services.MefComposer.Instance.Container.GetExportedValue<IMeterPointsDal>();
+            var stored = MetersDal.GetMeter(meter.Id).HighwaterMarks ?? new HighwaterMarks();
+            lock (_meterDbFolderLock)
+            {
+                UseMeterDbFolder(directoryName);
+                try
+                {
+                    var meterPoints = MeterDbAccess.DbAccess.LoadNewMeterPointsData(0);
+                    var configs = MeterDbAccess.DbAccess.LoadNewConfigurations(0);
+                    if (meterPoints.MeterPointName.Length == 0 && configs.ConfigKey.Length == 0) return;
+                    // The newest configuration of each meter point is its current one.
+                    var current = configs.MeterConfig.Where(c => c != null).GroupBy(c => c.MeterPointName).Select(g => g.Last()).ToArray();
+                    meterPointsDal.InsertNewConfig(meterPoints, configs, meter.SerialNumber, meter.Id, stored.MeterPointsHighwater, stored.ConfigurationsHighwater, null, current);
+                }
+                finally
+                {
+                    UseMeterDbFolder(null);
+                }
+            }
+            NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged, meter.SerialNumber);
         }
 
+        /// <summary>Points DbAccess at the meter databases of directoryName (null: back to its own).</summary>
+        private static void UseMeterDbFolder(string directoryName)
+        {
+            if (directoryName != null && !File.Exists(Path.Combine(directoryName, Osprey.Common.Constants.MetaStoreDbFilename)))
+                throw new FileNotFoundException($"'{directoryName}' holds no meter database ({Osprey.Common.Constants.MetaStoreDbFilename}).");
+            MeterDbAccess.DbAccess.MetaStoreDbFilename = directoryName == null ? null : Path.Combine(directoryName, Osprey.Common.Constants.MetaStoreDbFilename);
+            MeterDbAccess.DbAccess.DataStoreDbFilename = directoryName == null ? null : Path.Combine(directoryName, Osprey.Common.Constants.DataStoreDbFilename);
+        }
+
+        /// <summary>The decoder sets of the folder that the database lacks, as a meter hands them over (CheckDecoderSets).</summary>
+        private static void StoreDecoderSets(IBlobDecoderDal blobDecoderDal, IEnumerable<string> decoderSetKeys)
+        {
+            foreach (var setKey in decoderSetKeys.Where(k => !string.IsNullOrEmpty(k)).Distinct())
+            {
+                if (blobDecoderDal.BlobDecoderSetExists(setKey)) continue;
+                var set = MeterDbAccess.DbAccess.GetDecoderSetInfo(setKey);
+                foreach (var info in set)
+                {
+                    if (!blobDecoderDal.BlobDecoderExists(info.BlobDecoderKey))
+                        blobDecoderDal.InsertBlobDecoder(info.BlobDecoderType, MeterDbAccess.DbAccess.GetBlobDecoder(setKey, info.BlobDecoderType), setKey);
+                }
+                blobDecoderDal.InsertBlobDecoderSet(setKey, set.Select(d => d.BlobDecoderKey).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Schedules the import of another Osprey server's database through its database link: the
+        /// server at hostAddress ("host[:port]", its meter port, 27033 by default) hands out the rows
+        /// past this database's high-water marks for it, in MS-NRBF or the JalteNia format.
+        /// An import from a host that is still running is not scheduled again.
+        /// </summary>
         public void ImportFromDBLink(string hostAddress, bool useNrbf = true, bool useJalteNiaFormat = false)
         {
-            throw new NotSupportedException("Importing through a database link is not part of this server build.");
+            if (string.IsNullOrWhiteSpace(hostAddress))
+                throw new ArgumentException("No database link host to import from.");
+            var tag = "DBLink:" + hostAddress.Trim();
+            lock (_scheduleLock)
+            {
+                if (ActiveTaskQueue.Any(t => t.TaskType == TaskType.ImportingFromDbLink && t.TaskTag == tag)) return;
+                ScheduleThreadPoolTask($"Importing from DB link {hostAddress} ({Guid.NewGuid()})", null,
+                    (cancellationToken, progressIndicator) => ImportFromDBLinkHost(hostAddress.Trim(), useNrbf, useJalteNiaFormat, progressIndicator, cancellationToken),
+                    null, TaskType.ImportingFromDbLink, tag);
+            }
+        }
+
+        private void ImportFromDBLinkHost(string hostAddress, bool useNrbf, bool useJalteNiaFormat, IProgressIndicator progressIndicator, ICancellation cancellationToken)
+        {
+            var parts = hostAddress.Split(':');
+            var port = parts.Length > 1 ? int.Parse(parts[1]) : MeterReceivePort;
+            var factory = OspreyRemoteService.CreateSessionFactory(s => s.CallbackTarget, TimeSpan.FromSeconds(600));
+            using (var session = factory.CreateClientSession(new CancellationTokenSource()))
+            {
+                progressIndicator?.Update("Connecting to DB link " + hostAddress);
+                session.ConnectToHost(parts[0], port, port + 1);
+                var link = SecureProxyFactory<IOspreyDatabaseLinkService>.Create(session);
+                var meterPointsDal = Osprey.Common.Services.MefComposer.Instance.Container.GetExportedValue<IMeterPointsDal>();
+                using (var stream = new DbLinkStream(link))
+                {
+                    meterPointsDal.ImportDataFromDBLink(link, stream, hostAddress, progressIndicator, cancellationToken, useNrbf, useJalteNiaFormat);
+                }
+            }
+            NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged);
+        }
+
+        /// <summary>The prepared dump of a database link read as a stream (IOspreyDatabaseLink.Read).</summary>
+        private sealed class DbLinkStream : Stream
+        {
+            private const int PieceSize = 1024 * 1024;
+            private readonly IOspreyDatabaseLink _link;
+            private byte[] _piece = new byte[0];
+            private int _offset;
+            private long _position;
+
+            public DbLinkStream(IOspreyDatabaseLink link)
+            {
+                _link = link;
+            }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                if (_offset >= _piece.Length)
+                {
+                    _piece = _link.Read(PieceSize) ?? new byte[0];
+                    _offset = 0;
+                    if (_piece.Length == 0) return 0;
+                }
+                int n = Math.Min(count, _piece.Length - _offset);
+                Buffer.BlockCopy(_piece, _offset, buffer, offset, n);
+                _offset += n;
+                _position += n;
+                return n;
+            }
+
+            public override bool CanRead => true;
+            public override bool CanSeek => false;
+            public override bool CanWrite => false;
+            public override long Length => throw new NotSupportedException();
+            public override long Position { get => _position; set => throw new NotSupportedException(); }
+            public override void Flush() { }
+            public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
+            public override void SetLength(long value) => throw new NotSupportedException();
+            public override void Write(byte[] buffer, int offset, int count) => throw new NotSupportedException();
         }
         #endregion
     }

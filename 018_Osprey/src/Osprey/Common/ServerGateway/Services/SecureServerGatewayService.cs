@@ -31,7 +31,9 @@ namespace Osprey.Common.ServerGateway.Services
         private static readonly HashSet<string> NegotiationMethods = new HashSet<string>
         {
             nameof(SetInitializationVector), nameof(Login), nameof(GetChallenge), nameof(SingleAuthenticate),
-            nameof(AccountAuthenticate), nameof(GetServerKey), nameof(Ping), nameof(MutualAuthenticate)
+            nameof(AccountAuthenticate), nameof(GetServerKey), nameof(Ping), nameof(MutualAuthenticate),
+            // Another server reads this server's database through the link (its ImportFromDBLink names only a host).
+            nameof(PrepareForDownload), nameof(Read), nameof(IsDownloadComplete), nameof(GetDatabaseVersion), nameof(GetDatabaseId)
         };
 
         private readonly object _lock = new object();
