@@ -8,6 +8,7 @@ using MeterDbAccess;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Extensions;
+using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.Framework.Remote;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Tests.Common;
@@ -123,6 +124,35 @@ namespace Osprey.Tests.Server
                 // A second import of the same folder adds nothing.
                 service.ImportMeterPoints(Guid.NewGuid().ToString(), meter, _folder);
                 Assert.Single(service.GetMeterMeterPoints(meter.Id));
+            }
+        }
+
+        // The import reaches the worker's ProcessData; the worker's own SQL (MeterWorkerInfoBase's Strings, UrlEscaper's
+        // hidden strings) is not in the repository yet, so the rows are not stored.
+        [Fact(Skip = "Waits for 025's OspreyLightMeterWorkerInfo / 018 MeterWorkerInfoBase to store downloaded data")]
+        public void TrendsOfAMeterDbFolderAreImportedByAGatewayTaskAndNotTwice()
+        {
+            var t0 = new DateTime(2024, 3, 2, 0, 0, 0, DateTimeKind.Utc);
+            MakeMeterDbFolder("Imported trends", t0, 2);
+            // The field mapper names the MDATA_10M column each decoded trend field goes to.
+            new Osprey.Common.DataAccess.BlobDecoderDal { SqlProvider = new Osprey.Light.Providers.FbOspreySqlProvider() }
+                .InsertFieldMapper(FieldMapperTypes.MDATA_10M, FieldMapper.Create(new[] { "Table MDATA_10M", "VRms_0, V_RMS_1, Double" }));
+            using (var session = _fixture.Connect(new ClientCallback()))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                var meter = AddMeter(service, "Nod000000073");
+
+                for (var import = 0; import < 2; import++)
+                {
+                    service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, new DataDownloadSettings(true), null, null);
+                    Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.ImportingFromMeterDb), 30000));
+                }
+
+                var meterPoint = Assert.Single(service.GetMeterMeterPoints(meter.Id));
+                var trends = service.ListTenMinuteTrendData(meterPoint.Id, t0, t0.AddHours(1), "V_RMS_1");
+                Assert.Equal(new[] { t0.AddMinutes(10), t0.AddMinutes(20) }, trends.Select(t => t.TimestampUtc));
+                Assert.Equal(new decimal?[] { 230m, 231m }, trends.Select(t => t.Data[0]));
+                Assert.Equal(2, service.GetMeter(meter.Id).HighwaterMarks.TrendHighwater);
             }
         }
 
