@@ -14,6 +14,7 @@ using System.Threading;
 using Newtonsoft.Json;
 using System.Globalization;
 using Osprey.Light.Client.Interfaces;
+using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.Interfaces.Framework;
 using Osprey.Light.Client.Framework;

@@ -101,6 +101,7 @@ namespace Telerik.Windows.Controls.ChartView
     {
         public DataPointBinding CategoryBinding { get; set; }
         public DataPointBinding ValueBinding { get; set; }
+        public Style DefaultVisualStyle { get; set; }
     }
 
     public class ScatterLineSeries : CartesianSeries

@@ -40,6 +40,15 @@ namespace Telerik.Windows.Controls.Timeline
 namespace Telerik.Windows.Controls.TreeView
 {
     public enum DropPosition { Before, Inside, After }
+
+    /// <summary>How a tree view's items panel virtualizes: Hierarchical also virtualizes nested items.</summary>
+    public enum VirtualizationMode { Standard, Recycling, Hierarchical }
+
+    public class TreeViewPanel : VirtualizingStackPanel
+    {
+        public static readonly DependencyProperty VirtualizationModeProperty =
+            DependencyProperty.RegisterAttached("VirtualizationMode", typeof(VirtualizationMode), typeof(TreeViewPanel), new PropertyMetadata(VirtualizationMode.Standard));
+    }
 }
 
 namespace Telerik.Windows.Controls.Legend

@@ -474,7 +474,7 @@ namespace Osprey.Light.Client.Features.Configuration
         private IList<Tuple<int, string>> CreateVoltageLevels()
         {
             var converter = new EngineeringUnitsConverter { Unit = ApplicationStrings.Volt };
-            var list = Constants.VoltageLevels.Select(e =>
+            var list = Osprey.Common.DataContracts.Constants.VoltageLevels.Select(e =>
             {
                 var (item1, item2, item3) = e != -1
                     ? converter.ConvertToStrings(e)

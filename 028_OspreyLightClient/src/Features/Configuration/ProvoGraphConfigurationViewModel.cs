@@ -721,7 +721,7 @@ namespace Osprey.Light.Client.Features.Configuration
         private IList<Tuple<int, string>> CreateVoltageLevels()
         {
             var converter = new EngineeringUnitsConverter { Unit = ApplicationStrings.Volt };
-            return Osprey.Common.Constants.VoltageLevels
+            return Osprey.Common.DataContracts.Constants.VoltageLevels
                 .Select(
                     e =>
                     {

@@ -12,7 +12,7 @@ namespace Osprey.Light.Client.Features.Configuration
         public TrendFilterView()
         {
             InitializeComponent();
-            TreeView.SetValue(TreeViewPanel.VirtualizationModeProperty, VirtualizationMode.Hierarchical);
+            TreeView.SetValue(TreeViewPanel.VirtualizationModeProperty, Telerik.Windows.Controls.TreeView.VirtualizationMode.Hierarchical);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Osprey.Light.Client.Features.Graphs
         {
             InitializeComponent();
             // Hierarchical virtualization keeps large parameter trees cheap to render.
-            ParamTree.SetValue(TreeViewPanel.VirtualizationModeProperty, VirtualizationMode.Hierarchical);
+            ParamTree.SetValue(TreeViewPanel.VirtualizationModeProperty, Telerik.Windows.Controls.TreeView.VirtualizationMode.Hierarchical);
         }
 
         /// <summary>

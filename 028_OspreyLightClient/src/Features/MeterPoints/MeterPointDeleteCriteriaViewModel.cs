@@ -397,7 +397,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
       {
         switch (this.DataSource)
         {
-          case DataSource.OspreyStore:
+          case DataSource.Osprey:
             // Deleting from the store needs an active metering point and one of the point-level
             // criteria. The all-instrument options never enable it.
             if (this.Registry.ActiveMeterPoint != null && (this.DeleteMeterPoint || this.DeleteMeterPointData || this.DeleteForDateRange || this.DeleteRangeForAllMeterpoints))
@@ -642,7 +642,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
     public bool IsDeleteMeterData => this.DataSource == DataSource.Instrument;
 
-    public bool IsDeleteOspreyData => this.DataSource == DataSource.OspreyStore;
+    public bool IsDeleteOspreyData => this.DataSource == DataSource.Osprey;
 
     public bool IsDeleteMeterDataMeter
     {
@@ -760,7 +760,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
           case AddressableType.MeterPoint:
             switch (this.DataSource)
             {
-              case DataSource.OspreyStore:
+              case DataSource.Osprey:
                 result = (this.Registry.ActiveMeterPoint != null);
                 break;
               case DataSource.Instrument:
@@ -843,7 +843,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
       set
       {
         this._dataSource = value;
-        if (this._dataSource == DataSource.OspreyStore && this.DeleteAllInstrumentData)
+        if (this._dataSource == DataSource.Osprey && this.DeleteAllInstrumentData)
         {
           this.DeleteAllInstrumentData = false;
           this.DeleteMeterPoint = true;

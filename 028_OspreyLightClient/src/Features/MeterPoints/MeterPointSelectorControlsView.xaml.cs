@@ -66,7 +66,7 @@ namespace Osprey.Light.Client.Features.MeterPoints {
 
         public void Attach() {
             try {
-                var instrumentPickerViewModel = new SelectInstrumentViewModel(MeterPointRegistry, (meter, meterIndex) => this.AttachMeterPoint(meter, meterIndex), false);
+                var instrumentPickerViewModel = new SelectInstrumentViewModel(MeterPointRegistry, (meter, meterIndex) => this.AttachMeterPoint(meter, meterIndex), false, false);
                 _telerikWindowManager.ShowDialog(instrumentPickerViewModel);
             }
             catch (Exception e) {

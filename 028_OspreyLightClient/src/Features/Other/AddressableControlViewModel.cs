@@ -57,7 +57,7 @@ namespace Osprey.Light.Client.Features.Other
 			_serviceCallBusy = true;
 			NotifyOfPropertyChange(() => CanConnect);
 			return new WebServiceResult(
-				s => s.Connect(ActiveMeter, Osprey.Common.Constants.ServerGatewayTypes.None),
+				s => s.Connect(ActiveMeter, Osprey.Common.DataContracts.Constants.ServerGatewayTypes.None),
 				e =>
 					{
 						// Cleared on every completion, success or error, so the button is enabled
@@ -86,7 +86,7 @@ namespace Osprey.Light.Client.Features.Other
 
 		public IResult ReverseConnect()
 		{
-			return new WebServiceResult(s => s.SendAvailability(ActiveMeter.TransportParameter, ForceConnect, Osprey.Common.Constants.ServerGatewayTypes.None, 27031),
+			return new WebServiceResult(s => s.SendAvailability(ActiveMeter.TransportParameter, ForceConnect, Osprey.Common.DataContracts.Constants.ServerGatewayTypes.None, 27031),
 										e => e.EnsureExecuteOK());	
 		}
 
@@ -106,7 +106,7 @@ namespace Osprey.Light.Client.Features.Other
 				{
 				CanDiscover = true;
 				});
-			return new WebServiceResult(s => s.DiscoverMeters(Osprey.Common.Constants.ServerGatewayTypes.None),
+			return new WebServiceResult(s => s.DiscoverMeters(Osprey.Common.DataContracts.Constants.ServerGatewayTypes.None),
 										e => e.EnsureExecuteOK());
 		}
 

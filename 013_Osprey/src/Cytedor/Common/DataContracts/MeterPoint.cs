@@ -362,6 +362,13 @@ namespace Osprey.Common.DataContracts
         public string InstrumentDescription { get; set; }
 
         /// <summary>
+        /// Links to the attached instrument's operator panel (HMI) that the client builds and shows; not data members.
+        /// </summary>
+        public string HMINavigateUrl { get; set; }
+
+        public string HMIHttpNavigateUrl { get; set; }
+
+        /// <summary>
         /// Transfer selected fields from another onto this
         /// </summary>
         public void Refresh(MeterPoint src)

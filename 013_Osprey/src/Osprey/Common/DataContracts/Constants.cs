@@ -28,6 +28,19 @@ public static class Constants
     public static int BigResultBufferSize = 32 * 1024 * 1024;
 
     /// <summary>
+    /// Nominal voltage levels (V) a meter point can be declared at, ascending; the last entry, -1, is "other"
+    /// (a level typed in by the user).
+    /// </summary>
+    public static readonly int[] VoltageLevels = { 110, 400, 550, 600, 2200, 3300, 6600, 11000, 22000, 33000, 63500, 66000, 88000, 120000, 132000, 220000, 320000, 400000, -1 };
+
+    /// <summary>
+    /// The client's own settings (a JSON map of strings, e.g. "lang"), kept per user on this machine.
+    /// </summary>
+    public static readonly string LocalClientConfigDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Osprey", "Light");
+
+    public static readonly string LocalClientConfigPath = Path.Combine(LocalClientConfigDir, "client.json");
+
+    /// <summary>
     /// Bit 0 of a row's IECConformanceFlags: the row is flagged (IEC 61000-4-30) by a dip, swell or interruption.
     /// </summary>
     public const short IECConformanceFlag = 0x01;

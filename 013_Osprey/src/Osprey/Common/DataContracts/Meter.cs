@@ -154,5 +154,12 @@ namespace Osprey.Common.DataContracts
     public string Calibrator { get; set; }
     [DataMember]
     public string Firmware { get; set; }
+
+    /// <summary>
+    /// Links to the instrument's operator panel (HMI) that the client builds and shows; not data members, so never sent.
+    /// </summary>
+    public string HMINavigateUrl { get; set; }
+
+    public string HMIHttpNavigateUrl { get; set; }
   }
 }

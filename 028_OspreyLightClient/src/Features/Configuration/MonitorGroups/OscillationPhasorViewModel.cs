@@ -30,21 +30,21 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 			{
 				// The unit follows the monitor at ReplicateNum - 1, so ReplicateNum must have a
 				// value here; a null ReplicateNum throws.
-				if (MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillPhasorVoltE
-					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillPhasorCurrE
-					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillPhasorFreqE)
+				if (MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorV1
+					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorV2
+					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorV3)
 				{
 					// Voltage, current and frequency limits are a percentage of the declared
 					// value.
 					return ApplicationStrings.PercentageDeclared;
 				}
-				else if (MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillPhasorActiveE
-					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillenPhasorActiveCRE)
+				else if (MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorP1
+					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorP2)
 				{
 					return ApplicationStrings.UnitWatt;
 				}
-				else if (MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillPhasorReActiveE
-					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)MonitorId.OscillenPhasorReActiveCRE)
+				else if (MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorQ1
+					|| MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1).Prototype.MonitorId == (int)Osprey.Common.DataContracts.Monitors.OscillationPhasorQ2)
 				{
 					return ApplicationStrings.UnitVar;
 				}

@@ -12,7 +12,7 @@ using Osprey.Common.DataContracts.Interfaces;
 
 [Serializable]
 [DataContract]
-public abstract class DataErrorInfo : IDataErrorInfo
+public abstract class DataErrorInfo : PropertyChangedBase, IDataErrorInfo
 {
     /// <summary>
     /// Keyed by property name; the list keeps errors first and warnings last, with no two messages
@@ -21,8 +21,6 @@ public abstract class DataErrorInfo : IDataErrorInfo
     private IDictionary<string, IList<IValidationError>> errors;
 
     private IDictionary<string, IList<IValidationError>> customErrors;
-
-    public bool IsNotifying { get; set; }
 
     [Import(typeof(ByAttributeValidator))]
     public IValidator AttributeValidator { get; set; }
@@ -65,11 +63,6 @@ public abstract class DataErrorInfo : IDataErrorInfo
     public IEnumerable GetErrors(string propertyName)
     {
         return !string.IsNullOrEmpty(propertyName) && this.customErrors.ContainsKey(propertyName) ? this.customErrors[propertyName] : null;
-    }
-
-    protected void NotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property)
-    {
-        // This is a NOOP
     }
 
     /// <summary>

@@ -46,13 +46,14 @@ public class PropertyChangedBase : INotifyPropertyChangedEx
     /// <summary>
     /// Notifies subscribers of the property change.
     /// </summary>
+    [field: NonSerialized]
     public event PropertyChangedEventHandler? PropertyChanged;
 
     /// <summary>
     /// Notifies subscribers of the property change.
     /// </summary>
     /// <param name="property">The property expression.</param>
-    protected void NotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property)
+    public void NotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property)
     {
         RaisePropertyChanged(property);
     }

@@ -235,6 +235,20 @@ namespace Osprey.Light.Client.Features.Communication
             }
         }
 
+        /// <summary>
+        /// Handlers wired from the WPF view, where PasswordBox.Password cannot be bound. The sender must be a
+        /// PasswordBox, or the cast throws.
+        /// </summary>
+        public void RadiusPassworBox_PasswordChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            RadiusPassword = ((PasswordBox)sender).Password;
+        }
+
+        public void FleetPasswordBox_PasswordChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            FleetPassword = ((PasswordBox)sender).Password;
+        }
+
         public bool IsFleetPasswordVisible
         {
             get

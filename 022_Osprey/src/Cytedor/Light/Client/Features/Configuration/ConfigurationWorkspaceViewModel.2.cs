@@ -58,7 +58,7 @@ namespace Osprey.Light.Client.Features.Configuration
             if (CurrentSensorTypes.Count == 0)
             {
                 yield return new WebServiceResult<List<CurrentSensorType>>(s => s.ListCurrentSensorTypes(),
-                    e => { error = e.Error; if (error == null) CurrentSensorTypes = e.Result; });
+                    e => { error = e.Error; if (error == null) CurrentSensorTypes.AddRange(e.Result); });
 
                 if (!ErrorHelper.EnsureExecuteOK(error))
                 {

@@ -85,7 +85,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
             // An entry of -1 stands for a custom level, and it is shown with the "other" label
             // instead of a formatted voltage.
-            return Osprey.Common.Constants.VoltageLevels.Select(e => {
+            return Osprey.Common.DataContracts.Constants.VoltageLevels.Select(e => {
                 var voltageStrings = 
                     e != -1 ? converter.ConvertToStrings(e) : Tuple.Create(ApplicationStrings.VoltageLevelOther, String.Empty, String.Empty);
                 // Trailing zeros and a dangling decimal point are removed from the number part.
@@ -108,9 +108,9 @@ namespace Osprey.Light.Client.Features.Configuration
             // tooltip.
             switch ((CurrentSensorTypes)sensorTypeId)
             {
-                case CurrentSensorTypes.Transducer:
+                case Osprey.Common.DataContracts.CurrentSensorTypes.CurrentTransducer:
                     return ApplicationStrings.CurrentTransducerTooltip;
-                case CurrentSensorTypes.Sensor:
+                case Osprey.Common.DataContracts.CurrentSensorTypes.CurrentSensor:
                     return ApplicationStrings.CurrentSensorTooltip;
                 default:
                     return ApplicationStrings.NoneCurrentSensorTooltip;

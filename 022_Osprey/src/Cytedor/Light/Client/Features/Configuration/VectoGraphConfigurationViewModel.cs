@@ -1034,7 +1034,7 @@ namespace Osprey.Light.Client.Features.Configuration
             // display.
             var fields =
                 from pair in VectoConfig.Metadata
-                where !Tables.MeteringConfigVectoMetaData.Keys.AllKeys.Contains(pair.Key)
+                where !Osprey.Common.DataAccess.Constants.Tables.MeteringConfigVectoMetaData.Keys.AllKeys.Contains(pair.Key)
                 select pair;
 
             string s = "";
@@ -1146,7 +1146,7 @@ namespace Osprey.Light.Client.Features.Configuration
         private IList<Tuple<int, string>> CreateVoltageLevels()
         {
             var converter = new EngineeringUnitsConverter { Unit = ApplicationStrings.Volt };
-            return Common.Constants.VoltageLevels.Select(e =>
+            return Osprey.Common.DataContracts.Constants.VoltageLevels.Select(e =>
                                                       {
                                                           var tuple = e != -1 ? converter.ConvertToStrings(e) : Tuple.Create(ApplicationStrings.VoltageLevelOther, String.Empty, String.Empty);
                                                           // Strips trailing zeros and a trailing point from

@@ -993,7 +993,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
                 if (setVerticalMax)
                 {
-                    ChartModel.ScaleHarmonicDataSeries(IsHarmonics);
+                    ChartModel.ScaleHarmonicDataSeries(IsHarmonics, ChartModel.GraphNode != null && ChartModel.GraphNode.ParentName == "Trends FreqBand Spectrum");
                 }
 
                 for (int i = 1; i < 4; i++)
@@ -1213,7 +1213,7 @@ namespace Osprey.Light.Client.Features.Graphs
             w.Stop();
 
             chartModel.HarmonicDataSeries = dataSeries;
-            chartModel.ScaleHarmonicDataSeries(IsHarmonics);
+            chartModel.ScaleHarmonicDataSeries(IsHarmonics, chartModel.GraphNode != null && chartModel.GraphNode.ParentName == "Trends FreqBand Spectrum");
             var timeStamp = timeStamps.FirstOrDefault();
             if (timeStamp != DateTime.MinValue)
             {

@@ -598,7 +598,7 @@ namespace Osprey.Light.Client.Features.Configuration
         /// monitors that have one. A later monitor in the same group overwrites an earlier one's
         /// relay.
         /// </summary>
-        IList<MonitorGroupViewModel> CreateMonitorGroupViewModels(MeterPoint meterPoint, MeteringConfig meteringConfig, IList<MeterMonitor> monitors)
+        IList<MonitorGroupViewModel> CreateMonitorGroupViewModels(MeterPoint meterPoint, MeteringConfigExt meteringConfig, IList<MeterMonitor> monitors)
         {
             MonitorRelays = new Dictionary<string, int>();
 
@@ -903,13 +903,19 @@ namespace Osprey.Light.Client.Features.Configuration
         }
 
         /// <summary>
-        /// Caliburn.Micro coroutine. The wait cursor is shown before the save starts. The
-        /// completion handler is attached with Finally and receives the success flag.
+        /// Caliburn.Micro coroutine. The screen's template settings (without the meter point's
+        /// voltage and ratios) replace the current template's; HandleUpdatedMeterPointConfig reports the outcome.
         /// </summary>
         public IEnumerable<IResult> SaveTemplate()
         {
-            yield return Show.WaitCursor();
-            yield return MeteringConfigTemplateDataProvider.SaveTemplate(TemplateName, TemplateDescription, MeterPoint).Finally(Message.Attach(this, messageData => SaveTemplateCompleted(messageData.Success)));
+            WriteToConfiguration(true);
+            DisableControls();
+            BusyMessage = Assets.Resources.ApplicationStrings.TemplateSaving;
+            BusyWatcher.AddWatch(false, 20000);
+            _currentTemplate.TemplateName = TemplateName;
+            _currentTemplate.TemplateDescription = TemplateDescription;
+            foreach (var result in MeteringConfigTemplateDataProvider.SaveTemplate(_currentTemplate, Configuration, GetMonitorsToApply(), HandleUpdatedMeterPointConfig))
+                yield return result;
         }
 
         public void RevertTemplate()

@@ -1853,7 +1853,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
             var dlg = new SaveFileDialog
                         {
-                            DefaultFileName = string.Format("{0}.csv", graphName),
+                            FileName = string.Format("{0}.csv", graphName),
                             DefaultExt = ".csv",
                             Filter = "CSV|*.csv"
                         };
@@ -1885,7 +1885,7 @@ namespace Osprey.Light.Client.Features.Graphs
         {
             var dlg = new SaveFileDialog
             {
-                DefaultFileName = string.Format("{0}.png", FilenameHelper.SanitiseFilename(this.LegendVM.SelectedChart.Name)),
+                FileName = string.Format("{0}.png", FilenameHelper.SanitiseFilename(this.LegendVM.SelectedChart.Name)),
                 DefaultExt = ".png",
                 Filter = "Png (*.png)|*.png"
             };
@@ -2576,12 +2576,12 @@ namespace Osprey.Light.Client.Features.Graphs
                                             new DataAvailabilityModel(
                                                 id,
                                                 name,
-                                                item.EndTimestamp,
-                                                item.MaxTimestamp,
-                                                item.RangeCount,
+                                                item.EndDateUtc,
+                                                item.EndDateUtc,
+                                                1,
                                                 table.Period,
                                                 this.GraphMode,
-                                                item.Timestamp));
+                                                item.StartDateUtc));
                                     }
                                 }
                             });
@@ -3385,6 +3385,28 @@ namespace Osprey.Light.Client.Features.Graphs
         }
 
         /// <summary>
+        /// On the first availability check: when the newest stored data of the active meter point (or meter, in
+        /// Telemetry mode) is older than the search window, the window is moved to the auto-search window
+        /// (_graphDataWindow days) ending at that data, so the first look finds data. Without stored data, or
+        /// without an active item, the window stays.
+        /// </summary>
+        private IResult InitialDataAvailabilityCheck()
+        {
+            var telemetry = this.GraphMode == GraphMode.Telemetry;
+            var tables = telemetry ? new[] { "TELEMETRY_DATA" } : new[] { "MDATA_10M", "MDATA_3S", "MDATA_10SF" };
+            return new WebServiceResult<DateTime?>(
+                s => s.GetMaxAvailableGraphDate(tables, telemetry ? this.MetersVM.MeterPointRegistry.ActiveMeter.Id : this.MeterPointsVM.MeterPointRegistry.ActiveMeterPoint.Id),
+                e =>
+                    {
+                        if (e.Error == null && e.Result.HasValue && e.Result.Value < this.From)
+                        {
+                            this.To = e.Result.Value;
+                            this.From = e.Result.Value.AddDays(-this._graphDataWindow);
+                        }
+                    });
+        }
+
+        /// <summary>
         /// Parameters view model dataloaded.
         /// </summary>
         private void ParamVM_Dataloaded()
@@ -3537,7 +3559,7 @@ namespace Osprey.Light.Client.Features.Graphs
             this._internalSplitContainer.DataContext = this;
             // The tools split container is docked below the first item of the shell workspace;
             // OnActivate docks it again each time the screen is activated.
-            this._externalSplitContainer.AddItem(this._internalSplitContainer, DockPosition.Bottom, this._externalSplitContainer.Items.First() as ISplitItem);
+            this._externalSplitContainer.AddItem(this._internalSplitContainer, DockPosition.Bottom, this._externalSplitContainer.Items.Cast<object>().First() as ISplitItem);
 
             this._toolsPane = this._internalSplitContainer.FindName("GraphSelectionPane") as RadPane;
 
@@ -3575,7 +3597,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
             if (this._externalSplitContainer != null)
             {
-                this._externalSplitContainer.AddItem(this._internalSplitContainer, DockPosition.Bottom, this._externalSplitContainer.Items.First() as ISplitItem);
+                this._externalSplitContainer.AddItem(this._internalSplitContainer, DockPosition.Bottom, this._externalSplitContainer.Items.Cast<object>().First() as ISplitItem);
             }
 
             // The pane registry is static, so panes registered by any instance are shown or hidden
@@ -3626,12 +3648,12 @@ namespace Osprey.Light.Client.Features.Graphs
                                 // Only panes whose content belongs to a graph are handled; for
                                 // each one its chart is selected and then removed through the
                                 // legend.
-                                if (!(pane.Content.DataContext is GraphViewModel))
+                                if (!((pane.Content as FrameworkElement)?.DataContext is GraphViewModel))
                                 {
                                     return;
                                 }
 
-                                var graphModel = (pane.Content.DataContext as GraphViewModel).ChartModel;
+                                var graphModel = (((FrameworkElement)pane.Content).DataContext as GraphViewModel).ChartModel;
                                 this.LegendVM.SelectedChart = graphModel;
                                 this.LegendVM.SelectedGraph = null;
                                 this.LegendVM.RemoveChart();
