@@ -320,7 +320,7 @@ namespace Osprey.Light.Client.Services
         private void OspreyClientService_Closed(IOspreySession session)
         {
             // Must first return back to event consumer's context.
-            EventAggregator.BeginPublishOnUIThread(new OspreyClientServiceMessage(ServerGatewayEvent.ClientCommunicationSessionEnded));
+            EventAggregator.BeginPublishOnUIThread(new OspreyClientServiceMessage(ServerGatewayEvent.ServiceDisconnected));
         }
 
         private TaskViewModel FindTask(string id)
@@ -339,11 +339,11 @@ namespace Osprey.Light.Client.Services
 
                 switch (taskInfo.Status)
                 {
-                    case TaskStatus.Pending:
-                    case TaskStatus.Active:
+                    case TaskStatus.Scheduled:
+                    case TaskStatus.Running:
                     // Failed tasks stay in the list and CanCancel turns false for them. Only
                     // Completed and Cancelled remove an entry.
-                    case TaskStatus.Failed:
+                    case TaskStatus.Cancelling:
                         {
                             if (task == null)
                             {
@@ -359,7 +359,7 @@ namespace Osprey.Light.Client.Services
                             // Only log and statistics downloads are tied to a meter. Every status
                             // update for them, including progress ticks, raises
                             // DownloadingMetersChanged.
-                            if ((task.TaskType == TaskType.DownloadLogs) || (task.TaskType == TaskType.DownloadStatistics))
+                            if ((task.TaskType == TaskType.DownloadingData) || (task.TaskType == TaskType.DownloadingTelemetry))
                             {
                                 this.OnDownloadingMetersChanged(task.MeterSerialNumber);
                             }
@@ -380,7 +380,7 @@ namespace Osprey.Light.Client.Services
                                 {
                                     Tasks.Remove(task);
                                     // only process if valid task type
-                                    if ((task.TaskType == TaskType.DownloadLogs || task.TaskType == TaskType.DownloadStatistics) == false)
+                                    if ((task.TaskType == TaskType.DownloadingData || task.TaskType == TaskType.DownloadingTelemetry) == false)
                                     {
                                         Logger.Log(LogLevel.Debug, "Task with description '{0}' removed from front-end, no context associated.", taskInfo.Description);
                                     }
@@ -524,7 +524,7 @@ namespace Osprey.Light.Client.Services
             /// raises change notifications for both Status and CanCancel so the bound buttons
             /// refresh.
             /// </summary>
-            public bool CanCancel { get { return (Status != TaskStatus.Cancelled) && (Status != TaskStatus.Failed); } }
+            public bool CanCancel { get { return (Status != TaskStatus.Cancelled) && (Status != TaskStatus.Cancelling); } }
 
             public TaskType TaskType { get; set; }
 

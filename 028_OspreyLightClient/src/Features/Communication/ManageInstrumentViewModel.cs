@@ -204,7 +204,7 @@ namespace Osprey.Light.Client.Features.Communication
 
           // Requires an active meter whenever a non-null status is assigned. The second attach row
           // appears only for dual-channel meters.
-          if (_meterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.DualChannelMeter)
+          if (_meterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.ImpedoDuo)
           {
             DiagnosticInfo.Add(new DiagnosticModel(ApplicationStrings.ManageInstrument_RequestStatus_IsMeterAttachedB_Label_Content, LocalizeBool(_statusInfo.IsMeterAttachedB)));
           }
@@ -520,11 +520,11 @@ namespace Osprey.Light.Client.Features.Communication
           return "GSM Compact";
         case ModemNetworkProtocols.GsmEgprs:
           return "GSM & EGPRS";
-        case ModemNetworkProtocols.UtranHsdpa:
+        case ModemNetworkProtocols.Utran:
           return "UTRAN";
-        case ModemNetworkProtocols.UtranHsdpaHsupa:
+        case ModemNetworkProtocols.UtranHsdpa:
           return "UTRAN & HSDPA";
-        case ModemNetworkProtocols.ModemNetworkHSDPAandHSUPAandHSPA:
+        case ModemNetworkProtocols.UtranHsdpaHsupa:
           return "UTRAN & HSDPA & HSUPA";
         case ModemNetworkProtocols.UtranHsupa:
           return "UTRAN & HSUPA";
@@ -799,7 +799,7 @@ namespace Osprey.Light.Client.Features.Communication
       {
         // Wi-Fi needs a next-gen meter of one of the three listed models, and also the
         // instrument's reported ability.
-        return IsNextGenInstrument && MeterPointRegistry.ActiveMeter != null && (MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.Nexus2500Meter || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.Nexus2400Meter || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.Nexus2200Meter) && InsAbilities.HasWifi;
+        return IsNextGenInstrument && MeterPointRegistry.ActiveMeter != null && (MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.VectoNode || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.VectoTransient || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.VectoIII) && InsAbilities.HasWifi;
       }
     }
 
@@ -808,7 +808,7 @@ namespace Osprey.Light.Client.Features.Communication
       get
       {
         // Same model gate as HasWifi, combined with the modem ability.
-        return IsNextGenInstrument && MeterPointRegistry.ActiveMeter != null && (MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.Nexus2500Meter || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.Nexus2400Meter || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.Nexus2200Meter) && InsAbilities.HasModem;
+        return IsNextGenInstrument && MeterPointRegistry.ActiveMeter != null && (MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.VectoNode || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.VectoTransient || MeterPointRegistry.ActiveMeter.MeterType == MeterTypeEnum.VectoIII) && InsAbilities.HasModem;
       }
     }
 

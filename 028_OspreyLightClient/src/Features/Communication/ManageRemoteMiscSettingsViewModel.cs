@@ -104,7 +104,7 @@ namespace Osprey.Light.Client.Features.Communication
             LogLevels.Add(LogLevelEnum.Warn);
             LogLevels.Add(LogLevelEnum.Error);
             LogLevels.Add(LogLevelEnum.Fatal);
-            LogLevels.Add(LogLevelEnum.Suspended);
+            LogLevels.Add(LogLevelEnum.Off);
         }
 
         [CustomValidation(typeof (ManageRemoteMiscSettingsViewModel), "ValidateMaxUsagePercentage")]

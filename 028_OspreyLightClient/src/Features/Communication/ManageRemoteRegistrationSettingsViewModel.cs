@@ -354,18 +354,18 @@ namespace Osprey.Light.Client.Features.Communication
                     {
                         // An unknown status is treated as not registered: standalone is
                         // preselected and no confirmation is shown.
-                        case RegistrationStatus.Unknown:
+                        case RegistrationStatus.None:
                             IsStandAlone = true;
                             break;
                         // Invalid shares this branch. All three flags end up false and the option
                         // text stays empty, yet the already-registered confirmation is still
                         // shown.
-                        case RegistrationStatus.Invalid:
+                        case RegistrationStatus.StandAloneAndSecured:
                         case RegistrationStatus.Account:
-                        case RegistrationStatus.Standalone:
+                        case RegistrationStatus.StandAlone:
                         case RegistrationStatus.Enterprise:
                             IsAccount = status == RegistrationStatus.Account;
-                            IsStandAlone = status == RegistrationStatus.Standalone;
+                            IsStandAlone = status == RegistrationStatus.StandAlone;
                             IsEnterprise = status == RegistrationStatus.Enterprise;
                             string option = string.Empty;
                             if (IsAccount)

@@ -1595,9 +1595,9 @@ namespace Osprey.Light.Client.Features.Configuration
             set
             {
                 _instrument = value;
-                Allow400Hz = Allow16_6Hz = _instrument.MeterType == Osprey.Common.DataContracts.MeterTypeEnum.L500R ||
-                                           _instrument.MeterType == Osprey.Common.DataContracts.MeterTypeEnum.L500A ||
-                                           _instrument.MeterType == Osprey.Common.DataContracts.MeterTypeEnum.L550A;
+                Allow400Hz = Allow16_6Hz = _instrument.MeterType == Osprey.Common.DataContracts.MeterTypeEnum.VectoII ||
+                                           _instrument.MeterType == Osprey.Common.DataContracts.MeterTypeEnum.VectoIII ||
+                                           _instrument.MeterType == Osprey.Common.DataContracts.MeterTypeEnum.VectoTransient;
             }
         }
         

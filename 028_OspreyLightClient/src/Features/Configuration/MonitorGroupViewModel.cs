@@ -63,12 +63,12 @@ namespace Osprey.Light.Client.Features.Configuration
         {
             switch (DTO.Type)
             {
-                case MonitorGroupType.ThreePhaseVoltageDip:
-                case MonitorGroupType.ThreePhaseVoltageSwell:
+                case MonitorGroupType.ThreePhaseVoltageDipOrSwell:
+                case MonitorGroupType.ThreePhaseVoltageDipOrSwellAlt:
                     ApplyDefaultValuesToThreePhaseVoltageDipOrSwell(this);
                     break;
-                case MonitorGroupType.ThreePhaseMovingAverageVoltageDip:
-                case MonitorGroupType.ThreePhaseMovingAverageVoltageSwell:
+                case MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwell:
+                case MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwellAlt:
                     ApplyDefaultValuesToThreePhaseMovingAverageVoltageDipOrSwell(this);
                     break;
                 case MonitorGroupType.ThreePhaseVoltageInterruption:
@@ -77,12 +77,12 @@ namespace Osprey.Light.Client.Features.Configuration
                 case MonitorGroupType.TwoOutOfThreePhaseVoltageInterruption:
                     ApplyDefaultValuesToTwoOutOfThreePhaseVoltageInterruption(this);
                     break;
-                case MonitorGroupType.SinglePhaseVoltageDip:
-                case MonitorGroupType.SinglePhaseVoltageSwell:
+                case MonitorGroupType.VoltageDipOrSwell:
+                case MonitorGroupType.VoltageDipOrSwellAlt:
                     ApplyDefaultValuesToSinglePhaseVoltageDipOrSwell(this);
                     break;
-                case MonitorGroupType.SinglePhaseMovingAverageVoltageDip:
-                case MonitorGroupType.SinglePhaseMovingAverageVoltageSwell:
+                case MonitorGroupType.MovingAverageVoltageDipOrSwell:
+                case MonitorGroupType.MovingAverageVoltageDipOrSwellAlt:
                     ApplyDefaultValuesToSinglePhaseMovingAverageVoltageDipOrSwell(this);
                     break;
                 case MonitorGroupType.CurrentExceedance:
@@ -109,7 +109,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 case MonitorGroupType.VoltageFastTransient:
                     ApplyDefaultValuesToVoltageFastTransient(this);
                     break;
-                case MonitorGroupType.OverUnderFrequencyOnBlock:
+                case MonitorGroupType.OverUnderFreqOnBlock:
                     ApplyDefaultValuesToOverUnderFreqOnBlock(this);
                     break;
                 case MonitorGroupType.VoltageRegulation:
@@ -130,10 +130,10 @@ namespace Osprey.Light.Client.Features.Configuration
                 case MonitorGroupType.DigitalIO:
                     ApplyDefaultValuesDigitalIO(this);
                     break;
-                case MonitorGroupType.OverUnderFrequencyOnPhasor:
+                case MonitorGroupType.SynchroPhasorRawFrequency:
                     ApplyDefaultValuesToOverUnderFreqOnPhasor(this);
                     break;
-                case MonitorGroupType.OscillationPhasor:
+                case MonitorGroupType.OscillationPhasorVoltage:
                     ApplyDefaultValuesToOscillationPhasor(this);
                     break;
                 default:
@@ -650,7 +650,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 // Oscillation phasor groups are shown under the name of their selected monitor.
                 // All other groups use the group name, plus the replicate number when there is
                 // one, e.g. "Dip 2".
-                return Type != MonitorGroupType.OscillationPhasor ? ReplicateName : ReplicateMonitorName;
+                return Type != MonitorGroupType.OscillationPhasorVoltage ? ReplicateName : ReplicateMonitorName;
             }
         }
 

@@ -142,7 +142,7 @@ namespace Osprey.Light.Client.Features.Configuration
                 {
                     // The saved template is always tagged as a meter template, matching the type
                     // SelectTemplate filters on.
-                    viewModel.MeteringTemplate.TemplateType = MeteringTemplateTypeEnum.Meter;
+                    viewModel.MeteringTemplate.TemplateType = MeteringTemplateTypeEnum.VectoGraph;
                     // The configuration is refreshed from the screen before saving, so the
                     // template holds the edited values, not the last loaded ones.
                     WriteToConfig();
@@ -189,7 +189,7 @@ namespace Osprey.Light.Client.Features.Configuration
         {
             var windowManager = new TelerikWindowManager();
             var viewModel = IoC.Get<LoadFromTemplateViewModel>();
-            viewModel.MeteringTemplateType = MeteringTemplateTypeEnum.Meter;
+            viewModel.MeteringTemplateType = MeteringTemplateTypeEnum.VectoGraph;
             viewModel.Deactivated += (sender, args) =>
             {
                 if (viewModel.IsSuccess)
@@ -509,7 +509,7 @@ namespace Osprey.Light.Client.Features.Configuration
             var meterPoint = message.EventArgs.Item;
             // Only points with an Osprey meter attached are loaded; any other selection leaves the
             // current screen unchanged.
-            if (meterPoint == null || meterPoint.AttachedMeterType != MeterTypeEnum.Osprey)
+            if (meterPoint == null || meterPoint.AttachedMeterType != MeterTypeEnum.Provo)
             {
                 return;
             }

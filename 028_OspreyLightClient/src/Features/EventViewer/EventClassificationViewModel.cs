@@ -62,20 +62,20 @@ namespace Osprey.Light.Client.Features.EventViewer
 				else 
 				{
 					// DayNight leaves the existing plot unchanged rather than clearing it.
-					if (summaryVM.SearchCriteria.ClassificationStandard.Type != ClassificationStandardType.DayNight)
+					if (summaryVM.SearchCriteria.ClassificationStandard.Type != ClassificationStandardType.Unclassified)
 					{
 						PQEventTypes categoryEventType = selectedEvent.Value.EventType;
 						// The plot shows only events of the selected event's type.
 						List<ClassifiedEventViewModel> listCategoryEvent = _items.Where(e => e.Value.EventType == categoryEventType).ToList();
 						switch (categoryEventType)
 						{
-							case PQEventTypes.EquipmentProtectionDevice:
-							case PQEventTypes.VoltageChangeRMS:
-							case PQEventTypes.VoltageRangeRMS:
+							case PQEventTypes.ThreePhaseVoltageDipOrSwell:
+							case PQEventTypes.ThreePhaseVoltageInterruption:
+							case PQEventTypes.TwoOutOfThreePhaseVoltageInterruption:
 								// The ThreePhase standard uses the plain dip/swell plot. Any other
 								// non-DayNight standard gets the EN 50160 variant with the class
 								// grid.
-								if (summaryVM.SearchCriteria.ClassificationStandard.Type == ClassificationStandardType.ThreePhase)
+								if (summaryVM.SearchCriteria.ClassificationStandard.Type == ClassificationStandardType.NRS048_2007)
 								{
 									ScatterPlot = new EventScatterPlotThreePhaseVoltageDipOrSwellViewModel(listCategoryEvent);
 								}
@@ -84,8 +84,8 @@ namespace Osprey.Light.Client.Features.EventViewer
 									ScatterPlot = new EventScatterPlotThreePhaseVoltageDipOrSwellEN501602010ViewModel(listCategoryEvent);
 								}
 								break;
-							case PQEventTypes.VoltageDip:
-								if (summaryVM.SearchCriteria.ClassificationStandard.Type == ClassificationStandardType.ThreePhase)
+							case PQEventTypes.SinglePhaseVoltageDipOrSwell:
+								if (summaryVM.SearchCriteria.ClassificationStandard.Type == ClassificationStandardType.NRS048_2007)
 								{
 									ScatterPlot = new EventScatterPlotSinglePhaseVoltageDipOrSwellViewModel(listCategoryEvent);
 								}
@@ -94,39 +94,39 @@ namespace Osprey.Light.Client.Features.EventViewer
 									ScatterPlot = new EventScatterPlotSinglePhaseVoltageDipOrSwellEN501602010ViewModel(listCategoryEvent);
 								}
 								break;
-							case PQEventTypes.Exceedence:
+							case PQEventTypes.CurrentExceedance:
 								ScatterPlot = new EventScatterPlotCurrentExceedanceViewModel(listCategoryEvent);
 								break;
 							case PQEventTypes.SignificantVoltageChange:
-							case PQEventTypes.TransientOscillation:
+							case PQEventTypes.OscillationPhasorVoltage:
 							case PQEventTypes.RapidVoltageChange:
-							case PQEventTypes.VoltageFluctuation:
+							case PQEventTypes.RapidVoltagePhaseChange:
 								ScatterPlot = new EventScatterPlotSignificantVoltageChangeViewModel(listCategoryEvent);
 								break;
 							case PQEventTypes.SignificantCurrentChange:
 								ScatterPlot = new EventScatterPlotSignificantCurrentChangeViewModel(listCategoryEvent);
 								break;
-							case PQEventTypes.Harmonics:
+							case PQEventTypes.VoltageDistortion:
 								ScatterPlot = new EventScatterPlotVthdExceedanceViewModel(listCategoryEvent);
 								break;
-							case PQEventTypes.Unbalance:
+							case PQEventTypes.VoltageUnbalance:
 								ScatterPlot = new EventScatterPlotVunbalanceExceedanceViewModel(listCategoryEvent);
 								break;
-							case PQEventTypes.ImpulseTransient:
+							case PQEventTypes.VoltageSpike:
 								ScatterPlot = new EventScatterPlotVoltageSpikeViewModel(listCategoryEvent);
 								break;
-							case PQEventTypes.OscillatoryTransient:
+							case PQEventTypes.VoltageFastTransient:
 								ScatterPlot = new EventScatterPlotVoltageFastTransientViewModel(listCategoryEvent);
 								var tempView = (ScatterPlot as Screen).GetView() as UserControl;
 								break;
-							case PQEventTypes.FrequencyDeviation:
+							case PQEventTypes.OverUnderFreqOnBlock:
 								ScatterPlot = new EventScatterPlotOverUnderFrequencyViewModel(listCategoryEvent);
 								break;
-							case PQEventTypes.VoltageRegulationExceedence:
+							case PQEventTypes.VoltageRegulation:
 								ScatterPlot = new EventScatterPlotVoltageRegulationExceedanceViewModel(listCategoryEvent);
 								break;
 							// This type reuses the over/under frequency plot.
-							case PQEventTypes.RapidShortTermVariationRegional:
+							case PQEventTypes.OverUnderFreqOnPhasor:
 								ScatterPlot = new EventScatterPlotOverUnderFrequencyViewModel(listCategoryEvent);
 								break;
 							// Types without a plot clear it.

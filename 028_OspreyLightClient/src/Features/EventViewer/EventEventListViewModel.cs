@@ -347,7 +347,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             if ((object)e.ClassificationStandard != null) {
                 // A PowerQuality standard hides both class columns, and any other standard shows
                 // them. A null standard leaves the columns as they were.
-                int showMe = e.ClassificationStandard.Type == ClassificationStandardType.PowerQuality ? 0 : 1;
+                int showMe = e.ClassificationStandard.Type == ClassificationStandardType.Unclassified ? 0 : 1;
                 ResidualVoltageColumn = showMe != 0;
                 bool showClass = showMe != 0;
                 DisplayEventClassColumn = showClass;

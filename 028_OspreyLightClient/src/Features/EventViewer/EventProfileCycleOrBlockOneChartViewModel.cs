@@ -124,7 +124,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 // gap in that phase's line and not a zero.
                 switch (paramType)
                 {
-                    case (MonitorParameterTypes.VRMS):
+                    case (MonitorParameterTypes.Voltage):
                         {
                             return (point =>
                                         point == null
@@ -165,7 +165,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                                                     null));
                         }
 
-                    case MonitorParameterTypes.PHASE_SEQUENCE:
+                    case MonitorParameterTypes.Angle:
                         {
                             return (point =>
                                         point == null
@@ -214,7 +214,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             {
                 switch (paramType)
                 {
-                    case (MonitorParameterTypes.VRMS):
+                    case (MonitorParameterTypes.Voltage):
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_VrmPercYAxisTitle;
                         }
@@ -229,7 +229,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_FreqYAxisTitle;
                         }
 
-                    case MonitorParameterTypes.PHASE_SEQUENCE:
+                    case MonitorParameterTypes.Angle:
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_AngleYAxisTitle;
                         }

@@ -176,7 +176,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             {
                 switch (paramType)
                 {
-                    case (MonitorParameterTypes.VRMS):
+                    case (MonitorParameterTypes.Voltage):
                         {
                             return (point =>
                                         point == null
@@ -217,7 +217,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                                                     null));
                         }
 
-                    case MonitorParameterTypes.PHASE_SEQUENCE:
+                    case MonitorParameterTypes.Angle:
                         {
                             return (point =>
                                         point == null
@@ -266,7 +266,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             {
                 switch (paramType)
                 {
-                    case (MonitorParameterTypes.VRMS):
+                    case (MonitorParameterTypes.Voltage):
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_VrmPercYAxisTitle;
                         }
@@ -281,7 +281,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_FreqYAxisTitle;
                         }
 
-                    case MonitorParameterTypes.PHASE_SEQUENCE:
+                    case MonitorParameterTypes.Angle:
                         {
                             return ApplicationStrings.EventProfileCycleOrBlockChartView_AngleYAxisTitle;
                         }

@@ -64,7 +64,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 switch(selectedEvent.Prototype.DataStructureType) {
                     case MonitorDataStructureType.Waveform:
                         return CreateWaveEventProfilePanel(selectedEvent);
-                    case MonitorDataStructureType.Cyclic:
+                    case MonitorDataStructureType.Cycle:
                     case MonitorDataStructureType.Block:
                         return CreateCycleOrBlockEventProfilePanel(selectedEvent);
                     case MonitorDataStructureType.Trend:
@@ -157,7 +157,7 @@ namespace Osprey.Light.Client.Features.EventViewer
         private IEnumerable<IResult> CreateTrendEventProfilePanel(ClassifiedEventViewModel selectedEvent)
         {
             // Any parameter type other than voltage or power throws when the coroutine first runs.
-            if (selectedEvent.Prototype.ParameterType != MonitorParameterTypes.Voltage && selectedEvent.Prototype.ParameterType != MonitorParameterTypes.Power)
+            if (selectedEvent.Prototype.ParameterType != MonitorParameterTypes.Voltage && selectedEvent.Prototype.ParameterType != MonitorParameterTypes.RealPower)
             {
                 throw new NotImplementedException();
             }

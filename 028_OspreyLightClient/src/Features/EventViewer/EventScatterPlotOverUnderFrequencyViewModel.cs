@@ -42,7 +42,7 @@ namespace Osprey.Light.Client.Features.EventViewer
 
                 //Frequency
                 if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.Frequency))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.OverUnderFreqOnBlock))
                 {
                     // If any event comes from a Frequency group this title wins, even when
                     // spectral frequency events are also in the list.
@@ -51,7 +51,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
 
                 else if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.SpectralFrequencyValue))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.SynchroPhasorRawFrequency))
                 {
                     // Used only when no Frequency group event is present but at least one
                     // SpectralFrequencyValue event is.

@@ -34,7 +34,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 // Both branches assign the same title, so the title does not depend on the monitor
                 // group types.
                 if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.CycleCurrent))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.SignificantCurrentChange))
                 {
                     ChartTitle = ApplicationStrings.EventScatterPlotSignificantCurrentChangeView_ChartTitle;
 

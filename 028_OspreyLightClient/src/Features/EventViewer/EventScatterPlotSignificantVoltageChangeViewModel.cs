@@ -40,7 +40,7 @@ namespace Osprey.Light.Client.Features.EventViewer
 
                 //RMS Change
                 if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.CycleVoltage))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.SignificantVoltageChange))
                 {
                     // The checks run in order, so CycleVoltage beats every other type when several
                     // are mixed in one list.
@@ -49,14 +49,14 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 //Rapid Voltage Change on RMS
                 else if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.RapidVoltageChangeOnRMS))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.RapidVoltageChange))
                 {
                     ChartTitle = ApplicationStrings.EventScatterPlotRapidVoltageChangeView_ChartTitle;
                     AxisYLabel = ApplicationStrings.EventScatterPlotSignificantVoltageChangeView_AxisYLabel;
                 }
                 //Rapid Voltage Change on Phasor
                 else if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.RapidVoltageChangeOnPhasor))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.RapidVoltagePhaseChange))
                 {
                     // Only the phasor case switches the Y label to the angle change label; every
                     // other case keeps the voltage change label.
@@ -65,7 +65,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 //Oscillatory Phasor Voltage Change
                 else if (classifiedEvents.Count > 0 &&
-                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.OscillatoryPhasorVoltageChange))
+                    classifiedEvents.Any(ev => ev.MonitorGroup.Type == MonitorGroupType.OscillationPhasorVoltage))
                 {
                     ChartTitle = ApplicationStrings.EventScatterPlotOscillationPhasorVoltageChangeView_ChartTitle;
                     AxisYLabel = ApplicationStrings.EventScatterPlotSignificantVoltageChangeView_AxisYLabel;

@@ -49,7 +49,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 PeriodDuration = searchCriteria.PeriodDurationInDays;
                 // Without a prior standard the dialog defaults to Quality, so a fresh dialog is
                 // selectable as soon as a meter point is known.
-                ClassificationStandardType = searchCriteria.ClassificationStandard == null ? ClassificationStandardType.Quality : searchCriteria.ClassificationStandard.Type;
+                ClassificationStandardType = searchCriteria.ClassificationStandard == null ? ClassificationStandardType.NRS048_2007 : searchCriteria.ClassificationStandard.Type;
                 DisplayName = ApplicationStrings.EventSelector_WindowTitle;
             }
             catch (System.Exception e)
@@ -158,7 +158,7 @@ namespace Osprey.Light.Client.Features.EventViewer
         /// </summary>
         public bool CanSelect
         {
-            get { return MeterPointRegistry.FindMeterPointForId(MeterPointId) != null && ClassificationStandardType != ClassificationStandardType.Nothing; }
+            get { return MeterPointRegistry.FindMeterPointForId(MeterPointId) != null && ClassificationStandardType != ClassificationStandardType.Unknown; }
         }
         private IEventAggregator EventAggregator { get; set; }
 

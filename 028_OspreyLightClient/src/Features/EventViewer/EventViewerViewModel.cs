@@ -77,7 +77,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             {
                 EventEventListViewModel vm = EventSummary.EventEventList as EventEventListViewModel;
                 // Only secondary alarm-service events can be deleted.
-                return vm != null && vm.SelectedItem != null && vm.SelectedItem.ClassificationStandardType == Osprey.Common.DataContracts.ClassificationStandardType.SecondaryAlarmServiceEvents;
+                return vm != null && vm.SelectedItem != null && vm.SelectedItem.ClassificationStandardType == Osprey.Common.DataContracts.ClassificationStandardType.Unclassified;
             }
         }
 
@@ -147,8 +147,8 @@ namespace Osprey.Light.Client.Features.EventViewer
             string header = string.Empty;
             switch (SearchCriteria.ClassificationStandard.Type)
             {
-                case Osprey.Common.DataContracts.ClassificationStandardType.RequiredEvents:
-                case Osprey.Common.DataContracts.ClassificationStandardType.IndustryGuide2013Events:
+                case Osprey.Common.DataContracts.ClassificationStandardType.NRS048_2007:
+                case Osprey.Common.DataContracts.ClassificationStandardType.EN50160_2010:
                     // Columns 1, 2, 3, 8 and 9: start, class, duration with " [s]" appended,
                     // description and monitor group.
                     header = string.Format("{0},{1},{2} [s],{3},{4}"
@@ -171,7 +171,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                         sbDisplay.AppendLine(row);
                     }
                     break;
-                case Osprey.Common.DataContracts.ClassificationStandardType.SecondaryAlarmServiceEvents:
+                case Osprey.Common.DataContracts.ClassificationStandardType.Unclassified:
                     // Alarm-service events have no event class, so column 2 is left out and each
                     // row has four fields.
                     header = string.Format("{0},{1} [s],{2},{3}"                      

@@ -314,15 +314,15 @@ namespace Osprey.Light.Client.Features.Graphs
                                            else
                                            {
                                                _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Ten_Minute));
-                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Hourly));
-                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Block));
+                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Three_Second));
+                                               _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Variable));
                                            }
                                        }
                                        else
                                        {
                                            _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Ten_Minute));
-                                           _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Hourly));
-                                           _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Block));
+                                           _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Three_Second));
+                                           _trendPeriodModels.Add(new TrendPeriodModel(TrendPeriod.Variable));
                                        }
 
                                        // The dialog opens only when there is no node, or when the
@@ -537,7 +537,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
                     // For Block periods, the title uses the variable period value. When both flags
                     // are set, the block-period format wins because it is applied last.
-                    if (SelectedPeriod == TrendPeriod.Block)
+                    if (SelectedPeriod == TrendPeriod.Variable)
                     {
                         if (TimePeriodChecked)
                         {

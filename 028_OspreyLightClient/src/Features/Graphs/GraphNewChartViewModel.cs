@@ -134,9 +134,9 @@ namespace Osprey.Light.Client.Features.Graphs
                 // button re-evaluates.
                 switch (_selectedPeriod)
                 {
-                    case TrendPeriod.Day:
-                    case TrendPeriod.Week:
-                    case TrendPeriod.Month:
+                    case TrendPeriod.Ten_Minute:
+                    case TrendPeriod.Three_Second:
+                    case TrendPeriod.Ten_Second:
                         IsSelectedPeriodVariable = false;
                         break;
                     case TrendPeriod.Variable:

@@ -216,7 +216,7 @@ namespace Osprey.Light.Client.Features.Graphs
 			{
 				switch (_graphMode)
 				{
-					case GraphMode.Spectrum:
+					case GraphMode.Trends:
 					case GraphMode.Events:
 						// Spectrum and events modes show the harmonic picker only when there is no
 						// chart or the chart is a line chart.
@@ -653,7 +653,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
 				fetchGraphSettingsSrv.Execute(null);
 
-				if (_graphMode == GraphMode.Spectrum || _graphMode == GraphMode.Trends)
+				if (_graphMode == GraphMode.Events || _graphMode == GraphMode.Trends)
 				{
 					// Adds the same 128 half-step values, 0 to 63.5, to the current selection
 					// list.

@@ -50,7 +50,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                     _voltageCurrentItems = VoltageCurrentItem.Create(Data, channelStrokes);
                     // Only OpenDelta counts as non-star here, so SingleLine gets the star layout
                     // with all three power rows.
-                    _powerItems = PowerItem.Create(Data, ActiveItem.Topology != MeterPointTopologyEnum.OpenDelta);
+                    _powerItems = PowerItem.Create(Data, ActiveItem.Topology != MeterPointTopologyEnum.Delta);
                     // The items are replaced wholesale rather than edited in place, so every bound
                     // property must be re-announced after each activation.
                     NotifyOfPropertyChange(() => VoltageCurrentItems);
@@ -120,7 +120,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
         
         public MeterPointTopologyEnum Topology
         {
-            get { return ActiveItem == null ? MeterPointTopologyEnum.FullStar : ActiveItem.Topology; }
+            get { return ActiveItem == null ? MeterPointTopologyEnum.Star : ActiveItem.Topology; }
         }
 
         private ResourceDictionary GetResources()

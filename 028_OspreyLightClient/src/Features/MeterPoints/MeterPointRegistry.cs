@@ -816,7 +816,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             {
                 foreach (var action in RefreshMetersAsync()) yield return action;
             }
-            if (@event.HasFlag(ServerGatewayEvent.ClientsChanged))
+            if (@event.HasFlag(ServerGatewayEvent.ConnectedMetersChanged))
             {
                 foreach (var action in RefreshConnectionStatusAsync()) yield return action;
             }

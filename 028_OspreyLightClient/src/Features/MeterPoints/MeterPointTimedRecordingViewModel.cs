@@ -375,7 +375,7 @@ namespace Osprey.Light.Client.Features.MeterPoints {
             get {
                 // Hidden only for the MRLIP1 meter type. With no meter point, the options are
                 // visible.
-                if (_meterPoint != null && _meterPoint.AttachedMeterType == MeterTypeEnum.MRLIP1) {
+                if (_meterPoint != null && _meterPoint.AttachedMeterType == MeterTypeEnum.Undefined) {
                     return false;
                 }
                 else {

@@ -500,7 +500,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
         /// <summary>
         /// False when there is no active item; true only for the two delta topologies.
         /// </summary>
-        public bool IsDeltaTopology { get { return null != ActiveItem && (MeterPointTopologyEnum.TriDelta == ActiveItem.Topology || MeterPointTopologyEnum.SingleDelta == ActiveItem.Topology); } }
+        public bool IsDeltaTopology { get { return null != ActiveItem && (MeterPointTopologyEnum.Delta == ActiveItem.Topology || MeterPointTopologyEnum.DeltaPhaseCurrent == ActiveItem.Topology); } }
 
         public Screen VoltageHarmonics { get; private set; }
         public Screen CurrentHarmonics { get; private set; }

@@ -294,7 +294,7 @@ namespace Osprey.Light.Client.Features.Meters
                 // queued. A null task list counts as none.
                 var canDownload = ActiveItem != null && ActiveItem.Connected &&
                                   (_clientService.Tasks == null || !_clientService.Tasks
-                                  .Any(t => (t.TaskType == TaskType.MeterDownload || t.TaskType == TaskType.MeterTelemetryDownload) &&
+                                  .Any(t => (t.TaskType == TaskType.DownloadingData || t.TaskType == TaskType.DownloadingTelemetry) &&
                                   t.MeterSerialNumber == ActiveItem.SerialNumber));
                 return canDownload;
             }
@@ -306,7 +306,7 @@ namespace Osprey.Light.Client.Features.Meters
             {
                 // Unlike CanDownload, this does not check for a null task list.
                 return ActiveItem != null && ActiveItem.Connected && IsNextGenInstrument &&
-                       !_clientService.Tasks.Any(t => (t.TaskType == TaskType.MeterDownload || t.TaskType == TaskType.MeterTelemetryDownload) &&
+                       !_clientService.Tasks.Any(t => (t.TaskType == TaskType.DownloadingData || t.TaskType == TaskType.DownloadingTelemetry) &&
                                                       t.MeterSerialNumber == ActiveItem.SerialNumber);
             }
         }

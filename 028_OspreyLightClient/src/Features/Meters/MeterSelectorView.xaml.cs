@@ -89,9 +89,9 @@ namespace Osprey.Light.Client.Features.Meters
             {
                 foreach(MeterTypeEnum mte in Enum.GetValues(typeof(MeterTypeEnum)))
                 {
-                    // HideVectoInstruments controls the MeterTypeEnum.Veko value.
+                    // HideVectoInstruments controls the MeterTypeEnum.Vecto value.
                     if(!((mte == MeterTypeEnum.Provo && _meterPointRegistry.HideProvoInstruments) ||
-                        (mte == MeterTypeEnum.Veko && _meterPointRegistry.HideVectoInstruments)))
+                        (mte == MeterTypeEnum.Vecto && _meterPointRegistry.HideVectoInstruments)))
                     {
                         meterTypeFilterDescriptor.DistinctFilter.AddDistinctValue(mte);
                     }

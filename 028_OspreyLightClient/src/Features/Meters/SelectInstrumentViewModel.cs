@@ -85,8 +85,8 @@ namespace Osprey.Light.Client.Features.Meters
                     {
                         if(VectoIIOnly == true)
                         {
-                            mMeter = !(m.MeterType != MeterTypeEnum.M_2010_250V_Class_240mA && m.MeterType != MeterTypeEnum.M_2010B_600V_Class_200mA &&
-                                m.MeterType != MeterTypeEnum.M_2010B_480V_Class_200mA) || m.MeterType == MeterTypeEnum.DUO;
+                            mMeter = !(m.MeterType != MeterTypeEnum.VectoII && m.MeterType != MeterTypeEnum.VectoIII &&
+                                m.MeterType != MeterTypeEnum.VectoTransient) || m.MeterType == MeterTypeEnum.ImpedoDuo;
                         }
                     }
                     return mMeter;

@@ -100,7 +100,7 @@ namespace Osprey.Light.Client.Features.Preferences
             // The "All" level is left out of the list the user can choose from.
             var values = Enum.GetValues(typeof(LogLevelEnum));
 
-            _logLevels.AddRange(values.Cast<LogLevelEnum>().Where(x => x != LogLevelEnum.All));
+            _logLevels.AddRange(values.Cast<LogLevelEnum>().Where(x => x != LogLevelEnum.Off));
         }
 
         public BindableCollection<LogLevelEnum> LogLevels

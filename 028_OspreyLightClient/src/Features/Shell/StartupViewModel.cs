@@ -160,7 +160,7 @@ namespace Osprey.Light.Client.Features.Shell
 
         public void FireReconnect()
         {
-            ClientService.EventAggregator.PublishOnUIThreadAsync(new OspreyClientServiceMessage(ServerGatewayEvent.OspreyReconnectAsk));
+            ClientService.EventAggregator.PublishOnUIThreadAsync(new OspreyClientServiceMessage(ServerGatewayEvent.ServiceDisconnected));
         }
 
         public void Connect()

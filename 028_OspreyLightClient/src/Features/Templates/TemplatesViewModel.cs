@@ -121,7 +121,7 @@ namespace Osprey.Light.Client.Features.Templates
                         // active editor showing.
                         switch (SelectedTemplate.TemplateType)
                         {
-                            case MeteringTemplateTypeEnum.NextGen:
+                            case MeteringTemplateTypeEnum.ImpedoDuoVectoII:
                                 _configWrapperVM.ActivateItem(_configWrapperVM.NextGenVM);
                                 _configWrapperVM.NextGenVM.FetchTemplateConfig(SelectedTemplate);
                                 break;
@@ -174,7 +174,7 @@ namespace Osprey.Light.Client.Features.Templates
             {
                 // Only NextGen templates can be pushed, and only when at least one meter is
                 // online.
-                return SelectedTemplate != null && _meterPointRegistry.HasOnlineMeters && SelectedTemplate.TemplateType == MeteringTemplateTypeEnum.NextGen;
+                return SelectedTemplate != null && _meterPointRegistry.HasOnlineMeters && SelectedTemplate.TemplateType == MeteringTemplateTypeEnum.ImpedoDuoVectoII;
             }
         }
 
@@ -216,7 +216,7 @@ namespace Osprey.Light.Client.Features.Templates
                     var meterIds = viewModel.OnlineMeters.Where(m => m.IsSelected).Select(m => m.Id).ToList();
 
                     //save
-                    new WebServiceResult(s => s.SaveConfigTemplateToInstruments(meterIds, SelectedTemplate.TemplateName, MeteringTemplateTypeEnum.NextGen),
+                    new WebServiceResult(s => s.SaveConfigTemplateToInstruments(meterIds, SelectedTemplate.TemplateName, MeteringTemplateTypeEnum.ImpedoDuoVectoII),
                         e =>
                         {
                             if (ErrorHelper.EnsureExecuteOK(e))

@@ -1,7 +1,7 @@
 namespace Osprey.Common.DataContracts
 {
     /// <summary>
-    /// Numbering starts at 1, so a default value of 0 matches no named template.
+    /// Named template types start at 1; Unknown (0, the default) stands for no template type.
     /// </summary>
     public enum GraphTemplateType
     {
@@ -9,6 +9,8 @@ namespace Osprey.Common.DataContracts
 
         Events = 2,
 
-        Telemetry = 3
+        Telemetry = 3,
+
+        Unknown = 0
     }
 }

@@ -146,34 +146,34 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             SetupViewModel retval;
             switch (monitorGroup.Type)
             {
-                case MonitorGroupType.MistripV3:
-                case MonitorGroupType.MistripGAP:
-                case MonitorGroupType.MistripV2:
-                case MonitorGroupType.Mistrip101:
+                case MonitorGroupType.ThreePhaseVoltageDipOrSwell:
+                case MonitorGroupType.ThreePhaseVoltageDipOrSwellAlt:
+                case MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwell:
+                case MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwellAlt:
                     retval = new VoltageDipOrSwellThreePhaseViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
                 case MonitorGroupType.ThreePhaseVoltageInterruption:
-                case MonitorGroupType.ThreePhaseVoltageInterruptionV2:
+                case MonitorGroupType.TwoOutOfThreePhaseVoltageInterruption:
                     retval = new ThreePhaseVoltageInterruptionViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.BlockFrequency:
+                case MonitorGroupType.OverUnderFreqOnBlock:
                     retval = new BlockFrequencyViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.BlockVoltageUnbalance:
+                case MonitorGroupType.VoltageUnbalance:
                     retval = new BlockVoltageUnbalanceViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.MistripSiteCB_Vab:
-                case MonitorGroupType.MistripSiteCB_Vcb:
+                case MonitorGroupType.VoltageDipOrSwell:
+                case MonitorGroupType.VoltageDipOrSwellAlt:
                     retval = new VoltageDipOrSwellSinglePhaseViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.MistripSiteCB_Vca:
-                case MonitorGroupType.MistripSiteCB_Van:
+                case MonitorGroupType.MovingAverageVoltageDipOrSwell:
+                case MonitorGroupType.MovingAverageVoltageDipOrSwellAlt:
                     retval = new VoltageDipOrSwellSinglePhaseViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.TrendVoltageRegulation:
+                case MonitorGroupType.VoltageRegulation:
                     retval = new TrendVoltageRegulationViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.RapidVoltageChangeV2:
+                case MonitorGroupType.RapidVoltageChange:
                     retval = new RapidVoltageChangeViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
                 case MonitorGroupType.SignificantVoltageChange:
@@ -185,10 +185,10 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
                 case MonitorGroupType.SignificantCurrentChange:
                     retval = new SignificantCurrentChangeViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.BlockVoltageDistortion:
+                case MonitorGroupType.VoltageDistortion:
                     retval = new BlockVoltageDistortionViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.SpikeDetection:
+                case MonitorGroupType.VoltageSpike:
                     retval = new SpikeDetectionViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
                 case MonitorGroupType.TrendVoltageDistortion:
@@ -200,7 +200,7 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
                 case MonitorGroupType.MainsSignalling:
                     retval = new MainsSignallingViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.Detector:
+                case MonitorGroupType.VoltageFastTransient:
                     retval = new FastTransientViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
                 case MonitorGroupType.SignalDetection:
@@ -209,10 +209,10 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
                 case MonitorGroupType.DigitalIO:
                     retval = new DigitalIOViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.SynchroFrequency:
+                case MonitorGroupType.SynchroPhasorRawFrequency:
                     retval = new SynchroFrequencyViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
-                case MonitorGroupType.OscillationPhasor:
+                case MonitorGroupType.OscillationPhasorVoltage:
                     retval = new OscillationPhasorViewModel(configurationWorkspaceVM.InsAbilities);
                     break;
                 default:
@@ -235,18 +235,18 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
                 switch (configurationWorkspaceVM.MeterPoint.AttachedMeterType)
                 {
                     // Attached meter type: 0 - VA5, 1 - QOC, 2 - LVA, 3 - VA4000, 4 - QuadVA4000
-                    case MeterTypeEnum.VA5:
-                    case MeterTypeEnum.QOC:
-                    case MeterTypeEnum.LVA:
-                    case MeterTypeEnum.VA4000:
+                    case MeterTypeEnum.Undefined:
+                    case MeterTypeEnum.Provo:
+                    case MeterTypeEnum.Vecto:
+                    case MeterTypeEnum.Impedo:
                         break;
-                    case MeterTypeEnum.QuadVA4000:
+                    case MeterTypeEnum.ImpedoDuo:
                         AddRelayNumber(monitorGroup, configurationWorkspaceVM, retval, 4);
                         AddRelayNumber(monitorGroup, configurationWorkspaceVM, retval, 5);
                         break;
-                    case MeterTypeEnum.Iq880:
-                    case MeterTypeEnum.Iq890:
-                    case MeterTypeEnum.Iq7000:
+                    case MeterTypeEnum.VectoII:
+                    case MeterTypeEnum.VectoIII:
+                    case MeterTypeEnum.VectoTransient:
                         AddRelayNumber(monitorGroup, configurationWorkspaceVM, retval, 1);
                         break;
                 }
@@ -1282,7 +1282,7 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             if (IsFieldSupported(Fields.Hysteresis)) Hysteresis = monitor.DTO.Hysteresis;
             if (IsFieldSupported(Fields.Holdoff)) Holdoff = convert(monitor.DTO.HoldOff);
             if (IsFieldSupported(Fields.MainsSignallingFrequency)) MainsSignallingFrequency = monitor.DTO.MainsSignallingFrequency;
-            if ((monitor.Prototype.MonitorType == MonitorTypes.VoltageFluctuation))
+            if ((monitor.Prototype.MonitorType == MonitorTypes.OscillationPhasor))
             {
                 DipBlankingSeconds = monitor.DTO.DipBlankingSeconds;
                 // Monitor ids 99..102 carry a VoltagePowerPhaseThreshold; every other
@@ -1391,7 +1391,7 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             if (IsFieldSupported(Fields.Hysteresis)) monitor.DTO.Hysteresis = Hysteresis;
             if (IsFieldSupported(Fields.Holdoff)) monitor.DTO.HoldOff = convert(Holdoff);
             if (IsFieldSupported(Fields.MainsSignallingFrequency)) monitor.DTO.MainsSignallingFrequency = MainsSignallingFrequency;
-            if ((monitor.Prototype.MonitorType == MonitorTypes.VoltageFluctuation))
+            if ((monitor.Prototype.MonitorType == MonitorTypes.OscillationPhasor))
             {
                 monitor.DTO.DipBlankingSeconds = DipBlankingSeconds;
                 if (monitor.Prototype.MonitorId == 99 || monitor.Prototype.MonitorId == 101 || monitor.Prototype.MonitorId == 100 || monitor.Prototype.MonitorId == 102)

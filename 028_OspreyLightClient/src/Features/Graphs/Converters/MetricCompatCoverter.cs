@@ -100,7 +100,7 @@ namespace Osprey.Light.Client.Features.Graphs.Converters
             {
                 switch (_legendVM.SelectedChart.ChartType)
                 {
-                    case ChartType.General:
+                    case ChartType.Line:
                         if (_legendVM.SelectedChart.Children.Any() && _baseNode.ParameterType != null)
                         {
                             // Assumes the first child's node has a parameter type; a null one here
@@ -122,8 +122,8 @@ namespace Osprey.Light.Client.Features.Graphs.Converters
                         }
                         // Falls through to the recursive child check at the end of the method.
                         break;
-                    case ChartType.Trend:
-                    case ChartType.Overlay:
+                    case ChartType.Spectrum:
+                    case ChartType.Phasor:
                         if (_legendVM.SelectedChart.Children.Any())
                         {
                             // Trend and overlay charts accept only the very node they already

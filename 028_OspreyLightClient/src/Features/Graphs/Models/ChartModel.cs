@@ -53,7 +53,7 @@ namespace Osprey.Light.Client.Features.Graphs.Models
             public double FormattedValue(double value)
             {
                 var formattedValue = 0.0;
-                if (Unit == MonitorParameterTypes.ParameterType_Bytes)
+                if (Unit == MonitorParameterTypes.InformationRate)
                 {
                     var valueToDouble = Convert.ToDouble(value);
                     var absValue = Math.Abs(valueToDouble);
@@ -1266,21 +1266,21 @@ namespace Osprey.Light.Client.Features.Graphs.Models
             switch (parameterType)
             {
                 case MonitorParameterTypes.Frequency:
-                case MonitorParameterTypes.ParameterType_PST:
-                case MonitorParameterTypes.ParameterType_Checksum:
+                case MonitorParameterTypes.Percentage:
+                case MonitorParameterTypes.Unitless:
                 case MonitorParameterTypes.Temperature:
-                case MonitorParameterTypes.ParameterType_NoneUsed:
-                case MonitorParameterTypes.ParameterType_DAQStatus:
-                case MonitorParameterTypes.ParameterType_MeterStatus:
+                case MonitorParameterTypes.Unknown:
+                case MonitorParameterTypes.Angle:
+                case MonitorParameterTypes.PowerFactor:
                     return false;
-                case MonitorParameterTypes.ParameterType_RMS:
-                case MonitorParameterTypes.ParameterType_Integral:
-                case MonitorParameterTypes.ParameterType_TRF:
+                case MonitorParameterTypes.ApparentPower:
+                case MonitorParameterTypes.ChargeCapacity:
+                case MonitorParameterTypes.ReactivePower:
                 case MonitorParameterTypes.Voltage:
                 case MonitorParameterTypes.Current:
                 case MonitorParameterTypes.Flicker:
-                case MonitorParameterTypes.ParameterType_Power:
-                case MonitorParameterTypes.ParameterType_Bytes:
+                case MonitorParameterTypes.RealPower:
+                case MonitorParameterTypes.InformationRate:
                 case MonitorParameterTypes.Energy:
                 case MonitorParameterTypes.VoltAmpereHour:
                 case MonitorParameterTypes.VAReactiveHour:

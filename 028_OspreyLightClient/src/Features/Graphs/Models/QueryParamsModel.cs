@@ -67,9 +67,9 @@ namespace Osprey.Light.Client.Features.Graphs.Models
                     {
                         case TrendPeriod.Ten_Minute:
                             return 600000;
-                        case TrendPeriod.Second:
+                        case TrendPeriod.Ten_Second:
                             return 10000;
-                        case TrendPeriod.Minutes:
+                        case TrendPeriod.Three_Second:
                             return 5500;
                         case TrendPeriod.Variable:
                             // Truncates toward zero after scaling. For example, period 5 with

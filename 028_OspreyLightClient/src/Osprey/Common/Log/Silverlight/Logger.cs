@@ -72,7 +72,7 @@ namespace Osprey.Common.Log.Silverlight
                         // This code goes to the console even when the service exists, keeping
                         // those messages out of server logging.
                         if (OspreyClientService.Service == null ||
-                            logItem.Code is OspreyCommonLogs code && code == OspreyCommonLogs.WDSLCT002)
+                            logItem.Code is OspreyCommonLogs code && code == OspreyCommonLogs.ClosingConnection)
                         {
                             Console.Write(logItem.Message);
                             if (logItem.Ex != null) Console.Write($" {logItem.Ex}");

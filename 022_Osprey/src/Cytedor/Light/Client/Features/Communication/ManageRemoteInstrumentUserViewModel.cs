@@ -61,10 +61,10 @@ namespace Osprey.Light.Client.Features.Communication
       }
       
       AccessLevels = new BindableCollection<InstrumentUserAccessLevel>();
-      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.User, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ViewConfig));
-      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.View, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ViewData));
-      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.Engineer, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ConfigChange));
-      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.Delete, ApplicationStrings.ManageRemoteInstrumentUserView_Level_DeleteData));
+      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.ViewConfig, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ViewConfig));
+      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.ViewData, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ViewData));
+      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.ConfigChange, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ConfigChange));
+      AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.DeleteData, ApplicationStrings.ManageRemoteInstrumentUserView_Level_DeleteData));
       AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.ForceValues, ApplicationStrings.ManageRemoteInstrumentUserView_Level_ForceValues));
       AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.AuditLog, ApplicationStrings.ManageRemoteInstrumentUserView_Level_AuditLog));
       AccessLevels.Add(new InstrumentUserAccessLevel(AuthorisationLevels.FirmwareChange, ApplicationStrings.ManageRemoteInstrumentUserView_Level_FirmwareChange));

@@ -246,7 +246,7 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 // Errors raised while filling the workspace are only logged; the coroutine ends
                 // without passing them on.
-                Logger.Log(LogLevel.ERROR, "Unable to load configuration for meter point '{0}': {1}", src.Name, ex.ToString());
+                Logger.Log(LogLevel.Error, "Unable to load configuration for meter point '{0}': {1}", src.Name, ex.ToString());
             }
         }
         #endregion

@@ -637,7 +637,7 @@ namespace Osprey.Light.Client.Features.Configuration
                     case 1:
                         {
                             var newSensors13 = from t in TransducerTypes
-                                               where t.InputType == HarmonicLinearization.InputTypes.DirectInputs
+                                               where t.InputType == HarmonicLinearization.InputTypes.CurrentTransducer
                                                select t;
 
                             this.CurrentSensors13 = new BindableCollection<HarmonicLinearization>(newSensors13);
@@ -649,7 +649,7 @@ namespace Osprey.Light.Client.Features.Configuration
                     case 2:
                         {
                             var newSensors13 = from t in TransducerTypes
-                                               where t.InputType == HarmonicLinearization.InputTypes.SecondaryInputs
+                                               where t.InputType == HarmonicLinearization.InputTypes.CurrentSensor
                                                select t;
 
                             this.CurrentSensors13 = new BindableCollection<HarmonicLinearization>(newSensors13);
@@ -689,7 +689,7 @@ namespace Osprey.Light.Client.Features.Configuration
                     case 1:
                         {
                             var newSensors4 = from t in TransducerTypes
-                                              where t.InputType == HarmonicLinearization.InputTypes.DirectInputs
+                                              where t.InputType == HarmonicLinearization.InputTypes.CurrentTransducer
                                               select t;
 
                             this.CurrentSensors4 = new BindableCollection<HarmonicLinearization>(newSensors4);
@@ -699,7 +699,7 @@ namespace Osprey.Light.Client.Features.Configuration
                     case 2:
                         {
                             var newSensors4 = from t in TransducerTypes
-                                              where t.InputType == HarmonicLinearization.InputTypes.SecondaryInputs
+                                              where t.InputType == HarmonicLinearization.InputTypes.CurrentSensor
                                               select t;
 
                             this.CurrentSensors4 = new BindableCollection<HarmonicLinearization>(newSensors4);

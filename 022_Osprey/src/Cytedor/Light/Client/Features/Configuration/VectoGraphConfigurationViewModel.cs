@@ -571,7 +571,7 @@ namespace Osprey.Light.Client.Features.Configuration
             var meterPoint = message.EventArgs.Item;
             // Events for other meter types or for cleared selections are ignored, so this screen
             // keeps its last meter point.
-            if (meterPoint == null || meterPoint.AttachedMeterType != MeterTypeEnum.VectoGraph)
+            if (meterPoint == null || meterPoint.AttachedMeterType != MeterTypeEnum.Vecto)
             {
                 return;
             }

@@ -1326,7 +1326,7 @@ namespace Osprey.Light.Client.Features.Graphs
             double smallestEventPeriod = Double.MaxValue;
             if (DetailVM.GraphMode == GraphMode.Events)
             {
-                if (chartModel.GraphNode.DataSource == MonitorDataStructureType.Standard)
+                if (chartModel.GraphNode.DataSource == MonitorDataStructureType.ChannelPhasors)
                 {
                     // For standard data, the spacing is a fixed 1000/15 ms, so one point is
                     // expected every 66.67 ms.

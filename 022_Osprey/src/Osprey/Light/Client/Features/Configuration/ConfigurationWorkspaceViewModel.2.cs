@@ -536,7 +536,7 @@ namespace Osprey.Light.Client.Features.Configuration
 
                 if (MeterPoint != null && MeterPoint.Connected)
                 {
-                    Allow400Hz = Allow16_6Hz = MeterPoint.AttachedMeterType == MeterTypeEnum.Vecto500 || MeterPoint.AttachedMeterType == MeterTypeEnum.Sync6050;
+                    Allow400Hz = Allow16_6Hz = MeterPoint.AttachedMeterType == MeterTypeEnum.VectoII || MeterPoint.AttachedMeterType == MeterTypeEnum.VectoIII;
                 }
                 else
                 {
@@ -645,10 +645,10 @@ namespace Osprey.Light.Client.Features.Configuration
         {
             Tuple<MonitorGroupType, MonitorGroupType>[] normalSlidingReferencePairs = new Tuple<MonitorGroupType, MonitorGroupType>[]
                 {
-                    Tuple.Create(MonitorGroupType.Sldg200, MonitorGroupType.SldgThree),
-                    Tuple.Create(MonitorGroupType.Sldg201, MonitorGroupType.SldgFour),
-                    Tuple.Create(MonitorGroupType.Nrml200, MonitorGroupType.NrmlThree),
-                    Tuple.Create(MonitorGroupType.Nrml201, MonitorGroupType.NrmlFour),
+                    Tuple.Create(MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwell, MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwellAlt),
+                    Tuple.Create(MonitorGroupType.MovingAverageVoltageDipOrSwell, MonitorGroupType.MovingAverageVoltageDipOrSwellAlt),
+                    Tuple.Create(MonitorGroupType.ThreePhaseVoltageDipOrSwell, MonitorGroupType.ThreePhaseVoltageDipOrSwellAlt),
+                    Tuple.Create(MonitorGroupType.VoltageDipOrSwell, MonitorGroupType.VoltageDipOrSwellAlt),
                 };
 
             List<IMonitorGroupViewModel> displayMonitors = monitorGroups.Cast<IMonitorGroupViewModel>().ToList();
@@ -687,23 +687,23 @@ namespace Osprey.Light.Client.Features.Configuration
                 List<IMonitorGroupViewModel> monitorGroups = new List<IMonitorGroupViewModel>();
                 if (MonitorDisplayGroups != null)
                 {
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Nrml200);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.NrmlThree);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Nrml201);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.NrmlFour);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ComplexNrml);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Imbal);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ThreePhaseVoltageDipOrSwell);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ThreePhaseVoltageDipOrSwellAlt);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageDipOrSwell);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageDipOrSwellAlt);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ThreePhaseVoltageInterruption);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.TwoOutOfThreePhaseVoltageInterruption);
 
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Sldg200);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.SldgThree);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Sldg201);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.SldgFour);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ComplexSldg);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Quality);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwell);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ThreePhaseMovingAverageVoltageDipOrSwellAlt);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.MovingAverageVoltageDipOrSwell);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.MovingAverageVoltageDipOrSwellAlt);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.RapidVoltageChange);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.RapidVoltagePhaseChange);
 
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.HarmByHarm);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.HarmCalc);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Tie);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.CurrentExceedance);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.SignificantVoltageChange);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.SignificantCurrentChange);
                 }
 
                 return monitorGroups;
@@ -717,10 +717,10 @@ namespace Osprey.Light.Client.Features.Configuration
                 List<IMonitorGroupViewModel> monitorGroups = new List<IMonitorGroupViewModel>();
                 if (MonitorDisplayGroups != null)
                 {
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Rms200);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Rms201);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Nrml200As600Ms);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.ExceptionStatistics);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageDistortion);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageUnbalance);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.OverUnderFreqOnBlock);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.BlockHarmonic);
                 }
 
                 return monitorGroups;
@@ -734,9 +734,9 @@ namespace Osprey.Light.Client.Features.Configuration
                 List<IMonitorGroupViewModel> monitorGroups = new List<IMonitorGroupViewModel>();
                 if (MonitorDisplayGroups != null)
                 {
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.XDefinedMonitor);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Trms);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.Acc);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageRegulation);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.TrendVoltageDistortion);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.TrendVoltageUnbalance);
                 }
 
                 return monitorGroups;
@@ -754,13 +754,13 @@ namespace Osprey.Light.Client.Features.Configuration
                 List<IMonitorGroupViewModel> monitorGroups = new List<IMonitorGroupViewModel>();
                 if (MonitorDisplayGroups != null)
                 {
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.NrmlOne);
-                    SelectMonitorGroup(monitorGroups, MonitorGroupType.NrmlTwo);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageSpike);
+                    SelectMonitorGroup(monitorGroups, MonitorGroupType.VoltageFastTransient);
                     if (MeterPoint != null)
                     {
-                        if (MeterPoint.AttachedMeterType == MeterTypeEnum.Vecto500 || MeterPoint.AttachedMeterType == MeterTypeEnum.Sync6050)
+                        if (MeterPoint.AttachedMeterType == MeterTypeEnum.VectoII || MeterPoint.AttachedMeterType == MeterTypeEnum.VectoIII)
                         {
-                            SelectMonitorGroup(monitorGroups, MonitorGroupType.HighFreq);
+                            SelectMonitorGroup(monitorGroups, MonitorGroupType.HyperTransient);
                         }
                     }
                 }

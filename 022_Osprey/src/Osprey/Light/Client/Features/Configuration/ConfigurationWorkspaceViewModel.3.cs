@@ -456,24 +456,24 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 switch (SelectedCurrent13Sensor.InputType)
                 {
-                    case InputTypes.CsSensor:
+                    case InputTypes.CurrentSensor:
                         Configuration.CSLinearization = SelectedCurrent13Sensor;
                         break;
-                    case InputTypes.Bypass:
+                    case InputTypes.Voltage:
                         break;
-                    case InputTypes.CtSensor:
+                    case InputTypes.CurrentTransducer:
                         Configuration.CTLinearization = SelectedCurrent13Sensor;
                         break;
                 }
 
                 switch (SelectedCurrent4Sensor.InputType)
                 {
-                    case InputTypes.Bypass:
+                    case InputTypes.Voltage:
                         break;
-                    case InputTypes.CsSensor:
+                    case InputTypes.CurrentSensor:
                         Configuration.CSLinearization4 = SelectedCurrent4Sensor;
                         break;
-                    case InputTypes.CtSensor:
+                    case InputTypes.CurrentTransducer:
                         Configuration.CTLinearization4 = SelectedCurrent4Sensor;
                         break;
                 }

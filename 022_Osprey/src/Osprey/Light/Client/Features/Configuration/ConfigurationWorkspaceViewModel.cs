@@ -393,7 +393,7 @@ namespace Osprey.Light.Client.Features.Configuration
         {
             TelerikWindowManager dwm = new TelerikWindowManager();
             LoadFromTemplateViewModel templatesVM = IoC.Get<LoadFromTemplateViewModel>();
-            templatesVM.MeteringTemplateType = MeteringTemplateTypeEnum.ConfigurationTemplate;
+            templatesVM.MeteringTemplateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII;
 
             dwm.ShowDialog(templatesVM);
             // A template's configuration is fetched only when the dialog reports success.

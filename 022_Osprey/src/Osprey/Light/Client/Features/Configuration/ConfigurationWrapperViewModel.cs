@@ -126,10 +126,10 @@ namespace Osprey.Light.Client.Features.Configuration
                         ActivateItem(ProvoGraphVM);
                         ProvoGraphVM.HandleWrapper(message);
                         break;
-                    case MeterTypeEnum.Secure:
-                    case MeterTypeEnum.Next:
-                    case MeterTypeEnum.Ultra:
-                    case MeterTypeEnum.NotSet:
+                    case MeterTypeEnum.VectoII:
+                    case MeterTypeEnum.VectoIII:
+                    case MeterTypeEnum.VectoNode:
+                    case MeterTypeEnum.Undefined:
                         ActivateItem(NextGenVM);
                         NextGenVM.HandleWrapper(message);
                         break;

@@ -2503,13 +2503,13 @@ namespace Osprey.Light.Client.Features.Graphs
                     switch (this.GraphMode)
                     {
                         case GraphMode.Trends:
-                            dataStructureType = MonitorDataStructureType.MeterPoint;
+                            dataStructureType = MonitorDataStructureType.Trend;
                             meterPointId = this.MeterPointsVM.MeterPointRegistry.ActiveMeterPoint.Id;
                             id = meterPointId;
                             name = this.MeterPointsVM.MeterPointRegistry.ActiveMeterPoint.Name;
                             break;
                         case GraphMode.Telemetry:
-                            dataStructureType = MonitorDataStructureType.Meter;
+                            dataStructureType = MonitorDataStructureType.Telemetry;
                             meterId = this.MetersVM.MeterPointRegistry.ActiveMeter.Id;
                             id = meterId;
                             name = this.MetersVM.MeterPointRegistry.ActiveMeter.SerialNumber;
