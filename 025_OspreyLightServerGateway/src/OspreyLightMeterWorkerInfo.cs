@@ -101,6 +101,30 @@ namespace Osprey.Light.ServerGateway
 
         }
 
+        /// <summary>
+        /// The meter's highwater marks and legacy partial records live in its METERS row. The base command's text is a
+        /// string-table resource that is not in the repository, so the Firebird statement is given here; the parameters
+        /// are in the order ExecuteUpdateHighwaterCommand sets them.
+        /// </summary>
+        protected override void CreateUpdateHighwaterCommand()
+        {
+            string[] columns =
+            {
+                "BLOCK_HIGHWATER", "TREND_HIGHWATER", "PQEVENTS_HIGHWATER", "SYNCHRO_PHASOR_HIGHWATER", "SYSLOGEVENTS_HIGHWATER", "FREQUENCY_HIGHWATER",
+                "FREQBANDS_HIGHWATER", "BILLING_HIGHWATER", "SEGMENTS_HIGHWATER", "TELEMETRY_HIGHWATER", "DATA_DB_ID", "LOG_DB_ID", "TLM_DB_ID", "VECTO_HWM",
+                "VECTO_SYSTEM_PARTIAL", "VECTO_DIPSURGE_PARTIAL", "VECTO_PHASOR_PARTIAL", "VECTO_IMPULSE_PARTIAL", "VECTO_TREND_PARTIAL", "VECTO_RELAY_PARTIAL"
+            };
+            IDbCommand command = this.DbConnection.CreateCommand();
+            command.CommandText = "UPDATE METERS SET " + string.Join(", ", columns.Select(c => c + " = @" + c)) + " WHERE METER_ID = @METER_ID";
+            foreach (var column in columns)
+            {
+                var dbType = column.EndsWith("_DB_ID") ? DbType.String : column.EndsWith("_PARTIAL") ? DbType.Binary : DbType.Int64;
+                command.Parameters.Add(CreateInputParameter(command, column, dbType));
+            }
+            command.Parameters.Add(CreateInputParameter(command, "METER_ID", DbType.Int32));
+            this.UpdateHighwaterCommand = command;
+        }
+
         public override void ExecuteInsertSegmentsCommand(int meterId,
                                                           int serviceProviderId,
                                                           string datastoreDBId,
@@ -322,12 +346,12 @@ namespace Osprey.Light.ServerGateway
             }
         }
 
-        public void ExecuteInsertTrendStatsHourlyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
+        public override void ExecuteInsertTrendStatsHourlyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
         {
             ExecuteInsertTrendStatsCommand(meterId, serviceProviderId, data, meterPointLookup, true, transaction);
         }
 
-        public void ExecuteInsertTrendStatsDailyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
+        public override void ExecuteInsertTrendStatsDailyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction)
         {
             ExecuteInsertTrendStatsCommand(meterId, serviceProviderId, data, meterPointLookup, false, transaction);
         }
@@ -388,10 +412,10 @@ namespace Osprey.Light.ServerGateway
             Version? firmwareVersion = null)
         {
             var service = MefComposer.Instance.Container.GetExport<IBlobDecoderDal>().Value;
-            var core = service.GetFieldMapper(FieldMapperTypes.SynchroPhasorDataTbl);
-            var high = service.GetFieldMapper(FieldMapperTypes.OscHighPhasorDataTbl);
-            var mid = service.GetFieldMapper(FieldMapperTypes.OscMidPhasorDataTbl);
-            var low = service.GetFieldMapper(FieldMapperTypes.OscLowPhasorDataTbl);
+            var core = service.GetFieldMapper(FieldMapperTypes.MDATA_SP);
+            var high = service.GetFieldMapper(FieldMapperTypes.MDATA_OP_H);
+            var mid = service.GetFieldMapper(FieldMapperTypes.MDATA_OP_M);
+            var low = service.GetFieldMapper(FieldMapperTypes.MDATA_OP_L);
             var tableDataCore = new TableDataHandler(0, core);
             var tableDataHigh = new TableDataHandler(0, high);
             var tableDataMid = new TableDataHandler(0, mid);
@@ -448,7 +472,7 @@ namespace Osprey.Light.ServerGateway
 
                 // The dictionary indexer throws KeyNotFoundException when the mapped segment has
                 // no decoder set. That exception is not caught here.
-                var decoder = ospreySegToDecoderMap[segmentId][BlobDecoderTypes.InstSynchroPhasor];
+                var decoder = ospreySegToDecoderMap[segmentId][BlobDecoderTypes.SynchroPhasor];
 
                 List<string>? decoderOnlyChannels = null;
                 // Without current scaling, the decoder fields after the voltage fields are
@@ -494,9 +518,9 @@ namespace Osprey.Light.ServerGateway
                 FieldMapper mapper;
                 // A missing PhasorType column means every row is Core. Unknown band values also
                 // fall back to Core.
-                switch (phasorData.PhasorType == null ? PhasorBands.Core : (PhasorBands)phasorData.PhasorType[i])
+                switch (phasorData.PhasorType == null ? PhasorBands.SynchroPhasor : (PhasorBands)phasorData.PhasorType[i])
                 {
-                    case PhasorBands.Core:
+                    case PhasorBands.SynchroPhasor:
                         tableData = tableDataCore;
                         mapper = core;
                         break;
@@ -520,7 +544,7 @@ namespace Osprey.Light.ServerGateway
 
                 // FCAS rows are loaded by LoadFcasRows through the row-factory callback and never
                 // go through the per-phasor decode loop below.
-                if (phasorData?.PhasorType != null && phasorData.PhasorType[i] == (int)PhasorBands.Fcas)
+                if (phasorData?.PhasorType != null && phasorData.PhasorType[i] == (int)PhasorBands.FCAS)
                 {
                     // Fixed 10 Hz FCAS band with a 10000 ohm reference, divided by supply
                     // frequency. At 50 Hz this gives 10000 / 10 / 50 = 20; at 60 Hz it gives about
@@ -708,7 +732,7 @@ namespace Osprey.Light.ServerGateway
                                 // Entries in the Meter namespace have their severity raised by one
                                 // before being compared with the configured minimum level. Other
                                 // namespaces use the severity as stored.
-                                level = (LogLevelEnum)(table.LogNamespace[i] == (uint)LogNamespaceEnum.Meter ? (table.Severity[i]+1) : table.Severity[i]);
+                                level = (LogLevelEnum)(table.LogNamespace[i] == (uint)OspreyLogNamespaces.OspreyMeter ? (table.Severity[i]+1) : table.Severity[i]);
                                 // Entries below _minLogLevel are dropped without being written.
                                 // The level comes from configuration in the static constructor and
                                 // defaults to Info.
@@ -1076,7 +1100,7 @@ namespace Osprey.Light.ServerGateway
             _logger.Debug(string.Format("Inserting {0} continuous waveforms/cycles took {1} ms", count, (DateTime.Now - start).TotalMilliseconds));
         }
 
-        public void ExecuteInsertHyperWavesCommand(int meterId, int serviceProviderId, HyperWavesTable data,
+        public override void ExecuteInsertHyperWavesCommand(int meterId, int serviceProviderId, HyperWavesTable data,
             Dictionary<int, int> segmentIdToSegmentIdMap, Dictionary<int, int> meterPointLookup,
             Dictionary<int, ScaleFactors> scaleFactorLookup, IDbTransaction transaction)
         {

@@ -201,7 +201,10 @@ namespace Osprey.Light.ServerGateway
 
         protected override IMeterWorkerInfo CreateWorker()
         {
-            throw new NotSupportedException("OspreyLightMeterWorkerInfo is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
+            return new OspreyLightMeterWorkerInfo
+            {
+                Properties = new Dictionary<string, object>(),
+            };
         }
     }
 }

@@ -15,5 +15,7 @@ namespace Osprey.Common.Interfaces.Services
     private CancellationFactory() { }
 
     public bool IsCancellationRequested => TokenSource.IsCancellationRequested;
+
+    public bool DoCancel => IsCancellationRequested;
   }
 }

@@ -2,7 +2,8 @@ using System.Threading;
 
 namespace Osprey.Common.Interfaces.Services
 {
-    public interface ICancellation
+    /// <summary>A task's cancellation; the meter libraries (030/007 over 031) poll it as their ICancellationToken.</summary>
+    public interface ICancellation : ICancellationToken
     {
         bool IsCancellationRequested { get; }
 

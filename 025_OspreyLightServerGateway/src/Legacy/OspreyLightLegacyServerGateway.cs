@@ -260,9 +260,11 @@ namespace Osprey.Light.ServerGateway.Legacy
                 switch (meter.MeterType)
                 {
                     case MeterTypeEnum.Provo:
-                        throw new NotSupportedException("OspreyLightProvoMeterClient is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
+                        meterClient = new OspreyLightProvoMeterClient(meter, (int)serialNumber, this);
+                        break;
                     case MeterTypeEnum.Vecto:
-                        throw new NotSupportedException("OspreyLightVectoMeterClient is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
+                        meterClient = new OspreyLightVectoMeterClient(meter, (int)serialNumber, this);
+                        break;
                     default:
                         throw new NotImplementedException(meter.MeterType.ToString());
                 }
@@ -562,7 +564,10 @@ namespace Osprey.Light.ServerGateway.Legacy
 
         protected override IMeterWorkerInfo CreateWorker()
         {
-            throw new NotSupportedException("OspreyLightMeterWorkerInfo is not built: it needs the data contracts and meter libraries of its own version (see the 025 csproj).");
+            return new OspreyLightMeterWorkerInfo()
+            {
+                Properties = new Dictionary<string, object>()
+            };
         }
 
         public override void AutoConnectInstruments()

@@ -164,7 +164,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                         mon.NumStartPostCycleStore = 0;
                         mon.NumStopPreCycleStore = 0;
                         mon.NumStopPostCycleStore = 0;
-                        mon.MonitorType = MonitorTypes.SwellDip;
+                        mon.MonitorType = MonitorTypes.Cycle;
 
                         // Monitors 5, 7 and 9 map to channels 1 to 3, and they all use the same
                         // thresholds.
@@ -233,7 +233,7 @@ namespace Osprey.Light.ServerGateway.Legacy
         {
             lock (_locker)
             {
-                _conn.SyncClock();
+                _conn.SyncClock(null);
             }
         }
 
@@ -355,11 +355,11 @@ namespace Osprey.Light.ServerGateway.Legacy
                 // records split across downloads can be rebuilt. Recorders with a null or empty
                 // stored array are left out.
                 AddPartialRecord(meter.HighwaterMarks.VectoSystemPartialRecord, ProvoGraphVirtualRecorder.System, partialRecords);
-                AddPartialRecord(meter.HighwaterMarks.VectoDipSurgePartialRecord, ProvoGraphVirtualRecorder.DipSurge, partialRecords);
-                AddPartialRecord(meter.HighwaterMarks.VectoPhasorPartialRecord, ProvoGraphVirtualRecorder.Phasor, partialRecords);
-                AddPartialRecord(meter.HighwaterMarks.VectoImpulsePartialRecord, ProvoGraphVirtualRecorder.Impulse, partialRecords);
+                AddPartialRecord(meter.HighwaterMarks.VectoDipSurgePartialRecord, ProvoGraphVirtualRecorder.DipSurge1, partialRecords);
+                AddPartialRecord(meter.HighwaterMarks.VectoPhasorPartialRecord, ProvoGraphVirtualRecorder.DipSurge2, partialRecords);
+                AddPartialRecord(meter.HighwaterMarks.VectoImpulsePartialRecord, ProvoGraphVirtualRecorder.DipSurge3, partialRecords);
                 AddPartialRecord(meter.HighwaterMarks.VectoTrendPartialRecord, ProvoGraphVirtualRecorder.Trend, partialRecords);
-                AddPartialRecord(meter.HighwaterMarks.VectoRelayPartialRecord, ProvoGraphVirtualRecorder.Relay, partialRecords);
+                AddPartialRecord(meter.HighwaterMarks.VectoRelayPartialRecord, ProvoGraphVirtualRecorder.DetailTrend, partialRecords);
 
                 // A negative value skips the clock sync; zero or more syncs with that many seconds
                 // of buffer before any data is read.
@@ -392,8 +392,8 @@ namespace Osprey.Light.ServerGateway.Legacy
                 bool tren_detected = false;
 
                 // 10 min trend
-                var fieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.HealthTrendTable5);
-                var healthTrend5Table = new TableDataHandler((int)FieldMapperTypes.HealthTrendTable5, fieldMapper);
+                var fieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_10M);
+                var healthTrend5Table = new TableDataHandler((int)FieldMapperTypes.MDATA_10M, fieldMapper);
 
                 for (int i = 0; i < data.Trends.Count; i++)
                 {
@@ -433,8 +433,8 @@ namespace Osprey.Light.ServerGateway.Legacy
                 }
 
                 // Tables
-                var evtFieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.EventTable);
-                var evtArchiveFieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.EventArchiveTable);
+                var evtFieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_EVENTS);
+                var evtArchiveFieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_CYCLE);
 
                 var evtTable = new TableDataHandler(0, evtFieldMapper);
                 var evtArchiveTable = new TableDataHandler(0, evtArchiveFieldMapper);
@@ -454,7 +454,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     evtTable.SetCellValue("SERVICE_PROVIDER_ID", _config.ServiceProviderId);
 
                     evtTable.SetCellValue("TIMESTAMP_UTC", DuoData.ConvertTimestamp(ds.EndTimestamp));
-                    evtTable.SetCellValue("EVENT_TYPE_ID", (int)EventTypeId.Dip);
+                    evtTable.SetCellValue("EVENT_TYPE_ID", (int)PQEventTypes.SinglePhaseVoltageDipOrSwell);
                     evtTable.SetCellValue("GROUP_ID", 1);
                     evtTable.SetCellValue("COMPLETED", 1);
                     evtTable.SetCellValue("MEASUREMENT_DATE_UTC", ds.EndTimestamp);
@@ -483,19 +483,19 @@ namespace Osprey.Light.ServerGateway.Legacy
                     switch (ds.Channel)
                     {
                         case Channel.Channel1:
-                            evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.Channel1Event);
+                            evtTable.SetCellValue("MONITOR_ID", (int)Monitors.Channel1Volt);
                             evtTable.SetCellValue("MIN1", ds.VRmsMin);
                             evtTable.SetCellValue("MAX1", ds.VRmsMax);
                             break;
 
                         case Channel.Channel2:
-                            evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.Channel2Event);
+                            evtTable.SetCellValue("MONITOR_ID", (int)Monitors.Channel2Volt);
                             evtTable.SetCellValue("MIN2", ds.VRmsMin);
                             evtTable.SetCellValue("MAX2", ds.VRmsMax);
                             break;
 
                         case Channel.Channel3:
-                            evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.Channel3Event);
+                            evtTable.SetCellValue("MONITOR_ID", (int)Monitors.Channel3Volt);
                             evtTable.SetCellValue("MIN3", ds.VRmsMin);
                             evtTable.SetCellValue("MAX3", ds.VRmsMax);
                             break;
@@ -547,8 +547,8 @@ namespace Osprey.Light.ServerGateway.Legacy
                     evtTable.SetCellValue("SERVICE_PROVIDER_ID", _config.ServiceProviderId);
 
                     evtTable.SetCellValue("TIMESTAMP_UTC", DuoData.ConvertTimestamp(profile.EndTimestamp));
-                    evtTable.SetCellValue("EVENT_TYPE_ID", (int)EventTypeId.LongTransient);
-                    evtTable.SetCellValue("MONITOR_ID", (int)VoltageSetReference.LongTransientEvent);
+                    evtTable.SetCellValue("EVENT_TYPE_ID", (int)PQEventTypes.Timer);
+                    evtTable.SetCellValue("MONITOR_ID", (int)Monitors.Timer);
                     evtTable.SetCellValue("GROUP_ID", 1);
                     evtTable.SetCellValue("COMPLETED", 1);
                     evtTable.SetCellValue("MEASUREMENT_DATE_UTC", profile.EndTimestamp);
@@ -617,7 +617,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     var clockEvt = data.ClockSyncEvents[i];
                     systemEvents.Timestamp[systemRow] = clockEvt.Timestamp;
                     systemEvents.Message[systemRow] = String.Format("System clock adjusted by {0} time", clockEvt.AdjustmentPeriod);
-                    systemEvents.Severity[systemRow] = (short)SysLogEntrySeverityTypes.Informational;
+                    systemEvents.Severity[systemRow] = (byte)SysLogEventTable.LogSeverity.Info;
                     systemEvents.Type[systemRow] = 0;
                     systemRow++;
                 }
@@ -629,7 +629,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     // the message text.
                     systemEvents.Timestamp[systemRow] = startMainsEvt.EndTimestamp;
                     systemEvents.Message[systemRow] = String.Format("Mains failure event from {0} to {1}", startMainsEvt.StartTimestamp.ToString("yyyy-MM-dd HH:mm:ss"), startMainsEvt.EndTimestamp.ToString("yyyy-MM-dd HH:mm:ss"));
-                    systemEvents.Severity[systemRow] = (short)SysLogEntrySeverityTypes.Informational;
+                    systemEvents.Severity[systemRow] = (byte)SysLogEventTable.LogSeverity.Info;
                     systemEvents.Type[systemRow] = 0;
                     systemRow++;
                 }
@@ -696,11 +696,11 @@ namespace Osprey.Light.ServerGateway.Legacy
                             // keep the meter library's range in mind before changing this cast.
                             highwaterMarks.VectoHighwater = (long)(int)data.NewDownloadHwm;
                             highwaterMarks.VectoSystemPartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.System);
-                            highwaterMarks.VectoDipSurgePartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.DipSurge);
-                            highwaterMarks.VectoPhasorPartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.Phasor);
-                            highwaterMarks.VectoImpulsePartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.Impulse);
+                            highwaterMarks.VectoDipSurgePartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.DipSurge1);
+                            highwaterMarks.VectoPhasorPartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.DipSurge2);
+                            highwaterMarks.VectoImpulsePartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.DipSurge3);
                             highwaterMarks.VectoTrendPartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.Trend);
-                            highwaterMarks.VectoRelayPartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.Relay);
+                            highwaterMarks.VectoRelayPartialRecord = GetPartial(data.PartialRecords, ProvoGraphVirtualRecorder.DetailTrend);
 
                             wi.ExecuteUpdateHighwaterCommand(_config.MeterId, highwaterMarks);
                         }
@@ -785,7 +785,7 @@ namespace Osprey.Light.ServerGateway.Legacy
             }
 
             // Notify to trigger refresh of meter configurations dialog.
-            _legacyServerGateway.ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterConfigurationChanged);
+            _legacyServerGateway.ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged);
         }
 
         private void AddPartialRecord(int[] partialRecord, ProvoGraphVirtualRecorder vr, Dictionary<ProvoGraphVirtualRecorder, ProvoGraphRawRecord> partialRecords)
@@ -820,7 +820,7 @@ namespace Osprey.Light.ServerGateway.Legacy
         private static ProvoGraphConfiguration ConvertConfig(VectoConfiguration config)
         {
             // NB. Do not store channel names which are unused.
-            var result = new ProvoGraphConfiguration(setInherentParameters: true);
+            var result = new ProvoGraphConfiguration(validate: true);
 
             result.CyclicDataBuffer = config.CyclicDataBuffer;
             result.Topology = config.Topology;

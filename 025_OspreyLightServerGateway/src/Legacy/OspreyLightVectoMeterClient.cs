@@ -206,7 +206,7 @@ namespace Osprey.Light.ServerGateway.Legacy
 				IPAddress = meter.TransportParameter;
 
 				// A null password is sent as an empty string. Any other password is trimmed first.
-				_conn.Connect(meter.Password == null ? "" : meter.Password.Trim(), null);
+				_conn.Connect(meter.Password == null ? "" : meter.Password.Trim());
 
 				this.UpdateConfigInDB(meter);
 			}
@@ -366,8 +366,8 @@ namespace Osprey.Light.ServerGateway.Legacy
 				var trendsDownloaded = false;
 
 				// create the field mappers
-				var trendMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.OSPREY_10_MINUTE_TREND);
-				var trendHarmMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.OSPREY_10_MINUTE_TREND_HARMONICS);
+				var trendMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_10M);
+				var trendHarmMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_HARM_10M);
 
 				var trendData = new TableDataHandler(0, trendMapper);
 				var trendHarmData = new TableDataHandler(0, trendHarmMapper);
@@ -460,8 +460,8 @@ namespace Osprey.Light.ServerGateway.Legacy
 				}
 				
 				// create the field mappers
-				var dipSurgeEventMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.OSPREY_EVENT);
-				var dipSurgeVoltageMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.OSPREY_CYCLE_VALUES);
+				var dipSurgeEventMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_EVENTS);
+				var dipSurgeVoltageMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_CYCLE);
 
 				var dipSurgeEventData = new TableDataHandler(0, dipSurgeEventMapper);
 				var dipSurgeVoltageData = new TableDataHandler(0, dipSurgeVoltageMapper);
@@ -761,7 +761,7 @@ namespace Osprey.Light.ServerGateway.Legacy
 				_config.MeterId = meter.Id;
 			}
 
-			_legacyServerGateway.ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.Update, null);
+			_legacyServerGateway.ServerGateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged, null);
 		}
 
 

@@ -81,6 +81,14 @@ namespace Osprey.Common.DataContracts
             return _mapper;
         }
 
+        /// <summary>Sets the cell of the column the mapper gives the decoder's source field; an unmapped field is skipped.</summary>
+        public void SetDecoderCellValue(string sourceFieldName, int rowNum, object value, FieldMapper mapper)
+        {
+            string dbColumnName;
+            if (mapper.TryGetValue(sourceFieldName, out dbColumnName))
+                SetCellValue(dbColumnName, rowNum, value);
+        }
+
         public void AddFields(BlobDecoder decoder)
         {
             AddFields(this, decoder);

@@ -51,6 +51,12 @@ namespace Osprey.Common.ServerGateway
 
         private IDbCommand _insertVectoTrendHarmonicsCommand;
 
+        private IDbCommand _insertTrendStatsHourlyCommand;
+
+        private IDbCommand _insertTrendStatsDailyCommand;
+
+        private IDbCommand _insertHyperWavesCommand;
+
         private Dictionary<string, object> _properties;
 
         protected MeterWorkerInfoBase()
@@ -66,6 +72,12 @@ namespace Osprey.Common.ServerGateway
         public abstract void ExecuteInsertFrequencyCommand(int meterId, int serviceProviderId, MDATA_10SF data, Dictionary<int, int> segmentIdToSegmentIdMap, Dictionary<int, int> meterPointLookup, IDbTransaction transaction);
 
         public abstract void ExecuteInsertBillingCommand(int meterId, int serviceProviderId, BillingMeterTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction);
+
+        public abstract void ExecuteInsertTrendStatsHourlyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction);
+
+        public abstract void ExecuteInsertTrendStatsDailyCommand(int meterId, int serviceProviderId, TrendStatsTable data, Dictionary<int, int> meterPointLookup, IDbTransaction transaction);
+
+        public abstract void ExecuteInsertHyperWavesCommand(int meterId, int serviceProviderId, HyperWavesTable data, Dictionary<int, int> segmentIdToSegmentIdMap, Dictionary<int, int> meterPointLookup, Dictionary<int, ScaleFactors> scaleFactorLookup, IDbTransaction transaction);
 
         public abstract void ExecuteInsertSynchroPhasorsCommand(int meterId, int serviceProviderId, DuoData duoData, Dictionary<int, DecoderSet> ospreySegToDecoderMap, FieldMapper mapper, Dictionary<int, int> segmentIdToSegmentIdMap, Dictionary<int, int> meterPointLookup, IDbTransaction transaction);
 
@@ -904,6 +916,24 @@ namespace Osprey.Common.ServerGateway
             set { _insertVectoTrendHarmonicsCommand = value; }
         }
 
+        public IDbCommand InsertTrendStatsHourlyCommand
+        {
+            get { return _insertTrendStatsHourlyCommand; }
+            set { _insertTrendStatsHourlyCommand = value; }
+        }
+
+        public IDbCommand InsertTrendStatsDailyCommand
+        {
+            get { return _insertTrendStatsDailyCommand; }
+            set { _insertTrendStatsDailyCommand = value; }
+        }
+
+        public IDbCommand InsertHyperWavesCommand
+        {
+            get { return _insertHyperWavesCommand; }
+            set { _insertHyperWavesCommand = value; }
+        }
+
         public virtual IDbTransaction BeginTransaction()
         {
             return DbConnection.BeginTransaction();
@@ -930,6 +960,9 @@ namespace Osprey.Common.ServerGateway
             CreateInsertVectoTrendHarmonicsCommand();
             CreateInsertProvoTrendCommand();
             InsertSystemEventsCommand = CreateInsertSystemEventsCommand();
+            InsertTrendStatsHourlyCommand = CreateInsertTrendStatsCommand(true);
+            InsertTrendStatsDailyCommand = CreateInsertTrendStatsCommand(false);
+            CreateInsertHyperWavesCommand();
         }
 
         public void ProcessData(int meterId, string meterName, int serviceProviderId, HighwaterMarks highWaterMarks, DuoData data)
@@ -1524,7 +1557,7 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.MeterWorkerInfoBase_CreateInsertAlertDataCommand_Param_ExceptionMessage, DbType.AnsiString));
         }
 
-        protected void CreateUpdateHighwaterCommand()
+        protected virtual void CreateUpdateHighwaterCommand()
         {
             UpdateHighwaterCommand = DbConnection.CreateCommand();
 
@@ -1598,6 +1631,58 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.CreateInsertSystemEventsCommand_param_eventLogStartTime, DbType.String));
             command.Parameters.Add(CreateInputParameter(command, Strings.CreateInsertSystemEventsCommand_param_eventLogRunTime, DbType.String));
             return command;
+        }
+
+        /// <summary>
+        /// One MDATA_TREND_STATS row per statistic of a trend row: the hourly and the daily command differ only in
+        /// IS_HOURLY ('T' or 'F'). Parameters in the order the loader sets them.
+        /// </summary>
+        protected IDbCommand CreateInsertTrendStatsCommand(bool isHourly)
+        {
+            IDbCommand command = DbConnection.CreateCommand();
+
+            command.CommandText = "INSERT INTO MDATA_TREND_STATS (MEASUREMENT_DATE_UTC, TIMESTAMP_UTC, SERVICE_PROVIDER_ID, METER_ID, METER_POINT_ID, IS_HOURLY, PERIOD, STAT_PARAMETER, STATS_JSON) " +
+                                  "VALUES (@MEASUREMENT_DATE_UTC, @TIMESTAMP_UTC, @SERVICE_PROVIDER_ID, @METER_ID, @METER_POINT_ID, '" + (isHourly ? "T" : "F") + "', @PERIOD, @STAT_PARAMETER, @STATS_JSON)";
+
+            FixCommandText(command);
+
+            command.Parameters.Add(CreateInputParameter(command, "MEASUREMENT_DATE_UTC", DbType.DateTime));
+            command.Parameters.Add(CreateInputParameter(command, "TIMESTAMP_UTC", DbType.Int64));
+            command.Parameters.Add(CreateInputParameter(command, "SERVICE_PROVIDER_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "METER_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "METER_POINT_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "PERIOD", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "STAT_PARAMETER", DbType.String));
+            command.Parameters.Add(CreateInputParameter(command, "STATS_JSON", DbType.String));
+            return command;
+        }
+
+        /// <summary>One MDATA_HYPER_WAVES row per hyper wave segment: the 50 kHz, 500 kHz and 5 MHz voltage and current waves.</summary>
+        protected void CreateInsertHyperWavesCommand()
+        {
+            InsertHyperWavesCommand = DbConnection.CreateCommand();
+
+            IDbCommand command = InsertHyperWavesCommand;
+
+            command.CommandText = "INSERT INTO MDATA_HYPER_WAVES (MEASUREMENT_DATE_UTC, TIMESTAMP_UTC, SERVICE_PROVIDER_ID, METER_ID, METER_POINT_ID, SEG_ID, " +
+                                  "V_WAVES_50KHZ, I_WAVES_50KHZ, V_WAVES_500KHZ, I_WAVES_500KHZ, V_WAVES_5MHZ, I_WAVES_5MHZ) " +
+                                  "VALUES (@MEASUREMENT_DATE_UTC, @TIMESTAMP_UTC, @SERVICE_PROVIDER_ID, @METER_ID, @METER_POINT_ID, @SEG_ID, " +
+                                  "@V_WAVES_50KHZ, @I_WAVES_50KHZ, @V_WAVES_500KHZ, @I_WAVES_500KHZ, @V_WAVES_5MHZ, @I_WAVES_5MHZ)";
+
+            FixCommandText(command);
+
+            command.Parameters.Add(CreateInputParameter(command, "MEASUREMENT_DATE_UTC", DbType.DateTime));
+            command.Parameters.Add(CreateInputParameter(command, "TIMESTAMP_UTC", DbType.Int64));
+            command.Parameters.Add(CreateInputParameter(command, "SERVICE_PROVIDER_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "METER_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "METER_POINT_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "SEG_ID", DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, "V_WAVES_50KHZ", DbType.Binary));
+            command.Parameters.Add(CreateInputParameter(command, "I_WAVES_50KHZ", DbType.Binary));
+            command.Parameters.Add(CreateInputParameter(command, "V_WAVES_500KHZ", DbType.Binary));
+            command.Parameters.Add(CreateInputParameter(command, "I_WAVES_500KHZ", DbType.Binary));
+            command.Parameters.Add(CreateInputParameter(command, "V_WAVES_5MHZ", DbType.Binary));
+            command.Parameters.Add(CreateInputParameter(command, "I_WAVES_5MHZ", DbType.Binary));
         }
 
         /// <summary>A partial record as stored in the meter history: the binary-formatted int[] (null stays null).</summary>

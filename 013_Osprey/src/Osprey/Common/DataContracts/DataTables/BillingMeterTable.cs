@@ -23,6 +23,11 @@ public class BillingMeterTable
     public double[] WhDouble;
     [DataMember]
     public double[] VARhDouble;
+    /// <summary>The single-precision energies of meter databases older than the double columns (null when the doubles are sent).</summary>
+    [DataMember]
+    public float[] VAh;
+    [DataMember]
+    public float[] Wh;
 
     [Obsolete("Do not use - public only for serialization")]
     public BillingMeterTable()

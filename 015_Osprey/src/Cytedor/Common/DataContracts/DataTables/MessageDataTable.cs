@@ -24,6 +24,9 @@ namespace Osprey.Common.DataContracts.DataTables
         public int[] NumPhasors;
         public byte[][] Phasors;
 
+        /// <summary>The PhasorBands value of each row; null when the meter database has no such column (every row is a synchro phasor).</summary>
+        public int[] PhasorType;
+
         /// <summary>
         /// One shared instance with zero-length columns. Replacing its arrays would change them for
         /// every user.
@@ -61,6 +64,16 @@ namespace Osprey.Common.DataContracts.DataTables
             MEASUREMENT_DATE_UTC = new DateTime[numRows];
             Phasors = new byte[numRows][];
             NumPhasors = new int[numRows];
+        }
+
+        /// <summary>
+        /// The FCAS rows of one phasor row (PhasorBands.FCAS): the layout of their records is in no file of the
+        /// repository, so they cannot be decoded here.
+        /// </summary>
+        public int LoadFcasRows(BinaryReader reader, TableDataHandler tableData, ScaleFactors scaleFactors, Framework.FieldMapper mapper, bool hasCurrent,
+                                DateTime measurementDate, decimal loadOhms, Func<DateTime, int> addRow)
+        {
+            throw new NotSupportedException("The FCAS phasor record layout is not in the repository.");
         }
 
         /// <summary>Something (such as the pool lease of this table) that Dispose releases.</summary>

@@ -1,0 +1,8 @@
+namespace Osprey.Common.DataContracts
+{
+    /// <summary>The instrument type a legacy meter reports when it adds its meter point configuration (025's ProVo client).</summary>
+    public enum InstrumentTypes
+    {
+        Unknown = 0
+    }
+}
