@@ -30,11 +30,36 @@ namespace Osprey.Tests.Server
 
         public ServerHostFixture()
         {
+            WaitForFreePorts();
             // Elvolio export is switched on in the database before start-up, when the server decides
             // whether to run its export scheduler.
             new Osprey.Common.DataAccess.OspreyConfigDal { SqlProvider = new Osprey.Light.Providers.FbOspreySqlProvider() }
                 .SetEnvironmentValue("Osprey.ElvolioExportEnabled", true);
             Server = new OspreyLightServiceHost();
+        }
+
+        // Another server on this machine (a second test run) holds the fixed ports until it stops; a
+        // client would otherwise reach that server and its database.
+        private static void WaitForFreePorts()
+        {
+            var until = DateTime.UtcNow.AddMinutes(10);
+            foreach (var port in new[] { 27030, 27032, 27033, 27034 })
+            {
+                while (true)
+                {
+                    var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, port);
+                    try
+                    {
+                        listener.Start();
+                        listener.Stop();
+                        break;
+                    }
+                    catch (SocketException) when (DateTime.UtcNow < until)
+                    {
+                        Thread.Sleep(1000);
+                    }
+                }
+            }
         }
 
         /// <summary>A client session as 028's client opens one; its callbacks go to callback.</summary>

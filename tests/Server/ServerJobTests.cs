@@ -74,13 +74,43 @@ namespace Osprey.Tests.Server
             });
         }
 
+        private static MeteringConfigDal Configs() => new MeteringConfigDal
+        {
+            SqlProvider = Sql,
+            BlobDecoderDal = new BlobDecoderDal { SqlProvider = Sql },
+            MonitorsDal = new MonitorsDal { SqlProvider = Sql },
+            MeterMonitorsDal = new MeterMonitorsDal { SqlProvider = Sql },
+            MeteringTemplateDal = new MeteringTemplateDal { SqlProvider = Sql },
+            VectoDal = new VectoDal { SqlProvider = Sql }
+        };
+
+        /// <summary>A meter point with its metering configuration (230 V declared).</summary>
+        private static int NewConfiguredPoint(string serial, string name)
+        {
+            var meterPointId = NewPoint(serial, name);
+            Configs().InsertMeteringConfig(new MeteringConfigExt { InstrumentConfigKey = name + " key", MeterPointID = meterPointId, DeclaredVoltage = 230, VtRatios = new[] { 1f, 1f, 1f, 1f }, CtRatios = new[] { 1f, 1f, 1f, 1f },
+                CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() });
+            return meterPointId;
+        }
+
+        private static int MeterOf(int meterPointId) => new MetersDal { SqlProvider = Sql }.GetMeterPointMeter(meterPointId).Id;
+
+        /// <summary>The segment and instrument configuration a download stores with the data.</summary>
+        private void AddSegment(int meterPointId, string serial, DateTime at)
+        {
+            var key = new MeterPointsDal { SqlProvider = Sql }.GetMeterPoint(meterPointId).Name + " key";
+            _fixture.Database.Execute($"INSERT INTO INSTRUMENT_CONFIGURATIONS (METER_ID, INSTRUMENT_CONFIG_KEY, METER_POINT_ID) VALUES ({MeterOf(meterPointId)}, '{key}', {meterPointId})");
+            _fixture.Database.Execute("INSERT INTO SEGMENTS (METER_ID, METER_POINT_ID, INSERT_TIME_UTC, INSTRUMENT_CONFIG_KEY, METER_SERIAL_NUMBER) " +
+                                      $"VALUES ({MeterOf(meterPointId)}, {meterPointId}, '{at:yyyy-MM-dd HH:mm:ss}', '{key}', '{serial}')");
+        }
+
         private void AddTenMinuteRows(int meterPointId, DateTime from, int count)
         {
             for (var i = 0; i < count; i++)
             {
                 var at = from.AddMinutes(10 * i);
-                _fixture.Database.Execute("INSERT INTO MDATA_10M (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_POINT_ID, IEC_CONF_FLAG, FREQ, V_RMS_1, V_RMS_PCT_1, V_RMS_PCT_2, V_RMS_PCT_3, S_TOTAL, P_TOTAL) " +
-                                          $"VALUES ({DuoData.ConvertTimestamp(at)}, '{at:yyyy-MM-dd HH:mm:ss}', {meterPointId}, 'F', 50.01, {230 + i}, {100 + i}, 100, 100, {i}, 6)");
+                _fixture.Database.Execute("INSERT INTO MDATA_10M (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, IEC_CONF_FLAG, FREQ, V_RMS_1, V_RMS_PCT_1, V_RMS_PCT_2, V_RMS_PCT_3, S_TOTAL, P_TOTAL) " +
+                                          $"VALUES ({DuoData.ConvertTimestamp(at)}, '{at:yyyy-MM-dd HH:mm:ss}', {MeterOf(meterPointId)}, {meterPointId}, 'F', 50.01, {230 + i}, {100 + i}, 100, 100, {i}, 6)");
             }
         }
 
@@ -241,6 +271,192 @@ namespace Osprey.Tests.Server
                 criteria.DateFrom = from.AddYears(-1);
                 criteria.DateTo = from.AddYears(-1).AddDays(7);
                 Assert.True(service.RunReport(criteria).NoData);
+            });
+        }
+
+        [Fact]
+        public void S5_MetersAreAddedFromTheirFileUpdatedAndDeleted()
+        {
+            var meter = new OspreyMeter.StandInOspreyMeter("Nod000000051", System.Text.Encoding.UTF8.GetBytes("pass key of meter Nod000000051 .."));
+            Run((service, tasks) =>
+            {
+                Assert.Equal("Nod000000051", service.GetMeterSerialFromMeterFile(meter.CreateMeterFile()));
+                var added = service.AddMeterFromMeterFile(meter.CreateMeterFile(), 1);
+
+                service.UpdateMeter(added.Id, "10.1.2.3", true);
+                var updated = service.GetMeterWithSerialNumber("Nod000000051");
+                Assert.Equal("10.1.2.3", updated.TransportParameter);
+                Assert.True(updated.AutoConnect);
+
+                service.DeleteMeter(added.Id);
+                Assert.Equal(TaskStatus.Completed, tasks.Ended("Delete Meter Nod000000051"));
+                Assert.DoesNotContain(service.GetMeters(), m => m.SerialNumber == "Nod000000051");
+            });
+        }
+
+        [Fact]
+        public void S9_MeteringConfigurationAndMonitorsOfAMeterPoint()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-CFG-1", "Srv Config");
+            _fixture.Database.Execute("INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (901, 'Srv dips')");
+            _fixture.Database.Execute("INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID, MONITOR_GROUP_ID) VALUES (901, 'Srv dip V1', 1, 901)");
+            Run((service, _) =>
+            {
+                var config = service.GetMeteringConfigForMeterPoint(meterPointId);
+                Assert.Equal("Srv Config key", config.InstrumentConfigKey);
+                Assert.True(service.MeterIdExists(meterPointId));
+                Assert.Equal(config.MeteringConfigID, service.GetAllMeteringConfigsForMeterPoint(meterPointId).Single().MeteringConfigID);
+                Assert.Equal(service.GetMeterPointMeter(meterPointId).Id, service.GetMeterId(meterPointId));
+
+                var monitor = service.GetMonitorsByGroup(service.GetMonitorGroups().Single(g => g.MonitorGroupName == "Srv dips").MonitorGroupId).Single();
+                Assert.Contains(service.ListMonitors(), m => m.MonitorId == 901);
+                var meterMonitor = new MeterMonitor { MeteringConfigId = config.MeteringConfigID, MonitorId = monitor.MonitorId, UpperThreshold = 110 };
+                Assert.False(service.CheckMeterMonitorExists(meterMonitor));
+                meterMonitor.MeterMonitorId = service.InsertMeterMonitor(meterMonitor);
+                Assert.True(service.CheckMeterMonitorExists(meterMonitor));
+                meterMonitor.UpperThreshold = 115;
+                service.UpdateMeterMonitors(meterMonitor);
+                Assert.Equal(115, service.GetSelectedMeterMonitor(meterMonitor.MeterMonitorId).UpperThreshold);
+                Assert.Equal(monitor.MonitorId, service.GetMeterMonitors(config.MeteringConfigID).Single().MonitorId);
+
+                service.DeleteMeterMonitor(meterMonitor.MeterMonitorId);
+                Assert.Empty(service.GetMeterMonitors(config.MeteringConfigID));
+                Assert.NotEmpty(service.ListMonitorParameterTypes());
+            });
+        }
+
+        [Fact]
+        public void S11_EventsAreListedWithTheirCyclesAndDeleted()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-EVT-1", "Srv Events");
+            var at = new DateTime(2023, 5, 1, 10, 0, 0, DateTimeKind.Utc);
+            var ts = DuoData.ConvertTimestamp(at);
+            var meterId = MeterOf(meterPointId);
+            _fixture.Database.Execute($"INSERT INTO SEGMENTS (SEG_ID, METER_ID, METER_SEGMENT_ID, METER_POINT_ID, INSTRUMENT_CONFIG_KEY) VALUES (7101, {meterId}, 1, {meterPointId}, 'Srv Events key')");
+            _fixture.Database.Execute("INSERT INTO MDATA_EVENTS (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, SEG_ID, EVENT_TYPE_ID, MONITOR_ID, START_TIMESTAMP_UTC, MIN1, DURATION, " +
+                                      "START_PRE_STORE_TIME, START_POST_STORE_TIME, STOP_PRE_STORE_TIME, STOP_POST_STORE_TIME) " +
+                                      $"VALUES ({ts}, '2023-05-01 10:00:00', {meterId}, {meterPointId}, 7101, 1, 4, {ts - 200000}, 180.5, 0.2, {ts - 3000000}, {ts - 1000000}, {ts - 1000000}, {ts + 1000000})");
+            for (var i = 0; i < 10; i++)
+            {
+                var cycleAt = at.AddMilliseconds(-250 + 50 * i);
+                _fixture.Database.Execute("INSERT INTO MDATA_CYCLE (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_POINT_ID, FREQ, V_RMS_1, V_RMS_2, V_RMS_3, I_RMS_1) " +
+                                          $"VALUES ({DuoData.ConvertTimestamp(cycleAt)}, '{cycleAt:yyyy-MM-dd HH:mm:ss.fff}', {meterPointId}, 50, {180 + i}, 230, 230, 5)");
+            }
+            Run((service, _) =>
+            {
+                Assert.Contains(service.ListClassificationStandards(), c => c.Name == "EN50160_2010");
+                var ev = service.ListEvents(ClassificationStandardType.NRS048_2007, meterPointId, at.AddHours(-1), at.AddHours(1), false).Single();
+                Assert.Equal(180.5, ev.ResidualVoltage);
+                Assert.Equal(10, service.ListSixthCycleData(meterPointId, at.AddSeconds(-1), at.AddSeconds(1)).Count);
+                var png = service.CreateSixthCycleSparkLine(ClassificationStandardType.NRS048_2007, ev, SixthCycleSparkLineCategory.Vrms);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4));
+
+                service.DeleteSelectedEvent(meterPointId, ev.StartTimestampUtc.Value, ev.MonitorId);
+                Assert.Empty(service.ListEvents(ClassificationStandardType.NRS048_2007, meterPointId, at.AddHours(-1), at.AddHours(1), false));
+            });
+        }
+
+        [Fact]
+        public void S12_TrendsSpansAndGraphDataOfStoredTenMinuteRows()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-TRD-1", "Srv Trends");
+            var from = new DateTime(2023, 9, 1, 0, 0, 0, DateTimeKind.Utc);
+            AddTenMinuteRows(meterPointId, from, 6);
+            AddSegment(meterPointId, "SRV-TRD-1", from);
+            Run((service, _) =>
+            {
+                var samples = service.ListTenMinuteTrendData(meterPointId, from, from.AddHours(1), "V_RMS_1");
+                Assert.Equal(6, samples.Count);
+                Assert.NotEmpty(service.GetTrendDataAvailableSpans(meterPointId, from.AddDays(-1), from.AddDays(1)));
+                var range = service.GetDataDateRange(DataSource.Osprey, meterPointId);
+                Assert.Equal(from, range.StartUtc);
+                Assert.Equal("SRV-TRD-1", service.ListSegments(DataSource.Osprey, meterPointId).Single().MeterSerialNumber);
+
+                var leaf = new GraphNode { Name = "V1 RMS", SqlTableName = "MDATA_10M", SqlColumnName = "V_RMS_1", DataSource = MonitorDataStructureType.Summary };
+                var graph = service.GetGraphData(service.GetMeterId(meterPointId), meterPointId, leaf, new DateRange(from, from.AddHours(1)), TrendPeriod.Ten_Minute, 600000, 0);
+                Assert.Equal(new double[] { 230, 231, 232, 233, 234, 235 }, graph.Content.Select(p => p.Value));
+                Assert.Equal(from.AddMinutes(50), service.GetMaxAvailableGraphDate(new[] { "MDATA_10M" }, meterPointId));
+            });
+        }
+
+        [Fact]
+        public void S13_StoredDataIsExportedAsTextPqdifComtradeAndDbTransfer()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-EXP-1", "Srv Export");
+            var at = new DateTime(2023, 10, 1, 10, 0, 0, DateTimeKind.Utc);
+            AddSegment(meterPointId, "SRV-EXP-1", at);
+            AddTenMinuteRows(meterPointId, at, 3);
+            for (var i = 0; i < 5; i++)
+            {
+                var cycleAt = at.AddMilliseconds(20 * i);
+                _fixture.Database.Execute("INSERT INTO MDATA_CYCLE (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, FREQ, V_RMS_1, P_TOTAL) " +
+                                          $"VALUES ({DuoData.ConvertTimestamp(cycleAt)}, '{cycleAt:yyyy-MM-dd HH:mm:ss.fff}', {MeterOf(meterPointId)}, {meterPointId}, 50.02, {229 + i}, 1000)");
+            }
+            var txt = TempFile(".csv");
+            var pqd = TempFile(".pqd");
+            var zip = TempFile(".zip");
+            var db = TempFile(".dbt");
+            Run((service, tasks) =>
+            {
+                service.ExportMeterPointDataToTxt(txt, meterPointId, false, false, "ui");
+                service.ExportMeterPointDataToPQDif(pqd, meterPointId, "ui");
+                service.ExportMeterPointDataByRangeToComtrade(zip, meterPointId, at.AddHours(-1), at.AddHours(1), "ui");
+                service.ExportMeterPointDataToDbTransfer(db, meterPointId, "ui", false);
+                foreach (var file in new[] { txt, pqd, zip, db })
+                    Assert.Equal(TaskStatus.Completed, tasks.Ended(Path.GetFileName(file)));
+            });
+
+            using (var archive = System.IO.Compression.ZipFile.OpenRead(txt))
+                Assert.Contains(archive.Entries, e => new StreamReader(e.Open()).ReadToEnd().Contains("230"));
+            Assert.Equal("Srv Export", global::PQDif.Codec.PQDifCodec.Decode(pqd).Single().MeterPointName);
+            using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
+            using (var cycles = new System.IO.Compression.ZipArchive(archive.GetEntry("cycles.zip").Open()))
+            {
+                var cfg = new StreamReader(cycles.Entries.Single(e => e.Name.EndsWith(".cfg")).Open()).ReadToEnd();
+                Assert.Contains("V_RMS_1", cfg);
+                Assert.Contains("P_TOTAL", cfg);
+            }
+            Assert.True(new FileInfo(db).Length > 0);
+            foreach (var file in new[] { txt, pqd, zip, db })
+                File.Delete(file);
+        }
+
+        [Fact]
+        public void S14_StoredDataIsDeletedByRangeMergedAndDeletedWithItsMeterPoint()
+        {
+            var first = NewConfiguredPoint("SRV-DEL-1", "Srv Delete A");
+            var second = NewConfiguredPoint("SRV-DEL-2", "Srv Delete B");
+            var from = new DateTime(2023, 11, 1, 0, 0, 0, DateTimeKind.Utc);
+            AddTenMinuteRows(first, from, 6);
+            Run((service, tasks) =>
+            {
+                service.DeleteDataForSingleMeterPointForDateRange(DataSource.Osprey, first, from, from.AddMinutes(25));
+                Assert.Equal(TaskStatus.Completed, tasks.Ended("Deleting Osprey data Srv Delete A"));
+                Assert.Equal(3, service.ListTenMinuteTrendData(first, from, from.AddHours(1), "V_RMS_1").Count);
+
+                service.MergeMeterPointData(first, second);
+                Assert.Equal(TaskStatus.Completed, tasks.Ended("Merging Meter Point Data"));
+                Assert.Equal(3, service.ListTenMinuteTrendData(second, from, from.AddHours(1), "V_RMS_1").Count);
+
+                service.DeleteEverythingForSingleMeterPoint(DataSource.Osprey, first);
+                Assert.Equal(TaskStatus.Completed, tasks.Ended("Deleting Osprey data ("));
+                Assert.DoesNotContain(service.GetMeterPoints(), p => p.Id == first);
+            });
+        }
+
+        [Fact]
+        public void S19_VectoGraphConfigurationsAreReadAndAnOfflineMeterHasNoClockLag()
+        {
+            var meterPointId = NewPoint("SRV-VEC-1", "Srv Vecto");
+            Configs().InsertMeteringConfig(new VectoConfiguration { InstrumentConfigKey = "SRV-VKEY", MeterPointId = meterPointId, IsVecto = true, DeclaredVoltage = 230, VTRatio = 1 }, null);
+            Run((service, _) =>
+            {
+                var config = service.GetVectoGraphConfiguration(meterPointId);
+                Assert.Equal("SRV-VKEY", config.InstrumentConfigKey);
+                Assert.Equal("SRV-VEC-1", config.MeterSerialNumber);
+                Assert.Equal("SRV-VKEY", service.GetVectoGraphConfigurationFromMeteringConfigId(config.MeteringConfigId).InstrumentConfigKey);
+
+                Assert.ThrowsAny<Exception>(() => service.GetLegacyInstrumentTimeLag(service.GetMeterPointMeter(meterPointId)));
             });
         }
     }
