@@ -18,7 +18,7 @@ namespace OspreyMeter
     /// server's meter ports, logs in and authenticates (HMAC-SHA256 of the server's challenge under the pass
     /// key); afterwards the server calls the public methods below (a subset of IMeterGatewayServiceContract).
     /// </summary>
-    public sealed class StandInOspreyMeter : IDisposable
+    public sealed partial class StandInOspreyMeter : IDisposable
     {
         private OspreyRemoteSession _session;
 
@@ -77,7 +77,7 @@ namespace OspreyMeter
         }
 
         /// <summary>The calls the server makes on the meter.</summary>
-        public sealed class MeterGateway
+        public sealed partial class MeterGateway
         {
             private readonly StandInOspreyMeter _meter;
 

@@ -459,5 +459,69 @@ namespace Osprey.Tests.Server
                 Assert.ThrowsAny<Exception>(() => service.GetLegacyInstrumentTimeLag(service.GetMeterPointMeter(meterPointId)));
             });
         }
+
+        /// <summary>A stand-in modern meter known to the server and signed in on its meter ports.</summary>
+        private static OspreyMeter.StandInOspreyMeter OnlineMeter(IElveTecService service, string serial, out Meter meter)
+        {
+            var standIn = new OspreyMeter.StandInOspreyMeter(serial, System.Text.Encoding.UTF8.GetBytes("pass key of meter " + serial + " .."));
+            service.AddMeterFromMeterFile(standIn.CreateMeterFile(), 1);
+            standIn.Connect(ServerHostFixture.Host, 27033, 27034);
+            Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains(serial), 10000));
+            meter = service.GetMeterWithSerialNumber(serial);
+            return standIn;
+        }
+
+        [Fact]
+        public void S8_MeterPointsAreCreatedOnTheMeterConfiguredAndRenamed()
+        {
+            Run((service, _) =>
+            {
+                using (var standIn = OnlineMeter(service, "Nod000000081", out var meter))
+                {
+                    var point = new MeterPoint { Name = "Srv Feeder 1", Description = "feeder", TopologyId = 1, VoltageLevel = 400, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+                    var config = new MeteringConfigExt { InstrumentConfigKey = "SRV-MP-KEY", DeclaredVoltage = 230, VtRatios = new[] { 1f, 1f, 1f, 1f }, CtRatios = new[] { 1f, 1f, 1f, 1f },
+                                                         CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() };
+
+                    var id = service.CreateMeterPoint(meter, point, config, 0);
+                    Assert.Equal(-1, service.CreateMeterPoint(meter, point, config, 0));
+                    point = service.GetMeterPoint(id);
+                    Assert.Equal(meter.Id, point.MeterId);
+                    Assert.True(service.MeterPointWithNameExists("Srv Feeder 1", 1));
+                    Assert.Equal(0, service.GetMeterPointIndex(meter, point));
+                    Assert.True(service.GetConnectedMeterMeterPoints(meter.Id)["Srv Feeder 1"]);
+
+                    point.Description = "feeder 1, north";
+                    service.UpdateMeterPointConfig(meter, point, config, new MeterMonitor[0]);
+                    Assert.Equal("feeder 1, north", service.GetMeterPoint(id).Description);
+                    Assert.Equal("feeder 1, north", standIn.MeterConfigs.Single().Description);
+
+                    service.RenameMeterpoint(meter, "Srv Feeder 1", "Srv Feeder 1N");
+                    Assert.Equal(new[] { "Srv Feeder 1N" }, service.GetConnectedMeterMeterPoints(meter.Id).Keys);
+                    service.Disconnect(meter);
+                }
+            });
+        }
+
+        [Fact]
+        public void S22_ARunningTaskIsListedAndCancelled()
+        {
+            Run((service, tasks) =>
+            {
+                using (var standIn = OnlineMeter(service, "Nod000000082", out var meter))
+                {
+                    service.PerformOpkgCommand("ui", meter.Id, "/tmp/firmware.upd", "upgrade", "storer", "secret");
+                    TaskInfo task = null;
+                    Assert.True(SpinWait.SpinUntil(() => (task = service.ListTasks().FirstOrDefault(t => t.MeterSerialNumber == "Nod000000082")) != null && standIn.OpkgStatus != null, 10000));
+                    Assert.Equal(TaskType.FirmwareUpdate, task.TaskType);
+
+                    Assert.True(service.CancelTask(task.Id));
+                    Assert.Equal(TaskStatus.Cancelled, tasks.Ended("Firmware update for Nod000000082"));
+                    Assert.DoesNotContain(service.ListTasks(), t => t.Id == task.Id);
+                    Assert.Null(standIn.OpkgStatus);
+                    Assert.False(service.CancelTask(task.Id));
+                    service.Disconnect(meter);
+                }
+            });
+        }
     }
 }

@@ -1,0 +1,77 @@
+// Stand-in for a modern Osprey meter (device): the meter points it keeps (create, update, attach, rename) and its package updates.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Osprey.Common.DataContracts;
+
+namespace OspreyMeter
+{
+    public sealed partial class StandInOspreyMeter
+    {
+        /// <summary>The id of the meter's meta database; the server resets its high-water marks when it changes.</summary>
+        public Guid MetaDatabaseId { get; } = Guid.NewGuid();
+
+        /// <summary>The status text of the package update in progress (null when none runs).</summary>
+        public string OpkgStatus;
+
+        public sealed partial class MeterGateway
+        {
+            // The meter points created on the meter, by name: the point and its configuration.
+            private readonly Dictionary<string, Tuple<MeterPoint, MeteringConfig, MonitorConfig[]>> _points =
+                new Dictionary<string, Tuple<MeterPoint, MeteringConfig, MonitorConfig[]>>();
+
+            public void CreateMeterPoint(MeterPoint meterPoint, MeteringConfig meterPointConfig)
+            {
+                if (_points.ContainsKey(meterPoint.Name))
+                    throw new InvalidOperationException($"Meter point '{meterPoint.Name}' exists");
+                _points[meterPoint.Name] = Tuple.Create(meterPoint, meterPointConfig, new MonitorConfig[0]);
+            }
+
+            /// <summary>Stores the point's configuration; an attached point runs with it at once.</summary>
+            public void CreateOrUpdateMeterPoint(MeterPoint meterPoint, MeteringConfig meterPointConfig, MonitorConfig[] monitorConfigs)
+            {
+                _points[meterPoint.Name] = Tuple.Create(meterPoint, meterPointConfig, monitorConfigs ?? new MonitorConfig[0]);
+                var slot = _meter.MeterConfigs.FindIndex(c => c != null && c.MeterPointName == meterPoint.Name);
+                if (slot >= 0)
+                    _meter.MeterConfigs[slot] = MeterConfig.Create(meterPoint, meterPointConfig, monitorConfigs ?? new MonitorConfig[0]);
+            }
+
+            public void AttachMeterPoint(MeterIndex meterIndex, string meterPointName)
+            {
+                var point = _points[meterPointName];
+                while (_meter.MeterConfigs.Count <= (int)meterIndex)
+                    _meter.MeterConfigs.Add(null);
+                _meter.MeterConfigs[(int)meterIndex] = MeterConfig.Create(point.Item1, point.Item2, point.Item3);
+            }
+
+            public void RenameMeterpoint(string meterpointNameOld, string meterpointNameNew)
+            {
+                var point = _points[meterpointNameOld];
+                _points.Remove(meterpointNameOld);
+                point.Item1.Name = meterpointNameNew;
+                _points[meterpointNameNew] = point;
+                foreach (var config in _meter.MeterConfigs.Where(c => c != null && c.MeterPointName == meterpointNameOld))
+                    config.MeterPointName = meterpointNameNew;
+            }
+
+            public Guid GetMetaDatabaseId() => _meter.MetaDatabaseId;
+
+            // Meter points and configurations come to the server with downloaded data; this meter records none.
+            public MeterPointsMeterTable ReadNewMeterPoints(int highwater) => null;
+
+            public InstrumentConfigurationMeterTable ReadNewConfigurations(int highwater) => null;
+
+            public void PerformOpkgUpdate(string opkSourceUrl, string opkgCommand, string opkgArgs)
+            {
+                _meter.OpkgStatus = $"{opkgCommand} {opkgArgs} from {opkSourceUrl}: running";
+            }
+
+            public string GetOpkgUpdateStatus() => _meter.OpkgStatus;
+
+            public void StopOpkgUpdate()
+            {
+                _meter.OpkgStatus = null;
+            }
+        }
+    }
+}
