@@ -14,9 +14,26 @@ namespace Caliburn.Micro
     {
         private static Dispatcher Dispatcher => Application.Current?.Dispatcher;
 
+        private static bool _withoutDispatcher;
+
+        /// <summary>
+        /// From now on every action runs at once on the calling thread, as with Caliburn.Micro's own method of this
+        /// name for code run without a WPF application (the dispatcher paths below are then never compiled).
+        /// </summary>
+        public static void ResetWithoutDispatcher() => _withoutDispatcher = true;
+
         public static bool InDesignMode => DesignerProperties.GetIsInDesignMode(new DependencyObject());
 
         public static void OnUIThread(this System.Action action)
+        {
+            if (_withoutDispatcher)
+                action();
+            else
+                OnUIThreadOnDispatcher(action);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void OnUIThreadOnDispatcher(System.Action action)
         {
             var dispatcher = Dispatcher;
             if (dispatcher == null || dispatcher.CheckAccess())
@@ -27,6 +44,15 @@ namespace Caliburn.Micro
 
         public static void BeginOnUIThread(this System.Action action)
         {
+            if (_withoutDispatcher)
+                action();
+            else
+                BeginOnUIThreadOnDispatcher(action);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void BeginOnUIThreadOnDispatcher(System.Action action)
+        {
             var dispatcher = Dispatcher;
             if (dispatcher == null)
                 action();
@@ -35,6 +61,15 @@ namespace Caliburn.Micro
         }
 
         public static Task OnUIThreadAsync(this System.Action action)
+        {
+            if (!_withoutDispatcher)
+                return OnUIThreadAsyncOnDispatcher(action);
+            action();
+            return Task.FromResult(0);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Task OnUIThreadAsyncOnDispatcher(System.Action action)
         {
             var dispatcher = Dispatcher;
             if (dispatcher == null || dispatcher.CheckAccess())

@@ -45,10 +45,13 @@ namespace Caliburn.Micro
     public class ActionExecutionContext
     {
         public ActionMessage Message { get; set; }
-        public FrameworkElement Source { get; set; }
+        // The WPF-typed members are held as object, so the context (a field type of the client's WebServiceResult)
+        // loads where WPF is absent (Mono).
+        private object _source, _view;
+        public FrameworkElement Source { get => (FrameworkElement)_source; set => _source = value; }
         public object EventArgs { get; set; }
         public object Target { get; set; }
-        public DependencyObject View { get; set; }
+        public DependencyObject View { get => (DependencyObject)_view; set => _view = value; }
         public MethodInfo Method { get; set; }
         public Func<bool> CanExecute { get; set; }
     }

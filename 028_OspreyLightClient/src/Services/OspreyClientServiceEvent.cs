@@ -11,6 +11,6 @@ namespace Osprey.Light.Client.Services
         /// The session to the server ended (the channel closed or its keep-alive timed out): the shell shows the
         /// start-up dialog and reconnects.
         /// </summary>
-        public static readonly ServerGatewayEvent monitortimeout = ServerGatewayEvent.ServiceDisconnected;
+        public const ServerGatewayEvent monitortimeout = ServerGatewayEvent.ServiceDisconnected;
     }
 }
