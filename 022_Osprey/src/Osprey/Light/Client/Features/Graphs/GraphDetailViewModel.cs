@@ -2503,7 +2503,7 @@ namespace Osprey.Light.Client.Features.Graphs
                     switch (this.GraphMode)
                     {
                         case GraphMode.Trends:
-                            dataStructureType = MonitorDataStructureType.Trend;
+                            dataStructureType = MonitorDataStructureType.Wideband;
                             meterPointId = this.MeterPointsVM.MeterPointRegistry.ActiveMeterPoint.Id;
                             id = meterPointId;
                             name = this.MeterPointsVM.MeterPointRegistry.ActiveMeterPoint.Name;
