@@ -153,7 +153,7 @@ namespace Osprey.Light.ServerGateway
             {
                 ((IDataParameter)checkCommand.Parameters[1]).Value = data.SegmentID[i];
                 ((IDataParameter)checkCommand.Parameters[2]).Value = data.ConfigKey[i];
-                var count = (int)checkCommand.ExecuteScalar();
+                var count = Convert.ToInt32(checkCommand.ExecuteScalar()); // COUNT is a BIGINT in Firebird 3
                 // A segment is inserted only when no row with the same meter, segment, config key
                 // and datastore already exists. The duplicate-key catch below covers rows added
                 // after this check.

@@ -42,6 +42,7 @@ namespace OspreyMeter
                 while (_meter.MeterConfigs.Count <= (int)meterIndex)
                     _meter.MeterConfigs.Add(null);
                 _meter.MeterConfigs[(int)meterIndex] = MeterConfig.Create(point.Item1, point.Item2, point.Item3);
+                _meter.StartSegment(_meter.MeterConfigs[(int)meterIndex], point.Item2.InstrumentConfigKey, point.Item2.DeclaredVoltage);
             }
 
             public void RenameMeterpoint(string meterpointNameOld, string meterpointNameNew)
@@ -56,7 +57,7 @@ namespace OspreyMeter
 
             public Guid GetMetaDatabaseId() => _meter.MetaDatabaseId;
 
-            // Meter points and configurations come to the server with downloaded data; this meter records none.
+            // Meter points come to the server with downloaded data (ReadNewData); this meter records no meter-point or configuration history.
             public MeterPointsMeterTable ReadNewMeterPoints(int highwater) => null;
 
             public InstrumentConfigurationMeterTable ReadNewConfigurations(int highwater) => null;

@@ -126,6 +126,8 @@ namespace Osprey.Tests.Dal
         public void FieldMappersKeepTheirDerivations()
         {
             var dal = Decoders();
+            // The schema ships a mapper of every type; without its row a type has none.
+            _db.Execute($"DELETE FROM FIELD_MAPPERS WHERE FIELD_MAPPER_TYPE = {(int)FieldMapperTypes.MDATA_OP_H}");
             Assert.Null(dal.GetFieldMapper(FieldMapperTypes.MDATA_OP_H));
             dal.InsertFieldMapper(FieldMapperTypes.MDATA_CYCLE, FieldMapper.Create(new[] { "Table MDATA_CYCLE", "Angle_0, P_ANGLE_1, Double", "P_FACTOR_1, $COS, Angle_0, Double" }));
 

@@ -127,16 +127,13 @@ namespace Osprey.Tests.Server
             }
         }
 
-        // The import reaches the worker's ProcessData; the worker's own SQL (MeterWorkerInfoBase's Strings, UrlEscaper's
-        // hidden strings) is not in the repository yet, so the rows are not stored.
-        [Fact(Skip = "Waits for 025's OspreyLightMeterWorkerInfo / 018 MeterWorkerInfoBase to store downloaded data")]
+        // The worker stores downloaded data (ModernMeterDownloadTests); for this folder 001's LoadNewData counts the two trends
+        // as remaining but hands over none (LoadTrendData skips the rows), so the import reads the folder again and again.
+        [Fact(Skip = "001 DbAccess.LoadNewData returns no trends of this folder while counting them remaining")]
         public void TrendsOfAMeterDbFolderAreImportedByAGatewayTaskAndNotTwice()
         {
             var t0 = new DateTime(2024, 3, 2, 0, 0, 0, DateTimeKind.Utc);
             MakeMeterDbFolder("Imported trends", t0, 2);
-            // The field mapper names the MDATA_10M column each decoded trend field goes to.
-            new Osprey.Common.DataAccess.BlobDecoderDal { SqlProvider = new Osprey.Light.Providers.FbOspreySqlProvider() }
-                .InsertFieldMapper(FieldMapperTypes.MDATA_10M, FieldMapper.Create(new[] { "Table MDATA_10M", "VRms_0, V_RMS_1, Double" }));
             using (var session = _fixture.Connect(new ClientCallback()))
             {
                 var service = SecureProxyFactory<IElveTecService>.Create(session);
@@ -144,7 +141,8 @@ namespace Osprey.Tests.Server
 
                 for (var import = 0; import < 2; import++)
                 {
-                    service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, new DataDownloadSettings(true), null, null);
+                    // The folder holds the meta and data databases, no log database: no system events are read.
+                    service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, new DataDownloadSettings(true) { GetSysLogEvents = false }, null, null);
                     Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.ImportingFromMeterDb), 30000));
                 }
 

@@ -28,44 +28,9 @@ namespace Osprey.Tests.Server
         public LegacyMeterDownloadTests(ServerHostFixture fixture)
         {
             _fixture = fixture;
-            // The installed definitions of the monitors the legacy meters report: the ProVo's dip/surge monitor per
-            // channel, the VECTO's three-phase dip/surge monitor and its spike monitors.
-            foreach (var monitor in new[] { Monitors.Channel1Volt, Monitors.Channel2Volt, Monitors.Channel3Volt })
-                _fixture.Database.Execute($"UPDATE OR INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES ({(int)monitor}, '{monitor}', {(int)MonitorTypes.Cycle}) MATCHING (MONITOR_ID)");
-            _fixture.Database.Execute($"UPDATE OR INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES ({(int)Monitors.ThreePhaseVolt}, 'ThreePhaseVolt', {(int)MonitorTypes.ThreePhase}) MATCHING (MONITOR_ID)");
-            foreach (var monitor in new[] { Monitors.VSpike1, Monitors.VSpike2, Monitors.VSpike3 })
-                _fixture.Database.Execute($"UPDATE OR INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES ({(int)monitor}, '{monitor}', {(int)MonitorTypes.Spike}) MATCHING (MONITOR_ID)");
-            // The installed field mappers name the columns the legacy clients write (the meters send none).
-            var decoders = new BlobDecoderDal { SqlProvider = Sql };
-            decoders.InsertFieldMapper(FieldMapperTypes.MDATA_10M, Mapper("MDATA_10M",
-                "METER_POINT_ID Int32", "SEG_ID Int32", "METER_ID Int32", "SERVICE_PROVIDER_ID Int32", "IEC_CONF_FLAG Int32", "TIMESTAMP_UTC Int64",
-                "MEASUREMENT_DATE_UTC DateTime", "PERIOD Int32", "FREQ Double", "V_UNBALANCE Double",
-                "V_RMS_1 Double", "V_RMS_2 Double", "V_RMS_3 Double", "V_RMS_PCT_1 Double", "V_RMS_PCT_2 Double", "V_RMS_PCT_3 Double",
-                "V_RMS_UNDER_1 Double", "V_RMS_UNDER_2 Double", "V_RMS_UNDER_3 Double", "V_RMS_OVER_1 Double", "V_RMS_OVER_2 Double", "V_RMS_OVER_3 Double",
-                "V_FUND_1 Double", "V_FUND_2 Double", "V_FUND_3 Double", "V_FUND_PCT_1 Double", "V_FUND_PCT_2 Double", "V_FUND_PCT_3 Double",
-                "V_THD_1 Double", "V_THD_2 Double", "V_THD_3 Double"));
-            decoders.InsertFieldMapper(FieldMapperTypes.MDATA_HARM_10M, Mapper("MDATA_HARM_10M",
-                "METER_POINT_ID Int32", "SEG_ID Int32", "METER_ID Int32", "SERVICE_PROVIDER_ID Int32", "HARM_NUMBER Int32", "TIMESTAMP_UTC Int64",
-                "MEASUREMENT_DATE_UTC DateTime", "V_HARM_1 Double", "V_HARM_2 Double", "V_HARM_3 Double",
-                "V_HARM_PCT_FUND_1 Double", "V_HARM_PCT_FUND_2 Double", "V_HARM_PCT_FUND_3 Double", "V_HARM_PCT_DEC_1 Double", "V_HARM_PCT_DEC_2 Double", "V_HARM_PCT_DEC_3 Double"));
-            decoders.InsertFieldMapper(FieldMapperTypes.MDATA_EVENTS, Mapper("MDATA_EVENTS",
-                "METER_POINT_ID Int32", "SEG_ID Int32", "METER_ID Int32", "SERVICE_PROVIDER_ID Int32", "TIMESTAMP_UTC Int64", "MEASUREMENT_DATE_UTC DateTime",
-                "EVENT_TYPE_ID Int32", "MONITOR_ID Int32", "GROUP_ID Int32", "COMPLETED Int32", "START_TIMESTAMP_UTC Int64", "DURATION Double",
-                "THRESHOLD_EXCEEDED Double", "TRANSFER_ON_EXCEED Int32", "IS_UPPER_THRESHOLD Int32", "START_PRE_STORE_TIME Int64", "START_POST_STORE_TIME Int64",
-                "STOP_PRE_STORE_TIME Int64", "STOP_POST_STORE_TIME Int64", "MIN1 Double", "MIN2 Double", "MIN3 Double", "MAX1 Double", "MAX2 Double", "MAX3 Double",
-                "SPIKE_COUNT Int32"));
-            decoders.InsertFieldMapper(FieldMapperTypes.MDATA_CYCLE, Mapper("MDATA_CYCLE",
-                "METER_POINT_ID Int32", "SEG_ID Int32", "METER_ID Int32", "SERVICE_PROVIDER_ID Int32", "TIMESTAMP_UTC Int64", "MEASUREMENT_DATE_UTC DateTime",
-                "FREQ Double", "V_RMS_1 Double", "V_RMS_2 Double", "V_RMS_3 Double", "V_RMS_PCT_1 Double", "V_RMS_PCT_2 Double", "V_RMS_PCT_3 Double"));
         }
 
         public void Dispose() { _meter.Dispose(); }
-
-        /// <summary>A field mapper into table whose source fields are the column names ("NAME Type" per column).</summary>
-        private static FieldMapper Mapper(string table, params string[] columns)
-        {
-            return FieldMapper.Create(new[] { "Table " + table }.Concat(columns.Select(c => c.Split(' ')).Select(c => c[0] + ", " + c[0] + ", " + c[1])).ToArray());
-        }
 
         /// <summary>Adds the meter, points it at the stand-in, connects it and waits until it is online.</summary>
         private Meter ConnectLegacyMeter(IElveTecService service, string serial)

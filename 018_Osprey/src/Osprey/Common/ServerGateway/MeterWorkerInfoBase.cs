@@ -777,10 +777,11 @@ namespace Osprey.Common.ServerGateway
             }
 
             IDbCommand command = DbConnection.CreateCommand();
-            command.CommandText = String.Format(Strings.MeterWorkerInfoBase_LoadTrendFilters_Select, meterId);
+            command.CommandText = Strings.MeterWorkerInfoBase_LoadTrendFilters_Select;
+            AddParameter(command, "METER_ID", DbType.Int32, meterId);
             if (segmentIds != null && segmentIds.Count > 0)
             {
-                command.CommandText += String.Format(Strings.MeterWorkerInfoBase_LoadTrendFilters_SegmentIdIn, segmentIds.Concat(Strings.MeterWorkerInfoBase_ListSeparator));
+                command.CommandText += String.Format(Strings.MeterWorkerInfoBase_LoadTrendFilters_SegmentIdIn, AddListParameters(command, "SEG_ID", DbType.Int32, segmentIds));
             }
             command.Transaction = transaction;
 
@@ -788,7 +789,8 @@ namespace Osprey.Common.ServerGateway
             {
                 while (reader.Read())
                 {
-                    string serializedFilters = reader.GetString(1);
+                    // The filters are the Lua text TrendFilterString of the segment's metering configuration (stored as JSON).
+                    string serializedFilters = reader.IsDBNull(1) ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<MeteringConfigExt>(reader.GetString(1))?.TrendFilterString;
                     if (!string.IsNullOrWhiteSpace(serializedFilters))
                     {
                         int segmentId = reader.GetField<int>(0);
@@ -804,11 +806,14 @@ namespace Osprey.Common.ServerGateway
         {
             Dictionary<int, int> meterPointToMeterPointMap = new Dictionary<int, int>(data.MeterPointID.Length);
             IDbCommand command = DbConnection.CreateCommand();
+            IDbDataParameter nameParameter = AddParameter(command, "METER_POINT_NAME", DbType.String, null);
+            AddParameter(command, "SERVICE_PROVIDER_ID", DbType.Int32, serviceProviderId);
             for (int i = 0; i < data.MeterPointID.Length; i++)
             {
                 string meterPointName = data.MeterPointName[i];
 
-                command.CommandText = String.Format(Strings.MeterWorkerInfoBase_CreateMeterPointToMeterPointMap, UrlEscaper.EscapeSegment(meterPointName), serviceProviderId);
+                command.CommandText = Strings.MeterWorkerInfoBase_CreateMeterPointToMeterPointMap;
+                nameParameter.Value = meterPointName;
                 command.Transaction = transaction;
                 object scalar = command.ExecuteScalar();
                 meterPointToMeterPointMap[data.MeterPointID[i]] = (scalar != null && scalar != DBNull.Value ? Convert.ToInt32(scalar) : -1);
@@ -1207,10 +1212,12 @@ namespace Osprey.Common.ServerGateway
             }
 
             IDbCommand command = DbConnection.CreateCommand();
-            command.CommandText = String.Format(Strings.MeterWorkerInfoBase_LoadMaxSegmentHighwaters_Select, meterId, dataDatabaseId);
+            command.CommandText = Strings.MeterWorkerInfoBase_LoadMaxSegmentHighwaters_Select;
+            AddParameter(command, "METER_ID", DbType.Int32, meterId);
+            AddParameter(command, "DATASTORE_DB_KEY", DbType.String, dataDatabaseId);
             if (segmentIds != null && segmentIds.Count > 0)
             {
-                command.CommandText += String.Format(Strings.MeterWorkerInfoBase_LoadMaxSegmentHighwaters_SegmentIdIn, segmentIds.Concat(Strings.MeterWorkerInfoBase_ListSeparator));
+                command.CommandText += String.Format(Strings.MeterWorkerInfoBase_LoadMaxSegmentHighwaters_SegmentIdIn, AddListParameters(command, "METER_SEGMENT_ID", DbType.Int32, segmentIds));
             }
             command.Transaction = transaction;
 
@@ -1275,7 +1282,8 @@ namespace Osprey.Common.ServerGateway
                     return meterPointNameToMaskMap;
                 }
 
-                command.CommandText = String.Format(Strings.MeterWorkerInfoBase_CreateMeterPointNameToMaskMap, UrlEscaper.EscapeSegmentsEnumerable(meterPointNames), serviceProviderId);
+                AddParameter(command, "SERVICE_PROVIDER_ID", DbType.Int32, serviceProviderId);
+                command.CommandText = String.Format(Strings.MeterWorkerInfoBase_CreateMeterPointNameToMaskMap, AddListParameters(command, "METER_POINT_NAME", DbType.String, meterPointNames));
                 using (IDataReader reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -1396,8 +1404,8 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Datetime, DbType.DateTime));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_trend_id, DbType.Int64));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_serviceProviderId, DbType.Int32));
-            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterId, DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meter_segmentId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Period, DbType.Double));
         }
@@ -1413,8 +1421,8 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Datetime, DbType.DateTime));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_trend_id, DbType.Int64));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_serviceProviderId, DbType.Int32));
-            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterId, DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Energy, DbType.Int64));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_AvgDemand, DbType.Double));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_PeakDemand, DbType.Double));
@@ -1485,8 +1493,8 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Datetime, DbType.DateTime));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_trend_id, DbType.Int64));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_serviceProviderId, DbType.Int32));
-            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterId, DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meter_segmentId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Duration, DbType.Double));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_SampleFreq, DbType.Int64));
@@ -1504,8 +1512,8 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Datetime, DbType.DateTime));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_trend_id, DbType.Int64));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_serviceProviderId, DbType.Int32));
-            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterId, DbType.Int32));
+            command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meter_segmentId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.MeterWorkerInfoBase_CreateInsertContWavesCommand_Param_OrigFrameRate, DbType.Int64));
             command.Parameters.Add(CreateInputParameter(command, Strings.MeterWorkerInfoBase_CreateInsertContWavesCommand_Param_StoredFrameRate, DbType.Int32));
@@ -1683,6 +1691,21 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, "I_WAVES_500KHZ", DbType.Binary));
             command.Parameters.Add(CreateInputParameter(command, "V_WAVES_5MHZ", DbType.Binary));
             command.Parameters.Add(CreateInputParameter(command, "I_WAVES_5MHZ", DbType.Binary));
+        }
+
+        /// <summary>Adds an input parameter with its value (SQL NULL for null).</summary>
+        private IDbDataParameter AddParameter(IDbCommand command, string name, DbType dbType, object value)
+        {
+            IDbDataParameter parameter = CreateInputParameter(command, name, dbType);
+            parameter.Value = value ?? DBNull.Value;
+            command.Parameters.Add(parameter);
+            return parameter;
+        }
+
+        /// <summary>One parameter per value (name0, name1, ...) for an IN list; returns their placeholders, separated.</summary>
+        private string AddListParameters<T>(IDbCommand command, string name, DbType dbType, IEnumerable<T> values)
+        {
+            return values.Select((value, i) => AddParameter(command, name + i, dbType, value).ParameterName).Concat(Strings.MeterWorkerInfoBase_ListSeparator);
         }
 
         /// <summary>A partial record as stored in the meter history: the binary-formatted int[] (null stays null).</summary>

@@ -393,7 +393,13 @@ namespace Osprey.Common.ServerGateway
                         : client.MeterGatewayService.ReadNewData(highWater, masks, dataDownloadSettings))
                     {
                         if (data == null) break;
+                        // The decoders of the data's segments come from the meter when the database lacks them.
+                        if (data.SegmentsData?.BlobDecoderSetKey != null)
+                            client.CheckDecoderSets(Osprey.Common.Services.MefComposer.Instance.Container.GetExportedValue<IBlobDecoderDal>(), data.SegmentsData.BlobDecoderSetKey.Where(k => k != null).ToArray());
                         worker.ProcessData(client.Id, client.DBSerialNumber, client.ServiceProviderId, highWater, data);
+                        // The meter's stored marks follow a download of new data (not one of a period).
+                        if (!periodStartUtc.HasValue && !periodEndUtc.HasValue)
+                            worker.UpdateDataHighwaterMarks(client.Id, highWater);
                         client.HighWater = highWater;
                         if (!MoreDataRemaining(data)) break;
                     }

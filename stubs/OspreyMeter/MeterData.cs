@@ -1,0 +1,205 @@
+// Stand-in for a modern Osprey meter (device): the data it records (a segment per attached meter point, ten-minute trends) and hands to a download.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.Framework;
+
+namespace OspreyMeter
+{
+    public sealed partial class StandInOspreyMeter
+    {
+        /// <summary>The ten-minute trend period, in ms, as the meter stamps its trends.</summary>
+        public const int TenMinuteTrendPeriod = 600000;
+
+        /// <summary>The trends recorded when a meter point is attached: the three ten-minute intervals before.</summary>
+        public const int TrendsPerSegment = 3;
+
+        /// <summary>The id of the data database; the server resets its data high-water marks when it changes.</summary>
+        public Guid DataDatabaseId { get; } = Guid.NewGuid();
+
+        /// <summary>The decoders of the meter's trend records: a timestamp and the four channel voltages.</summary>
+        private static readonly BlobDecoder[] Decoders = new[] { BlobDecoderTypes.TrendRms, BlobDecoderTypes.TrendRmsMin, BlobDecoderTypes.TrendRmsMax }
+            .Select(type => BlobDecoder.CreateDecoder(new[] { "Type " + type, "Field Timestamp, Int64", "Field VRms, Single, None, 4" })).ToArray();
+
+        /// <summary>The key of the decoder set the meter's segments are recorded with.</summary>
+        public const string DecoderSetKey = "stand-in-meter-trend-decoders";
+
+        private readonly object _dataLock = new object();
+        private readonly List<Segment> _segments = new List<Segment>();
+        private readonly List<Trend> _trends = new List<Trend>();
+
+        public sealed class Segment
+        {
+            public int SegmentId;
+            public int MeterPointId;
+            public DateTime Start;
+            public MeterConfig Config;
+        }
+
+        public sealed class Trend
+        {
+            public int TrendId;
+            public Segment Segment;
+            public DateTime Timestamp;
+            public float[] VRms;
+        }
+
+        /// <summary>The trends the meter keeps, oldest first.</summary>
+        public IList<Trend> Trends
+        {
+            get { lock (_dataLock) return _trends.ToArray(); }
+        }
+
+        /// <summary>
+        /// A meter point attached with a configuration starts a segment; the meter holds the ten-minute trends of the
+        /// intervals before it (the declared voltage plus a step per interval and channel).
+        /// </summary>
+        private void StartSegment(MeterConfig config, string configKey, float declaredVoltage)
+        {
+            lock (_dataLock)
+            {
+                var now = DateTime.UtcNow;
+                // The meter's own id of the meter point: the one its earlier segments have, else the next.
+                var meterPointId = _segments.Where(s => s.Config.MeterPointName == config.MeterPointName).Select(s => s.MeterPointId)
+                    .DefaultIfEmpty(_segments.Select(s => s.MeterPointId).DefaultIfEmpty(0).Max() + 1).First();
+                var segment = new Segment { SegmentId = _segments.Count + 1, MeterPointId = meterPointId, Start = now, Config = config };
+                config.MeterPointID = meterPointId;
+                config.ConfigID = segment.SegmentId;
+                config.ConfigKey = configKey;
+                _segments.Add(segment);
+                var end = new DateTime(now.Ticks - now.Ticks % TimeSpan.FromMinutes(10).Ticks, DateTimeKind.Utc);
+                for (var i = TrendsPerSegment; i > 0; i--)
+                {
+                    var step = _trends.Count;
+                    _trends.Add(new Trend
+                    {
+                        TrendId = _trends.Count + 1, Segment = segment, Timestamp = end.AddMinutes(-10 * (i - 1)),
+                        VRms = Enumerable.Range(0, 4).Select(channel => declaredVoltage + step + channel / 2f).ToArray()
+                    });
+                }
+            }
+        }
+
+        private static byte[] TrendBlob(Trend trend)
+        {
+            using (var stream = new MemoryStream())
+            using (var writer = new BinaryWriter(stream))
+            {
+                writer.Write(DuoData.ConvertTimestamp(trend.Timestamp));
+                foreach (var value in trend.VRms) writer.Write(value);
+                writer.Flush();
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>Everything past the high-water marks (or, with a period, only what lies in it).</summary>
+        private DuoData CreateDuoData(HighwaterMarks highwater, DataDownloadSettings settings, DateTime? start, DateTime? stop)
+        {
+            settings = settings ?? new DataDownloadSettings(true);
+            lock (_dataLock)
+            {
+                // Marks of another data database count from nothing.
+                var marks = highwater != null && highwater.DataDatabaseId == DataDatabaseId.ToString() ? highwater : new HighwaterMarks();
+                var trends = settings.GetTrends
+                    ? _trends.Where(t => t.TrendId > marks.TrendHighwater && (!start.HasValue || t.Timestamp >= start) && (!stop.HasValue || t.Timestamp <= stop)).ToList()
+                    : new List<Trend>();
+                var segments = settings.GetSegments ? _segments.Where(s => s.SegmentId > marks.SegHighwater).ToList() : new List<Segment>();
+
+                var points = _segments.GroupBy(s => s.MeterPointId).Select(g => g.Last()).ToList();
+                var meterPoints = new MeterPointsMeterTable(points.Count);
+                for (var i = 0; i < points.Count; i++)
+                {
+                    meterPoints.MeterPointID[i] = points[i].MeterPointId;
+                    meterPoints.MeterPointName[i] = points[i].Config.MeterPointName;
+                    meterPoints.Description[i] = points[i].Config.Description;
+                    meterPoints.TopologyID[i] = (int)points[i].Config.Topology;
+                    meterPoints.Timestamp[i] = points[i].Start;
+                }
+
+                var segmentsTable = new SegmentsTable(segments.Count);
+                for (var i = 0; i < segments.Count; i++)
+                {
+                    segmentsTable.SegmentID[i] = segments[i].SegmentId;
+                    segmentsTable.Timestamp[i] = segments[i].Start;
+                    segmentsTable.ConfigKey[i] = segments[i].Config.ConfigKey;
+                    segmentsTable.ConfigId[i] = segments[i].Config.ConfigID;
+                    segmentsTable.MeterPointID[i] = segments[i].MeterPointId;
+                    segmentsTable.BlobDecoderSetKey[i] = DecoderSetKey;
+                    segmentsTable.MeterpointNameLookup[segments[i].MeterPointId] = segments[i].Config.MeterPointName;
+                }
+
+                var trendsTable = new TrendsMeterTable(trends.Count, false);
+                for (var i = 0; i < trends.Count; i++)
+                {
+                    trendsTable.TrendID[i] = trends[i].TrendId;
+                    trendsTable.MeterPointID[i] = trends[i].Segment.MeterPointId;
+                    trendsTable.SegmentID[i] = trends[i].Segment.SegmentId;
+                    trendsTable.Timestamp[i] = trends[i].Timestamp;
+                    trendsTable.TrendPeriod[i] = TenMinuteTrendPeriod;
+                    trendsTable.TrendRms[i] = TrendBlob(trends[i]);
+                }
+                trendsTable.MaxRow = trends.Count;
+
+#pragma warning disable 618
+                return new DuoData
+                {
+                    MeterPoints = meterPoints,
+                    SegmentsData = segmentsTable,
+                    TrendData10Min = trendsTable,
+                    ScaleFactorLookup = _segments.ToDictionary(s => s.SegmentId, s => s.Config.CreateScaleFactors()),
+                    DataDatabaseId = DataDatabaseId,
+                    MetaDatabaseId = MetaDatabaseId,
+                    LogDatabaseId = DataDatabaseId
+                };
+#pragma warning restore 618
+            }
+        }
+
+        public sealed partial class MeterGateway
+        {
+            public DuoData ReadNewData(HighwaterMarks highwater, Dictionary<string, HarmonicMask> meterPointNameToMaskMap, DataDownloadSettings dataDownload) =>
+                _meter.CreateDuoData(highwater, dataDownload, null, null);
+
+            public DuoData ReadData(HighwaterMarks highwater, DateTime startTime, DateTime stopTime, Dictionary<string, HarmonicMask> meterPointNameToMaskMap,
+                                    DataDownloadSettings dataDownload) =>
+                _meter.CreateDuoData(highwater, dataDownload, startTime, stopTime);
+
+            /// <summary>Marks past which lies the data from timestamp on.</summary>
+            public HighwaterMarks GetHighwaterMarksForDate(DateTime timestamp)
+            {
+                lock (_meter._dataLock)
+                {
+                    return new HighwaterMarks
+                    {
+                        DataDatabaseId = _meter.DataDatabaseId.ToString(), LogDatabaseId = _meter.DataDatabaseId.ToString(), MetaDatabaseId = _meter.MetaDatabaseId.ToString(),
+                        TrendHighwater = _meter._trends.Where(t => t.Timestamp < timestamp).Select(t => t.TrendId).DefaultIfEmpty(0).Max()
+                    };
+                }
+            }
+
+            public DecoderSetInfo GetDecoderSetInfo(string decoderSetKey)
+            {
+                var set = new DecoderSetInfo();
+                if (decoderSetKey == DecoderSetKey)
+                    set.AddRange(Decoders.Select(d => new DecoderInfo { BlobDecoderType = d.DecoderType, BlobDecoderKey = d.DecoderKey }));
+                return set;
+            }
+
+            /// <summary>The decoder as the server reads it: DataContractSerializer XML.</summary>
+            public byte[] GetBlobDecoderBySet(string decoderSetKey, BlobDecoderTypes decoderType)
+            {
+                var decoder = decoderSetKey == DecoderSetKey ? Decoders.FirstOrDefault(d => d.DecoderType == decoderType) : null;
+                if (decoder == null) return null;
+                using (var stream = new MemoryStream())
+                {
+                    new DataContractSerializer(typeof(BlobDecoder)).WriteObject(stream, decoder);
+                    return stream.ToArray();
+                }
+            }
+        }
+    }
+}

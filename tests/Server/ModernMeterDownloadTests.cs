@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Osprey.Common;
+using Osprey.Common.DataContracts;
+using Osprey.Common.Framework.Remote;
+using Osprey.Common.Interfaces.Services;
+using Osprey.Tests.Common;
+using OspreyMeter;
+using Xunit;
+
+namespace Osprey.Tests.Server
+{
+    /// <summary>
+    /// S7 for modern meters: the stand-in meter (stubs/OspreyMeter) signs in on the meter ports, a meter point is
+    /// created on it, and DownloadMeterData stores the trends it recorded in Firebird through 018/025's worker.
+    /// </summary>
+    [Collection("Server")]
+    public class ModernMeterDownloadTests
+    {
+        private readonly ServerHostFixture _fixture;
+
+        public ModernMeterDownloadTests(ServerHostFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void S7_ModernMeterTrendsAreDownloadedOnceAndReadBack()
+        {
+            using (var session = _fixture.Connect(new ClientCallback()))
+            using (var standIn = new StandInOspreyMeter("Nod000000091", Encoding.UTF8.GetBytes("pass key of meter Nod000000091 ..")))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                Assert.True(service.Subscribe(Guid.NewGuid().ToString()));
+                var meter = service.AddMeterFromMeterFile(standIn.CreateMeterFile(), 1);
+                standIn.Connect(ServerHostFixture.Host, 27033, 27034);
+                Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000091"), 10000));
+                meter = service.GetMeterWithSerialNumber("Nod000000091");
+
+                var point = new MeterPoint { Name = "Download feeder", Description = "feeder", TopologyId = 1, VoltageLevel = 400, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+                var config = new MeteringConfigExt { InstrumentConfigKey = "DL-MP-KEY", DeclaredVoltage = 230, TenMinuteTrend = true, VtRatios = new[] { 1f, 1f, 1f, 1f },
+                                                     CtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() };
+                var meterPointId = service.CreateMeterPoint(meter, point, config, 0);
+                var recorded = standIn.Trends;
+                Assert.Equal(StandInOspreyMeter.TrendsPerSegment, recorded.Count);
+                var from = recorded.First().Timestamp.AddMinutes(-5);
+                var to = recorded.Last().Timestamp.AddMinutes(5);
+
+                for (var download = 0; download < 2; download++)
+                {
+                    service.DownloadMeterData(Guid.NewGuid().ToString(), meter.Id, new DataDownloadSettings(true));
+                    Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.DownloadingData && t.MeterSerialNumber == "Nod000000091"), 30000));
+                }
+
+                var trends = service.ListTenMinuteTrendData(meterPointId, from, to, "V_RMS_1", "V_RMS_4");
+                Assert.Equal(recorded.Select(t => t.Timestamp), trends.Select(t => t.TimestampUtc));
+                Assert.Equal(recorded.Select(t => (decimal?)t.VRms[0]), trends.Select(t => t.Data[0]));
+                Assert.Equal(recorded.Select(t => (decimal?)t.VRms[3]), trends.Select(t => t.Data[1]));
+                // The meter's stored marks moved past its trends and segment, so the second download read nothing new.
+                var marks = service.GetMeter(meter.Id).HighwaterMarks;
+                Assert.Equal(new[] { recorded.Last().TrendId, 1 }, new[] { marks.TrendHighwater, marks.SegHighwater });
+                Assert.Equal(standIn.DataDatabaseId.ToString(), marks.DataDatabaseId);
+                service.Disconnect(meter);
+            }
+        }
+    }
+}
