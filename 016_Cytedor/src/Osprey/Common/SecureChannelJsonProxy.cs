@@ -43,6 +43,15 @@ namespace Osprey.Common
         }
     }
 
+    /// <summary>An IPAddress (SetSNMPServer) travels as its text; its properties cannot be read or set one by one.</summary>
+    internal class IPAddressJsonConverter : Newtonsoft.Json.JsonConverter<System.Net.IPAddress>
+    {
+        public static readonly IPAddressJsonConverter Instance = new IPAddressJsonConverter();
+        public override void WriteJson(JsonWriter writer, System.Net.IPAddress value, JsonSerializer serializer) => writer.WriteValue(value.ToString());
+        public override System.Net.IPAddress ReadJson(JsonReader reader, Type objectType, System.Net.IPAddress existingValue, bool hasExistingValue, JsonSerializer serializer) =>
+            reader.Value == null ? null : System.Net.IPAddress.Parse((string)reader.Value);
+    }
+
     internal class JsonSerializationBinder : ISerializationBinder
     {
         static ConcurrentDictionary<string, Type> _typeLookup = new ConcurrentDictionary<string, Type>();
@@ -134,6 +143,7 @@ namespace Osprey.Common
                 SerializationBinder = new JsonSerializationBinder()
             };
             _serializer.Converters.Add(DuoDataConverter.Instance); 
+            _serializer.Converters.Add(IPAddressJsonConverter.Instance);
             _typelessSerializer = new JsonSerializer
             {
                 TypeNameHandling = TypeNameHandling.None,
@@ -145,6 +155,7 @@ namespace Osprey.Common
                 SerializationBinder = new JsonSerializationBinder()
             };
             _typelessSerializer.Converters.Add(DuoDataConverter.Instance);
+            _typelessSerializer.Converters.Add(IPAddressJsonConverter.Instance);
         }
 
         public event Action<double> TransferSpeedAvailable;

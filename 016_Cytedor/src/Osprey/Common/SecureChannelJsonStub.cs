@@ -68,6 +68,7 @@ namespace Osprey.Common
                 ReferenceLoopHandling = ReferenceLoopHandling.Error,
                 MissingMemberHandling = MissingMemberHandling.Ignore,
                 TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple,
+                Converters = { IPAddressJsonConverter.Instance },
 #pragma warning disable 612
                 SerializationBinder = new JsonSerializationBinder(),
 #pragma warning restore 612
