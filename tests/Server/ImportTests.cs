@@ -127,9 +127,7 @@ namespace Osprey.Tests.Server
             }
         }
 
-        // The worker stores downloaded data (ModernMeterDownloadTests); for this folder 001's LoadNewData counts the two trends
-        // as remaining but hands over none (LoadTrendData skips the rows), so the import reads the folder again and again.
-        [Fact(Skip = "001 DbAccess.LoadNewData returns no trends of this folder while counting them remaining")]
+        [Fact]
         public void TrendsOfAMeterDbFolderAreImportedByAGatewayTaskAndNotTwice()
         {
             var t0 = new DateTime(2024, 3, 2, 0, 0, 0, DateTimeKind.Utc);
@@ -142,7 +140,9 @@ namespace Osprey.Tests.Server
                 for (var import = 0; import < 2; import++)
                 {
                     // The folder holds the meta and data databases, no log database: no system events are read.
-                    service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, new DataDownloadSettings(true) { GetSysLogEvents = false }, null, null);
+                    var settings = new DataDownloadSettings(true) { GetSysLogEvents = false };
+                    settings.SetFastRetrieval();
+                    service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, settings, null, null);
                     Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.ImportingFromMeterDb), 30000));
                 }
 
