@@ -141,7 +141,6 @@ namespace Osprey.Tests.Server
                 {
                     // The folder holds the meta and data databases, no log database: no system events are read.
                     var settings = new DataDownloadSettings(true) { GetSysLogEvents = false };
-                    settings.SetFastRetrieval();
                     service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, settings, null, null);
                     Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.ImportingFromMeterDb), 30000));
                 }

@@ -453,6 +453,8 @@ namespace Osprey.Common.ServerGateway
         {
             ImportMeterDbsMeterPoints(directoryName, meter);
             var settings = downloadSettings ?? new DataDownloadSettings(true);
+            // A local folder is read at the fast speed: without row limits no block would ever be read.
+            settings.SetFastRetrieval();
             var highWater = fromDate.HasValue || toDate.HasValue ? new HighwaterMarks() : previousHighwater ?? new HighwaterMarks();
             var blobDecoderDal = Osprey.Common.Services.MefComposer.Instance.Container.GetExportedValue<IBlobDecoderDal>();
             lock (_meterDbFolderLock)
