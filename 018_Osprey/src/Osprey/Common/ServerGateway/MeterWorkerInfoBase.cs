@@ -1408,8 +1408,8 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meterpointId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_meter_segmentId, DbType.Int32));
             command.Parameters.Add(CreateInputParameter(command, Strings.Param_Period, DbType.Double));
-            // The loader also sets each row's IEC flag (MDATA_10SF has no column for it).
-            command.Parameters.Add(CreateInputParameter(command, "IEC_FLAGGED", DbType.Byte));
+            // The loader also sets each row's IEC flag (the table's M_IEC_FLAGGED, as MDATA_10SF's export names it).
+            command.Parameters.Add(CreateInputParameter(command, "M_IEC_FLAGGED", DbType.Byte));
         }
 
         protected void CreateInsertBillingCommand()
