@@ -154,6 +154,44 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
+        public void BillingAndFrequencyRowsOfAMeterDbFolderAreStoredWithTheirValues()
+        {
+            var t0 = new DateTime(2024, 3, 3, 0, 0, 0, DateTimeKind.Utc);
+            var meterPointId = MakeMeterDbFolder("Billing feeder", t0, 0);
+            using (var data = DbAccess.GetConnection(Path.Combine(_folder, Constants.DataStoreDbFilename)).OpenAnd())
+            using (var command = data.CreateCommand())
+            {
+                command.CommandText = "INSERT INTO Billing (MeterPointID, Timestamp, SampleCount, VAh, Wh, VARh) VALUES (@MP, @T, 600, 12.5, 10.25, 3.5); " +
+                                      "INSERT INTO FrequencyData (MeterPointID, SegmentID, MeterIndex, Timestamp, Frequency, NumCycles, Duration) VALUES (@MP, 1, 0, @T, 49.98, 500, 10000)";
+                command.AddNewParameter("@MP", meterPointId);
+                command.AddNewParameter("@T", DuoData.ConvertTimestamp(t0.AddMinutes(10)));
+                command.ExecuteNonQuery();
+            }
+            using (var session = _fixture.Connect(new ClientCallback()))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                var meter = AddMeter(service, "Nod000000074");
+                service.ImportMeterData(Guid.NewGuid().ToString(), meter, _folder, new DataDownloadSettings(true) { GetSysLogEvents = false }, null, null);
+                Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.ImportingFromMeterDb), 30000));
+            }
+            using (var db = new FirebirdSql.Data.FirebirdClient.FbConnection(_fixture.Database.ConnectionString))
+            using (var command = db.CreateCommand())
+            {
+                db.Open();
+                command.CommandText = "SELECT b.SAMPLE_COUNT, b.VAH, b.WH, b.VARH, f.M_FREQUENCY, f.M_IEC_FLAGGED FROM MDATA_BILLING b JOIN MDATA_10SF f ON f.METER_POINT_ID = b.METER_POINT_ID " +
+                                      "JOIN METERS m ON m.METER_ID = b.METER_ID WHERE m.METER_SERIAL_NUMBER = @SERIAL";
+                command.Parameters.AddWithValue("@SERIAL", "Nod000000074");
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    Assert.Equal(new object[] { 600L, 12.5, 10.25, 3.5, 49.98, (short)0 },
+                        new object[] { reader.GetInt64(0), reader.GetDouble(1), reader.GetDouble(2), reader.GetDouble(3), Math.Round(reader.GetDouble(4), 2), reader.GetInt16(5) });
+                    Assert.False(reader.Read());
+                }
+            }
+        }
+
+        [Fact]
         public void AFolderWithoutMeterDatabaseIsRefused()
         {
             Directory.CreateDirectory(_folder);
