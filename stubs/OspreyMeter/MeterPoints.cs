@@ -20,17 +20,30 @@ namespace OspreyMeter
             private readonly Dictionary<string, Tuple<MeterPoint, MeteringConfig, MonitorConfig[]>> _points =
                 new Dictionary<string, Tuple<MeterPoint, MeteringConfig, MonitorConfig[]>>();
 
+            // The configurations stored on the meter, in order (local configuration id = position + 1), with when each was stored.
+            private readonly List<Tuple<DateTime, MeterConfig>> _configurations = new List<Tuple<DateTime, MeterConfig>>();
+
             public void CreateMeterPoint(MeterPoint meterPoint, MeteringConfig meterPointConfig)
             {
                 if (_points.ContainsKey(meterPoint.Name))
                     throw new InvalidOperationException($"Meter point '{meterPoint.Name}' exists");
                 _points[meterPoint.Name] = Tuple.Create(meterPoint, meterPointConfig, new MonitorConfig[0]);
+                StoreConfiguration(meterPoint, meterPointConfig, new MonitorConfig[0]);
+            }
+
+            private void StoreConfiguration(MeterPoint meterPoint, MeteringConfig meterPointConfig, MonitorConfig[] monitorConfigs)
+            {
+                var config = MeterConfig.Create(meterPoint, meterPointConfig, monitorConfigs);
+                config.ConfigKey = meterPointConfig.InstrumentConfigKey;
+                lock (_configurations)
+                    _configurations.Add(Tuple.Create(DateTime.UtcNow, config));
             }
 
             /// <summary>Stores the point's configuration; an attached point runs with it at once.</summary>
             public void CreateOrUpdateMeterPoint(MeterPoint meterPoint, MeteringConfig meterPointConfig, MonitorConfig[] monitorConfigs)
             {
                 _points[meterPoint.Name] = Tuple.Create(meterPoint, meterPointConfig, monitorConfigs ?? new MonitorConfig[0]);
+                StoreConfiguration(meterPoint, meterPointConfig, monitorConfigs ?? new MonitorConfig[0]);
                 var slot = _meter.MeterConfigs.FindIndex(c => c != null && c.MeterPointName == meterPoint.Name);
                 if (slot >= 0)
                     _meter.MeterConfigs[slot] = MeterConfig.Create(meterPoint, meterPointConfig, monitorConfigs ?? new MonitorConfig[0]);
@@ -57,10 +70,28 @@ namespace OspreyMeter
 
             public Guid GetMetaDatabaseId() => _meter.MetaDatabaseId;
 
-            // Meter points come to the server with downloaded data (ReadNewData); this meter records no meter-point or configuration history.
+            // Meter points come to the server with downloaded data (ReadNewData); this meter records no meter-point history.
             public MeterPointsMeterTable ReadNewMeterPoints(int highwater) => null;
 
-            public InstrumentConfigurationMeterTable ReadNewConfigurations(int highwater) => null;
+            /// <summary>The configurations stored past highwater (a local configuration id), with their Lua text.</summary>
+            public InstrumentConfigurationMeterTable ReadNewConfigurations(int highwater)
+            {
+                lock (_configurations)
+                {
+                    var table = new InstrumentConfigurationMeterTable(Math.Max(0, _configurations.Count - highwater));
+                    for (var i = 0; i < table.LocalConfigId.Length; i++)
+                    {
+                        var stored = _configurations[highwater + i];
+                        table.LocalConfigId[i] = highwater + i + 1;
+                        table.Timestamp[i] = stored.Item1;
+                        table.MeterConfig[i] = stored.Item2;
+                        table.ConfigKey[i] = stored.Item2.ConfigKey;
+                        table.MeterPointName[i] = stored.Item2.MeterPointName;
+                        table.Config[i] = MeterDbAccess.LuaSerializers.MeterConfigSerializer.Serialize(stored.Item2);
+                    }
+                    return table;
+                }
+            }
 
             public void PerformOpkgUpdate(string opkSourceUrl, string opkgCommand, string opkgArgs)
             {

@@ -43,6 +43,8 @@ namespace Osprey.Tests.Server
                 var config = new MeteringConfigExt { InstrumentConfigKey = "DL-MP-KEY", DeclaredVoltage = 230, TenMinuteTrend = true, VtRatios = new[] { 1f, 1f, 1f, 1f },
                                                      CtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() };
                 var meterPointId = service.CreateMeterPoint(meter, point, config, 0);
+                // The meter's new configuration is stored for the point at once.
+                Assert.Equal("DL-MP-KEY", Assert.Single(service.GetAllMeteringConfigsForMeterPoint(meterPointId)).InstrumentConfigKey);
                 var recorded = standIn.Trends;
                 Assert.Equal(StandInOspreyMeter.TrendsPerSegment, recorded.Count);
                 var from = recorded.First().Timestamp.AddMinutes(-5);
