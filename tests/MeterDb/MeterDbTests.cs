@@ -25,8 +25,7 @@ namespace Osprey.Tests.MeterDb
         public MeterDbTests()
         {
             // DbAccess takes its logger when first used; the host sets the log factory before that.
-            if (Osprey.Common.OspreyLogManager.GetLogger<Osprey.Common.OspreyCommonLogs>(false) == null)
-                Osprey.Common.OspreyLogManager.SetLogFactory(new SilentLogFactory());
+            Osprey.Tests.Common.TestLogging.Ensure();
             Directory.CreateDirectory(_folder);
             DbAccess.MetaStoreDbFilename = Path.Combine(_folder, "metastore.db");
             DbAccess.DataStoreDbFilename = Path.Combine(_folder, "datastore.db");
@@ -254,31 +253,6 @@ namespace Osprey.Tests.MeterDb
                 new object[] { exported.Name, exported.Monitor, exported.StartTimestamp, exported.Duration, exported.MinMagnitude });
             Assert.Equal(PQDifTagOptions.AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_SHORTDUR_INSTANT_SAG, exported.Category);
             Assert.Equal(new[] { true, false, false, false }, exported.ChannelTriggers);
-        }
-    }
-
-    internal class SilentLogFactory : Osprey.Common.IOspreyLogFactory
-    {
-        public Osprey.Common.IOspreyLogger<T> CreateLogger<T>(Osprey.Common.OspreyLogNamespaces logNamespace, object state) where T : struct => new Logger<T>();
-
-        private class Logger<T> : Osprey.Common.IOspreyLogger<T> where T : struct
-        {
-            public Osprey.Common.OspreyLogNamespaces LogNamespace => default;
-            public string Username { get; set; }
-            public string OspreyUser { get; set; }
-            public void Trace(string formatString, params object[] parameters) { }
-            public void Trace(T code, string formatString, params object[] parameters) { }
-            public void DebugEnglish(string formatString, params object[] parameters) { }
-            public void DebugEnglishR(string formatString, DateTime logTime, bool useGlobalThread = true, params object[] parameters) { }
-            public void Debug(T code, string formatString, params object[] parameters) { }
-            public void DebugR(T code, string formatString, DateTime logTime, bool useGlobalThread = true, params object[] parameters) { }
-            public void Info(T code, string formatString, params object[] parameters) { }
-            public void InfoR(T code, string formatString, DateTime logTime, bool useGlobalThread = true, params object[] parameters) { }
-            public void Warn(T code, string formatString, Exception ex, params object[] parameters) { }
-            public void WarnR(T code, string formatString, Exception ex, DateTime logTime, bool useGlobalThread = true, params object[] parameters) { }
-            public void Error(T code, string formatString, Exception ex, params object[] parameters) { }
-            public void ErrorR(T code, string formatString, Exception ex, DateTime logTime, bool useGlobalThread = true, params object[] parameters) { }
-            public void Critical(T code, string formatString, Exception ex, params object[] parameters) { }
         }
     }
 

@@ -31,8 +31,7 @@ namespace Osprey.Tests.Server
         public ImportTests(ServerHostFixture fixture)
         {
             _fixture = fixture;
-            if (OspreyLogManager.GetLogger<OspreyCommonLogs>(false) == null)
-                OspreyLogManager.SetLogFactory(new SilentLogFactory());
+            Osprey.Tests.Common.TestLogging.Ensure();
         }
 
         public void Dispose()
