@@ -1,4 +1,4 @@
-// Stand-in for a modern Osprey meter (device): the data it records (a segment per attached meter point, ten-minute trends) and hands to a download.
+// Stand-in for a modern Osprey meter (device): the data it records (a segment per attached meter point, ten-minute trends, a dip event) and hands to a download.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,15 @@ namespace OspreyMeter
 
         /// <summary>The decoders of the meter's trend records: a timestamp and the four channel voltages.</summary>
         private static readonly BlobDecoder[] Decoders = new[] { BlobDecoderTypes.TrendRms, BlobDecoderTypes.TrendRmsMin, BlobDecoderTypes.TrendRmsMax }
-            .Select(type => BlobDecoder.CreateDecoder(new[] { "Type " + type, "Field Timestamp, Int64", "Field VRms, Single, None, 4" })).ToArray();
+            .Select(type => BlobDecoder.CreateDecoder(new[] { "Type " + type, "Field Timestamp, Int64", "Field VRms, Single, None, 4" }))
+            // Event payloads: the dip sub decoder, its fields named as MDATA_EVENTS' mapper takes them (start, duration, the three phases' minimum voltages, the waveform store windows around start and stop).
+            .Concat(new[] { BlobDecoder.CreateDecoder(new[] { "Type " + BlobDecoderTypes.PQEvents, "Sub Dip", "Field START_TIMESTAMP_UTC, Int64", "Field DURATION, Double",
+                                                              "Field MIN1, Single", "Field MIN2, Single", "Field MIN3, Single", "Field START_PRE_STORE_TIME, Int64",
+                                                              "Field START_POST_STORE_TIME, Int64", "Field STOP_PRE_STORE_TIME, Int64", "Field STOP_POST_STORE_TIME, Int64", "End" }) })
+            .ToArray();
+
+        /// <summary>The monitor of the meter's dips: MONITORS' Channel1Volt, a cycle monitor (dip payload).</summary>
+        public const int DipMonitorId = 5;
 
         /// <summary>The key of the decoder set the meter's segments are recorded with.</summary>
         public const string DecoderSetKey = "stand-in-meter-trend-decoders";
@@ -31,6 +39,7 @@ namespace OspreyMeter
         private readonly object _dataLock = new object();
         private readonly List<Segment> _segments = new List<Segment>();
         private readonly List<Trend> _trends = new List<Trend>();
+        private readonly List<Dip> _dips = new List<Dip>();
 
         public sealed class Segment
         {
@@ -46,6 +55,22 @@ namespace OspreyMeter
             public Segment Segment;
             public DateTime Timestamp;
             public float[] VRms;
+        }
+
+        public sealed class Dip
+        {
+            public int EventId;
+            public Segment Segment;
+            public DateTime Start;
+            public DateTime Timestamp;
+            public double Duration;
+            public float[] Min;
+        }
+
+        /// <summary>The dip events the meter keeps, oldest first.</summary>
+        public IList<Dip> Dips
+        {
+            get { lock (_dataLock) return _dips.ToArray(); }
         }
 
         /// <summary>The trends the meter keeps, oldest first.</summary>
@@ -81,6 +106,13 @@ namespace OspreyMeter
                         VRms = Enumerable.Range(0, 4).Select(channel => declaredVoltage + step + channel / 2f).ToArray()
                     });
                 }
+                // One dip in the last interval: 80 ms down to 70 % of the declared voltage (less a step per phase).
+                var dipEnd = end.AddMinutes(-5);
+                _dips.Add(new Dip
+                {
+                    EventId = _dips.Count + 1, Segment = segment, Start = dipEnd.AddMilliseconds(-80), Timestamp = dipEnd, Duration = 0.08,
+                    Min = Enumerable.Range(0, 3).Select(phase => declaredVoltage * 0.7f - phase).ToArray()
+                });
             }
         }
 
@@ -91,6 +123,21 @@ namespace OspreyMeter
             {
                 writer.Write(DuoData.ConvertTimestamp(trend.Timestamp));
                 foreach (var value in trend.VRms) writer.Write(value);
+                writer.Flush();
+                return stream.ToArray();
+            }
+        }
+
+        private static byte[] DipBlob(Dip dip)
+        {
+            using (var stream = new MemoryStream())
+            using (var writer = new BinaryWriter(stream))
+            {
+                writer.Write(DuoData.ConvertTimestamp(dip.Start));
+                writer.Write(dip.Duration);
+                foreach (var value in dip.Min) writer.Write(value);
+                foreach (var time in new[] { dip.Start.AddMilliseconds(-100), dip.Start.AddMilliseconds(100), dip.Timestamp.AddMilliseconds(-100), dip.Timestamp.AddMilliseconds(100) })
+                    writer.Write(DuoData.ConvertTimestamp(time));
                 writer.Flush();
                 return stream.ToArray();
             }
@@ -107,6 +154,9 @@ namespace OspreyMeter
                 var trends = settings.GetTrends
                     ? _trends.Where(t => t.TrendId > marks.TrendHighwater && (!start.HasValue || t.Timestamp >= start) && (!stop.HasValue || t.Timestamp <= stop)).ToList()
                     : new List<Trend>();
+                var dips = settings.GetPQEvents
+                    ? _dips.Where(d => d.EventId > marks.PQEventsHighwater && (!start.HasValue || d.Timestamp >= start) && (!stop.HasValue || d.Timestamp <= stop)).ToList()
+                    : new List<Dip>();
                 var segments = settings.GetSegments ? _segments.Where(s => s.SegmentId > marks.SegHighwater).ToList() : new List<Segment>();
 
                 var points = _segments.GroupBy(s => s.MeterPointId).Select(g => g.Last()).ToList();
@@ -144,12 +194,24 @@ namespace OspreyMeter
                 }
                 trendsTable.MaxRow = trends.Count;
 
+                var events = new PQEventTable(dips.Count);
+                for (var i = 0; i < dips.Count; i++)
+                {
+                    events.PQEventID[i] = dips[i].EventId;
+                    events.MeterPointID[i] = dips[i].Segment.MeterPointId;
+                    events.SegmentID[i] = dips[i].Segment.SegmentId;
+                    events.Timestamp[i] = dips[i].Timestamp;
+                    events.MonitorID[i] = DipMonitorId;
+                    events.Payload[i] = DipBlob(dips[i]);
+                }
+
 #pragma warning disable 618
                 return new DuoData
                 {
                     MeterPoints = meterPoints,
                     SegmentsData = segmentsTable,
                     TrendData10Min = trendsTable,
+                    PQEventData = events,
                     ScaleFactorLookup = _segments.ToDictionary(s => s.SegmentId, s => s.Config.CreateScaleFactors()),
                     DataDatabaseId = DataDatabaseId,
                     MetaDatabaseId = MetaDatabaseId,
@@ -176,7 +238,8 @@ namespace OspreyMeter
                     return new HighwaterMarks
                     {
                         DataDatabaseId = _meter.DataDatabaseId.ToString(), LogDatabaseId = _meter.DataDatabaseId.ToString(), MetaDatabaseId = _meter.MetaDatabaseId.ToString(),
-                        TrendHighwater = _meter._trends.Where(t => t.Timestamp < timestamp).Select(t => t.TrendId).DefaultIfEmpty(0).Max()
+                        TrendHighwater = _meter._trends.Where(t => t.Timestamp < timestamp).Select(t => t.TrendId).DefaultIfEmpty(0).Max(),
+                        PQEventsHighwater = _meter._dips.Where(d => d.Timestamp < timestamp).Select(d => d.EventId).DefaultIfEmpty(0).Max()
                     };
                 }
             }

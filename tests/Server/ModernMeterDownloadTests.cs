@@ -14,7 +14,7 @@ namespace Osprey.Tests.Server
 {
     /// <summary>
     /// S7 for modern meters: the stand-in meter (stubs/OspreyMeter) signs in on the meter ports, a meter point is
-    /// created on it, and DownloadMeterData stores the trends it recorded in Firebird through 018/025's worker.
+    /// created on it, and DownloadMeterData stores the trends and the dip it recorded in Firebird through 018/025's worker.
     /// </summary>
     [Collection("Server")]
     public class ModernMeterDownloadTests
@@ -64,6 +64,12 @@ namespace Osprey.Tests.Server
                 var marks = service.GetMeter(meter.Id).HighwaterMarks;
                 Assert.Equal(new[] { recorded.Last().TrendId, 1 }, new[] { marks.TrendHighwater, marks.SegHighwater });
                 Assert.Equal(standIn.DataDatabaseId.ToString(), marks.DataDatabaseId);
+
+                // The dip the meter recorded for the point is stored once and listed with its monitor, duration and lowest phase voltage.
+                var dip = Assert.Single(standIn.Dips);
+                var listed = Assert.Single(service.ListEvents(ClassificationStandardType.NRS048_2007, meterPointId, from, to, false));
+                Assert.Equal(new object[] { dip.Timestamp, StandInOspreyMeter.DipMonitorId, dip.Duration, (double)dip.Min[0], dip.EventId },
+                             new object[] { listed.MeasurementTimestampUtc, listed.MonitorId, listed.Duration, listed.Minimum1, marks.PQEventsHighwater });
                 service.Disconnect(meter);
             }
         }

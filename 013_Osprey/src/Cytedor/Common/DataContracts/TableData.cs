@@ -209,10 +209,11 @@ namespace Osprey.Common.DataContracts
             return col[rowNum] == null;
         }
 
-        /// <summary>Sets one cell of the named column (the row must exist).</summary>
+        /// <summary>Sets one cell of the named column (the row must exist); a column the table lacks (its mapper maps no field to it) is skipped.</summary>
         public void SetCellValue(string fieldName, int rowNum, object value)
         {
-            GetColumn(fieldName)[rowNum] = value;
+            var column = GetColumn(fieldName);
+            if (column != null) column[rowNum] = value;
         }
 
         /// <summary>Sets the named column's cell in the last row (the one AddRow just added).</summary>
