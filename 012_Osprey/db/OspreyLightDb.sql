@@ -2580,6 +2580,15 @@ INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES (109, 'I
 INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES (110, 'VoltageDipMinimumEvent', NULL);
 INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES (111, 'VPACTMONITOR', NULL);
 
+/* The event type of a monitor's events where the code gives it: the legacy clients' dip/surge (ThreePhaseVolt 1,
+   Channel1-3Volt 2), impulse (VSpike1-3 8) and timer (13) events, and the monitors named as a PQEventTypes member */
+UPDATE MONITORS SET EVENT_TYPE_ID = 1 WHERE MONITOR_ID = 1;
+UPDATE MONITORS SET EVENT_TYPE_ID = 2 WHERE MONITOR_ID IN (5, 7, 9);
+UPDATE MONITORS SET EVENT_TYPE_ID = 8 WHERE MONITOR_ID IN (38, 39, 40);
+UPDATE MONITORS SET EVENT_TYPE_ID = 12 WHERE MONITOR_ID = 56;
+UPDATE MONITORS SET EVENT_TYPE_ID = 13 WHERE MONITOR_ID = 57;
+UPDATE MONITORS SET EVENT_TYPE_ID = 14 WHERE MONITOR_ID = 58;
+
 /* The field mappers the meter workers read (BlobDecoderDal.GetFieldMapper), one per 013 FieldMapperTypes table: the key
    columns the workers set, the columns the legacy ProVo/VECTO clients fill by name, the fields of the modern meters' trend
    decoders (Timestamp, VRms_0..3) and the measurement date derived from the timestamp */

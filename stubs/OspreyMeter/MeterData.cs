@@ -30,7 +30,7 @@ namespace OspreyMeter
                                                               "Field START_POST_STORE_TIME, Int64", "Field STOP_PRE_STORE_TIME, Int64", "Field STOP_POST_STORE_TIME, Int64", "End" }) })
             .ToArray();
 
-        /// <summary>The monitor of the meter's dips: MONITORS' Channel1Volt, a cycle monitor (dip payload).</summary>
+        /// <summary>The monitor of the meter's dips: MONITORS' Channel1Volt, a cycle monitor (dip payload) of single-phase dips.</summary>
         public const int DipMonitorId = 5;
 
         /// <summary>The key of the decoder set the meter's segments are recorded with.</summary>

@@ -65,11 +65,11 @@ namespace Osprey.Tests.Server
                 Assert.Equal(new[] { recorded.Last().TrendId, 1 }, new[] { marks.TrendHighwater, marks.SegHighwater });
                 Assert.Equal(standIn.DataDatabaseId.ToString(), marks.DataDatabaseId);
 
-                // The dip the meter recorded for the point is stored once and listed with its monitor, duration and lowest phase voltage.
+                // The dip the meter recorded for the point is stored once and listed with its monitor's event type, duration and lowest phase voltage.
                 var dip = Assert.Single(standIn.Dips);
                 var listed = Assert.Single(service.ListEvents(ClassificationStandardType.NRS048_2007, meterPointId, from, to, false));
-                Assert.Equal(new object[] { dip.Timestamp, StandInOspreyMeter.DipMonitorId, dip.Duration, (double)dip.Min[0], dip.EventId },
-                             new object[] { listed.MeasurementTimestampUtc, listed.MonitorId, listed.Duration, listed.Minimum1, marks.PQEventsHighwater });
+                Assert.Equal(new object[] { dip.Timestamp, StandInOspreyMeter.DipMonitorId, PQEventTypes.SinglePhaseVoltageDipOrSwell, dip.Duration, (double)dip.Min[0], dip.EventId },
+                             new object[] { listed.MeasurementTimestampUtc, listed.MonitorId, listed.EventType, listed.Duration, listed.Minimum1, marks.PQEventsHighwater });
                 service.Disconnect(meter);
             }
         }
