@@ -101,30 +101,6 @@ namespace Osprey.Light.ServerGateway
 
         }
 
-        /// <summary>
-        /// The meter's highwater marks and legacy partial records live in its METERS row. The base command's text is a
-        /// string-table resource that is not in the repository, so the Firebird statement is given here; the parameters
-        /// are in the order ExecuteUpdateHighwaterCommand sets them.
-        /// </summary>
-        protected override void CreateUpdateHighwaterCommand()
-        {
-            string[] columns =
-            {
-                "BLOCK_HIGHWATER", "TREND_HIGHWATER", "PQEVENTS_HIGHWATER", "SYNCHRO_PHASOR_HIGHWATER", "SYSLOGEVENTS_HIGHWATER", "FREQUENCY_HIGHWATER",
-                "FREQBANDS_HIGHWATER", "BILLING_HIGHWATER", "SEGMENTS_HIGHWATER", "TELEMETRY_HIGHWATER", "DATA_DB_ID", "LOG_DB_ID", "TLM_DB_ID", "VECTO_HWM",
-                "VECTO_SYSTEM_PARTIAL", "VECTO_DIPSURGE_PARTIAL", "VECTO_PHASOR_PARTIAL", "VECTO_IMPULSE_PARTIAL", "VECTO_TREND_PARTIAL", "VECTO_RELAY_PARTIAL"
-            };
-            IDbCommand command = this.DbConnection.CreateCommand();
-            command.CommandText = "UPDATE METERS SET " + string.Join(", ", columns.Select(c => c + " = @" + c)) + " WHERE METER_ID = @METER_ID";
-            foreach (var column in columns)
-            {
-                var dbType = column.EndsWith("_DB_ID") ? DbType.String : column.EndsWith("_PARTIAL") ? DbType.Binary : DbType.Int64;
-                command.Parameters.Add(CreateInputParameter(command, column, dbType));
-            }
-            command.Parameters.Add(CreateInputParameter(command, "METER_ID", DbType.Int32));
-            this.UpdateHighwaterCommand = command;
-        }
-
         public override void ExecuteInsertSegmentsCommand(int meterId,
                                                           int serviceProviderId,
                                                           string datastoreDBId,

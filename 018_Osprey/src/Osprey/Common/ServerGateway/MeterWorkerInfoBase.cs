@@ -1567,7 +1567,7 @@ namespace Osprey.Common.ServerGateway
             command.Parameters.Add(CreateInputParameter(command, Strings.MeterWorkerInfoBase_CreateInsertAlertDataCommand_Param_ExceptionMessage, DbType.AnsiString));
         }
 
-        protected virtual void CreateUpdateHighwaterCommand()
+        protected void CreateUpdateHighwaterCommand()
         {
             UpdateHighwaterCommand = DbConnection.CreateCommand();
 
