@@ -115,7 +115,10 @@ namespace Osprey.Tests.Common
         }
 
         /// <summary>A client session as the WPF client opens one, listening for callbacks on its own target.</summary>
-        public OspreyRemoteSession Connect(IOspreyClientCallback callback)
+        public OspreyRemoteSession Connect(IOspreyClientCallback callback) => Connect(Host, ReceivePort, SendPort, callback, 50);
+
+        /// <summary>Opens a client session to host, retrying while the listener threads are still binding.</summary>
+        public static OspreyRemoteSession Connect(string host, int receivePort, int sendPort, IOspreyClientCallback callback, int attempts)
         {
             var factory = OspreyRemoteService.CreateSessionFactory(s => s.CallbackTarget, TimeSpan.FromSeconds(30));
             OspreyRemoteSession session = null;
@@ -125,9 +128,9 @@ namespace Osprey.Tests.Common
                 session = factory.CreateClientSession(new CancellationTokenSource());
                 try
                 {
-                    session.ConnectToHost(Host, ReceivePort, SendPort);
+                    session.ConnectToHost(host, receivePort, sendPort);
                 }
-                catch (SocketException) when (attempt < 50)
+                catch (SocketException) when (attempt < attempts)
                 {
                     session = null;
                     Thread.Sleep(100);

@@ -63,28 +63,7 @@ namespace Osprey.Tests.Server
         }
 
         /// <summary>A client session as 028's client opens one; its callbacks go to callback.</summary>
-        public OspreyRemoteSession Connect(IOspreyClientCallback callback)
-        {
-            var factory = OspreyRemoteService.CreateSessionFactory(s => s.CallbackTarget, TimeSpan.FromSeconds(30));
-            OspreyRemoteSession session = null;
-            for (var attempt = 0; session == null; attempt++)
-            {
-                session = factory.CreateClientSession(new CancellationTokenSource());
-                try
-                {
-                    session.ConnectToHost(Host, 27032, 27030);
-                }
-                catch (SocketException) when (attempt < 100)
-                {
-                    session = null;
-                    Thread.Sleep(100);
-                }
-            }
-            var target = new TargetInfo { ServiceTarget = callback };
-            target.AllowedNonAuthenticatedMethods.UnionWith(typeof(IOspreyClientCallback).GetMethods().Select(m => m.Name));
-            session.InitiateListenerSession(target, null, true);
-            return session;
-        }
+        public OspreyRemoteSession Connect(IOspreyClientCallback callback) => RpcServer.Connect(Host, 27032, 27030, callback, 100);
 
         public void Dispose()
         {
