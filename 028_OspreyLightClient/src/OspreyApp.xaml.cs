@@ -75,10 +75,10 @@ namespace Osprey.Light.Client
             {
                 // The stored language changes only the UI culture, so resource strings follow it
                 // while numbers and dates keep the fixed format set above.
-                if (System.IO.File.Exists(Constants.LocalClientConfigPath))
+                if (System.IO.File.Exists(Osprey.Common.DataContracts.Constants.LocalClientConfigPath))
                 {
                     string lang;
-                    var clientConfig = JsonConvert.DeserializeObject<Dictionary<string, string>>(System.IO.File.ReadAllText(Constants.LocalClientConfigPath));
+                    var clientConfig = JsonConvert.DeserializeObject<Dictionary<string, string>>(System.IO.File.ReadAllText(Osprey.Common.DataContracts.Constants.LocalClientConfigPath));
                     if (clientConfig.TryGetValue("lang", out lang))
                     {
                         CultureInfo[] allCultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures);

@@ -2,14 +2,12 @@ using System.Collections.Concurrent;
 using System.ComponentModel.Composition;
 using Osprey.Common;
 using Osprey.Common.DataAccess;
-using Osprey.Common.DataAccess.Implementations;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Common.ServerGateway;
 using Osprey.Common.ServerGateway.Interfaces;
-using phasortime;
 using ProvoGraphLib;
-using VectoProvoComms;
+using ElreLin.Sender;
 
 namespace Osprey.Light.ServerGateway.Legacy
 {

@@ -143,15 +143,15 @@ namespace Osprey.Light.Client.Features.Preferences
             {
                 // The file is a flat string-to-string JSON map. Other keys in it are kept, and
                 // only "lang" is overwritten.
-                var configFile = File.Exists(Constants.LocalClientConfigPath)
-                    ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(Constants.LocalClientConfigPath))
+                var configFile = File.Exists(Osprey.Common.DataContracts.Constants.LocalClientConfigPath)
+                    ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(Osprey.Common.DataContracts.Constants.LocalClientConfigPath))
                     : new Dictionary<string, string>();
 
                 configFile["lang"] = _selectedCulture.Name;
 
                 // Creates the folder first. WriteAllText does not create missing directories.
-                Directory.CreateDirectory(Constants.LocalClientConfigDir);
-                File.WriteAllText(Constants.LocalClientConfigPath, JsonConvert.SerializeObject(configFile));
+                Directory.CreateDirectory(Osprey.Common.DataContracts.Constants.LocalClientConfigDir);
+                File.WriteAllText(Osprey.Common.DataContracts.Constants.LocalClientConfigPath, JsonConvert.SerializeObject(configFile));
             }
             catch
             {

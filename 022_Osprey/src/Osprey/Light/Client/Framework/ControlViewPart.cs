@@ -50,7 +50,7 @@ namespace Osprey.Light.Client.Framework {
         /// <param name="message">The message.</param>
         public void Handle(EditModeChangedEvent message) {
             if (message.Source is DetailViewPart<TItem>) {
-                this.IsEnabled = message.EventArgs.NewEditMode == EditModeEnum.Editing;
+                this.IsEnabled = message.EventArgs.NewEditMode == EditModeEnum.Update;
             }
         }
 

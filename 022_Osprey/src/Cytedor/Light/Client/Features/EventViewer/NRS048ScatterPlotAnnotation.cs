@@ -350,7 +350,7 @@ namespace Osprey.Light.Client.Features.EventViewer
         #endregion
         public void LogError(Exception err)
         {
-            Logger.Log(err, LogLevel.Urgent, err.Message);
+            Logger.Log(err, LogLevel.Fatal, err.Message);
         }
 
         #region Nested Types
@@ -393,7 +393,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 catch (Exception error)
                 {
-                    Logger.Log(error, LogLevel.Urgent, error.Message);
+                    Logger.Log(error, LogLevel.Fatal, error.Message);
                 }
                 return null;
             }
@@ -421,7 +421,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 catch (Exception error)
                 {
-                    Logger.Log(error, LogLevel.Urgent, error.Message);
+                    Logger.Log(error, LogLevel.Fatal, error.Message);
                 }
                 return null;
             }
@@ -435,7 +435,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 catch (Exception error)
                 {
-                    Logger.Log(error, LogLevel.Urgent, error.Message);
+                    Logger.Log(error, LogLevel.Fatal, error.Message);
                 }
                 return null;
             }
@@ -449,7 +449,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 catch (Exception error)
                 {
-                    Logger.Log(error, LogLevel.Urgent, error.Message);
+                    Logger.Log(error, LogLevel.Fatal, error.Message);
                 }
                 return null;
             }
@@ -478,7 +478,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 catch (Exception error)
                 {
-                    Logger.Log(error, LogLevel.Urgent, error.Message);
+                    Logger.Log(error, LogLevel.Fatal, error.Message);
                 }
                 return null;
             }
@@ -501,7 +501,7 @@ namespace Osprey.Light.Client.Features.EventViewer
                 }
                 catch (Exception error)
                 {
-                    Logger.Log(error, LogLevel.Urgent, error.Message);
+                    Logger.Log(error, LogLevel.Fatal, error.Message);
                 }
                 return null;
             }
