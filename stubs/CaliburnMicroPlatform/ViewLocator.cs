@@ -1,7 +1,8 @@
 // Stand-in for Caliburn.Micro's ViewLocator and ViewModelBinder (WPF platform part, not served): the view of
 // X.FooViewModel is X.FooView; a named Button calls the model's method of that name (enabled by Can<Name>), a
 // named ContentControl shows the model's property of that name through its own view, other named controls
-// bind their main property to the model's property of that name.
+// bind their main property to the model's property of that name. Bind.ModelWithoutContext binds a nested view
+// (a part with its own XAML name scope) to the model it is given.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -72,5 +73,19 @@ namespace Caliburn.Micro
             }
             (model as IViewAware)?.AttachView(view, context);
         }
+    }
+
+    public static class Bind
+    {
+        public static readonly DependencyProperty ModelWithoutContextProperty = DependencyProperty.RegisterAttached(
+            "ModelWithoutContext", typeof(object), typeof(Bind), new PropertyMetadata(null, (d, e) =>
+            {
+                if (e.NewValue != null && d is FrameworkElement view)
+                    ViewModelBinder.Bind(e.NewValue, view, null);
+            }));
+
+        public static void SetModelWithoutContext(DependencyObject d, object model) => d.SetValue(ModelWithoutContextProperty, model);
+
+        public static object GetModelWithoutContext(DependencyObject d) => d.GetValue(ModelWithoutContextProperty);
     }
 }

@@ -336,6 +336,29 @@ namespace Osprey.Light.Client.Features.Configuration
             TelerikWindowManager.ShowDialog(viewModel);
             viewModel.Deactivated += (sender, args) =>
             {
+                if (!viewModel.IsSuccess)
+                    return;
+
+                // The screen's template settings are stored as a new template with the monitors chosen; the copy sent
+                // belongs to no meter point, so the meter point's own configuration stays its latest.
+                viewModel.MeteringTemplate.TemplateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII;
+                WriteToConfiguration(true);
+                var configuration = Newtonsoft.Json.JsonConvert.DeserializeObject<MeteringConfigExt>(Newtonsoft.Json.JsonConvert.SerializeObject(Configuration));
+                configuration.MeterPointID = null;
+                DisableControls();
+                BusyMessage = ApplicationStrings.TemplateSaving;
+                BusyWatcher.AddWatch(false, 20000);
+                new WebServiceResult(s => s.InsertMeteringTemplate(configuration, new List<MeterMonitor>(GetMonitorsToApply()), viewModel.MeteringTemplate), e =>
+                {
+                    BusyWatcher.RemoveWatch();
+                    EnableControls();
+                    if (ErrorHelper.EnsureExecuteOK(e.Error))
+                    {
+                        TelerikWindowManager.Alert(ApplicationStrings.Information, ApplicationStrings.ConfigSaveTemplate_Success, ApplicationStrings.OkButton);
+                    }
+
+                    _templatesVM.GetTemplates(viewModel.MeteringTemplate.TemplateName);
+                }).BeginExecute(null);
             };
         }
 

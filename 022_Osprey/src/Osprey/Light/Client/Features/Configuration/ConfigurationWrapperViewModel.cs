@@ -8,10 +8,10 @@ using Osprey.Light.Client.Features.MeterPoints;
 namespace Osprey.Light.Client.Features.Configuration
 {
     /// <summary>
-    /// Exported under two contract names so the same wrapper serves both meter point and template
-    /// detail screens.
+    /// Exported under three contract names so the same wrapper serves the meter point and template
+    /// detail screens and the Get Started wizard's configuration step.
     /// </summary>
-    [Export("Config.Detail,Templates.Detail", typeof(ConfigurationWrapperViewModel))]
+    [Export("Config.Detail,Templates.Detail,ConfigurationDetail.Detail", typeof(ConfigurationWrapperViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ConfigurationWrapperViewModel:Conductor<IScreen>.Collection.OneActive,
         IHandle<ItemActivationEvent<MeterPoint>>
