@@ -110,5 +110,33 @@ namespace Osprey.Tests.Server
                 Assert.True(trend.Data[0] > 200 && trend.Data[1] > trend.Data[0]);
             });
         }
+
+        [Fact]
+        public void S11_VectoDipIsListedWithItsStoreWindowCyclesAndSparkline()
+        {
+            // One dip record in slot 1 (the DipSurge recorder): its start date (100 s and 0 half cycles after the
+            // configuration date), four half-cycle profiles of three voltages, the complete flag, the minima, the maxima,
+            // the duration in half cycles and its end date (3 half cycles on); then the next record starts.
+            var vecto = _meter.Vecto;
+            ushort[] Words(params int[] values) => values.Select((v, i) => StandInMeter.Word(1, v, i == 0)).ToArray();
+            vecto.AppendMemory(Words(0x400, 6, 0, 2300, 2300, 2300, 1500, 2300, 2300, 1500, 2300, 2300, 1600, 2300, 2300,
+                                     0xFFE, 1500, 2300, 2300, 2300, 2300, 2300, 3, 0x403, 6, 0));
+            vecto.AppendMemory(StandInMeter.Word(1, 0, true));
+            var start = vecto.ConfigurationDate.AddSeconds(100);
+
+            Run(service =>
+            {
+                var meter = ConnectLegacyMeter(service, "Vec00000" + vecto.InstrumentNumber);
+                var point = service.GetMeterMeterPoints(meter.Id).Single();
+                service.DownloadMeterData(Guid.NewGuid().ToString(), meter.Id, null);
+                ClassifiedEvent dip = null;
+                Assert.True(SpinWait.SpinUntil(() => (dip = service.ListEvents(ClassificationStandardType.NRS048_2007, point.Id, start.AddHours(-1), start.AddHours(1), false).SingleOrDefault()) != null, 30000));
+
+                // The store window runs from the first profile (half a cycle before the start) to half a cycle after the end.
+                Assert.Equal(new DateTime?[] { start.AddMilliseconds(-10), start.AddMilliseconds(40) }, new[] { dip.PreStartTimestampUtc, dip.PostStopTimestampUtc });
+                Assert.Equal(5, service.ListSixthCycleData(point.Id, start.AddSeconds(-1), start.AddSeconds(1)).Count);
+                Assert.NotEmpty(service.CreateSixthCycleSparkLine(ClassificationStandardType.NRS048_2007, dip, SixthCycleSparkLineCategory.Vrms));
+            });
+        }
     }
 }

@@ -509,12 +509,12 @@ namespace Osprey.Light.ServerGateway.Legacy
 						stopPreStoreTicks = 0L;
 					}
 
-					// Ticks divided by 10 gives microseconds, since one tick is 100 ns. For
-					// example, 20 ms = 200,000 ticks → 20,000.
-					dipSurgeEventData.SetCellValue("START_PRE_STORE_TIME", startPreStoreTicks / 10);
-					dipSurgeEventData.SetCellValue("START_POST_STORE_TIME", startPostStoreTicks / 10);
-					dipSurgeEventData.SetCellValue("STOP_PRE_STORE_TIME", stopPreStoreTicks / 10);
-					dipSurgeEventData.SetCellValue("STOP_POST_STORE_TIME", stopPostStoreTicks / 10);
+					// The store windows are kept as timestamps (microseconds, as TIMESTAMP_UTC): the
+					// start and end less or plus their store times, one tick being 100 ns.
+					dipSurgeEventData.SetCellValue("START_PRE_STORE_TIME", DuoData.ConvertTimestamp(evt.StartTimestamp) - startPreStoreTicks / 10);
+					dipSurgeEventData.SetCellValue("START_POST_STORE_TIME", DuoData.ConvertTimestamp(evt.StartTimestamp) + startPostStoreTicks / 10);
+					dipSurgeEventData.SetCellValue("STOP_PRE_STORE_TIME", DuoData.ConvertTimestamp(evt.EndTimestamp) - stopPreStoreTicks / 10);
+					dipSurgeEventData.SetCellValue("STOP_POST_STORE_TIME", DuoData.ConvertTimestamp(evt.EndTimestamp) + stopPostStoreTicks / 10);
 
 					dipSurgeEventData.SetCellValue("MIN1", evt.VRmsMin[0]);
 					dipSurgeEventData.SetCellValue("MIN2", evt.VRmsMin[1]);
