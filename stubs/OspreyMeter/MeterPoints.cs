@@ -52,8 +52,6 @@ namespace OspreyMeter
             public void AttachMeterPoint(MeterIndex meterIndex, string meterPointName)
             {
                 var point = _points[meterPointName];
-                while (_meter.MeterConfigs.Count <= (int)meterIndex)
-                    _meter.MeterConfigs.Add(null);
                 _meter.MeterConfigs[(int)meterIndex] = MeterConfig.Create(point.Item1, point.Item2, point.Item3);
                 _meter.StartSegment(_meter.MeterConfigs[(int)meterIndex], point.Item2.InstrumentConfigKey, point.Item2.DeclaredVoltage);
             }
@@ -64,8 +62,10 @@ namespace OspreyMeter
                 _points.Remove(meterpointNameOld);
                 point.Item1.Name = meterpointNameNew;
                 _points[meterpointNameNew] = point;
-                foreach (var config in _meter.MeterConfigs.Where(c => c != null && c.MeterPointName == meterpointNameOld))
-                    config.MeterPointName = meterpointNameNew;
+                // Its recorded segments are named anew too: each keeps the configuration it started with, which an update replaces in the slot.
+                lock (_meter._dataLock)
+                    foreach (var config in _meter.MeterConfigs.Concat(_meter._segments.Select(s => s.Config)).Where(c => c != null && c.MeterPointName == meterpointNameOld))
+                        config.MeterPointName = meterpointNameNew;
             }
 
             public Guid GetMetaDatabaseId() => _meter.MetaDatabaseId;

@@ -33,8 +33,8 @@ namespace OspreyMeter
         public byte[] PassKey { get; }
         public float GatewayVersion { get; }
 
-        /// <summary>The meter points configured on the meter, by slot (index A, B, ...).</summary>
-        public List<MeterConfig> MeterConfigs { get; } = new List<MeterConfig>();
+        /// <summary>The meter points configured on the meter, by slot (index A, B; null where none is attached).</summary>
+        public List<MeterConfig> MeterConfigs { get; } = new List<MeterConfig> { null, null };
 
         /// <summary>How many times the server asked for the configuration.</summary>
         public int ConfigReads;
@@ -94,7 +94,7 @@ namespace OspreyMeter
                 return _meter.MeterConfigs.ToArray();
             }
 
-            public string[] GetMeterPointNames() => _meter.MeterConfigs.Select(c => c.MeterPointName).ToArray();
+            public string[] GetMeterPointNames() => _points.Keys.ToArray();
 
             public void Pong()
             {

@@ -64,12 +64,43 @@ namespace Osprey.Tests.Server
                 var marks = service.GetMeter(meter.Id).HighwaterMarks;
                 Assert.Equal(new[] { recorded.Last().TrendId, 1 }, new[] { marks.TrendHighwater, marks.SegHighwater });
                 Assert.Equal(standIn.DataDatabaseId.ToString(), marks.DataDatabaseId);
+                Assert.Equal("Nod000000091", Assert.Single(service.ListSegments(DataSource.Osprey, meterPointId)).MeterSerialNumber);
 
                 // The dip the meter recorded for the point is stored once and listed with its monitor's event type, duration and lowest phase voltage.
                 var dip = Assert.Single(standIn.Dips);
                 var listed = Assert.Single(service.ListEvents(ClassificationStandardType.NRS048_2007, meterPointId, from, to, false));
                 Assert.Equal(new object[] { dip.Timestamp, StandInOspreyMeter.DipMonitorId, PQEventTypes.SinglePhaseVoltageDipOrSwell, dip.Duration, (double)dip.Min[0], dip.EventId },
                              new object[] { listed.MeasurementTimestampUtc, listed.MonitorId, listed.EventType, listed.Duration, listed.Minimum1, marks.PQEventsHighwater });
+                service.Disconnect(meter);
+            }
+        }
+
+        [Fact]
+        public void S8_DataDownloadedAfterARenameIsStoredOnTheRenamedPoint()
+        {
+            using (var session = _fixture.Connect(new ClientCallback()))
+            using (var standIn = new StandInOspreyMeter("Nod000000092", Encoding.UTF8.GetBytes("pass key of meter Nod000000092 ..")))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                var meter = service.AddMeterFromMeterFile(standIn.CreateMeterFile(), 1);
+                standIn.Connect(ServerHostFixture.Host, 27033, 27034);
+                Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000092"), 10000));
+                meter = service.GetMeterWithSerialNumber("Nod000000092");
+                var point = new MeterPoint { Name = "Rename feeder", Description = "feeder", TopologyId = 1, VoltageLevel = 400, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+                var config = new MeteringConfigExt { InstrumentConfigKey = "RN-MP-KEY", DeclaredVoltage = 230, TenMinuteTrend = true, VtRatios = new[] { 1f, 1f, 1f, 1f },
+                                                     CtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() };
+                var meterPointId = service.CreateMeterPoint(meter, point, config, 0);
+                point = service.GetMeterPoint(meterPointId);
+                point.Description = "feeder, north";
+                service.UpdateMeterPointConfig(meter, point, config, new MeterMonitor[0]);
+
+                service.RenameMeterpoint(meter, "Rename feeder", "Rename feeder N");
+                service.DownloadMeterData(Guid.NewGuid().ToString(), meter.Id, new DataDownloadSettings(true));
+                Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.DownloadingData && t.MeterSerialNumber == "Nod000000092"), 30000));
+
+                Assert.Equal("Rename feeder N", service.GetMeterPoint(meterPointId).Name);
+                var recorded = standIn.Trends;
+                Assert.Equal(recorded.Count, service.ListTenMinuteTrendData(meterPointId, recorded.First().Timestamp, recorded.Last().Timestamp, "V_RMS_1").Count);
                 service.Disconnect(meter);
             }
         }

@@ -136,6 +136,8 @@ namespace Osprey.Tests.Server
                 Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000042"), 10000));
                 Assert.True(service.CheckOnlineStatus(stored));
                 Assert.True(meter.ConfigReads > 0);
+                // Before it has a meter point it is listed online with both sides free.
+                Assert.Contains(service.GetOnlineMeterClients(), c => c.InstrumentId == stored.Id && c.MeterPointOnMeterA == null && c.MeterPointOnMeterB == null);
 
                 service.Disconnect(stored);
                 Assert.False(service.CheckOnlineStatus(stored));

@@ -493,7 +493,7 @@ namespace Osprey.Tests.Server
                     point.Description = "feeder 1, north";
                     service.UpdateMeterPointConfig(meter, point, config, new MeterMonitor[0]);
                     Assert.Equal("feeder 1, north", service.GetMeterPoint(id).Description);
-                    Assert.Equal("feeder 1, north", standIn.MeterConfigs.Single().Description);
+                    Assert.Equal("feeder 1, north", standIn.MeterConfigs[0].Description);
 
                     service.RenameMeterpoint(meter, "Srv Feeder 1", "Srv Feeder 1N");
                     Assert.Equal(new[] { "Srv Feeder 1N" }, service.GetConnectedMeterMeterPoints(meter.Id).Keys);

@@ -959,6 +959,12 @@ namespace Osprey.Light.Services.Services
 			{
 				OspreyMeterClient meterClient = (OspreyMeterClient)Gateway.GetMeterDataClientByMeterId(meter.Id);
 				meterClient.MeterGatewayService.RenameMeterpoint(meterpointNameOld, meterpointNameNew);
+				// The stored meter point takes the new name, under which the meter hands over its data from now on.
+				MeterPoint meterPoint = MeterPointsDal.GetMeterPoint(meterpointNameOld, meterClient.ServiceProviderId);
+				meterPoint.Name = meterpointNameNew;
+				MeterPointsDal.UpdateMeterPoint(meterPoint);
+				meterClient.RetrieveConfig();
+				Gateway.NotifyServiceClientStatusChanged(ServerGatewayEvent.MeterPointsChanged, meter.SerialNumber);
 			}
 			catch (Exception ex)
 			{
