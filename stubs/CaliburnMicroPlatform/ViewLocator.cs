@@ -2,7 +2,7 @@
 // X.FooViewModel is X.FooView; a named Button calls the model's method of that name (enabled by Can<Name>), a
 // named ContentControl shows the model's property of that name through its own view, other named controls
 // bind their main property to the model's property of that name. Bind.ModelWithoutContext binds a nested view
-// (a part with its own XAML name scope) to the model it is given.
+// (a part with its own XAML name scope) to the model it is given; View.Model shows a model's view in a content control.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -87,5 +87,19 @@ namespace Caliburn.Micro
         public static void SetModelWithoutContext(DependencyObject d, object model) => d.SetValue(ModelWithoutContextProperty, model);
 
         public static object GetModelWithoutContext(DependencyObject d) => d.GetValue(ModelWithoutContextProperty);
+    }
+
+    public static class View
+    {
+        public static readonly DependencyProperty ModelProperty = DependencyProperty.RegisterAttached(
+            "Model", typeof(object), typeof(View), new PropertyMetadata(null, (d, e) =>
+            {
+                if (d is ContentControl host)
+                    host.Content = e.NewValue == null ? null : ViewLocator.LocateForModel(e.NewValue, host, null);
+            }));
+
+        public static void SetModel(DependencyObject d, object model) => d.SetValue(ModelProperty, model);
+
+        public static object GetModel(DependencyObject d) => d.GetValue(ModelProperty);
     }
 }
