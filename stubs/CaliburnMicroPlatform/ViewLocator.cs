@@ -80,8 +80,9 @@ namespace Caliburn.Micro
         public static readonly DependencyProperty ModelWithoutContextProperty = DependencyProperty.RegisterAttached(
             "ModelWithoutContext", typeof(object), typeof(Bind), new PropertyMetadata(null, (d, e) =>
             {
+                // Attached under a context of its own (its name, else its hash), so the model's main view stays its view.
                 if (e.NewValue != null && d is FrameworkElement view)
-                    ViewModelBinder.Bind(e.NewValue, view, null);
+                    ViewModelBinder.Bind(e.NewValue, view, string.IsNullOrEmpty(view.Name) ? view.GetHashCode().ToString() : view.Name);
             }));
 
         public static void SetModelWithoutContext(DependencyObject d, object model) => d.SetValue(ModelWithoutContextProperty, model);
