@@ -1,5 +1,6 @@
 // Stand-in for Caliburn.Micro 2.x's actions (not served as that API): the cal:Message.Attach attached property
-// ("[Event E] = [Action M]" or "M"; calls the view model's method M when the element raises E, Click by default),
+// ("[Event E] = [Action M($dataContext, $source)]" or "M"; calls M on the nearest view model up the tree that has it
+// when the element raises E, Click by default),
 // ActionMessage and ActionExecutionContext.
 using System;
 using System.Linq;
@@ -16,6 +17,9 @@ namespace Caliburn.Micro
 
         public FrameworkElement Source { get; set; }
 
+        /// <summary>The action's parameters as written ($dataContext, $source, $eventArgs), empty when none.</summary>
+        public string[] Parameters { get; set; } = new string[0];
+
         public void UpdateAvailability()
         {
             if (Source?.DataContext == null)
@@ -27,12 +31,21 @@ namespace Caliburn.Micro
 
         public void Invoke(object eventArgs)
         {
-            var target = Source?.DataContext;
-            var method = target?.GetType().GetMethods().FirstOrDefault(m => m.Name == MethodName);
+            // As Caliburn does, the target is the first data context up the tree that has the method (a row's button
+            // reaches the screen's view model).
+            object target = null;
+            System.Reflection.MethodInfo method = null;
+            for (var element = (DependencyObject)Source; element != null && method == null; element = System.Windows.Media.VisualTreeHelper.GetParent(element))
+            {
+                target = (element as FrameworkElement)?.DataContext;
+                method = target?.GetType().GetMethods().FirstOrDefault(m => m.Name == MethodName);
+            }
             if (method == null)
                 return;
             var parameters = method.GetParameters();
-            var args = parameters.Select(p => p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
+            var args = parameters.Select((p, i) => i < Parameters.Length && Parameters[i] == "$dataContext" ? Source.DataContext
+                : i < Parameters.Length && Parameters[i] == "$source" ? Source
+                : p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
                 : p.ParameterType.IsInstanceOfType(Source) ? Source : null).ToArray();
             var result = method.Invoke(target, args);
             if (result is System.Collections.Generic.IEnumerable<IResult> coroutine)
@@ -82,7 +95,8 @@ namespace Caliburn.Micro
                 if (action.StartsWith("Action "))
                     action = action.Substring(7);
                 var paren = action.IndexOf('(');
-                var message = new ActionMessage { Source = element, MethodName = (paren < 0 ? action : action.Substring(0, paren)).Trim() };
+                var message = new ActionMessage { Source = element, MethodName = (paren < 0 ? action : action.Substring(0, paren)).Trim(),
+                    Parameters = paren < 0 ? new string[0] : action.Substring(paren + 1).TrimEnd(')').Split(',').Select(a => a.Trim()).ToArray() };
                 var eventInfo = element.GetType().GetEvent(eventName);
                 if (eventInfo == null)
                     continue;

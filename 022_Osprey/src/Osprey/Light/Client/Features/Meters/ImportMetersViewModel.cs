@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
-using System.Windows.Controls;
+using Microsoft.Win32;
 using Caliburn.Micro;
 using Osprey.Common.DataContracts;
 using Osprey.Common.Framework;
-using Osprey.Common.Services.Silverlight.OspreyLightServiceReference;
 using Osprey.Light.Client.Assets.Resources;
 using Osprey.Light.Client.Features.MeterPoints;
 using Osprey.Light.Client.Features.Meters.Interfaces;
 using Osprey.Light.Client.Framework;
-using Osprey.Light.Client.Framework.Workspaces;
+using ServerGatewayTypes = Osprey.Common.DataContracts.Constants.ServerGatewayTypes;
 
 namespace Osprey.Light.Client.Features.Meters
 {
@@ -71,7 +70,6 @@ namespace Osprey.Light.Client.Features.Meters
 
         #region Fields
 
-        private OpenFileDialog _openFileDialog;
         /// <summary>
         /// Full paths of the accepted files; this list, not the serial list, is what Register
         /// sends.
@@ -85,7 +83,10 @@ namespace Osprey.Light.Client.Features.Meters
 
         public void Browse()
         {
-            BrowseAsync().Run();
+            var openFileDialog = new OpenFileDialog {Filter = "Key Files (.key)|*.key|All Files (*.*)|*.*", FilterIndex = 1, Multiselect = true};
+
+			if (openFileDialog.ShowDialog() == true)
+				BrowseAsync(openFileDialog.FileNames).Run();
         }
 
         public void Register()
@@ -110,15 +111,9 @@ namespace Osprey.Light.Client.Features.Meters
         /// Runs as a Caliburn coroutine: each yielded web call completes before the loop moves on,
         /// so files are read one at a time.
         /// </summary>
-        private IEnumerable<IResult> BrowseAsync()
+        private IEnumerable<IResult> BrowseAsync(IEnumerable<string> transactionList)
         {
             var fileExists = false;
-            _openFileDialog = new OpenFileDialog {Filter = "Key Files (.key)|*.key|All Files (*.*)|*.*", FilterIndex = 1, Multiselect = true};
-
-			if (_openFileDialog.ShowDialog() == true)
-			{
-				var transactionList = _openFileDialog.Files.Select(f => f.FullName).ToList();
-				
 				foreach (var name in transactionList)
 			    {
 			        // Skips a file already listed, so picking it again gives no duplicate serial.
@@ -126,8 +121,8 @@ namespace Osprey.Light.Client.Features.Meters
 			            continue;
 
 			        var serialNumber = string.Empty;
-			        yield return new WebServiceResult<MeterServiceClient, GetMeterSerialFromMeterFileCompletedEventArgs>(
-			            s => s.GetMeterSerialFromMeterFileAsync(File.ReadAllBytes(name)),
+			        yield return new WebServiceResult<string>(
+			            s => s.GetMeterSerialFromMeterFile(File.ReadAllBytes(name)),
 			            e =>
 			                {
 			                    // A failed lookup stops the whole loop; files after the failing
@@ -144,7 +139,6 @@ namespace Osprey.Light.Client.Features.Meters
 
                     ListMetersCollection.Add(serialNumber);
 			    }
-			}
 
 	    }
 
@@ -156,13 +150,13 @@ namespace Osprey.Light.Client.Features.Meters
                 // makes the read throw.
                 var meterList = _fileNames.Select(File.ReadAllBytes).ToList();
 
-                foreach (var result in MeterPointRegistry.RegisterMetersAsync(meterList))
+                foreach (var result in MeterPointRegistry.RegisterMetersAsync(meterList, (int)ServerGatewayTypes.MainServer))
                     yield return result;
                 
                 // Cleared only after every registration result has completed; if one throws, the
                 // list is kept for another try.
                 ListMetersCollection.Clear();
-                Common.Framework.TelerikWindowManager.Alert(ApplicationStrings.Done,
+                TelerikWindowManager.Alert(ApplicationStrings.Done,
                                                             ApplicationStrings.ImportComplete,
                                                             ApplicationStrings.OkButton);
                 _fileNames.Clear();
@@ -171,7 +165,7 @@ namespace Osprey.Light.Client.Features.Meters
             {
                 // With nothing listed, the same completion message appears under an information
                 // caption.
-                Common.Framework.TelerikWindowManager.Alert(ApplicationStrings.Information,
+                TelerikWindowManager.Alert(ApplicationStrings.Information,
                                                             ApplicationStrings.ImportComplete,
                                                             ApplicationStrings.OkButton);
             }

@@ -1,10 +1,13 @@
 namespace Osprey.Light.Client.Features.Other
 {
-    using System.ComponentModel;
+    using System;
     using System.ComponentModel.Composition;
+    using System.IO;
     using Assets.Resources;
     using Caliburn.Micro;
     using Common.Framework;
+    using Osprey.Common.DataContracts;
+    using Osprey.Common.Framework;
     using Framework;
     using Services;
 
@@ -100,18 +103,12 @@ namespace Osprey.Light.Client.Features.Other
 
         #region Buttons
         /// <summary>
-        /// The user guide is opened through the help service rather than by a direct link; the busy
-        /// watch is released in OnOpenUserGuideCompleted.
+        /// The user guide ships in the docs folder beside the program's folder, where the UI helper's
+        /// document command and the release notes look; the code names no guide file, so the folder is opened.
         /// </summary>
         public void ElveTecGuide()
         {
-            BusyMessage = ApplicationStrings.Help_OspreyUserGuide_Hyperlink_BusyMessage;
-            BusyWatcher.AddWatch(false, 20000);
-
-            new WebServiceResult<Common.Services.Silverlight.OspreyLightServiceReference.HelpServiceClient, AsyncCompletedEventArgs>(
-                s => s.OpenElveTecUserGuideAsync(),
-                OnOpenUserGuideCompleted
-                ).BeginExecute(null);
+            HyperlinkHelper.Show(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"..\docs"));
         }
 
         public void DUOGuide()
@@ -148,20 +145,14 @@ namespace Osprey.Light.Client.Features.Other
             // OnGetHelpDetailsCompleted.
             BusyWatcher.AddWatch(false, 20000);
 
-            new WebServiceResult<Common.Services.Silverlight.OspreyLightServiceReference.HelpServiceClient, Common.Services.Silverlight.OspreyLightServiceReference.GetHelpDetailsCompletedEventArgs>(
-                s => s.GetHelpDetailsAsync(),
+            new WebServiceResult<HelpDetails>(
+                s => s.GetHelpDetails(),
                 OnGetHelpDetailsCompleted
                 ).BeginExecute(null);
         }
 
         #region Callbacks
-        private void OnOpenUserGuideCompleted(AsyncCompletedEventArgs e)
-        {
-            BusyWatcher.RemoveWatch();
-            ErrorHelper.EnsureExecuteOK(e);
-        }
-        
-        private void OnGetHelpDetailsCompleted(Common.Services.Silverlight.OspreyLightServiceReference.GetHelpDetailsCompletedEventArgs e)
+        private void OnGetHelpDetailsCompleted(AsyncCompletedEventArgs<HelpDetails> e)
         {
             BusyWatcher.RemoveWatch();
             

@@ -2,7 +2,6 @@ namespace Osprey.Light.Client.Features.Other
 {
     using System.ComponentModel.Composition;
     using Caliburn.Micro;
-    using Common.Services.Silverlight.OspreyLightServiceReference;
     using Assets.Resources;
     using Framework;
     using Services;
@@ -36,8 +35,8 @@ namespace Osprey.Light.Client.Features.Other
         {
             (control as Telerik.Windows.Controls.RadButton).IsEnabled = false;
 
-            WebServiceResult<TaskControlClient, CancelTaskCompletedEventArgs>.BeginExecute(
-                s => s.CancelTaskAsync(task.Id),
+            WebServiceResult<bool>.BeginExecute(
+                s => s.CancelTask(task.Id),
                 e => 
                 {
                     // A false result triggers a reconnect through the startup screen.
