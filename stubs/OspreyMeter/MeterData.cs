@@ -1,4 +1,4 @@
-// Stand-in for a modern Osprey meter (device): the data it records (a segment per attached meter point, ten-minute trends, a dip event) and hands to a download.
+// Stand-in for a modern Osprey meter (device): the data it records (a segment per attached meter point, ten-minute trends, a dip event, telemetry) and hands to a download.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +35,16 @@ namespace OspreyMeter
 
         /// <summary>The key of the decoder set the meter's segments are recorded with.</summary>
         public const string DecoderSetKey = "stand-in-meter-trend-decoders";
+
+        /// <summary>The id of the telemetry database; the server resets its telemetry high-water mark when it changes.</summary>
+        public Guid TelemetryDatabaseId { get; } = Guid.NewGuid();
+
+        /// <summary>The telemetry the meter logged, oldest first (row id = position + 1): its CPU temperature at the three ten-minute marks before it started.</summary>
+        public IList<TelemetryChannelData> Telemetry { get; } = Enumerable.Range(1, TrendsPerSegment).Reverse().Select(i => new TelemetryChannelData
+        {
+            Timestamp = new DateTime(DateTime.UtcNow.Ticks - DateTime.UtcNow.Ticks % TimeSpan.FromMinutes(10).Ticks, DateTimeKind.Utc).AddMinutes(-10 * i),
+            ChannelID = (int)TelemetryChannelIds.DigitalTempCPU, Value = 40 + i
+        }).ToList();
 
         private readonly object _dataLock = new object();
         private readonly List<Segment> _segments = new List<Segment>();
@@ -229,6 +239,14 @@ namespace OspreyMeter
             public DuoData ReadData(HighwaterMarks highwater, DateTime startTime, DateTime stopTime, Dictionary<string, HarmonicMask> meterPointNameToMaskMap,
                                     DataDownloadSettings dataDownload) =>
                 _meter.CreateDuoData(highwater, dataDownload, startTime, stopTime);
+
+            /// <summary>The telemetry past the high-water mark (marks of another telemetry database count from nothing), at most MaxTelemetryRowsOnLoad rows.</summary>
+            public TelemetryData ReadNewTelemetryData(HighwaterMarks highwater, DataDownloadSettings downloadSettings)
+            {
+                var mark = highwater != null && highwater.TelemetryDatabaseId == _meter.TelemetryDatabaseId.ToString() ? highwater.TelemetryHighwater : 0;
+                var rows = _meter.Telemetry.Skip(mark).Take(downloadSettings.MaxTelemetryRowsOnLoad).ToList();
+                return new TelemetryData { DatabaseId = _meter.TelemetryDatabaseId, HighwaterMark = mark + rows.Count, Data = rows, TelemetryRowsRemaining = _meter.Telemetry.Count - mark - rows.Count };
+            }
 
             /// <summary>Marks past which lies the data from timestamp on.</summary>
             public HighwaterMarks GetHighwaterMarksForDate(DateTime timestamp)

@@ -1,4 +1,4 @@
-// Stand-in for a modern Osprey meter (device): the meter points it keeps (create, update, attach, rename) and its package updates.
+// Stand-in for a modern Osprey meter (device): the meter points it keeps (create, update, attach, rename, merge) and its package updates.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +66,25 @@ namespace OspreyMeter
                 lock (_meter._dataLock)
                     foreach (var config in _meter.MeterConfigs.Concat(_meter._segments.Select(s => s.Config)).Where(c => c != null && c.MeterPointName == meterpointNameOld))
                         config.MeterPointName = meterpointNameNew;
+            }
+
+            /// <summary>
+            /// As the meter's data store merges: the merged point's segments, and with them its data and configurations,
+            /// go to the kept point, and the merged point is removed.
+            /// </summary>
+            public void MergeMeterPoints(string meterpointNameKeep, string meterpointNameMerge)
+            {
+                if (!_points.ContainsKey(meterpointNameKeep) || !_points.Remove(meterpointNameMerge))
+                    throw new InvalidOperationException($"Meter points '{meterpointNameKeep}' and '{meterpointNameMerge}' are not both on the meter");
+                lock (_meter._dataLock)
+                {
+                    var keep = _meter._segments.FirstOrDefault(s => s.Config.MeterPointName == meterpointNameKeep);
+                    foreach (var segment in _meter._segments.Where(s => s.Config.MeterPointName == meterpointNameMerge))
+                    {
+                        segment.MeterPointId = segment.Config.MeterPointID = keep?.MeterPointId ?? segment.MeterPointId;
+                        segment.Config.MeterPointName = meterpointNameKeep;
+                    }
+                }
             }
 
             public Guid GetMetaDatabaseId() => _meter.MetaDatabaseId;

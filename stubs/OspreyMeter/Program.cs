@@ -7,8 +7,9 @@ using Osprey.Common;
 namespace OspreyMeter
 {
     /// <summary>
-    /// OspreyMeter.exe SERIAL PASSKEY [HOST] [PORT]: writes SERIAL.meter (the meter file to import on the
-    /// server), connects to HOST:PORT / PORT+1 (default 127.0.0.1:27033) and serves until Enter.
+    /// OspreyMeter.exe SERIAL PASSKEY [HOST] [PORT] [LISTENPORT]: writes SERIAL.meter (the meter file to import on the
+    /// server), connects to HOST:PORT / PORT+1 (default 127.0.0.1:27033), hears servers' broadcasts on UDP PORT, with
+    /// LISTENPORT accepts a server's availability connection on LISTENPORT / LISTENPORT+1, and serves until Enter.
     /// </summary>
     public static class Program
     {
@@ -16,7 +17,7 @@ namespace OspreyMeter
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: OspreyMeter.exe SERIAL PASSKEY [HOST] [PORT]");
+                Console.Error.WriteLine("usage: OspreyMeter.exe SERIAL PASSKEY [HOST] [PORT] [LISTENPORT]");
                 return 2;
             }
             OspreyLogManager.SetLogFactory(new ConsoleLogFactory());
@@ -26,8 +27,10 @@ namespace OspreyMeter
             {
                 File.WriteAllBytes(args[0] + ".meter", meter.CreateMeterFile());
                 meter.Connect(host, port, port + 1);
+                if (args.Length > 4) meter.AcceptServers("0.0.0.0", int.Parse(args[4]));
                 Console.WriteLine($"Meter {args[0]} connected to {host}:{port}; Enter ends.");
-                Console.ReadLine();
+                using (meter.ListenForServers("0.0.0.0", port))
+                    Console.ReadLine();
             }
             return 0;
         }

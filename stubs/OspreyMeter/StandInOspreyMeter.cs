@@ -3,7 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
@@ -21,12 +24,15 @@ namespace OspreyMeter
     public sealed partial class StandInOspreyMeter : IDisposable
     {
         private OspreyRemoteSession _session;
+        private readonly MeterGateway _gateway;
+        private int _acceptPort;
 
         public StandInOspreyMeter(string serialNumber, byte[] passKey, float gatewayVersion = 5.4f)
         {
             SerialNumber = serialNumber;
             PassKey = passKey;
             GatewayVersion = gatewayVersion;
+            _gateway = new MeterGateway(this);
         }
 
         public string SerialNumber { get; }
@@ -60,18 +66,64 @@ namespace OspreyMeter
             var factory = OspreyRemoteService.CreateSessionFactory(s => s.CallbackTarget, TimeSpan.FromSeconds(60));
             _session = factory.CreateClientSession(new CancellationTokenSource());
             _session.ConnectToHost(host, receivePort, sendPort);
-            var target = new MeterTarget(new MeterGateway(this));
-            _session.InitiateListenerSession(target, null, true);
+            _session.InitiateListenerSession(new MeterTarget(_gateway), null, true);
+            SignIn(_session);
+        }
 
-            Server = SecureProxyFactory<ISecureServerGatewayServiceContract>.Create(_session);
+        private void SignIn(OspreyRemoteSession session)
+        {
+            Server = SecureProxyFactory<ISecureServerGatewayServiceContract>.Create(session);
             Server.Login(MeterClientTypesEnum.DataClientType, SerialNumber, GatewayVersion);
             var challenge = Server.GetChallenge();
             using (var hmac = new HMACSHA256(PassKey))
                 Server.SingleAuthenticate(hmac.ComputeHash(challenge), challenge);
         }
 
+        /// <summary>
+        /// Listens on address:port for the server's OSPREY_SERVER_AVAILABLE broadcast (server type, meter ports) and,
+        /// when not connected, connects to the server it came from; until the returned listener is disposed.
+        /// </summary>
+        public IDisposable ListenForServers(string address, int port = 27033)
+        {
+            var udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        IPEndPoint from = null;
+                        var words = Encoding.ASCII.GetString(udp.Receive(ref from)).Split(' ');
+                        if (words.Length != 4 || words[0] != "OSPREY_SERVER_AVAILABLE" || (_session != null && _session.IsSocketsConnected)) continue;
+                        try
+                        {
+                            Connect(from.Address.ToString(), int.Parse(words[2]), int.Parse(words[3]));
+                        }
+                        catch (Exception)
+                        {
+                            // A server that cannot be reached is announced again.
+                        }
+                    }
+                }
+                catch (SocketException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true }.Start();
+            return udp;
+        }
+
+        /// <summary>
+        /// Accepts the server's availability connection (SendAvailability) on address:port / port+1 and signs in on
+        /// it as on a connection of its own; the listener stops when the meter is disposed.
+        /// </summary>
+        public void AcceptServers(string address, int port)
+        {
+            _acceptPort = port;
+            OspreyRemoteService.AddIPListener(IPAddress.Parse(address), port, port + 1, s => new MeterTarget(_gateway), TimeSpan.FromSeconds(60), SignIn);
+        }
+
         public void Dispose()
         {
+            if (_acceptPort > 0) OspreyRemoteService.Stop(_acceptPort);
             _session?.Dispose();
             _session = null;
         }

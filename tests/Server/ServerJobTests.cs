@@ -497,6 +497,52 @@ namespace Osprey.Tests.Server
 
                     service.RenameMeterpoint(meter, "Srv Feeder 1", "Srv Feeder 1N");
                     Assert.Equal(new[] { "Srv Feeder 1N" }, service.GetConnectedMeterMeterPoints(meter.Id).Keys);
+
+                    config.InstrumentConfigKey = "SRV-MP-KEY2";
+                    service.CreateMeterPoint(meter, new MeterPoint { Name = "Srv Feeder 2", Description = "feeder", TopologyId = 1, VoltageLevel = 400, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 }, config, 1);
+                    service.MergeMeterPoints(meter, "Srv Feeder 1N", "Srv Feeder 2");
+                    Assert.Equal(new[] { "Srv Feeder 1N" }, service.GetConnectedMeterMeterPoints(meter.Id).Keys);
+                    service.Disconnect(meter);
+                }
+            });
+        }
+
+        [Fact]
+        public void S7_MeterTelemetryIsDownloadedAndReadByTheTelemetryViewer()
+        {
+            Run((service, tasks) =>
+            {
+                using (var standIn = OnlineMeter(service, "Nod000000083", out var meter))
+                {
+                    service.DownloadMeterTelemetryData("ui", meter.Id);
+                    Assert.Equal(TaskStatus.Completed, tasks.Ended("Telemetry download for Nod000000083"));
+                    var node = new GraphNode { DataSource = MonitorDataStructureType.Telemetry, ChannelNumber = (int)TelemetryChannelIds.DigitalTempCPU };
+                    var read = service.GetGraphData(meter.Id, 0, node, new DateRange(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow), TrendPeriod.Ten_Minute, 0, 0);
+                    Assert.Equal(standIn.Telemetry.Select(t => Tuple.Create(t.Timestamp, t.Value)), read.Content.Select(p => Tuple.Create(p.TimestampUTC, p.Value)));
+                    Assert.Equal(standIn.Telemetry.Count, service.GetMeter(meter.Id).HighwaterMarks.TelemetryHighwater);
+                    service.Disconnect(meter);
+                }
+            });
+        }
+
+        [Fact]
+        public void S6_AMeterConnectsOnTheServersBroadcastAndAcceptsItsAvailabilityConnection()
+        {
+            Run((service, _) =>
+            {
+                using (var standIn = new OspreyMeter.StandInOspreyMeter("Nod000000084", System.Text.Encoding.UTF8.GetBytes("pass key of meter Nod000000084 ..")))
+                using (standIn.ListenForServers("127.255.255.255"))
+                {
+                    var meter = service.AddMeterFromMeterFile(standIn.CreateMeterFile(), 1);
+                    standIn.AcceptServers(ServerHostFixture.Host, 27035);
+                    service.SetEnvironmentVariable("Osprey.MeterDiscoveryBroadcastAddress", "127.255.255.255");
+                    service.DiscoverMeters(Osprey.Common.DataContracts.Constants.ServerGatewayTypes.MainServer);
+                    Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000084"), 10000));
+
+                    service.Disconnect(meter);
+                    Assert.True(SpinWait.SpinUntil(() => !service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000084"), 10000));
+                    service.SendAvailability(ServerHostFixture.Host, true, Osprey.Common.DataContracts.Constants.ServerGatewayTypes.MainServer, 27035);
+                    Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000084"), 10000));
                     service.Disconnect(meter);
                 }
             });

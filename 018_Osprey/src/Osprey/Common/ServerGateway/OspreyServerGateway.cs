@@ -430,10 +430,26 @@ namespace Osprey.Common.ServerGateway
                 dataDownloadSettings, new HighwaterMarks());
         }
 
+        /// <summary>
+        /// Reads the meter's telemetry past its telemetry high-water mark in batches and stores each batch;
+        /// the meter's stored marks follow every batch.
+        /// </summary>
         protected void DownloadOspreyClientTelemetry(OspreyMeterClient client, IMeterWorkerInfo worker, IProgressIndicator progressIndicator, ICancellation cancellationToken)
         {
             var settings = new DataDownloadSettings(false) { GetTelemetry = true };
-            DownloadOspreyClientData(client, worker, progressIndicator, cancellationToken, null, null, settings, client.HighWater);
+            settings.SetMediumRetrieval();
+            var highWater = client.HighWater;
+            while (!cancellationToken.IsCancellationRequested && client.MeterGatewayService != null)
+            {
+                progressIndicator?.Update($"[Downloading telemetry for {client.SerialNumberShortString}]");
+                var telemetry = client.MeterGatewayService.ReadNewTelemetryData(highWater, settings);
+                if (telemetry == null) break;
+                ((MeterWorkerInfoBase)worker).ProcessTelemetry(client, telemetry);
+                highWater.TelemetryHighwater = telemetry.HighwaterMark;
+                highWater.TelemetryDatabaseId = telemetry.DatabaseId.ToString();
+                worker.UpdateDataHighwaterMarks(client.Id, highWater);
+                if (telemetry.TelemetryRowsRemaining <= 0) break;
+            }
         }
         #endregion
 

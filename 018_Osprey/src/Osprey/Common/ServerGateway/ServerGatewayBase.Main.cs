@@ -274,14 +274,17 @@ namespace Osprey.Common.ServerGateway
         /// <summary>
         /// Tells meters on the local networks that this server is available: a UDP broadcast to port 27033 of
         /// "OSPREY_SERVER_AVAILABLE &lt;serverType&gt; 27033 27034"; a meter that hears it connects in.
+        /// The setting Osprey.MeterDiscoveryBroadcastAddress names another broadcast address (127.255.255.255: this machine only).
         /// </summary>
         public static void BroadcastServerAvailable(ServerGatewayTypes serverType)
         {
             var message = Encoding.ASCII.GetBytes($"OSPREY_SERVER_AVAILABLE {serverType} {MeterReceivePort} {MeterSendPort}");
+            var address = MefComposer.Instance.Container.GetExportedValue<Osprey.Common.Interfaces.DataAccess.IOspreyConfigDal>()
+                .GetEnvironmentValue("Osprey.MeterDiscoveryBroadcastAddress", IPAddress.Broadcast.ToString());
             using (var udp = new UdpClient())
             {
                 udp.EnableBroadcast = true;
-                udp.Send(message, message.Length, new IPEndPoint(IPAddress.Broadcast, MeterReceivePort));
+                udp.Send(message, message.Length, new IPEndPoint(IPAddress.Parse(address), MeterReceivePort));
             }
             _log.Info("Broadcast server available ({0})", serverType);
         }
