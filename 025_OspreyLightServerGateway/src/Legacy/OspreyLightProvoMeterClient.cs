@@ -472,11 +472,12 @@ namespace Osprey.Light.ServerGateway.Legacy
                     var stopPreStore = 0L; // only pre + post window stored in the interval
                     var stopPostStore = 0L; // only pre + post window stored in the interval
 
-                    // Dividing ticks by 10 stores microseconds: 100,000 ticks becomes 10,000 µs.
-                    evtTable.SetCellValue("START_PRE_STORE_TIME", startPreStore / 10);
-                    evtTable.SetCellValue("START_POST_STORE_TIME", startPostStore / 10);
-                    evtTable.SetCellValue("STOP_PRE_STORE_TIME", stopPreStore / 10);
-                    evtTable.SetCellValue("STOP_POST_STORE_TIME", stopPostStore / 10);
+                    // The store windows are kept as timestamps (microseconds, as TIMESTAMP_UTC): the
+                    // start and end less or plus their store times; dividing ticks by 10 gives µs.
+                    evtTable.SetCellValue("START_PRE_STORE_TIME", DuoData.ConvertTimestamp(ds.StartTimestamp) - startPreStore / 10);
+                    evtTable.SetCellValue("START_POST_STORE_TIME", DuoData.ConvertTimestamp(ds.StartTimestamp) + startPostStore / 10);
+                    evtTable.SetCellValue("STOP_PRE_STORE_TIME", DuoData.ConvertTimestamp(ds.EndTimestamp) - stopPreStore / 10);
+                    evtTable.SetCellValue("STOP_POST_STORE_TIME", DuoData.ConvertTimestamp(ds.EndTimestamp) + stopPostStore / 10);
 
                     // A channel other than the three voltage channels leaves MONITOR_ID and the
                     // min/max columns unset for that row.
@@ -565,10 +566,10 @@ namespace Osprey.Light.ServerGateway.Legacy
                     // post-store and stop pre-store windows both cover the whole event duration.
                     var stopPostStore = profile.VoltageProfilePeriod.Ticks;
 
-                    evtTable.SetCellValue("START_PRE_STORE_TIME", startPreStore / 10);
-                    evtTable.SetCellValue("START_POST_STORE_TIME", startPostStore / 10);
-                    evtTable.SetCellValue("STOP_PRE_STORE_TIME", stopPreStore / 10);
-                    evtTable.SetCellValue("STOP_POST_STORE_TIME", stopPostStore / 10);
+                    evtTable.SetCellValue("START_PRE_STORE_TIME", DuoData.ConvertTimestamp(profile.StartTimestamp) - startPreStore / 10);
+                    evtTable.SetCellValue("START_POST_STORE_TIME", DuoData.ConvertTimestamp(profile.StartTimestamp) + startPostStore / 10);
+                    evtTable.SetCellValue("STOP_PRE_STORE_TIME", DuoData.ConvertTimestamp(profile.EndTimestamp) - stopPreStore / 10);
+                    evtTable.SetCellValue("STOP_POST_STORE_TIME", DuoData.ConvertTimestamp(profile.EndTimestamp) + stopPostStore / 10);
 
                     // Min and Max throw on an empty sequence, so every voltage profile event must
                     // carry at least one profile sample.
