@@ -41,8 +41,6 @@ namespace Osprey.Tests.Dal
         {
             var meterId = new MetersDal { SqlProvider = Sql }.AddIfNotExistMeterDirect(new Meter { SerialNumber = "MC-METER-1", Password = "pw", ServiceProviderId = 0 });
             var mpId = new MeterPointsDal { SqlProvider = Sql }.CreateMeterPoint(new MeterPoint { Name = "Config point", Description = "d", TopologyId = 1, VoltageLevel = 400, MeterId = meterId });
-            _db.Execute("INSERT INTO GRAPH_NODES (NAME, SEQUENCE_NUMBER) VALUES ('TF Voltage', 1)");
-            _db.Execute("INSERT INTO GRAPH_NODES (NAME, PARENT, SEQUENCE_NUMBER, SQL_COLUMN, SQL_TABLE, MONITOR_PARAMETER_TYPE_ID) VALUES ('TF V1 RMS', 'TF Voltage', 2, 'V_RMS_1', 'MDATA_10M', 1)");
             _db.Execute("INSERT INTO GRAPH_NODES (NAME, SEQUENCE_NUMBER, SQL_COLUMN, SQL_TABLE) VALUES ('TF Harmonic', 3, 'V_HARM_1', 'MDATA_HARM_10M')");
             Decoders().InsertFieldMapper(FieldMapperTypes.MDATA_10M, FieldMapper.Create(new[] { "Table MDATA_10M", "VRms_0, V_RMS_1, Double" }));
             var dal = Configs();
@@ -53,7 +51,7 @@ namespace Osprey.Tests.Dal
                 TrendFilterString = "TrendFilters = { { TrendPeriod = 600000, IncludedFields = { 'VRms_0', }, }, }"
             };
             dal.InitializeTrendFilters(config);
-            Assert.Equal("TF V1 RMS", config.TenMinuteTrendFilters.Single().Name);
+            Assert.Equal("Trends V_RMS_1", config.TenMinuteTrendFilters.Single().Name);
 
             config.TrendFilterString = null;
             dal.PrepareMeteringConfigForUpload(MeterTypeEnum.VectoMeter, config, 1f);
@@ -63,14 +61,14 @@ namespace Osprey.Tests.Dal
             var id = dal.InsertMeteringConfig(config);
             var stored = dal.GetMeteringConfigForMeterPoint(mpId);
             Assert.Equal(id, stored.MeteringConfigID);
-            Assert.Equal("TF V1 RMS", stored.TenMinuteTrendFilters.Single().Name);
+            Assert.Equal("Trends V_RMS_1", stored.TenMinuteTrendFilters.Single().Name);
             Assert.Equal(id, dal.ListMeteringConfigsForMeterPoint(mpId).Single().MeteringConfigID);
             Assert.Equal(meterId, dal.GetMeterId(mpId));
             Assert.True(dal.MeterIdExists(mpId));
             Assert.True(dal.MeterConfigExists(meterId));
 
-            var group = dal.GetTrendFilterGraph().Children.Single(n => n.Name == "TF Voltage");
-            Assert.Equal("TF V1 RMS", group.Children.Single().Name);
+            var group = dal.GetTrendFilterGraph().Children.Single(n => n.Name == "Trends");
+            Assert.Contains(group.Children, n => n.Name == "Trends V_RMS_1");
             Assert.DoesNotContain(dal.GetTrendFilterGraph().Children, n => n.Name == "TF Harmonic");
         }
 

@@ -357,6 +357,38 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
+        public void S11_ListedDipsAreClassifiedUnderTheStandardPassed()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-EVT-2", "Srv Classes");
+            var ts = DuoData.ConvertTimestamp(new DateTime(2023, 5, 2, 10, 0, 0, DateTimeKind.Utc));
+            var meterId = MeterOf(meterPointId);
+            _fixture.Database.Execute($"INSERT INTO SEGMENTS (SEG_ID, METER_ID, METER_SEGMENT_ID, METER_POINT_ID, INSTRUMENT_CONFIG_KEY) VALUES (7102, {meterId}, 1, {meterPointId}, 'Srv Classes key')");
+            _fixture.Database.Execute("INSERT INTO MDATA_EVENTS (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, SEG_ID, EVENT_TYPE_ID, MONITOR_ID, MIN1, MIN2, MIN3, DURATION, " +
+                                      $"START_PRE_STORE_TIME, START_POST_STORE_TIME, STOP_PRE_STORE_TIME, STOP_POST_STORE_TIME) VALUES ({ts}, '2023-05-02 10:00:00', {meterId}, {meterPointId}, 7102, 2, 5, 161, 160, 159, 0.08, {ts}, {ts}, {ts}, {ts})");
+            Run((service, _) =>
+            {
+                // The lowest phase, 159 V of the declared 230 V (69 %), for 80 ms: EN 50160 cell C1, NRS 048-2 window X1, as the reports class it.
+                var from = new DateTime(2023, 5, 2, 9, 0, 0, DateTimeKind.Utc);
+                Assert.Equal("DIP_CELL_C1", service.ListEvents(ClassificationStandardType.EN50160_2010, meterPointId, from, from.AddHours(2), false).Single().EventClass);
+                Assert.Equal("X1", service.ListEvents(ClassificationStandardType.NRS048_2007, meterPointId, from, from.AddHours(2), false).Single().EventClassName);
+            });
+        }
+
+        [Fact]
+        public void S9_S12_ListsToPickFromAreTheCodesDeclarations()
+        {
+            Run((service, _) =>
+            {
+                Assert.Equal(Enum.GetNames(typeof(CurrentSensorTypes)), service.ListCurrentSensorTypes().Select(t => t.Name));
+                Assert.Equal(Enum.GetNames(typeof(MonitorGroupType)), service.GetMonitorGroups().Select(g => g.MonitorGroupName).Take(Enum.GetNames(typeof(MonitorGroupType)).Length));
+                Assert.Equal(new[] { 5, 7, 9, 11 }, service.GetMonitorsByGroup((int)MonitorGroupType.VoltageDipOrSwell).Select(m => m.MonitorId));
+                Assert.Equal(new[] { "CurrentExceedance", "RocofExceedance", "AltVoltExceedance" }, service.GetExceedanceParameters().Select(p => p.ParameterName));
+                Assert.Contains(service.GetOspreyParameterTree().Children.Single(n => n.Name == "Trends").Children, n => n.Name == "Synchrophasor");
+                Assert.Contains(service.GetTrendFilterGraph().Children.Single(n => n.Name == "Trends").Children, n => n.SqlColumnName == "V_RMS_1");
+            });
+        }
+
+        [Fact]
         public void S12_TrendsSpansAndGraphDataOfStoredTenMinuteRows()
         {
             var meterPointId = NewConfiguredPoint("SRV-TRD-1", "Srv Trends");

@@ -71,7 +71,24 @@ public class MeterPointEventDal : DalBase<IOspreySqlProvider>, IMeterPointEventD
 
         return ExecuteStoredProc<object[], ClassifiedEvent>("RETURN_EVENTS",
             new object[] {(int) standard, meterPointId, periodStartUtc.ConvertTimestamp(), periodEndUtc.ConvertTimestamp()},
-            ClassifiedEventParameterMapper, ClassifiedEventMapper);
+            ClassifiedEventParameterMapper, reader => Classify(standard, ClassifiedEventMapper(reader), reader.GetField<double?>("DECLARED_VOLTAGE")));
+    }
+
+    /// <summary>
+    /// Dips, swells and interruptions (the events the reports assess) get their class under the standard as the
+    /// reports give it; other events stay unclassified.
+    /// </summary>
+    private static ClassifiedEvent Classify(ClassificationStandardType standard, ClassifiedEvent classified, double? declaredVoltage)
+    {
+        var type = classified.EventType;
+        if (type == PQEventTypes.ThreePhaseVoltageDipOrSwell || type == PQEventTypes.SinglePhaseVoltageDipOrSwell ||
+            type == PQEventTypes.ThreePhaseVoltageInterruption || type == PQEventTypes.TwoOutOfThreePhaseVoltageInterruption)
+        {
+            var eventClass = ReportingDal.Classify(standard, classified.ResidualVoltage, declaredVoltage, classified.IsUpperThresholdExceeded == true, classified.Duration);
+            classified.EventClass = eventClass.Item1;
+            classified.EventClassName = eventClass.Item2;
+        }
+        return classified;
     }
 
     /// <summary>

@@ -213,6 +213,15 @@ namespace Osprey.Common.DataAccess
         }
 
         /// <summary>
+        /// The class of a listed dip, swell or interruption (MeterPointEventDal.ListEvents): its residual voltage in % of
+        /// its configuration's declared voltage, classified as the report classifies it.
+        /// </summary>
+        internal static Tuple<string, string> Classify(ClassificationStandardType standard, double? residualVoltage, double? declaredVoltage, bool isSwell, double? duration)
+        {
+            return Classify(standard, residualVoltage.HasValue && declaredVoltage > 0 ? NDec(100.0 * residualVoltage.Value / declaredVoltage.Value) : null, isSwell, NDec(duration) ?? 0);
+        }
+
+        /// <summary>
         /// The class (code, name) of an event by its residual voltage (%) and duration (s). NRS 048-2:
         /// the dip windows Y, X1, X2, S, T, Z1, Z2 up to 3 s, swells up to 3 s, then over- and
         /// under-voltage and interruptions (below 10 %; sustained after 5 minutes). EN 50160: the
