@@ -54,6 +54,16 @@ namespace Osprey.Light.Client.Features.Shell
 
         public RadSplitContainer SelectorRadSplitContainer => ((ShellView) GetView(null))?.SelectorSplitContainer;
 
+        /// <summary>
+        /// The active workspace's selector and controls parts, shown in the view's selector pane (SelectorPane,
+        /// SelectorPaneControls); the selector pane is hidden while SelectorViewPart is null.
+        /// </summary>
+        public Screen SelectorViewPart => (ActiveItem as WorkspaceViewModel)?.SelectorViewPart;
+
+        public Screen SelectorPane => SelectorViewPart;
+
+        public Screen SelectorPaneControls => ActiveItem?.ControlsViewPart;
+
 
         public bool IsElvolioExportVisible
         {
@@ -580,6 +590,9 @@ namespace Osprey.Light.Client.Features.Shell
         {
             base.ChangeActiveItem(newItem, closePrevious);
             CurrentFeature = newItem.FeatureName;
+            NotifyOfPropertyChange(() => SelectorViewPart);
+            NotifyOfPropertyChange(() => SelectorPane);
+            NotifyOfPropertyChange(() => SelectorPaneControls);
         }
         private void AuthenticationService_LoggedOutEvent(object sender, System.EventArgs e)
         {
