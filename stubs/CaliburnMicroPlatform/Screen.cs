@@ -90,10 +90,18 @@ namespace Caliburn.Micro
             ViewAttached?.Invoke(this, new ViewAttachedEventArgs { View = view, Context = context });
             if (view is FrameworkElement element)
             {
-                if (element.IsLoaded)
+                // As Caliburn.Micro 2.x: once, on the view's first load, OnViewLoaded and then OnViewReady.
+                RoutedEventHandler loaded = null;
+                loaded = (s, e) =>
+                {
+                    element.Loaded -= loaded;
                     OnViewLoaded(view);
+                    OnViewReady(view);
+                };
+                if (element.IsLoaded)
+                    loaded(element, null);
                 else
-                    element.Loaded += (s, e) => OnViewLoaded(view);
+                    element.Loaded += loaded;
             }
         }
 

@@ -1,9 +1,11 @@
 // Stand-in for Caliburn.Micro's ViewLocator and ViewModelBinder (WPF platform part, not served): the view of
 // X.FooViewModel is X.FooView; a named Button calls the model's method of that name (enabled by Can<Name>), a
 // named ContentControl shows the model's property of that name through its own view, other named controls
-// bind their main property to the model's property of that name. Bind.ModelWithoutContext binds a nested view
-// (a part with its own XAML name scope) to the model it is given; View.Model shows a model's view in a content control.
+// bind their main property to the model's property of that name; a named ItemsControl lists it (see BindItems).
+// Bind.ModelWithoutContext binds a nested view (a part with its own XAML name scope) to the model it is given;
+// View.Model shows a model's view in a content control.
 using System;
+using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
@@ -69,9 +71,30 @@ namespace Caliburn.Micro
                     case RangeBase range:
                         range.SetBinding(RangeBase.ValueProperty, new Binding(property.Name));
                         break;
+                    case ItemsControl items when typeof(IEnumerable).IsAssignableFrom(property.PropertyType) && BindingOperations.GetBindingBase(items, ItemsControl.ItemsSourceProperty) == null:
+                        BindItems(type, property, items);
+                        break;
                 }
             }
             (model as IViewAware)?.AttachView(view, context);
+        }
+
+        // An ItemsControl named X lists X; a selector selects Active/Selected/Current + X singular; items that are
+        // models (no template, no display path, not a value or a string) show through their own views. Grids
+        // (multi-selectors) lay their rows out from their columns.
+        private static void BindItems(Type type, PropertyInfo property, ItemsControl items)
+        {
+            items.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(property.Name));
+            var singular = property.Name.EndsWith("ies") ? property.Name.Substring(0, property.Name.Length - 3) + "y" : property.Name.TrimEnd('s');
+            var selected = new[] { "Active", "Selected", "Current" }.Select(prefix => prefix + singular).FirstOrDefault(name => type.GetProperty(name) != null);
+            if (items is Selector selector && selected != null)
+                selector.SetBinding(Selector.SelectedItemProperty, new Binding(selected) { Mode = BindingMode.TwoWay });
+            var itemType = property.PropertyType.IsGenericType ? property.PropertyType.GetGenericArguments()[0] : typeof(object);
+            if (items is MultiSelector || items.ItemTemplate != null || items.ItemTemplateSelector != null || !string.IsNullOrEmpty(items.DisplayMemberPath) || itemType.IsValueType || itemType == typeof(string))
+                return;
+            var content = new FrameworkElementFactory(typeof(ContentControl));
+            content.SetBinding(View.ModelProperty, new Binding());
+            items.ItemTemplate = new DataTemplate { VisualTree = content };
         }
     }
 
