@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
 using Telerik.Windows.Controls;
@@ -6,12 +7,23 @@ using Telerik.Windows.Controls;
 namespace Osprey.Common.Framework
 {
     /// <summary>
-    /// The client's window manager: view models are shown as dialogs through Caliburn's window manager, and
+    /// The client's window manager: view models are shown as dialogs through Caliburn's window manager (not blocking), and
     /// alerts, confirmations and prompts as Telerik's predefined RadWindow dialogs.
     /// </summary>
     [Export(typeof(TelerikWindowManager)), PartCreationPolicy(CreationPolicy.Shared)]
     public class TelerikWindowManager : WindowManager
     {
+        /// <summary>
+        /// As a Telerik RadWindow dialog: modal, but the call returns at once, without a result; the model's
+        /// Deactivated handler, which callers attach after this call, runs when the window closes.
+        /// </summary>
+        public override bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
+        {
+            var window = CreateWindow(rootModel, true, context, settings);
+            window.Dispatcher.BeginInvoke(new Action(() => window.ShowDialog()));
+            return null;
+        }
+
         public static void Alert(string header, string content, string okButtonContent)
         {
             Execute.OnUIThread(() => RadWindow.Alert(new DialogParameters
