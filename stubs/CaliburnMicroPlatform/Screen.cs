@@ -202,22 +202,27 @@ namespace Caliburn.Micro
             Execute.OnUIThread(() =>
             {
                 if (Parent is IConductor conductor)
-                {
                     conductor.DeactivateItem(this, true);
-                    return;
-                }
-                foreach (var view in Views.Values.ToList())
-                {
-                    var window = view as Window ?? (view as DependencyObject != null ? Window.GetWindow((DependencyObject)view) : null);
-                    if (window == null)
-                        continue;
-                    if (dialogResult != null && window.IsLoaded && System.Windows.Interop.ComponentDispatcher.IsThreadModal)
-                        window.DialogResult = dialogResult;
-                    else
-                        window.Close();
-                    return;
-                }
+                else
+                    CloseWindow(dialogResult);
             });
+        }
+
+        // Apart, so that a screen in a conductor closes without loading WPF (Mono).
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void CloseWindow(bool? dialogResult)
+        {
+            foreach (var view in Views.Values.ToList())
+            {
+                var window = view as Window ?? (view as DependencyObject != null ? Window.GetWindow((DependencyObject)view) : null);
+                if (window == null)
+                    continue;
+                if (dialogResult != null && window.IsLoaded && System.Windows.Interop.ComponentDispatcher.IsThreadModal)
+                    window.DialogResult = dialogResult;
+                else
+                    window.Close();
+                return;
+            }
         }
     }
 }

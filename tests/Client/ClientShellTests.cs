@@ -1,12 +1,16 @@
 extern alias client;
+using Caliburn.Micro;
+using MessageBoxOptions = client::Osprey.Common.Interfaces.Framework.MessageBoxOptions;
 using Xunit;
 using ApplicationStrings = client::Osprey.Light.Client.Assets.Resources.ApplicationStrings;
 using StartupViewModel = client::Osprey.Light.Client.Features.Shell.StartupViewModel;
+using DialogConductorViewModel = client::Osprey.Light.Client.Framework.UI.DialogConductorViewModel;
+using MessageBoxViewModel = client::Osprey.Light.Client.Framework.UI.MessageBoxViewModel;
 
 namespace Osprey.Tests.Client
 {
     /// <summary>
-    /// The WPF client's start path, in the part that runs without WPF (Mono).
+    /// The WPF client's start path and dialog host, in the parts that run without WPF (Mono).
     /// </summary>
     public class ClientShellTests
     {
@@ -19,6 +23,22 @@ namespace Osprey.Tests.Client
             startup.Activate();
             Assert.Equal("StartupView_Title", startup.DisplayName);
             Assert.Equal("ElveTec", typeof(ApplicationStrings).Assembly.GetName().Name);
+        }
+
+        /// <summary>The dialog host's message box (the unsaved-changes box) hands the button pressed to its caller as it closes.</summary>
+        [Fact]
+        public void MessageBoxAnswerReachesTheCallerWhenItCloses()
+        {
+            Execute.ResetWithoutDispatcher();
+            var dialogs = new DialogConductorViewModel(() => new MessageBoxViewModel());
+            dialogs.Activate(); // as the shell does when it imports its dialog host
+            bool? closeAnyway = null;
+            dialogs.ShowMessageBox("unsaved", "Unsaved Data", MessageBoxOptions.YesNo, box => closeAnyway = box.WasSelected(MessageBoxOptions.Yes));
+            var shown = (MessageBoxViewModel)dialogs.ActiveItem;
+            Assert.False(shown.CanOk);
+            shown.Yes();
+            Assert.True(closeAnyway);
+            Assert.Null(dialogs.ActiveItem);
         }
     }
 }
