@@ -102,7 +102,10 @@ namespace LegacyMeter
             Array.Copy(frame, 5, request, 0, request.Length);
             byte[] payload;
             lock (meter)
+            {
+                meter.Record();
                 payload = meter.Answer(frame[4], new BinaryReader(new MemoryStream(request)));
+            }
             if (payload == null)
                 return null;
             var reply = new byte[6 + payload.Length];

@@ -1,6 +1,7 @@
 // Stand-in for a legacy ProVo (ProvoGraph) meter: answers the ProvoGraph messages from the state it keeps.
 using System;
 using System.IO;
+using System.Linq;
 using ElreLin.Util;
 
 namespace LegacyMeter
@@ -10,7 +11,10 @@ namespace LegacyMeter
         public const byte InstrumentType = 104;
         private const int MaxSectionLocations = 120;
 
-        public ProvoGraphStandIn(ushort instrumentNumber) : base(instrumentNumber, 1024)
+        private DateTime _trendNext;
+        private DateTime _timedRecordingStart;
+
+        public ProvoGraphStandIn(ushort instrumentNumber) : base(instrumentNumber, 32768)
         {
             ScratchArea = Bytes(240, w =>
             {
@@ -46,6 +50,45 @@ namespace LegacyMeter
         public byte[] SystemConfiguration { get; private set; }
 
         public bool TimedRecording { get; private set; }
+
+        public override TimeSpan TrendPeriod => TimeSpan.FromSeconds(BitConverter.ToInt16(SystemConfiguration, 16));
+
+        /// <summary>
+        /// Trend recorder (3): a record starts with its date; each trend period adds the three voltages and, on firmware
+        /// 1.7 and later in star, the unbalance. A new configuration or trend period starts a new record.
+        /// </summary>
+        protected override void RecordTrend(DateTime at)
+        {
+            if (SystemConfiguration[3] == 0) return;
+            var values = VoltsRms.Select((v, i) => Adc(i, v)).ToList();
+            if (SystemConfiguration[0] >= 17 && SystemConfiguration[22] == 0 && SystemConfiguration[24] == 0)
+                values.Add(Unbalance());
+            AppendMemory((at == _trendNext ? new ushort[0] : Date(3, at)).Concat(values.Select(v => Word(3, v))).ToArray());
+            _trendNext = at + TrendPeriod;
+        }
+
+        /// <summary>Dip/surge recorder of channel 1 (0): start date, pre, min and max RMS, duration in half cycles, end date.</summary>
+        protected override void RecordDip(DateTime at)
+        {
+            if (SystemConfiguration[23] == 0) return;
+            var values = new[] { Adc(0, VoltsRms[0]), Adc(0, VoltsRms[0] * DipDepth), Adc(0, VoltsRms[0]), DipHalfCycles };
+            AppendMemory(Date(0, at).Concat(values.Select(v => Word(0, v)))
+                .Concat(Date(0, at.AddTicks(TimeSpan.TicksPerSecond * DipHalfCycles / (2 * SystemConfiguration[1])), false)).ToArray());
+        }
+
+        /// <summary>Detail trend recorder (4): a timed recording's start date, then the three voltages of each half cycle it lasted.</summary>
+        private void RecordTimed(DateTime end)
+        {
+            var halfCycles = (int)((end - _timedRecordingStart).Ticks * 2 * SystemConfiguration[1] / TimeSpan.TicksPerSecond);
+            AppendMemory(Date(4, _timedRecordingStart).Concat(Enumerable.Range(0, 3 * halfCycles).Select(k => Word(4, Adc(k % 3, VoltsRms[k % 3])))).ToArray());
+        }
+
+        /// <summary>Three date words: seconds since the configuration date in 12 + 12 + 4 bits (bits 8-11 of the third), half cycles in bits 0-7.</summary>
+        private ushort[] Date(int recorder, DateTime at, bool recordStart = true)
+        {
+            Since(at, SystemConfiguration[1], out var s, out var halfCycles);
+            return new[] { Word(recorder, (int)s, recordStart), Word(recorder, (int)(s >> 12)), Word(recorder, (int)(s >> 16 & 0xF00) | halfCycles) };
+        }
 
         public override byte[] Answer(byte msgTypeId, BinaryReader request)
         {
@@ -106,8 +149,13 @@ namespace LegacyMeter
                         });
                     }
                 case 0x44:
-                    TimedRecording = request.ReadBoolean();
-                    return new byte[] { 1 };
+                    {
+                        var start = request.ReadBoolean();
+                        if (start && !TimedRecording) _timedRecordingStart = Now;
+                        if (!start && TimedRecording) RecordTimed(Now);
+                        TimedRecording = start;
+                        return new byte[] { 1 };
+                    }
                 case 0x45:
                     ClockOffset += TimeSpan.FromSeconds(request.ReadInt32());
                     return new byte[] { 1 };

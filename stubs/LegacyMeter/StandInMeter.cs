@@ -1,6 +1,7 @@
-// Stand-in for a legacy ProVo / VECTO meter: the state both instrument types keep (passwords, voltages, clock, memory ring).
+// Stand-in for a legacy ProVo / VECTO meter: the state both instrument types keep (passwords, voltages, clock, memory ring) and what it records.
 using System;
 using System.IO;
+using System.Linq;
 using ElreLin.Util;
 
 namespace LegacyMeter
@@ -13,11 +14,24 @@ namespace LegacyMeter
         /// <summary>Security levels answered for a password: 0 Administration .. 3 View; 4 means none.</summary>
         public const byte NoAccess = 4;
 
+        /// <summary>How long before the program started the meter was configured; it has recorded since then.</summary>
+        public static readonly TimeSpan RecordedBeforeStart = TimeSpan.FromMinutes(30);
+
+        /// <summary>The dip the meter records halfway into that time: down to this share of the measured voltage ...</summary>
+        protected const double DipDepth = 0.7;
+
+        /// <summary>... for this many half cycles.</summary>
+        protected const int DipHalfCycles = 8;
+
+        private DateTime _lastTrend;
+        private DateTime? _dipAt;
+
         protected StandInMeter(ushort instrumentNumber, int memoryLocations)
         {
             InstrumentNumber = instrumentNumber;
             Memory = new ushort[memoryLocations];
-            ConfigurationDate = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
+            ConfigurationDate = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc) - RecordedBeforeStart;
+            _dipAt = ConfigurationDate + TimeSpan.FromTicks(RecordedBeforeStart.Ticks / 2);
         }
 
         public ushort InstrumentNumber { get; }
@@ -69,7 +83,60 @@ namespace LegacyMeter
         /// <summary>Seconds the meter's clock has counted since the configuration date.</summary>
         protected int SecondsSinceConfiguration()
         {
-            return (int)(DateTime.UtcNow + ClockOffset - ConfigurationDate).TotalSeconds;
+            return (int)(Now - ConfigurationDate).TotalSeconds;
+        }
+
+        /// <summary>The meter's clock.</summary>
+        protected DateTime Now => DateTime.UtcNow + ClockOffset;
+
+        /// <summary>The configured trend period.</summary>
+        public abstract TimeSpan TrendPeriod { get; }
+
+        /// <summary>
+        /// Records into the memory ring, in time order, what fell due on the meter's clock since the last call: a trend
+        /// record at each trend period after the configuration date, and the dip. Called before every request is answered,
+        /// so the ring holds what a meter recording all along holds (from the start: the trends and the dip of
+        /// <see cref="RecordedBeforeStart"/>).
+        /// </summary>
+        public void Record()
+        {
+            lock (this)
+            {
+                if (_lastTrend < ConfigurationDate) _lastTrend = ConfigurationDate;
+                for (var now = Now; ; )
+                {
+                    var nextTrend = _lastTrend + TrendPeriod;
+                    if (_dipAt <= nextTrend && _dipAt <= now)
+                    {
+                        RecordDip(_dipAt.Value);
+                        _dipAt = null;
+                    }
+                    else if (nextTrend <= now)
+                        RecordTrend(_lastTrend = nextTrend);
+                    else
+                        return;
+                }
+            }
+        }
+
+        /// <summary>Records the trend of the period ending at the given time (meter clock).</summary>
+        protected abstract void RecordTrend(DateTime at);
+
+        /// <summary>Records a dip starting at the given time (meter clock).</summary>
+        protected abstract void RecordDip(DateTime at);
+
+        /// <summary>Voltage unbalance in 0.1 %: the largest deviation from the mean of the measured voltages.</summary>
+        protected int Unbalance()
+        {
+            return (int)Math.Round(1000 * VoltsRms.Max(v => Math.Abs(v - VoltsRms.Average())) / VoltsRms.Average());
+        }
+
+        /// <summary>Seconds since the configuration date and half cycles past the second, of a time on the meter's clock.</summary>
+        protected void Since(DateTime at, int hz, out long seconds, out int halfCycles)
+        {
+            var ticks = (at - ConfigurationDate).Ticks;
+            seconds = ticks / TimeSpan.TicksPerSecond;
+            halfCycles = (int)(ticks % TimeSpan.TicksPerSecond * 2 * hz / TimeSpan.TicksPerSecond);
         }
 
         protected int Adc(int channel, double volts)

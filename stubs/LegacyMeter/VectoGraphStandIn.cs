@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using ElreLin.Util;
 
 namespace LegacyMeter
@@ -98,6 +99,50 @@ namespace LegacyMeter
         public byte[] ScratchArea { get; }
 
         public bool Halted { get; private set; }
+
+        public override TimeSpan TrendPeriod => TimeSpan.FromSeconds(BitConverter.ToInt32(_setups[2], 11));
+
+        /// <summary>
+        /// Trend recorder (6), one record per trend period: its date, then what the trend setup enables: RMS, THD, unbalance,
+        /// fundamentals and each enabled harmonic on three channels (the meter measures sine waves: no THD, no harmonics).
+        /// </summary>
+        protected override void RecordTrend(DateTime at)
+        {
+            var rms = VoltsRms.Select((v, i) => Adc(i, v)).ToArray();
+            var trend = _setups[6];
+            var values = (trend[1] != 0 ? rms : new int[0]).Concat(new int[trend[4] != 0 ? 3 : 0]).Concat(trend[5] != 0 ? new[] { Unbalance() } : new int[0])
+                .Concat(trend[2] != 0 ? rms : new int[0]).Concat(new int[trend[3] != 0 ? 3 * _setups[2].Skip(43).Take(24).Count(on => on != 0) : 0]);
+            Append(6, at, values.ToArray());
+        }
+
+        /// <summary>
+        /// Dip/surge recorder (3): start date, the half-cycle voltage profiles (one before the dip, one per half cycle of
+        /// it), the complete flag, minimum and maximum RMS per channel, duration in half cycles, end date.
+        /// </summary>
+        protected override void RecordDip(DateTime at)
+        {
+            var pre = VoltsRms.Select((v, i) => Adc(i, v)).ToArray();
+            var dip = VoltsRms.Select((v, i) => Adc(i, v * DipDepth)).ToArray();
+            var end = at.AddTicks(TimeSpan.TicksPerSecond * DipHalfCycles / (2 * Hz));
+            Append(3, at, pre.Concat(Enumerable.Repeat(dip, DipHalfCycles).SelectMany(d => d)).Concat(new[] { 0xFFE }).Concat(dip).Concat(pre).Concat(new[] { DipHalfCycles }).Concat(Date(end)).ToArray());
+        }
+
+        private int Hz => BitConverter.ToInt32(_setups[2], 7);
+
+        /// <summary>Appends a record of a recorder in its VR slot (none when it has no slot or the meter is halted).</summary>
+        private void Append(byte recorder, DateTime at, int[] values)
+        {
+            var slot = Array.IndexOf(Slots, recorder, 1) - 1;
+            if (slot >= 0 && !Halted)
+                AppendMemory(Date(at).Concat(values).Select((v, k) => Word(slot, v, k == 0)).ToArray());
+        }
+
+        /// <summary>Three date values: half cycles past the second in bits 0-7 and seconds since the configuration date in bits 8-11, then 12 + 12 bits.</summary>
+        private int[] Date(DateTime at)
+        {
+            Since(at, Hz, out var s, out var halfCycles);
+            return new[] { (int)(s & 0xF) << 8 | halfCycles, (int)(s >> 4), (int)(s >> 16) };
+        }
 
         public override byte[] Answer(byte msgTypeId, BinaryReader request)
         {

@@ -91,7 +91,7 @@ namespace OspreyMeter
 
         /// <summary>
         /// A meter point attached with a configuration starts a segment; the meter holds the ten-minute trends of the
-        /// intervals before it (the declared voltage plus a step per interval and channel).
+        /// intervals before it (the declared voltage plus a step per interval and channel), and the segment starts with the first.
         /// </summary>
         private void StartSegment(MeterConfig config, string configKey, float declaredVoltage)
         {
@@ -101,12 +101,12 @@ namespace OspreyMeter
                 // The meter's own id of the meter point: the one its earlier segments have, else the next.
                 var meterPointId = _segments.Where(s => s.Config.MeterPointName == config.MeterPointName).Select(s => s.MeterPointId)
                     .DefaultIfEmpty(_segments.Select(s => s.MeterPointId).DefaultIfEmpty(0).Max() + 1).First();
-                var segment = new Segment { SegmentId = _segments.Count + 1, MeterPointId = meterPointId, Start = now, Config = config };
+                var end = new DateTime(now.Ticks - now.Ticks % TimeSpan.FromMinutes(10).Ticks, DateTimeKind.Utc);
+                var segment = new Segment { SegmentId = _segments.Count + 1, MeterPointId = meterPointId, Start = end.AddMinutes(-10 * TrendsPerSegment), Config = config };
                 config.MeterPointID = meterPointId;
                 config.ConfigID = segment.SegmentId;
                 config.ConfigKey = configKey;
                 _segments.Add(segment);
-                var end = new DateTime(now.Ticks - now.Ticks % TimeSpan.FromMinutes(10).Ticks, DateTimeKind.Utc);
                 for (var i = TrendsPerSegment; i > 0; i--)
                 {
                     var step = _trends.Count;

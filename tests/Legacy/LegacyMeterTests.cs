@@ -76,20 +76,22 @@ namespace Osprey.Tests.Legacy
         }
 
         [Fact]
-        public void Provo_MemoryDownloadIsDecodedIntoRecords()
+        public void Provo_MemoryDownloadHoldsWhatTheMeterRecorded()
         {
-            // System recorder (5): mains fail at +100 s, saved (flag 1), power back at +200 s; then the next record starts.
-            _meter.Provo.AppendMemory(StandInMeter.Word(5, 100, true), StandInMeter.Word(5, 0), StandInMeter.Word(5, 0), StandInMeter.Word(5, 1),
-                StandInMeter.Word(5, 200), StandInMeter.Word(5, 0), StandInMeter.Word(5, 0), StandInMeter.Word(5, 300, true));
+            // Configured half an hour before it started: a trend every ten minutes and a dip on channel 1 after a quarter
+            // of an hour; then the timed recording.
             var conn = Provo();
+            conn.DoTimedRecording(TimeSpan.FromMilliseconds(100));
 
             var data = conn.GetData(0, 10000);
 
-            var mainsFail = data.MainsFailEvents.First();
-            Assert.Equal(conn.Configuration.ConfigurationDate.AddSeconds(100), mainsFail.StartTimestamp);
-            Assert.Equal(conn.Configuration.ConfigurationDate.AddSeconds(200), mainsFail.EndTimestamp);
-            Assert.False(mainsFail.PrematureShutdown);
-            Assert.Equal(8, data.NewDownloadHwm);
+            Assert.Equal(3, data.Trends.Count);
+            Assert.Equal(231.0, data.Trends[2].VRms[1], 3);
+            var dip = data.DipSurgeEvents.Single();
+            Assert.True(dip.IsDipEvent);
+            Assert.Equal(conn.Configuration.ConfigurationDate.AddMinutes(15), dip.StartTimestamp);
+            Assert.Equal(TimeSpan.FromMilliseconds(80), dip.Duration);
+            Assert.Equal(229.0, data.TimedEvents.Single().VoltageProfiles[0].VRms[2], 3);
         }
 
         [Fact]
@@ -148,19 +150,18 @@ namespace Osprey.Tests.Legacy
         }
 
         [Fact]
-        public void Vecto_MemoryDownloadIsDecodedIntoRecords()
+        public void Vecto_MemoryDownloadHoldsWhatTheMeterRecorded()
         {
-            // Slot 0 holds the System recorder: a mains fail from +17 s to +32 s (date words: seconds in bits 8-11 of
-            // the first, then 12 bits in each of the next two), then the next record starts.
-            _meter.Vecto.AppendMemory(StandInMeter.Word(0, 0x100, true), StandInMeter.Word(0, 1), StandInMeter.Word(0, 0),
-                StandInMeter.Word(0, 0), StandInMeter.Word(0, 2), StandInMeter.Word(0, 0), StandInMeter.Word(0, 0, true));
             var conn = Vecto();
 
             var data = conn.GetData(0, 10000);
 
-            var mainsFail = data.MainsFailEvents.First();
-            Assert.Equal(conn.Configuration.ConfigurationDate.AddSeconds(17), mainsFail.StartTimestamp);
-            Assert.Equal(conn.Configuration.ConfigurationDate.AddSeconds(32), mainsFail.EndTimestamp);
+            Assert.Equal(new[] { 10, 20, 30 }.Select(m => conn.Configuration.ConfigurationDate.AddMinutes(m)), data.Trends.Select(t => t.Timestamp));
+            Assert.Equal(230.0, data.Trends[0].VFund[0], 3);
+            var dip = data.DipSurgeEvents.Single();
+            Assert.Equal(conn.Configuration.ConfigurationDate.AddMinutes(15), dip.StartTimestamp);
+            Assert.True(dip.IsDip[2]);
+            Assert.Equal(0.7 * 231.0, dip.VoltageProfiles[8].VRms[1], 1);
         }
 
         [Fact]

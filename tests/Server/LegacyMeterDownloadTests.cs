@@ -55,8 +55,11 @@ namespace Osprey.Tests.Server
             }
         }
 
-        /// <summary>Connects the meter, downloads it and returns the ten-minute voltages stored for its meter point.</summary>
-        private TrendDataSample DownloadOneTrend(IElveTecService service, string serial, string meterPointName, DateTime configurationDate)
+        /// <summary>
+        /// Connects the meter and downloads what it recorded since it was configured half an hour before it started: three
+        /// ten-minute trends and a dip after a quarter of an hour, stored for its meter point.
+        /// </summary>
+        private ClassifiedEvent DownloadRecorded(IElveTecService service, string serial, string meterPointName, StandInMeter standIn)
         {
             var meter = ConnectLegacyMeter(service, serial);
             var point = service.GetMeterMeterPoints(meter.Id).Single();
@@ -64,77 +67,36 @@ namespace Osprey.Tests.Server
 
             service.DownloadMeterData(Guid.NewGuid().ToString(), meter.Id, null);
 
-            var from = configurationDate.AddHours(-1);
-            var to = configurationDate.AddHours(1);
-            Assert.True(SpinWait.SpinUntil(() => service.ListTenMinuteTrendData(point.Id, from, to, "V_RMS_1", "V_RMS_2").Any(), 30000), "trend stored");
-            // The meter's download highwater moved past the record.
+            var from = standIn.ConfigurationDate;
+            var to = from.AddMinutes(40);
+            Assert.True(SpinWait.SpinUntil(() => service.ListTenMinuteTrendData(point.Id, from, to, "V_RMS_1", "V_RMS_2").Count == 3, 30000), "trends stored");
+            // The meter's download highwater moved past the records.
             Assert.True(SpinWait.SpinUntil(() => service.GetMeter(meter.Id).HighwaterMarks.VectoHighwater > 0, 10000));
-            return service.ListTenMinuteTrendData(point.Id, from, to, "V_RMS_1", "V_RMS_2").Single();
+            var trend = service.ListTenMinuteTrendData(point.Id, from, to, "V_RMS_1", "V_RMS_2").First();
+            Assert.True(trend.Data[0] > 200 && trend.Data[1] > trend.Data[0]);
+            var dip = Assert.Single(service.ListEvents(ClassificationStandardType.NRS048_2007, point.Id, from, to, false));
+            Assert.Equal(new object[] { from.AddMinutes(15), 0.08 }, new object[] { dip.StartTimestampUtc, dip.Duration });
+            return dip;
         }
 
         [Fact]
-        public void S6_S7_ProvoMeterConnectsAndItsTrendsAreDownloaded()
+        public void S6_S7_ProvoMeterConnectsAndItsRecordsAreDownloaded()
         {
-            // One Trend record (recorder 3): its start date (0 s after the configuration date), one sample of three
-            // voltages and the unbalance, then the next record starts.
-            var provo = _meter.Provo;
-            provo.AppendMemory(StandInMeter.Word(3, 0, true), StandInMeter.Word(3, 0), StandInMeter.Word(3, 0),
-                StandInMeter.Word(3, 2300), StandInMeter.Word(3, 2310), StandInMeter.Word(3, 2290), StandInMeter.Word(3, 5),
-                StandInMeter.Word(3, 0, true));
-
-            Run(service =>
-            {
-                var trend = DownloadOneTrend(service, "Pro00000" + provo.InstrumentNumber, "Stand-in ProVo", provo.ConfigurationDate);
-                Assert.True(trend.Data[0] > 200 && trend.Data[1] > trend.Data[0]);
-            });
+            Run(service => DownloadRecorded(service, "Pro00000" + _meter.Provo.InstrumentNumber, "Stand-in ProVo", _meter.Provo));
         }
 
         [Fact]
-        public void S6_S7_VectoMeterConnectsAndItsTrendsAreDownloaded()
+        public void S6_S7_S11_VectoMeterRecordsAreDownloadedAndItsDipListedWithItsStoreWindowCyclesAndSparkline()
         {
-            // One Trend record in slot 4 (the Trend recorder): its date, then the words the trend setup allocates:
-            // three RMS voltages, three THDs, the unbalance, three fundamentals and three voltages for each of the
-            // 24 enabled harmonics; then the next record starts.
-            var vecto = _meter.Vecto;
-            var words = new[] { StandInMeter.Word(4, 0, true), StandInMeter.Word(4, 0), StandInMeter.Word(4, 0),
-                StandInMeter.Word(4, 2300), StandInMeter.Word(4, 2310), StandInMeter.Word(4, 2290) }
-                .Concat(Enumerable.Repeat(StandInMeter.Word(4, 30), 4))
-                .Concat(Enumerable.Repeat(StandInMeter.Word(4, 2300), 3))
-                .Concat(Enumerable.Repeat(StandInMeter.Word(4, 20), 3 * 24))
-                .Concat(new[] { StandInMeter.Word(4, 0, true) });
-            vecto.AppendMemory(words.ToArray());
-
             Run(service =>
             {
-                var trend = DownloadOneTrend(service, "Vec00000" + vecto.InstrumentNumber, "Stand-in VECTO", vecto.ConfigurationDate);
-                Assert.True(trend.Data[0] > 200 && trend.Data[1] > trend.Data[0]);
-            });
-        }
+                var dip = DownloadRecorded(service, "Vec00000" + _meter.Vecto.InstrumentNumber, "Stand-in VECTO", _meter.Vecto);
 
-        [Fact]
-        public void S11_VectoDipIsListedWithItsStoreWindowCyclesAndSparkline()
-        {
-            // One dip record in slot 1 (the DipSurge recorder): its start date (100 s and 0 half cycles after the
-            // configuration date), four half-cycle profiles of three voltages, the complete flag, the minima, the maxima,
-            // the duration in half cycles and its end date (3 half cycles on); then the next record starts.
-            var vecto = _meter.Vecto;
-            ushort[] Words(params int[] values) => values.Select((v, i) => StandInMeter.Word(1, v, i == 0)).ToArray();
-            vecto.AppendMemory(Words(0x400, 6, 0, 2300, 2300, 2300, 1500, 2300, 2300, 1500, 2300, 2300, 1600, 2300, 2300,
-                                     0xFFE, 1500, 2300, 2300, 2300, 2300, 2300, 3, 0x403, 6, 0));
-            vecto.AppendMemory(StandInMeter.Word(1, 0, true));
-            var start = vecto.ConfigurationDate.AddSeconds(100);
-
-            Run(service =>
-            {
-                var meter = ConnectLegacyMeter(service, "Vec00000" + vecto.InstrumentNumber);
-                var point = service.GetMeterMeterPoints(meter.Id).Single();
-                service.DownloadMeterData(Guid.NewGuid().ToString(), meter.Id, null);
-                ClassifiedEvent dip = null;
-                Assert.True(SpinWait.SpinUntil(() => (dip = service.ListEvents(ClassificationStandardType.NRS048_2007, point.Id, start.AddHours(-1), start.AddHours(1), false).SingleOrDefault()) != null, 30000));
-
-                // The store window runs from the first profile (half a cycle before the start) to half a cycle after the end.
-                Assert.Equal(new DateTime?[] { start.AddMilliseconds(-10), start.AddMilliseconds(40) }, new[] { dip.PreStartTimestampUtc, dip.PostStopTimestampUtc });
-                Assert.Equal(5, service.ListSixthCycleData(point.Id, start.AddSeconds(-1), start.AddSeconds(1)).Count);
+                // The VECTO dip holds a profile before it and one per half cycle of it: the store window runs from the first
+                // profile (half a cycle before the start) to half a cycle after the end, 8 half cycles on.
+                var start = dip.StartTimestampUtc.Value;
+                Assert.Equal(new DateTime?[] { start.AddMilliseconds(-10), start.AddMilliseconds(90) }, new[] { dip.PreStartTimestampUtc, dip.PostStopTimestampUtc });
+                Assert.Equal(10, service.ListSixthCycleData(dip.MeterPointId, start.AddSeconds(-1), start.AddSeconds(1)).Count);
                 Assert.NotEmpty(service.CreateSixthCycleSparkLine(ClassificationStandardType.NRS048_2007, dip, SixthCycleSparkLineCategory.Vrms));
             });
         }

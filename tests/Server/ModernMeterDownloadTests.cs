@@ -65,6 +65,8 @@ namespace Osprey.Tests.Server
                 Assert.Equal(new[] { recorded.Last().TrendId, 1 }, new[] { marks.TrendHighwater, marks.SegHighwater });
                 Assert.Equal(standIn.DataDatabaseId.ToString(), marks.DataDatabaseId);
                 Assert.Equal("Nod000000091", Assert.Single(service.ListSegments(DataSource.Osprey, meterPointId)).MeterSerialNumber);
+                // The stored data begins with the meter's segment, at or before its first trend.
+                Assert.True(service.GetDataDateRange(DataSource.Osprey, meterPointId).StartUtc <= recorded.First().Timestamp);
 
                 // The dip the meter recorded for the point is stored once and listed with its monitor's event type, duration and lowest phase voltage.
                 var dip = Assert.Single(standIn.Dips);
