@@ -601,17 +601,6 @@ namespace Osprey.Light.Client.Features.Configuration
         }
 
 
-        public string MainsSignallingFreqs
-        {
-            get { return _mainsSignallingFreqs; }
-            set
-            {
-                _mainsSignallingFreqs = value;
-                NotifyOfPropertyChange(() => MainsSignallingFreqs);
-            }
-        }
-
-
         public bool IsSynchroPhasorTrendEnabled
         {
             get { return _isSynchroPhasorTrendEnabled; }
@@ -619,16 +608,6 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 _isSynchroPhasorTrendEnabled = value;
                 NotifyOfPropertyChange(() => IsSynchroPhasorTrendEnabled);
-            }
-        }
-
-        public bool IsSynchroPhasorStreamingEnabled
-        {
-            get { return _isSynchroPhasorStreamingEnabled; }
-            set
-            {
-                _isSynchroPhasorStreamingEnabled = value;
-                NotifyOfPropertyChange(() => IsSynchroPhasorStreamingEnabled);
             }
         }
 

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Windows;
 using Caliburn.Micro;
 using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
 using static Osprey.Common.DataContracts.HarmonicLinearization;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Events;
@@ -281,9 +282,11 @@ namespace Osprey.Light.Client.Features.Configuration
             IsTimeIntervalTrendEnabled = Configuration.VariableTimeTrend;
             TimeInterval = Configuration.VarTimeTrendInterVal ?? 1;
             IsTimeIntervalTrendHarmonicsEnabled = Configuration.IsVariableTimeIntervalHarmonicsEnabled ?? false;
+            MainsSignallingFreqs = Configuration.MainsSignallingFreqs == null ? null : Configuration.MainsSignallingFreqs.Concat(", ");
             IsFrequencyTrendEnabled = Configuration.FrequencyTrend;
             IsBillingEnabled = Configuration.Billing;
             IsSynchroPhasorTrendEnabled = Configuration.IsSynchrophasorTrendEnabled;
+            IsSynchroPhasorStreamingEnabled = Configuration.EnableSynchroPhasorTransmission ?? false;
 
             IsContCyclesEnabled = Configuration.EnableContinuousCycleRec;
             IsContWavesEnabled = Configuration.EnableContinuousWaveRec;
@@ -375,6 +378,8 @@ namespace Osprey.Light.Client.Features.Configuration
             if (!isFromTemplate)
             {
                 WaveformSubSampleRate = Configuration.SubsampleRate;
+                PmuName = Configuration.PmuName;
+                PmuStationName = Configuration.PmuStationName;
             }
             
             NotifyOfPropertyChange(() => IsTenMinuteFiltered);
@@ -421,12 +426,29 @@ namespace Osprey.Light.Client.Features.Configuration
             Configuration.VariableTimeTrend = IsTimeIntervalTrendEnabled;
             Configuration.VarTimeTrendInterVal = IsTimeIntervalTrendEnabled ? TimeInterval : (int?)null;
             Configuration.IsVariableTimeIntervalHarmonicsEnabled = IsTimeIntervalTrendEnabled ? IsTimeIntervalTrendHarmonicsEnabled : (bool?)null;
+            if (!string.IsNullOrWhiteSpace(MainsSignallingFreqs))
+            {
+                Configuration.MainsSignallingFreqs =
+                            (MainsSignallingFreqs.Split(',')
+                                                .Select(x => { int rc;  int.TryParse(x.Trim(), out rc); return rc; })
+                                                .Where(x => x > 0)
+                                                .OrderBy(x => x)
+                                                .Take(8)
+                                                .ToArray());
+                if (Configuration.MainsSignallingFreqs.Length == 0) Configuration.MainsSignallingFreqs = null;
+            }
+            else
+            {
+                Configuration.MainsSignallingFreqs = null;
+            }
             Configuration.Billing = IsBillingEnabled;
             Configuration.FrequencyTrend = IsFrequencyTrendEnabled;
             Configuration.IsSynchrophasorTrendEnabled = IsSynchroPhasorTrendEnabled;
-            Configuration.SynchrophasorCycleInterval = IsSynchroPhasorTrendEnabled
+            Configuration.EnableSynchroPhasorTransmission = IsSynchroPhasorStreamingEnabled;
+            Configuration.SynchrophasorCycleInterval = (IsSynchroPhasorTrendEnabled || IsSynchroPhasorStreamingEnabled)
                                                               ? SynchroPhasorTrendCycleInterval
                                                               : (int?)null;
+            Configuration.SynchrophasorCycleIntervalDec = SynchroPhasorTrendCycleInterval;
 
             Configuration.EnableContinuousCycleRec = IsContCyclesEnabled;
             Configuration.EnableContinuousWaveRec = IsContWavesEnabled;
@@ -448,6 +470,8 @@ namespace Osprey.Light.Client.Features.Configuration
             if (!isFromTemplate)
             {
                 Configuration.SubsampleRate = WaveformSubSampleRate;
+                Configuration.PmuName = PmuName;
+                Configuration.PmuStationName = PmuStationName;
             }
 
             // Linearization is written per input type. Bypass leaves the existing CS/CT

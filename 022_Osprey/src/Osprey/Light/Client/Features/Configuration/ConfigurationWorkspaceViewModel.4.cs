@@ -148,6 +148,7 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 _synchroPhasorTrendCycleInterval = value;
                 NotifyOfPropertyChange(() => SynchroPhasorTrendCycleInterval);
+                NotifyOfPropertyChange(() => SynchroPhasorTrendReportingRate);
             }
         }
 
@@ -210,6 +211,7 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 _synchroPhasorTrendCycleIntervalOptions = value;
                 NotifyOfPropertyChange(() => SynchroPhasorTrendCycleIntervalOptions);
+                NotifyOfPropertyChange(() => SynchroPhasorTrendReportingRateOptions);
             }
         }
 
