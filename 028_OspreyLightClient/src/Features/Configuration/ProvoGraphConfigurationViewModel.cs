@@ -146,12 +146,14 @@ namespace Osprey.Light.Client.Features.Configuration
                     // The configuration is refreshed from the screen before saving, so the
                     // template holds the edited values, not the last loaded ones.
                     WriteToConfig();
+                    var config = Newtonsoft.Json.JsonConvert.DeserializeObject<VectoConfiguration>(Newtonsoft.Json.JsonConvert.SerializeObject(ProvoConfig));
+                    config.MeterPointId = null;
                     DisableControls();
                     BusyMessage = ApplicationStrings.TemplateSaving;
                     BusyWatcher.AddWatch(false, 20000);
 
                     new WebServiceResult(
-                        s => s.InsertMeteringTemplateForVecto(ProvoConfig, viewModel.MeteringTemplate),
+                        s => s.InsertMeteringTemplateForVecto(config, viewModel.MeteringTemplate),
                         e =>
                         {
                             EnableControls();

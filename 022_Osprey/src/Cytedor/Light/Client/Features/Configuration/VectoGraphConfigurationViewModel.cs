@@ -201,13 +201,15 @@ namespace Osprey.Light.Client.Features.Configuration
                 // The current screen values are copied into VectoConfig before sending, so the
                 // template holds the edited values rather than the last loaded ones.
                 WriteToConfig();
+                var config = Newtonsoft.Json.JsonConvert.DeserializeObject<VectoConfiguration>(Newtonsoft.Json.JsonConvert.SerializeObject(VectoConfig));
+                config.MeterPointId = null;
               
                 DisableControls();
 
                 BusyMessage =  ApplicationStrings.TemplateSaving;
                 BusyWatcher.AddWatch(false, 20000);
 
-                var wr = new WebServiceResult(s => s.InsertMeteringTemplateForVecto(VectoConfig,viewModel.MeteringTemplate), delegate(AsyncCompletedEventArgs e)
+                var wr = new WebServiceResult(s => s.InsertMeteringTemplateForVecto(config,viewModel.MeteringTemplate), delegate(AsyncCompletedEventArgs e)
                 {
                     EnableControls();
 
