@@ -1,7 +1,9 @@
 extern alias client;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Caliburn.Micro;
@@ -11,6 +13,8 @@ using OspreyMeter;
 using Xunit;
 using OspreyClientService = client::Osprey.Light.Client.Services.OspreyClientService;
 using OspreyClientServiceMessage = client::Osprey.Light.Client.Services.OspreyClientServiceMessage;
+using ImportMetersViewModel = client::Osprey.Light.Client.Features.Meters.ImportMetersViewModel;
+using MeterPointRegistry = client::Osprey.Light.Client.Features.MeterPoints.MeterPointRegistry;
 
 namespace Osprey.Tests.Client
 {
@@ -65,12 +69,42 @@ namespace Osprey.Tests.Client
             clientService.Unregister();
         }
 
+        /// <summary>The Import meters screen lists the serial the server reads from each meter file it is given.</summary>
+        [Fact]
+        public void ImportMetersListsTheSerialTheServerReadsFromAMeterFile()
+        {
+            Execute.ResetWithoutDispatcher();
+            var aggregator = new EventAggregator();
+            var clientService = new OspreyClientService(aggregator);
+            Connect(clientService);
+            var file = Path.GetTempFileName();
+            using (var meter = new StandInOspreyMeter("Nod000000045", Encoding.UTF8.GetBytes("pass key of meter Nod000000045 ..")))
+                File.WriteAllBytes(file, meter.CreateMeterFile());
+
+            // The screen's Browse hands the file dialog's names to BrowseAsync (the dialog is WPF, which Mono lacks).
+            var importMeters = new ImportMetersViewModel(aggregator, new MeterPointRegistry(aggregator, null));
+            // Its button guards are refreshed through reflection over DetailViewPart, whose WPF-typed member Mono can't load.
+            importMeters.ListMetersCollection.IsNotifying = false;
+            Run((IEnumerable<IResult>)typeof(ImportMetersViewModel).GetMethod("BrowseAsync", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                .Invoke(importMeters, new object[] { new[] { file } }));
+            Assert.Equal(new[] { "Nod000000045" }, importMeters.ListMetersCollection);
+            File.Delete(file);
+            clientService.Unregister();
+        }
+
         /// <summary>Runs EstablishConnection's results one after another as Caliburn's coroutine runner does.</summary>
         private static bool Connect(OspreyClientService clientService)
         {
             bool? isNewSession = null;
             Exception error = null;
-            foreach (var result in clientService.EstablishConnection(isNew => isNewSession = isNew, e => error = e))
+            Run(clientService.EstablishConnection(isNew => isNewSession = isNew, e => error = e));
+            Assert.Null(error);
+            return isNewSession.Value;
+        }
+
+        private static void Run(IEnumerable<IResult> results)
+        {
+            foreach (var result in results)
             {
                 var completed = new ManualResetEventSlim();
                 ResultCompletionEventArgs outcome = null;
@@ -83,9 +117,6 @@ namespace Osprey.Tests.Client
                 Assert.True(completed.Wait(TimeSpan.FromSeconds(30)));
                 Assert.Null(outcome.Error);
             }
-
-            Assert.Null(error);
-            return isNewSession.Value;
         }
     }
 }
