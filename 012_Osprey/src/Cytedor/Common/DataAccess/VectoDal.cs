@@ -77,7 +77,7 @@ namespace Osprey.Common.DataAccess
 
                 vectoConfig.InstrumentConfigKey = reader.GetField<string>("INSTRUMENT_CONFIG_KEY");
 
-                vectoConfig.MeterPointId = reader.GetField<int>("METER_POINT_ID");
+                vectoConfig.MeterPointId = reader.GetField<int?>("METER_POINT_ID");
 
                 vectoConfig.IsVecto = reader.ParseBool("IS_VECTO");
 
