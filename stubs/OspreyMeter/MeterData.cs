@@ -42,7 +42,7 @@ namespace OspreyMeter
         /// <summary>The telemetry the meter logged, oldest first (row id = position + 1): its CPU temperature at the three ten-minute marks before it started.</summary>
         public IList<TelemetryChannelData> Telemetry { get; } = Enumerable.Range(1, TrendsPerSegment).Reverse().Select(i => new TelemetryChannelData
         {
-            Timestamp = new DateTime(DateTime.UtcNow.Ticks - DateTime.UtcNow.Ticks % TimeSpan.FromMinutes(10).Ticks, DateTimeKind.Utc).AddMinutes(-10 * i),
+            Timestamp = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.FromMinutes(10).Ticks * TimeSpan.FromMinutes(10).Ticks, DateTimeKind.Utc).AddMinutes(-10 * i),
             ChannelID = (int)TelemetryChannelIds.DigitalTempCPU, Value = 40 + i
         }).ToList();
 
