@@ -80,6 +80,9 @@ namespace Caliburn.Micro
                     case ItemsControl items when typeof(IEnumerable).IsAssignableFrom(property.PropertyType) && BindingOperations.GetBindingBase(items, ItemsControl.ItemsSourceProperty) == null:
                         BindItems(type, property, items);
                         break;
+                    case FrameworkElement element when property.PropertyType == typeof(bool):
+                        element.SetBinding(UIElement.VisibilityProperty, new Binding(property.Name) { Converter = new BooleanToVisibilityConverter() });
+                        break;
                 }
             }
             (model as IViewAware)?.AttachView(view, context);
