@@ -454,6 +454,34 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
+        public void S13_ADbTransferFileBringsADeletedPointsTrendsAndEventBack()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-DBT-1", "Srv DbTransfer");
+            var at = new DateTime(2023, 10, 2, 10, 0, 0, DateTimeKind.Utc);
+            AddSegment(meterPointId, "SRV-DBT-1", at);
+            AddTenMinuteRows(meterPointId, at, 3);
+            var ts = DuoData.ConvertTimestamp(at);
+            _fixture.Database.Execute("INSERT INTO MDATA_EVENTS (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, SEG_ID, EVENT_TYPE_ID, MONITOR_ID, START_TIMESTAMP_UTC, MIN1, DURATION, " +
+                                      "START_PRE_STORE_TIME, START_POST_STORE_TIME, STOP_PRE_STORE_TIME, STOP_POST_STORE_TIME) " +
+                                      $"SELECT {ts}, '{at:yyyy-MM-dd HH:mm:ss}', METER_ID, METER_POINT_ID, SEG_ID, 1, 4, {ts}, 180.5, 0.2, {ts}, {ts}, {ts}, {ts} FROM SEGMENTS WHERE METER_POINT_ID = {meterPointId}");
+            var file = TempFile(".dbt");
+            Run((service, tasks) =>
+            {
+                service.ExportMeterPointDataToDbTransfer(file, meterPointId, "ui", false);
+                Assert.Equal(TaskStatus.Completed, tasks.Ended("Exporting DB to " + Path.GetFileName(file)));
+                service.DeleteEverythingForSingleMeterPoint(DataSource.Osprey, meterPointId);
+                Assert.True(SpinWait.SpinUntil(() => service.GetMeterPoints().All(p => p.Name != "Srv DbTransfer"), 30000));
+
+                service.ImportMeterPointDataFromDbTransfer(file, "ui");
+                Assert.Equal(TaskStatus.Completed, tasks.Ended("Importing from " + Path.GetFileName(file)));
+                var imported = service.GetMeterPoints().Single(p => p.Name == "Srv DbTransfer").Id;
+                Assert.Equal(new decimal?[] { 230, 231, 232 }, service.ListTenMinuteTrendData(imported, at, at.AddHours(1), "V_RMS_1").Select(t => t.Data[0]));
+                Assert.Equal(180.5, service.ListEvents(ClassificationStandardType.NRS048_2007, imported, at.AddHours(-1), at.AddHours(1), false).Single().ResidualVoltage);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
         public void S14_StoredDataIsDeletedByRangeMergedAndDeletedWithItsMeterPoint()
         {
             var first = NewConfiguredPoint("SRV-DEL-1", "Srv Delete A");

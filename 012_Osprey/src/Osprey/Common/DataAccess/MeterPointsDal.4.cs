@@ -527,9 +527,9 @@ namespace Osprey.Common.DataAccess
                                     (chkcmd.Parameters[currChkParam++] as IDbDataParameter).Value = rowVal;
                                 if (ordinal == maxChkColumn)
                                 {
-                                    // The COUNT(1) result is cast to int. This relies on the
-                                    // provider returning an Int32 for it.
-                                    int count = (int)chkcmd.ExecuteScalar();
+                                    // The COUNT(1) result is converted to int, whatever integer
+                                    // type the provider returns for it (Firebird: 64-bit).
+                                    int count = Convert.ToInt32(chkcmd.ExecuteScalar());
                                     if (count > 0)
                                     {
                                         goAhead = false;

@@ -276,6 +276,8 @@ namespace Osprey.Common.DataAccess
             var lookup = new Dictionary<string, Dictionary<int, int>>();
             var dataTables = new HashSet<string>(SqlProvider.DataTableNames) { "LOG_ENTRIES" };
             _pendingSchema = null;
+            // ROW_ID in the file is the other database's; the insert draws a new one.
+            var rowId = new[] { Constants.Tables.RowIdColumn };
             while (true)
             {
                 DataTable schema;
@@ -304,28 +306,28 @@ namespace Osprey.Common.DataAccess
                 {
                     case "METERS":
                         Merge("METER_ID", ImportMeteringTemplatesTable("METER_ID", "METER_SERIAL_NUMBER", new Dictionary<string, string>(), lookup,
-                            GetMeterIdBySerialNumber, conn, transaction, stream, schema, null, useNrbf, useJalteNiaFormat));
+                            GetMeterIdBySerialNumber, conn, transaction, stream, schema, rowId, useNrbf, useJalteNiaFormat));
                         break;
                     case "METER_POINTS":
                         Merge("METER_POINT_ID", ImportMeteringTemplatesTable("METER_POINT_ID", "METER_POINT_NAME",
                             new Dictionary<string, string> { { "METER_ID", "METERS" } }, lookup,
-                            GetMeterPointIDByName, conn, transaction, stream, schema, null, useNrbf, useJalteNiaFormat));
+                            GetMeterPointIDByName, conn, transaction, stream, schema, rowId, useNrbf, useJalteNiaFormat));
                         break;
                     case "METERING_CONFIG":
                         Merge("METERING_CONFIG_ID", ImportMeteringConfigTable("METERING_CONFIG_ID", "METER_POINT_ID", "INSTRUMENT_CONFIG_KEY",
-                            GetMeteringConfigByMeterPointAndKey, conn, transaction, stream, schema, null, lookup, useNrbf, useJalteNiaFormat));
+                            GetMeteringConfigByMeterPointAndKey, conn, transaction, stream, schema, rowId, lookup, useNrbf, useJalteNiaFormat));
                         break;
                     case "METERING_CONFIG_VECTO":
                     case "METERING_CONFIG_VECTO_META":
-                        ImportVectoTable(conn, transaction, stream, schema, new string[0], lookup, useNrbf, useJalteNiaFormat);
+                        ImportVectoTable(conn, transaction, stream, schema, rowId, lookup, useNrbf, useJalteNiaFormat);
                         break;
                     case "METER_MONITORS":
                         Merge("METER_MONITOR_ID", ImportMeterMonitorsTable("METER_MONITOR_ID", "MONITOR_ID", "METERING_CONFIG_ID",
-                            GetMeterMonitorIdByIds, conn, transaction, stream, schema, null, lookup, useNrbf, useJalteNiaFormat));
+                            GetMeterMonitorIdByIds, conn, transaction, stream, schema, rowId, lookup, useNrbf, useJalteNiaFormat));
                         break;
                     case "SEGMENTS":
                         Merge("SEG_ID", ImportSegmentsTable("SEG_ID", "METER_ID", "METER_SEGMENT_ID", "DATASTORE_DB_KEY",
-                            GetSegIdByMeterSegmentId, conn, transaction, stream, schema, null, lookup, useNrbf, useJalteNiaFormat));
+                            GetSegIdByMeterSegmentId, conn, transaction, stream, schema, rowId, lookup, useNrbf, useJalteNiaFormat));
                         break;
                     case "INSTRUMENT_CONFIGURATIONS":
                         ImportInstrumentConfigurationsTable(lookup, conn, transaction, stream, schema, new[] { "INSTRUMENT_CONFIG_KEY" }, useNrbf, useJalteNiaFormat);
@@ -384,7 +386,7 @@ namespace Osprey.Common.DataAccess
                 long highwater = long.MinValue;
                 using (var transaction = conn.BeginTransaction())
                 {
-                    var excluded = new HashSet<string>();
+                    var excluded = new HashSet<string> { Constants.Tables.RowIdColumn };
                     var cmd = BuildInsertCommand(conn, transaction, schema, excluded, null, false);
                     if (cmd == null)
                         throw new Exception("Unable to import: file not as expected for " + schema.TableName);
