@@ -481,6 +481,43 @@ namespace Osprey.Tests.Server
             File.Delete(file);
         }
 
+        /// <summary>Another server's database: its provider names another connection string.</summary>
+        private sealed class LinkedDatabase : FbOspreySqlProvider, Osprey.Common.Interfaces.Providers.IOspreySqlProvider
+        {
+            public new string DbName => "OspreyLinkedDb";
+        }
+
+        [Fact]
+        public void S13_AnotherServersDatabaseImportsThisServersRowsThroughTheDatabaseLinkOnce()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-LNK-1", "Srv Link");
+            var at = new DateTime(2023, 10, 3, 10, 0, 0, DateTimeKind.Utc);
+            AddSegment(meterPointId, "SRV-LNK-1", at);
+            AddTenMinuteRows(meterPointId, at, 3);
+            using (var other = new Osprey.Tests.Dal.FirebirdFixture())
+            {
+                // This server keeps its database; the importing DAL writes the other one.
+                Environment.SetEnvironmentVariable(Osprey.Common.DataAccess.Constants.OspreyLightDbName, _fixture.Database.ConnectionString);
+                Environment.SetEnvironmentVariable("OspreyLinkedDb", other.ConnectionString);
+                var linked = new LinkedDatabase();
+                var importer = new MeterPointsDal { SqlProvider = linked };
+                typeof(MeterPointsDal).GetProperty("ConfigDal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(importer, new OspreyConfigDal { SqlProvider = linked });
+                using (var session = Osprey.Tests.Common.RpcServer.Connect(ServerHostFixture.Host, 27033, 27034, new Osprey.Tests.Common.ClientCallback(), 10))
+                {
+                    var link = SecureProxyFactory<IOspreyDatabaseLinkService>.Create(session);
+                    // The second import starts past the high waters the first stored: no row comes twice.
+                    for (var import = 0; import < 2; import++)
+                        using (var stream = new Osprey.Common.ServerGateway.OspreyServerGateway.DbLinkStream(link))
+                            importer.ImportDataFromDBLink(link, stream, ServerHostFixture.Host, null, null);
+                }
+
+                var importedPoint = importer.GetMeterPointIDByName("Srv Link", 0).Value;
+                Assert.Equal(new decimal?[] { 230, 231, 232 }, new MeterPointTrendsDal { SqlProvider = linked }
+                    .ListTenMinuteTrendData(importedPoint, at, at.AddHours(1), "V_RMS_1").Select(t => t.Data[0]));
+            }
+        }
+
         [Fact]
         public void S14_StoredDataIsDeletedByRangeMergedAndDeletedWithItsMeterPoint()
         {

@@ -48,7 +48,7 @@ namespace Osprey.Common.DataAccess
                         if (t == Constants.Tables.Meters.TableName && !_configuration.GetEnvironmentValue("ExportMasterData", true))  // Master Data is not being sent, so need to filter out RNET
                         {
                             cmd.CommandText =
-                                $"SELECT {Constants.Tables.Meters.Columns.AllColumns().Where(n => n != Constants.Tables.Meters.Columns.Rnet).Concat(", NULL AS Rnet")} FROM {t}";
+                                $"SELECT {Constants.Tables.Meters.Columns.AllColumns().Where(n => n != Constants.Tables.Meters.Columns.Rnet).Concat(", ")}, NULL AS Rnet, {Constants.Tables.RowIdColumn} FROM {t}";
                         }
                         else
                             cmd.CommandText = $"SELECT * FROM {t}";
@@ -72,20 +72,26 @@ namespace Osprey.Common.DataAccess
                             // A table with no high-water entry starts from index 0.
                             var highest = highWaterEntry?.Highwater ?? 0;
 
-                            cmd.CommandText = $"SELECT max(SampleIndex) FROM {t} WHERE SampleIndex > {highest}";
+                            cmd.Parameters.Clear();
+                            cmd.CommandText = $"SELECT min(ROW_ID) FROM {t} WHERE ROW_ID > @HIGHEST";
+                            cmd.AddNewParameter("HIGHEST", highest);
                             var nextLBound = cmd.ExecuteScalar<long?>();
                             if (nextLBound != null)
                             {
                                 var lBound = nextLBound.Value;
-                                // Each query covers a window of at most 10000 indices above the
-                                // bound. For example, a bound of 5000 selects SampleIndex 5001 to
-                                // 15000.
-                                var whereClause = $"WHERE SampleIndex > {lBound} AND SampleIndex <= {lBound + 10000L} AND LowWaterTime <= '{lowWater}'";
-                                cmd.CommandText = $"SELECT * FROM {t} {whereClause}";
+                                // Each query covers a window of at most 10000 row ids from the
+                                // first one past the high water. For example, a first row id of
+                                // 5001 selects ROW_ID 5001 to 15000. Rows a running download or
+                                // import is still writing lie at or above the low-water mark.
+                                cmd.Parameters.Clear();
+                                cmd.CommandText = $"SELECT * FROM {t} WHERE ROW_ID >= @LBOUND AND ROW_ID < @UBOUND AND ROW_ID < @LOWWATER";
+                                cmd.AddNewParameter("LBOUND", lBound);
+                                cmd.AddNewParameter("UBOUND", lBound + 10000L);
+                                cmd.AddNewParameter("LOWWATER", lowWater);
                                 using (var e = ExportDbLinkRows(cmd, highWaterEntry, t).GetEnumerator())
                                     while (e.MoveNext())
                                     {
-                                        // A window can return no rows because of the LowWaterTime
+                                        // A window can return no rows because of the low-water
                                         // filter, and then it does not count as progress.
                                         more = true;
                                         yield return e.Current;
@@ -142,7 +148,7 @@ namespace Osprey.Common.DataAccess
                         long id;
                         // The high-water mark advances as each row is read, before the consumer
                         // has handled its chunks.
-                        if ((id = reader.GetField<long>(Constants.Tables.MeterData.Columns.SampleIndex)) > highWaterEntry.Highwater)
+                        if ((id = reader.GetField<long>(Constants.Tables.RowIdColumn)) > highWaterEntry.Highwater)
                             highWaterEntry.Highwater = id;
 
                         serializer.Serialize(chunker, true);

@@ -22,24 +22,8 @@ public static class Constants
     /// </summary>
     public const int GraphDataLimit = 100000;
 
-    /// <summary>
-    /// The measurement timestamp column of the data tables, read as the database link's high water.
-    /// </summary>
-    public const string Timestamp = "TIMESTAMP_UTC";
-
     public static class Tables
     {
-        /// <summary>
-        /// The columns every data table of the database link carries.
-        /// </summary>
-        public static class MeterData
-        {
-            public static class Columns
-            {
-                public const string SampleIndex = "SampleIndex";
-            }
-        }
-
         /// <summary>
         /// This matches the ROW_ID column that each measurement table also declares as
         /// Columns.RowId. Keep the two spellings identical.

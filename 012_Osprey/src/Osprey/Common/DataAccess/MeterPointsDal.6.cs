@@ -358,7 +358,7 @@ namespace Osprey.Common.DataAccess
         /// Reads the data tables (one or more packets each: schema, rows, end mark) until isDone says
         /// the stream is exhausted. The keys of each row are mapped through lookup; a row whose key has
         /// no local counterpart is left out. Each packet commits on its own; with trackHighwater the
-        /// largest TIMESTAMP_UTC of the packet is handed to setHighwater after the commit.
+        /// largest ROW_ID of the packet is handed to setHighwater after the commit.
         /// </summary>
         private void ImportDataTables(IDbConnection conn, Stream stream, Dictionary<string, Dictionary<int, int>> lookup,
             Func<Stream, bool> isDone, Action<Stream, string> progress, Action<string, long> setHighwater, bool trackHighwater,
@@ -394,7 +394,7 @@ namespace Osprey.Common.DataAccess
                     {
                         cmd.Transaction = transaction;
                         var columns = schema.DefaultView.Cast<DataRowView>().Select(r => (string)r["ColumnName"]).ToArray();
-                        int timestampOrdinal = Array.IndexOf(columns, Constants.Timestamp);
+                        int rowIdOrdinal = Array.IndexOf(columns, Constants.Tables.RowIdColumn);
                         while (decodeBool(stream, CancellationToken.None))
                         {
                             var row = decodeValues(stream, CancellationToken.None);
@@ -417,8 +417,8 @@ namespace Osprey.Common.DataAccess
                             if (!keep)
                                 continue;
                             cmd.ExecuteNonQuery();
-                            if (timestampOrdinal >= 0 && row[timestampOrdinal] != DBNull.Value)
-                                highwater = Math.Max(highwater, Convert.ToInt64(row[timestampOrdinal]));
+                            if (rowIdOrdinal >= 0 && row[rowIdOrdinal] != DBNull.Value)
+                                highwater = Math.Max(highwater, Convert.ToInt64(row[rowIdOrdinal]));
                         }
                     }
                     transaction.Commit();

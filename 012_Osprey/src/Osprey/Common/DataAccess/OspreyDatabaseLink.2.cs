@@ -22,11 +22,6 @@ namespace Osprey.Common.DataAccess
 
         private List<DbLinkTableHighWater> _tableHighWater = new List<DbLinkTableHighWater>();
 
-        // The names GetDatabaseDump reads the same parts by.
-        private IOspreySqlProvider dataProvider => _meterStorageProvider;
-        private IOspreyConfigDal environment => _configuration;
-        private List<DbLinkTableHighWater> highWaters => _tableHighWater;
-
         private IEnumerator<byte[]> _dump;
         private byte[] _current;
         private int _currentOffset;

@@ -642,7 +642,7 @@ namespace Osprey.Common.ServerGateway
         }
 
         /// <summary>The prepared dump of a database link read as a stream (IOspreyDatabaseLink.Read).</summary>
-        private sealed class DbLinkStream : Stream
+        public sealed class DbLinkStream : Stream
         {
             private const int PieceSize = 1024 * 1024;
             private readonly IOspreyDatabaseLink _link;
