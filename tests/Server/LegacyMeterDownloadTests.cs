@@ -86,6 +86,26 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
+        public void S6_ConnectAllConnectsAnOfflineLegacyMeterWhileAnotherIsOnline()
+        {
+            Run(service =>
+            {
+                var provo = ConnectLegacyMeter(service, "Pro00000" + _meter.Provo.InstrumentNumber);
+                var vectoId = new MetersDal { SqlProvider = Sql }.AddIfNotExistMeterDirect(new Meter { SerialNumber = "Vec00000" + _meter.Vecto.InstrumentNumber, Password = "admin", ServiceProviderId = 0 });
+                service.UpdateMeter(vectoId, "127.0.0.1:" + _meter.Port, false);
+                // An earlier test may have left it online.
+                service.Disconnect(service.GetMeter(vectoId));
+                Assert.False(service.CheckOnlineStatus(service.GetMeter(vectoId)));
+
+                service.ConnectAll(false);
+                Assert.True(SpinWait.SpinUntil(() => service.CheckOnlineStatus(service.GetMeter(vectoId)), 30000));
+                // Both stay online with this test's stand-in meter otherwise.
+                service.Disconnect(provo);
+                service.Disconnect(service.GetMeter(vectoId));
+            });
+        }
+
+        [Fact]
         public void S6_S7_S11_VectoMeterRecordsAreDownloadedAndItsDipListedWithItsStoreWindowCyclesAndSparkline()
         {
             Run(service =>

@@ -269,7 +269,7 @@ namespace Osprey.Light.Services.Services
 								// skipped so they are not connected twice. Each connect runs on
 								// its own pool thread, and errors are swallowed, so one
 								// instrument's failure never stops the others.
-								if (!LegacyGateway.GetOnlineMeterClients<Meter>().Any(m => m.SerialNumber == meter.SerialNumber))
+								if (!LegacyGateway.GetOnlineMeterClients<IOspreyLightLegacyMeterClient>().Any(m => m.DBSerialNumber == meter.SerialNumber))
                                 {
                                     Connect(meter, ServerGatewayTypes.Network);
 								}
