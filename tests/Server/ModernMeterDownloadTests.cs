@@ -106,5 +106,32 @@ namespace Osprey.Tests.Server
                 service.Disconnect(meter);
             }
         }
+
+        [Fact]
+        public void S7_ASelectiveDownloadStoresOnlyTheNamedMeterPointsTrends()
+        {
+            using (var session = _fixture.Connect(new ClientCallback()))
+            using (var standIn = new StandInOspreyMeter("Nod000000093", Encoding.UTF8.GetBytes("pass key of meter Nod000000093 ..")))
+            {
+                var service = SecureProxyFactory<IElveTecService>.Create(session);
+                var meter = service.AddMeterFromMeterFile(standIn.CreateMeterFile(), 1);
+                standIn.Connect(ServerHostFixture.Host, 27033, 27034);
+                Assert.True(SpinWait.SpinUntil(() => service.GetAllOnlineMeterClientSerialNumbers().Contains("Nod000000093"), 10000));
+                meter = service.GetMeterWithSerialNumber("Nod000000093");
+                var ids = new[] { "Selected feeder", "Other feeder" }.Select((name, index) => service.CreateMeterPoint(meter,
+                    new MeterPoint { Name = name, Description = "feeder", TopologyId = 1, VoltageLevel = 400, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 },
+                    new MeteringConfigExt { InstrumentConfigKey = name + " key", DeclaredVoltage = 230, TenMinuteTrend = true, VtRatios = new[] { 1f, 1f, 1f, 1f },
+                                            CtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() }, index)).ToArray();
+                var from = standIn.Trends.First().Timestamp.AddMinutes(-5);
+                var to = standIn.Trends.Last().Timestamp.AddMinutes(5);
+
+                service.DownloadSelectiveMeterData(Guid.NewGuid().ToString(), meter.Id, "Selected feeder", from, to, new DataDownloadSettings(true));
+                Assert.True(SpinWait.SpinUntil(() => !service.ListTasks().Any(t => t.TaskType == TaskType.DownloadingData && t.MeterSerialNumber == "Nod000000093"), 30000));
+
+                Assert.Equal(StandInOspreyMeter.TrendsPerSegment, service.ListTenMinuteTrendData(ids[0], from, to, "V_RMS_1").Count);
+                Assert.Empty(service.ListTenMinuteTrendData(ids[1], from, to, "V_RMS_1"));
+                service.Disconnect(meter);
+            }
+        }
     }
 }

@@ -982,6 +982,11 @@ namespace Osprey.Common.ServerGateway
                     LowWaterMarkManager.SetLowWaterMark(lowWaterMarkKey);
 
                     Dictionary<int, int> meterPointLookup = CreateMeterPointToMeterPointMap(data.MeterPoints, serviceProviderId, transaction);
+                    // A selective download (the named meter point only) leaves the other points' rows out.
+                    if (Properties.TryGetValue("MeterPointName", out object selected) && selected != null)
+                        for (int i = 0; i < data.MeterPoints.MeterPointID.Length; i++)
+                            if (data.MeterPoints.MeterPointName[i] != (string)selected)
+                                meterPointLookup.Remove(data.MeterPoints.MeterPointID[i]);
                     if (data.SegmentsData != null && data.SegmentsData.MeterPointID.Length != 0)
                     {
                         ExecuteInsertSegmentsCommand(meterId, serviceProviderId, data.DataDatabaseId.ToString(), data.SegmentsData, meterPointLookup, transaction);
