@@ -107,5 +107,14 @@ namespace Caliburn.Micro
             enumerator.Completed += Completed;
             enumerator.Execute(context ?? new CoroutineExecutionContext());
         }
+
+        /// <summary>Runs what an action returned: results one after another, a single result; anything else is done.</summary>
+        internal static void ExecuteReturned(object returned, CoroutineExecutionContext context)
+        {
+            if (returned is IEnumerable<IResult> coroutine)
+                BeginExecute(coroutine.GetEnumerator(), context);
+            else if (returned is IResult single)
+                BeginExecute(new List<IResult> { single }.GetEnumerator(), context);
+        }
     }
 }

@@ -47,11 +47,7 @@ namespace Caliburn.Micro
                 : i < Parameters.Length && Parameters[i] == "$source" ? Source
                 : p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
                 : p.ParameterType.IsInstanceOfType(Source) ? Source : null).ToArray();
-            var result = method.Invoke(target, args);
-            if (result is System.Collections.Generic.IEnumerable<IResult> coroutine)
-                Coroutine.BeginExecute(coroutine.GetEnumerator(), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });
-            else if (result is IResult single)
-                Coroutine.BeginExecute(new[] { single }.AsEnumerable().GetEnumerator(), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });
+            Coroutine.ExecuteReturned(method.Invoke(target, args), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for Caliburn.Micro's ViewLocator and ViewModelBinder (WPF platform part, not served): the view of
-// X.FooViewModel is X.FooView; a named Button calls the model's method of that name (enabled by Can<Name>; a
-// method returning IResults runs as a coroutine), a
+// X.FooViewModel is X.FooView; a named Button calls the model's method of that name (enabled by Can<Name>; the
+// results it returns run as an action's do), a
 // named ContentControl shows the model's property of that name through its own view, other named controls
 // bind their main property to the model's property of that name; a named ItemsControl lists it (see BindItems).
 // Bind.ModelWithoutContext binds a nested view (a part with its own XAML name scope) to the model it is given;
@@ -48,12 +48,8 @@ namespace Caliburn.Micro
             {
                 if (view.FindName(method.Name) is ButtonBase button)
                 {
-                    // A method returning results runs as a coroutine, as an action does.
-                    button.Click += (s, e) =>
-                    {
-                        if (method.Invoke(model, null) is System.Collections.Generic.IEnumerable<IResult> coroutine)
-                            Coroutine.BeginExecute(coroutine.GetEnumerator(), new CoroutineExecutionContext { Source = button, Target = model, View = view });
-                    };
+                    // What the method returns runs as an action's does.
+                    button.Click += (s, e) => Coroutine.ExecuteReturned(method.Invoke(model, null), new CoroutineExecutionContext { Source = button, Target = model, View = view });
                     if (type.GetProperty("Can" + method.Name) != null)
                         button.SetBinding(UIElement.IsEnabledProperty, new Binding("Can" + method.Name));
                 }
