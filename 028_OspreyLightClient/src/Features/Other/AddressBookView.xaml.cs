@@ -5,8 +5,8 @@ namespace Osprey.Light.Client.Features.Other
     public partial class AddressBookView
     {
         /// <summary>
-        /// Caliburn.Micro binds the Name, Description, Apply and Revert elements by their x:Name
-        /// values.
+        /// Caliburn.Micro binds the Name, Description, IpAddress, AutoConnect, Apply and Revert
+        /// elements by their x:Name values.
         /// </summary>
         public AddressBookView()
         {

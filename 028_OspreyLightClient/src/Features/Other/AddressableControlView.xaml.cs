@@ -5,8 +5,8 @@ namespace Osprey.Light.Client.Features.Other
     public partial class AddressableControlView
     {
         /// <summary>
-        /// The x:Name values Connect, Disconnect and Discover are matched by Caliburn.Micro
-        /// conventions to view-model actions, so renaming them unbinds the buttons.
+        /// The x:Name values Connect, Disconnect, Discover, ReverseConnect and ConnectAll are matched
+        /// by Caliburn.Micro conventions to view-model actions, so renaming them unbinds the buttons.
         /// </summary>
         public AddressableControlView()
         {

@@ -450,7 +450,7 @@ namespace Osprey.Light.Client.Features.Security
                                          ? string.Format("{0}\\", _authenticationService.Domain)
                                          : string.Empty;
                     // This is the name of a view element, so it must match that element's name.
-                    FocusTriggerElement = "DomainUserNameTextBox";
+                    FocusTriggerElement = "DomainUserName";
                     break;
                 case ScreenMode.Locked:
                     DisplayName = ApplicationStrings.Login_DisplayName_Locked;
