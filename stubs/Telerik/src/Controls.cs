@@ -100,6 +100,14 @@ namespace Telerik.Windows.Controls
 
     public class RadDateTimePicker : Control
     {
+        // Shows its value in a date picker (a template-less control draws nothing).
+        static RadDateTimePicker()
+        {
+            var picker = new FrameworkElementFactory(typeof(DatePicker));
+            picker.SetBinding(DatePicker.SelectedDateProperty, new System.Windows.Data.Binding("SelectedValue") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent, Mode = System.Windows.Data.BindingMode.TwoWay });
+            TemplateProperty.OverrideMetadata(typeof(RadDateTimePicker), new FrameworkPropertyMetadata(new ControlTemplate(typeof(RadDateTimePicker)) { VisualTree = picker }));
+        }
+
         public System.Globalization.CultureInfo Culture { get; set; }
 
         public static readonly DependencyProperty SelectedValueProperty = DependencyProperty.Register("SelectedValue", typeof(DateTime?), typeof(RadDateTimePicker));

@@ -14,12 +14,9 @@ namespace Osprey.Light.Client.Features.ManageData
     /// </summary>
     public partial class ElvolioExportDataView : UserControl
     {
-        /// <summary>
-        /// The view has no InitializeComponent call here, so the XAML content is not loaded by this
-        /// constructor.
-        /// </summary>
         public ElvolioExportDataView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
     public partial class MeterPointDeleteCriteriaView : UserControl
     {
         /// <summary>
-        /// Under Caliburn.Micro conventions, DeleteAllMeterPointsRange, DeviceMeterPointsGrid and
+        /// Under Caliburn.Micro conventions, the Delete* radio buttons, DeviceMeterPoints and
         /// LoadMeterPoints bind to view model members of those names. Renaming a control in the
         /// XAML silently drops its binding.
         /// </summary>
