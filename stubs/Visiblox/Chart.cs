@@ -1,11 +1,14 @@
 // Stand-in for Visiblox charts for WPF (not served): the chart control, axes, ranges, data series, chart series,
-// behaviours and annotations the client's XAML and code use.
+// behaviours and annotations the client's XAML and code use. The chart draws its series as lines over their axes'
+// ranges (an axis with no Range set spans its series' data); a BindableDataSeries reads its points from a bound list.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Media;
 
 namespace Visiblox.Charts
@@ -40,8 +43,9 @@ namespace Visiblox.Charts
     public abstract class AxisBase : Control, IAxis
     {
         public IRange Range { get; set; }
-        public IRange ActualRange => Range;
+        public IRange ActualRange => Range ?? Chart?.DataRange(this);
         public object Title { get; set; }
+        internal Chart Chart { get; set; }
     }
 
     public class LinearAxis : AxisBase { }
@@ -83,12 +87,69 @@ namespace Visiblox.Charts
         IDataSeries DataSeries { get; set; }
     }
 
+    /// <summary>A data series over a bound list: each item's X and Y are read through XValueBinding / YValueBinding.</summary>
+    public class BindableDataSeries : Freezable, IDataSeries
+    {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(BindableDataSeries));
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public BindingBase XValueBinding { get; set; }
+        public BindingBase YValueBinding { get; set; }
+        public string Title { get; set; }
+
+        public IEnumerator GetEnumerator()
+        {
+            FrameworkElement x = Probe(XValueBinding), y = Probe(YValueBinding);
+            foreach (var item in ItemsSource ?? new object[0])
+            {
+                x.DataContext = y.DataContext = item;
+                yield return new DataPoint<double, double>(Convert.ToDouble(x.Tag), Convert.ToDouble(y.Tag));
+            }
+        }
+
+        private static FrameworkElement Probe(BindingBase binding)
+        {
+            var probe = new FrameworkElement();
+            probe.SetBinding(FrameworkElement.TagProperty, binding);
+            return probe;
+        }
+
+        protected override Freezable CreateInstanceCore() => new BindableDataSeries();
+    }
+
     public class SeriesCollection<T> : ObservableCollection<T> { }
 
     public abstract class ChartSeriesBase : Control, IChartSeries
     {
-        public IDataSeries DataSeries { get; set; }
+        // A dependency property, so a bindable data series set in XAML binds in the series' data context and a
+        // change of it redraws the chart.
+        public static readonly DependencyProperty DataSeriesProperty = DependencyProperty.Register("DataSeries", typeof(IDataSeries), typeof(ChartSeriesBase),
+            new PropertyMetadata(null, (d, e) => ((ChartSeriesBase)d).OnDataSeriesChanged(e)));
+
+        public IDataSeries DataSeries
+        {
+            get => (IDataSeries)GetValue(DataSeriesProperty);
+            set => SetValue(DataSeriesProperty, value);
+        }
+
         public IAxis YAxis { get; set; }
+        internal Chart Chart { get; set; }
+
+        private void OnDataSeriesChanged(DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is Freezable old)
+                old.Changed -= Redraw;
+            if (e.NewValue is Freezable data)
+                data.Changed += Redraw;
+            Redraw(this, EventArgs.Empty);
+        }
+
+        private void Redraw(object sender, EventArgs e) => Chart?.InvalidateVisual();
     }
 
     public class LineSeries : ChartSeriesBase
@@ -141,17 +202,74 @@ namespace Visiblox.Charts
 
     public class Chart : Control
     {
+        private static readonly Brush[] Palette = { Brushes.Red, Brushes.Goldenrod, Brushes.Blue, Brushes.Black };
+        private IAxis _xAxis, _yAxis, _secondaryYAxis;
+
         public Chart()
         {
             Series = new SeriesCollection<IChartSeries>();
+            // Series take the chart's data context (their bindings) and redraw it when their data changes.
+            Series.CollectionChanged += (s, e) =>
+            {
+                foreach (var series in (e.NewItems ?? new object[0]).OfType<ChartSeriesBase>())
+                {
+                    series.Chart = this;
+                    series.SetBinding(DataContextProperty, new Binding(nameof(DataContext)) { Source = this });
+                }
+                InvalidateVisual();
+            };
         }
 
         public SeriesCollection<IChartSeries> Series { get; }
-        public IAxis XAxis { get; set; }
-        public IAxis YAxis { get; set; }
-        public IAxis SecondaryYAxis { get; set; }
+        public IAxis XAxis { get => _xAxis; set => _xAxis = Own(value); }
+        public IAxis YAxis { get => _yAxis; set => _yAxis = Own(value); }
+        public IAxis SecondaryYAxis { get => _secondaryYAxis; set => _secondaryYAxis = Own(value); }
         public IBehaviour Behaviour { get; set; }
         public object Title { get; set; }
+
+        private IAxis Own(IAxis axis)
+        {
+            if (axis is AxisBase owned)
+                owned.Chart = this;
+            InvalidateVisual();
+            return axis;
+        }
+
+        private IAxis AxisOf(IChartSeries series) => (series as ChartSeriesBase)?.YAxis ?? YAxis;
+
+        private static IEnumerable<IDataPoint> Points(IChartSeries series) => series.DataSeries?.OfType<IDataPoint>() ?? Enumerable.Empty<IDataPoint>();
+
+        private static double ToDouble(IComparable value) => value is DateTime time ? time.Ticks : Convert.ToDouble(value);
+
+        /// <summary>The span of the data an axis shows: X values for the X axis, else the Y values of the series on it.</summary>
+        internal IRange DataRange(IAxis axis) => axis == XAxis ? Span(Series, true) : Span(Series.Where(s => AxisOf(s) == axis), false);
+
+        private static IRange Span(IEnumerable<IChartSeries> series, bool x)
+        {
+            var values = series.SelectMany(Points).Select(p => ToDouble(x ? p.X : p.Y)).ToList();
+            return values.Count == 0 ? new DoubleRange(0d, 0d) : new DoubleRange(values.Min(), values.Max());
+        }
+
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            base.OnRender(drawingContext);
+            var x = XAxis?.ActualRange ?? Span(Series, true);
+            for (var i = 0; i < Series.Count; i++)
+            {
+                var y = AxisOf(Series[i])?.ActualRange ?? Span(new[] { Series[i] }, false);
+                var points = Points(Series[i]).Select(p => new Point(
+                    Scale(ToDouble(p.X), x, ActualWidth), ActualHeight - Scale(ToDouble(p.Y), y, ActualHeight))).ToList();
+                var pen = new Pen((Series[i] as LineSeries)?.LineStroke ?? Palette[i % Palette.Length], 1);
+                for (var j = 1; j < points.Count; j++)
+                    drawingContext.DrawLine(pen, points[j - 1], points[j]);
+            }
+        }
+
+        private static double Scale(double value, IRange range, double length)
+        {
+            double min = ToDouble(range.Minimum), max = ToDouble(range.Maximum);
+            return max > min ? (value - min) / (max - min) * length : length / 2;
+        }
     }
 }
 
