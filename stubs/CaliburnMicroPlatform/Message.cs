@@ -1,5 +1,5 @@
 // Stand-in for Caliburn.Micro 2.x's actions (not served as that API): the cal:Message.Attach attached property
-// ("[Event E] = [Action M($dataContext, $source)]" or "M"; calls M on the nearest view model up the tree that has it
+// ("[Event E] = [Action M($dataContext, $source, 'text')]" or "M"; calls M on the nearest view model up the tree that has it
 // when the element raises E, Click by default),
 // ActionMessage and ActionExecutionContext.
 using System;
@@ -17,7 +17,7 @@ namespace Caliburn.Micro
 
         public FrameworkElement Source { get; set; }
 
-        /// <summary>The action's parameters as written ($dataContext, $source, $eventArgs), empty when none.</summary>
+        /// <summary>The action's parameters as written ($dataContext, $source, $eventArgs, 'text'), empty when none.</summary>
         public string[] Parameters { get; set; } = new string[0];
 
         public void UpdateAvailability()
@@ -45,6 +45,7 @@ namespace Caliburn.Micro
             var parameters = method.GetParameters();
             var args = parameters.Select((p, i) => i < Parameters.Length && Parameters[i] == "$dataContext" ? Source.DataContext
                 : i < Parameters.Length && Parameters[i] == "$source" ? Source
+                : i < Parameters.Length && Parameters[i].StartsWith("'") ? Parameters[i].Trim('\'')
                 : p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
                 : p.ParameterType.IsInstanceOfType(Source) ? Source : null).ToArray();
             Coroutine.ExecuteReturned(method.Invoke(target, args), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });

@@ -65,7 +65,8 @@ namespace Caliburn.Micro
                         toggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay });
                         break;
                     case TextBox textBox:
-                        textBox.SetBinding(TextBox.TextProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay });
+                        // Each keystroke reaches the model, as Caliburn's TextBox convention does, so guards follow the typing.
+                        textBox.SetBinding(TextBox.TextProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
                         break;
                     case TextBlock textBlock:
                         textBlock.SetBinding(TextBlock.TextProperty, new Binding(property.Name));

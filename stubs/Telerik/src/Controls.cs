@@ -85,14 +85,30 @@ namespace Telerik.Windows.Controls
         }
     }
 
+    // Value is the number the box reads (null when it reads none) and shows what is set; Mask is not applied.
     public class RadMaskedNumericInput : TextBox
     {
-        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(double?), typeof(RadMaskedNumericInput));
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(double?), typeof(RadMaskedNumericInput),
+            new PropertyMetadata(null, (d, e) =>
+            {
+                if (!Equals(((RadMaskedNumericInput)d).Read(), e.NewValue))
+                    d.SetCurrentValue(TextProperty, Convert.ToString(e.NewValue));
+            }));
 
         public double? Value
         {
             get => (double?)GetValue(ValueProperty);
             set => SetValue(ValueProperty, value);
+        }
+
+        public string Mask { get; set; }
+
+        private double? Read() => double.TryParse(Text, out var value) ? value : (double?)null;
+
+        protected override void OnTextChanged(TextChangedEventArgs e)
+        {
+            base.OnTextChanged(e);
+            SetCurrentValue(ValueProperty, Read());
         }
     }
 

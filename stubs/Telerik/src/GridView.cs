@@ -16,6 +16,7 @@ namespace Telerik.Windows.Controls
         public double ActualWidth { get; set; }
         public double MaxWidth { get; set; }
         public bool IsVisible { get; set; } = true;
+        public bool IsReadOnly { get; set; }
         public Telerik.Windows.Data.IColumnFilterDescriptor ColumnFilterDescriptor { get; } = new Telerik.Windows.Data.ColumnFilterDescriptor();
     }
 
