@@ -494,6 +494,10 @@ namespace Osprey.Tests.Server
             var at = new DateTime(2023, 10, 3, 10, 0, 0, DateTimeKind.Utc);
             AddSegment(meterPointId, "SRV-LNK-1", at);
             AddTenMinuteRows(meterPointId, at, 3);
+            // A saved template (a configuration of no meter point) and a detached point (no meter) come along.
+            Configs().InsertMeteringConfig(new MeteringConfigExt { InstrumentConfigKey = "Srv Link template" }, null,
+                new MeteringTemplates { TemplateName = "Srv Link T", TemplateDescription = "t", TemplateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII });
+            new MeterPointsDal { SqlProvider = Sql }.CreateMeterPoint(new MeterPoint { Name = "Srv Link detached", Description = "d", TopologyId = 1, VoltageLevel = 400, SupplyFrequency = SupplyFrequenciesEnum.Hertz50 });
             using (var other = new Osprey.Tests.Dal.FirebirdFixture())
             {
                 // This server keeps its database; the importing DAL writes the other one.
@@ -515,6 +519,7 @@ namespace Osprey.Tests.Server
                 var importedPoint = importer.GetMeterPointIDByName("Srv Link", 0).Value;
                 Assert.Equal(new decimal?[] { 230, 231, 232 }, new MeterPointTrendsDal { SqlProvider = linked }
                     .ListTenMinuteTrendData(importedPoint, at, at.AddHours(1), "V_RMS_1").Select(t => t.Data[0]));
+                Assert.NotNull(importer.GetMeterPointIDByName("Srv Link detached", 0));
             }
         }
 

@@ -304,8 +304,8 @@ public static class NrbfHelper
             }
             else if (result.RecordType == SerializationRecordType.SystemClassWithMembersAndTypes)
             {
-                // UnitySerializationHolder records carry type references. Only the raw Data value
-                // is kept, and otherwise the slot becomes null.
+                // UnitySerializationHolder records carry type references and DBNull.Value (UnityType 2,
+                // a database null). The raw Data value is kept, DBNull stays DBNull, otherwise the slot becomes null.
                 if (result!.TypeName.FullName == "System.UnitySerializationHolder")
                 {
                     ClassRecord? serializationHolder = (ClassRecord)result;
@@ -342,7 +342,7 @@ public static class NrbfHelper
                     }
                     else if (rawData == null || genericArgs == null)
                     {
-                        results[index] = null!;
+                        results[index] = unityType == 2 ? DBNull.Value : null!;
                     }
                     else
                     {

@@ -74,9 +74,10 @@ namespace Osprey.Common.DataAccess
                             string columnName = schema.DefaultView[ordinal]["ColumnName"].ToString();
                             if (!completeExcludedColumnNames.Contains(columnName)) {
                                 string parentDbTableName;
-                                if (foreignKeyColumnsToTables.TryGetValue(columnName, out parentDbTableName)) {
+                                // A DBNull foreign key (a detached meter point's meter) stays null.
+                                if (row[ordinal] != DBNull.Value && foreignKeyColumnsToTables.TryGetValue(columnName, out parentDbTableName)) {
                                     var lookup = foreignkeyLookup[columnName];
-                                    // Every foreign key value in the file must be present in the
+                                    // Every other foreign key value in the file must be present in the
                                     // lookup built by the earlier table import, or a
                                     // KeyNotFoundException aborts the import.
                                     row[ordinal] = lookup[Convert.ToInt32(row[ordinal])];
@@ -404,7 +405,8 @@ namespace Osprey.Common.DataAccess
                     var row = decodeDataTableValues(stream, new CancellationToken());
                     int key = Convert.ToInt32(row[keyColumn]);
                     int intKey1 = Convert.ToInt32(row[intKeyColumn1]);
-                    int intKey2 = Convert.ToInt32(row[intKeyColumn2]);
+                    // A segment with no meter segment id (DBNull) takes 0, which matches no stored segment.
+                    int intKey2 = row[intKeyColumn2] == DBNull.Value ? 0 : Convert.ToInt32(row[intKeyColumn2]);
                     string strKey3 = Convert.ToString(row[strKeyColumn3]);
 
                     Dictionary<int, int> intDict1Lookup = null;
