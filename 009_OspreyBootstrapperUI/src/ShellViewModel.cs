@@ -49,6 +49,7 @@ namespace Osprey.Bootstrapper.UI
             {
                 _allowInstall = value;
                 NotifyOfPropertyChange(() => AllowInstall);
+                NotifyOfPropertyChange(() => CanInstall);
             }
         }
 
@@ -64,7 +65,7 @@ namespace Osprey.Bootstrapper.UI
 
         public bool CanInstall
         {
-            get { return _canInstall; }
+            get { return _canInstall && _allowInstall; }
             set
             {
                 _canInstall = value;

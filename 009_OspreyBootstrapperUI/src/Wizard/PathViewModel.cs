@@ -33,8 +33,8 @@ namespace Osprey.Bootstrapper.UI.Wizard
             get
             {
                 // Filled in lazily from the engine's InstallFolder, with each bracketed token
-                // replaced by the 64-bit Program Files folder, e.g. "[ProgramFiles64Folder]Osprey"
-                // becomes "C:\Program FilesOsprey".
+                // replaced by the 64-bit Program Files folder and its trailing backslash, as Burn
+                // resolves it, e.g. "[ProgramFiles64Folder]Osprey" becomes "C:\Program Files\Osprey".
                 if (string.IsNullOrEmpty(this._installPath))
                 {
                     var origPathValue = this.WixBootstrapper.Engine.StringVariables["InstallFolder"];
@@ -48,7 +48,7 @@ namespace Osprey.Bootstrapper.UI.Wizard
                         programPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
                     }
 
-                    this._installPath = Regex.Replace(origPathValue, @"\[.*?\]", programPath);
+                    this._installPath = Regex.Replace(origPathValue, @"\[.*?\]", programPath.TrimEnd('\\') + @"\");
                 }
 
                 return this._installPath;
