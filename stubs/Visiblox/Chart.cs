@@ -1,6 +1,7 @@
 // Stand-in for Visiblox charts for WPF (not served): the chart control, axes, ranges, data series, chart series,
 // behaviours and annotations the client's XAML and code use. The chart draws its series as lines over their axes'
-// ranges (an axis with no Range set spans its series' data); a BindableDataSeries reads its points from a bound list.
+// ranges (an axis with no Range set spans its series' data; a scatter series as dots); a BindableDataSeries reads its
+// points from a bound list. Series and Title can be bound; the title is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -205,27 +206,52 @@ namespace Visiblox.Charts
         private static readonly Brush[] Palette = { Brushes.Red, Brushes.Goldenrod, Brushes.Blue, Brushes.Black };
         private IAxis _xAxis, _yAxis, _secondaryYAxis;
 
+        public static readonly DependencyProperty SeriesProperty = DependencyProperty.Register("Series", typeof(SeriesCollection<IChartSeries>), typeof(Chart),
+            new PropertyMetadata(null, (d, e) => ((Chart)d).OnSeriesChanged(e)));
+
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(object), typeof(Chart));
+
         public Chart()
         {
             Series = new SeriesCollection<IChartSeries>();
-            // Series take the chart's data context (their bindings) and redraw it when their data changes.
-            Series.CollectionChanged += (s, e) =>
-            {
-                foreach (var series in (e.NewItems ?? new object[0]).OfType<ChartSeriesBase>())
-                {
-                    series.Chart = this;
-                    series.SetBinding(DataContextProperty, new Binding(nameof(DataContext)) { Source = this });
-                }
-                InvalidateVisual();
-            };
         }
 
-        public SeriesCollection<IChartSeries> Series { get; }
+        // Series take the chart's data context (their bindings) and redraw it when their data changes.
+        private void OnSeriesChanged(DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is SeriesCollection<IChartSeries> old)
+                old.CollectionChanged -= OnSeriesAdded;
+            if (e.NewValue is SeriesCollection<IChartSeries> added)
+                added.CollectionChanged += OnSeriesAdded;
+            OnSeriesAdded(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(
+                System.Collections.Specialized.NotifyCollectionChangedAction.Add, (IList)(e.NewValue as IList ?? new object[0])));
+        }
+
+        private void OnSeriesAdded(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            foreach (var series in (e.NewItems ?? new object[0]).OfType<ChartSeriesBase>())
+            {
+                series.Chart = this;
+                series.SetBinding(DataContextProperty, new Binding(nameof(DataContext)) { Source = this });
+            }
+            InvalidateVisual();
+        }
+
+        public SeriesCollection<IChartSeries> Series
+        {
+            get => (SeriesCollection<IChartSeries>)GetValue(SeriesProperty);
+            set => SetValue(SeriesProperty, value);
+        }
+
         public IAxis XAxis { get => _xAxis; set => _xAxis = Own(value); }
         public IAxis YAxis { get => _yAxis; set => _yAxis = Own(value); }
         public IAxis SecondaryYAxis { get => _secondaryYAxis; set => _secondaryYAxis = Own(value); }
         public IBehaviour Behaviour { get; set; }
-        public object Title { get; set; }
+        public object Title
+        {
+            get => GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
 
         private IAxis Own(IAxis axis)
         {
@@ -253,6 +279,9 @@ namespace Visiblox.Charts
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
+            if (Title != null)
+                drawingContext.DrawText(new FormattedText(Title.ToString(), System.Globalization.CultureInfo.CurrentUICulture,
+                    FlowDirection.LeftToRight, new Typeface("Segoe UI"), 12, Brushes.Black, 1.0), new Point(2, 2));
             var x = XAxis?.ActualRange ?? Span(Series, true);
             for (var i = 0; i < Series.Count; i++)
             {
@@ -260,8 +289,11 @@ namespace Visiblox.Charts
                 var points = Points(Series[i]).Select(p => new Point(
                     Scale(ToDouble(p.X), x, ActualWidth), ActualHeight - Scale(ToDouble(p.Y), y, ActualHeight))).ToList();
                 var pen = new Pen((Series[i] as LineSeries)?.LineStroke ?? Palette[i % Palette.Length], 1);
-                for (var j = 1; j < points.Count; j++)
-                    drawingContext.DrawLine(pen, points[j - 1], points[j]);
+                for (var j = 0; j < points.Count; j++)
+                    if (Series[i] is ScatterSeries)
+                        drawingContext.DrawEllipse(pen.Brush, null, points[j], 2, 2);
+                    else if (j > 0)
+                        drawingContext.DrawLine(pen, points[j - 1], points[j]);
             }
         }
 
