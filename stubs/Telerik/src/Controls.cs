@@ -2,6 +2,7 @@
 // plain WPF control it extends, with only the members the code calls.
 using System;
 using System.Collections;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -161,9 +162,55 @@ namespace Telerik.Windows.Controls
 
     public class RadPrompt : RadWindow { }
 
+    // Draws each item as a bar from its StartPath value for its DurationPath span, placed between PeriodStart and
+    // PeriodEnd, a row per GroupPath value.
     public class RadTimeline : Control
     {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(RadTimeline),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, (d, e) =>
+            {
+                var timeline = (RadTimeline)d;
+                if (e.OldValue is System.Collections.Specialized.INotifyCollectionChanged old) old.CollectionChanged -= timeline.Redraw;
+                if (e.NewValue is System.Collections.Specialized.INotifyCollectionChanged added) added.CollectionChanged += timeline.Redraw;
+            }));
+
+        public static readonly DependencyProperty PeriodStartProperty = DependencyProperty.Register("PeriodStart", typeof(DateTime), typeof(RadTimeline),
+            new FrameworkPropertyMetadata(DateTime.MinValue, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        public static readonly DependencyProperty PeriodEndProperty = DependencyProperty.Register("PeriodEnd", typeof(DateTime), typeof(RadTimeline),
+            new FrameworkPropertyMetadata(DateTime.MinValue, FrameworkPropertyMetadataOptions.AffectsRender));
+
         public DataTemplate TimelineItemTemplate { get; set; }
+        public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public DateTime PeriodStart { get => (DateTime)GetValue(PeriodStartProperty); set => SetValue(PeriodStartProperty, value); }
+        public DateTime PeriodEnd { get => (DateTime)GetValue(PeriodEndProperty); set => SetValue(PeriodEndProperty, value); }
+        public string StartPath { get; set; }
+        public string DurationPath { get; set; }
+        public string GroupPath { get; set; }
+
+        private void Redraw(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => InvalidateVisual();
+
+        private static object Read(object item, string path) => path == null ? null : item.GetType().GetProperty(path)?.GetValue(item);
+
+        protected override void OnRender(System.Windows.Media.DrawingContext dc)
+        {
+            var span = (PeriodEnd - PeriodStart).Ticks;
+            if (ItemsSource == null || span <= 0)
+                return;
+            var groups = new System.Collections.Generic.List<object>();
+            foreach (var item in ItemsSource)
+            {
+                var group = Read(item, GroupPath);
+                if (!groups.Contains(group))
+                    groups.Add(group);
+                var start = (DateTime)Read(item, StartPath);
+                var duration = (TimeSpan)Read(item, DurationPath);
+                var left = Math.Max(0, (start - PeriodStart).Ticks * ActualWidth / span);
+                var right = Math.Min(ActualWidth, (start + duration - PeriodStart).Ticks * ActualWidth / span);
+                if (right > left)
+                    dc.DrawRectangle(System.Windows.Media.Brushes.SteelBlue, null, new Rect(left, groups.IndexOf(group) * 16 + 2, right - left, 12));
+            }
+        }
     }
 
     public class RadLegend : Control
@@ -184,8 +231,55 @@ namespace Telerik.Windows.Controls
 
     public class ChartLegend : ItemsControl { }
 
+    // Draws its series' points (their binding properties read from ItemsSource) as lines over their joint range.
     public class RadCartesianChart : Control
     {
+        private static readonly System.Windows.Media.Brush[] Palette = { System.Windows.Media.Brushes.Red, System.Windows.Media.Brushes.Goldenrod, System.Windows.Media.Brushes.Blue, System.Windows.Media.Brushes.Black };
+
+        public RadCartesianChart()
+        {
+            var itemsSource = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(Telerik.Windows.Controls.ChartView.ChartSeries.ItemsSourceProperty, typeof(Telerik.Windows.Controls.ChartView.ChartSeries));
+            Series.CollectionChanged += (s, e) =>
+            {
+                foreach (Telerik.Windows.Controls.ChartView.ChartSeries series in e.NewItems ?? new object[0])
+                    itemsSource.AddValueChanged(series, (o, a) => InvalidateVisual());
+                InvalidateVisual();
+            };
+        }
+
+        private static string[] Paths(Telerik.Windows.Controls.ChartView.CartesianSeries series)
+        {
+            var line = series as Telerik.Windows.Controls.ChartView.LineSeries;
+            var bar = series as Telerik.Windows.Controls.ChartView.BarSeries;
+            var scatter = series as Telerik.Windows.Controls.ChartView.ScatterLineSeries;
+            return new[] { line?.CategoryBinding ?? bar?.CategoryBinding ?? scatter?.XValueBinding, line?.ValueBinding ?? bar?.ValueBinding ?? scatter?.YValueBinding }
+                .Select(b => (b as Telerik.Windows.Controls.ChartView.PropertyNameDataPointBinding)?.PropertyName).ToArray();
+        }
+
+        private static double? Read(object item, string path)
+        {
+            var value = path == null ? null : item?.GetType().GetProperty(path)?.GetValue(item);
+            return value is DateTime time ? time.Ticks : value is IConvertible ? Convert.ToDouble(value) : (double?)null;
+        }
+
+        protected override void OnRender(System.Windows.Media.DrawingContext dc)
+        {
+            var lines = Series.Select(series => (series, points: (series.ItemsSource ?? new object[0]).Cast<object>()
+                .Select(item => (x: Read(item, Paths(series)[0]), y: Read(item, Paths(series)[1]))).Where(p => p.x.HasValue && p.y.HasValue).ToList())).ToList();
+            var all = lines.SelectMany(l => l.points).ToList();
+            if (all.Count == 0)
+                return;
+            double x0 = all.Min(p => p.x.Value), x1 = all.Max(p => p.x.Value), y0 = all.Min(p => p.y.Value), y1 = all.Max(p => p.y.Value);
+            Point At((double? x, double? y) p) => new Point(x1 > x0 ? (p.x.Value - x0) / (x1 - x0) * ActualWidth : ActualWidth / 2,
+                ActualHeight - (y1 > y0 ? (p.y.Value - y0) / (y1 - y0) * ActualHeight : ActualHeight / 2));
+            for (var i = 0; i < lines.Count; i++)
+            {
+                var pen = new System.Windows.Media.Pen((lines[i].series as Telerik.Windows.Controls.ChartView.LineSeries)?.Stroke ?? Palette[i % Palette.Length], 1);
+                for (var j = 1; j < lines[i].points.Count; j++)
+                    dc.DrawLine(pen, At(lines[i].points[j - 1]), At(lines[i].points[j]));
+            }
+        }
+
         public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianChartAnnotation> Annotations { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianChartAnnotation>();
         public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries> Series { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries>();
         public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior> Behaviors { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior>();
@@ -201,7 +295,25 @@ namespace Telerik.Windows.Controls
         public Telerik.Charting.DataTuple ConvertPointToData(Point coordinates, Telerik.Windows.Controls.ChartView.CartesianAxis horizontalAxis, Telerik.Windows.Controls.ChartView.CartesianAxis verticalAxis) => ConvertPointToData(coordinates);
     }
 
-    public class RadPdfViewer : Control { }
+    // Shows how many bytes its document holds (it renders no PDF).
+    public class RadPdfViewer : Control
+    {
+        public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register("DocumentSource", typeof(Telerik.Windows.Documents.Fixed.PdfDocumentSource), typeof(RadPdfViewer),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        public Telerik.Windows.Documents.Fixed.PdfDocumentSource DocumentSource
+        {
+            get => (Telerik.Windows.Documents.Fixed.PdfDocumentSource)GetValue(DocumentSourceProperty);
+            set => SetValue(DocumentSourceProperty, value);
+        }
+
+        protected override void OnRender(System.Windows.Media.DrawingContext dc)
+        {
+            if (DocumentSource?.Stream != null)
+                dc.DrawText(new System.Windows.Media.FormattedText("PDF, " + DocumentSource.Stream.Length + " bytes", System.Globalization.CultureInfo.CurrentUICulture,
+                    FlowDirection.LeftToRight, new System.Windows.Media.Typeface("Segoe UI"), 12, System.Windows.Media.Brushes.Black, 1.0), new Point(4, 4));
+        }
+    }
 
     public class RadDocking : ItemsControl
     {
