@@ -1,6 +1,6 @@
 // Stand-in for Caliburn.Micro 2.x's actions (not served as that API): the cal:Message.Attach attached property
 // ("[Event E] = [Action M($dataContext, $source, 'text')]" or "M"; calls M on the nearest view model up the tree that has it
-// when the element raises E, Click by default),
+// when the element raises E, Click by default; $this passes the element's own value, a toggle's IsChecked),
 // ActionMessage and ActionExecutionContext.
 using System;
 using System.Linq;
@@ -46,6 +46,7 @@ namespace Caliburn.Micro
             var args = parameters.Select((p, i) => i < Parameters.Length && Parameters[i] == "$dataContext" ? Source.DataContext
                 : i < Parameters.Length && Parameters[i] == "$source" ? Source
                 : i < Parameters.Length && Parameters[i].StartsWith("'") ? Parameters[i].Trim('\'')
+                : i < Parameters.Length && Parameters[i] == "$this" ? (object)(Source as System.Windows.Controls.Primitives.ToggleButton)?.IsChecked ?? Source
                 : p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
                 : p.ParameterType.IsInstanceOfType(Source) ? Source : null).ToArray();
             Coroutine.ExecuteReturned(method.Invoke(target, args), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });

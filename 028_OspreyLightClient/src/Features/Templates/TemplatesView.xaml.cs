@@ -14,13 +14,13 @@ namespace Osprey.Light.Client.Features.Templates
         {
             InitializeComponent();
 
-            TemplatesGridView.ColumnWidthChanged += TemplatesGridView_ColumnWidthChanged;
+            Templates.ColumnWidthChanged += TemplatesGridView_ColumnWidthChanged;
 
-            TemplatesGridView.SizeChanged += TemplatesGridView_SizeChanged;
+            Templates.SizeChanged += TemplatesGridView_SizeChanged;
 
-            TemplatesGridView.PropertyChanged += TemplatesGridView_PropertyChanged;
+            Templates.PropertyChanged += TemplatesGridView_PropertyChanged;
 
-            TemplatesGridView.DataContextChanged += TemplatesGridView_DataContextChanged;
+            Templates.DataContextChanged += TemplatesGridView_DataContextChanged;
         }
 
         private void TemplatesGridView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
