@@ -85,7 +85,12 @@ namespace Caliburn.Micro
 
         void IViewAware.AttachView(object view, object context)
         {
+            // A window made to host the view the model has (as Telerik's window manager makes) becomes its view, as
+            // Caliburn's generated views do; the hooks below ran for the view it hosts.
+            var hosting = view is System.Windows.Controls.ContentControl host && host.Content != null && host.Content == GetView(context);
             Views[context ?? DefaultContext] = view;
+            if (hosting)
+                return;
             OnViewAttached(view, context);
             ViewAttached?.Invoke(this, new ViewAttachedEventArgs { View = view, Context = context });
             if (view is FrameworkElement element)

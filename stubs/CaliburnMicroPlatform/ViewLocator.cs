@@ -56,23 +56,25 @@ namespace Caliburn.Micro
             }
             foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
+                // As Caliburn: a property without a public setter is bound one way.
+                var mode = property.GetSetMethod() != null ? BindingMode.TwoWay : BindingMode.OneWay;
                 switch (view.FindName(property.Name))
                 {
                     case ContentControl content when !(content is ButtonBase):
                         content.SetBinding(ContentControl.ContentProperty, new Binding(property.Name) { Converter = new ModelToViewConverter() });
                         break;
                     case ToggleButton toggle:
-                        toggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay });
+                        toggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding(property.Name) { Mode = mode });
                         break;
                     case TextBox textBox:
                         // Each keystroke reaches the model, as Caliburn's TextBox convention does, so guards follow the typing.
-                        textBox.SetBinding(TextBox.TextProperty, new Binding(property.Name) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+                        textBox.SetBinding(TextBox.TextProperty, new Binding(property.Name) { Mode = mode, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
                         break;
                     case TextBlock textBlock:
                         textBlock.SetBinding(TextBlock.TextProperty, new Binding(property.Name));
                         break;
                     case RangeBase range:
-                        range.SetBinding(RangeBase.ValueProperty, new Binding(property.Name));
+                        range.SetBinding(RangeBase.ValueProperty, new Binding(property.Name) { Mode = mode });
                         break;
                     case ItemsControl items when typeof(IEnumerable).IsAssignableFrom(property.PropertyType) && BindingOperations.GetBindingBase(items, ItemsControl.ItemsSourceProperty) == null:
                         BindItems(type, property, items);
@@ -87,16 +89,16 @@ namespace Caliburn.Micro
 
         // An ItemsControl named X lists X; a selector selects Active/Selected/Current + X singular; items that are
         // models (no template, no display path, not a value or a string) show through their own views. Grids
-        // (multi-selectors) lay their rows out from their columns.
+        // (multi-selectors, list views) lay their rows out from their columns.
         private static void BindItems(Type type, PropertyInfo property, ItemsControl items)
         {
             items.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(property.Name));
             var singular = property.Name.EndsWith("ies") ? property.Name.Substring(0, property.Name.Length - 3) + "y" : property.Name.TrimEnd('s');
             var selected = new[] { "Active", "Selected", "Current" }.Select(prefix => prefix + singular).FirstOrDefault(name => type.GetProperty(name) != null);
             if (items is Selector selector && selected != null)
-                selector.SetBinding(Selector.SelectedItemProperty, new Binding(selected) { Mode = BindingMode.TwoWay });
+                selector.SetBinding(Selector.SelectedItemProperty, new Binding(selected) { Mode = type.GetProperty(selected).GetSetMethod() != null ? BindingMode.TwoWay : BindingMode.OneWay });
             var itemType = property.PropertyType.IsGenericType ? property.PropertyType.GetGenericArguments()[0] : typeof(object);
-            if (items is MultiSelector || items.ItemTemplate != null || items.ItemTemplateSelector != null || !string.IsNullOrEmpty(items.DisplayMemberPath) || itemType.IsValueType || itemType == typeof(string))
+            if (items is MultiSelector || items is ListView || items.ItemTemplate != null || items.ItemTemplateSelector != null || !string.IsNullOrEmpty(items.DisplayMemberPath) || itemType.IsValueType || itemType == typeof(string))
                 return;
             var content = new FrameworkElementFactory(typeof(ContentControl));
             content.SetBinding(View.ModelProperty, new Binding());

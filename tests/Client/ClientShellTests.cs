@@ -1,4 +1,5 @@
 extern alias client;
+using System.Linq;
 using Caliburn.Micro;
 using MessageBoxOptions = client::Osprey.Common.Interfaces.Framework.MessageBoxOptions;
 using Xunit;
@@ -23,6 +24,17 @@ namespace Osprey.Tests.Client
             startup.Activate();
             Assert.Equal("StartupView_Title", startup.DisplayName);
             Assert.Equal("ElveTec", typeof(ApplicationStrings).Assembly.GetName().Name);
+        }
+
+        /// <summary>ElveTec.exe's one file version, which the start (OspreyApp) and the shell read for the window title,
+        /// is the product version the server reports; with none every start ended in the error dialog. (The shell
+        /// itself does not load without WPF.)</summary>
+        [Fact]
+        public void ElveTecCarriesTheProductVersionTheServerReports()
+        {
+            var attribute = (System.Reflection.AssemblyFileVersionAttribute)typeof(ApplicationStrings).Assembly
+                .GetCustomAttributes(typeof(System.Reflection.AssemblyFileVersionAttribute), true).Single();
+            Assert.Equal(Osprey.Common.DataContracts.Constants.VersionString + ".0", attribute.Version);
         }
 
         /// <summary>The dialog host's message box (the unsaved-changes box) hands the button pressed to its caller as it closes.</summary>

@@ -315,9 +315,19 @@ namespace Telerik.Windows.Controls
         }
     }
 
+    // The split containers dock left in turn; the document host, shown after them, fills the rest of the window and
+    // takes the docking's data context.
     public class RadDocking : ItemsControl
     {
-        public object DocumentHost { get; set; }
+        private object _documentHost;
+
+        public RadDocking() => ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(DockPanel)));
+
+        public object DocumentHost
+        {
+            get => _documentHost;
+            set => Items.Add(_documentHost = value);
+        }
     }
 
     public enum DockState { DockedLeft, DockedRight, DockedTop, DockedBottom, FloatingDockable, FloatingOnly }

@@ -14,12 +14,23 @@ namespace Osprey.Common.Framework
     public class TelerikWindowManager : WindowManager
     {
         /// <summary>
-        /// As a Telerik RadWindow dialog: modal, but the call returns at once, without a result; the model's
-        /// Deactivated handler, which callers attach after this call, runs when the window closes.
+        /// As a Telerik RadWindow dialog: the view (unless a RadWindow itself) hosted in a RadWindow, which becomes the
+        /// model's view (models read their view as the window's Content); modal, but the call returns at once, without
+        /// a result; the model's Deactivated handler, which callers attach after this call, runs when the window closes.
         /// </summary>
         public override bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
         {
-            var window = CreateWindow(rootModel, true, context, settings);
+            var view = ViewLocator.LocateForModel(rootModel, null, context);
+            var window = view as RadWindow ?? new RadWindow { Content = view, WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen };
+            if (window != view)
+                (rootModel as IViewAware)?.AttachView(window, context);
+            if (settings != null)
+                foreach (var pair in settings)
+                    window.GetType().GetProperty(pair.Key)?.SetValue(window, pair.Value, null);
+            (rootModel as IActivate)?.Activate();
+            window.Header = window.Header ?? (rootModel as IHaveDisplayName)?.DisplayName;
+            if (rootModel is IDeactivate deactivatable)
+                window.Closed += (s, e) => deactivatable.Deactivate(true);
             window.Dispatcher.BeginInvoke(new Action(() => window.ShowDialog()));
             return null;
         }
