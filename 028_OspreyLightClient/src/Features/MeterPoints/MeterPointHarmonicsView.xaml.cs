@@ -6,7 +6,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
     {
         public MeterPointHarmonicsView()
         {
-            // Loads the XAML, which declares only an empty LayoutRoot grid.
+            // Loads the XAML: the source and quantity choices above the four channels' chart.
             this.InitializeComponent();
         }
     }

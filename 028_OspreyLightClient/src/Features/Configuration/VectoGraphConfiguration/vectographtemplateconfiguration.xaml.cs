@@ -4,7 +4,7 @@ namespace Osprey.Light.Client.Features.Configuration.VectoGraphConfiguration
     {
         public VectoGraphTemplateConfiguration()
         {
-            // This view declares no named controls, so there is nothing to bind by convention.
+            // The template's name, type and description bind to same-named view model members by convention.
             InitializeComponent();
         }
     }
