@@ -209,18 +209,7 @@ namespace Osprey.Light.Client.Features.Configuration
         public bool CanSaveAsTemplate { get { return (Configuration != null); } }
         public bool CanSelectTemplate { get { return MeterPoint != null && MeterPoint.Connected; } }
 
-		public bool CanCommit { get { return (MeterPoint != null && MeterPoint.Connected && IsValid); } }
-
-        /// <summary>
-        /// Commit reads the required values (a CT ratio switching current on has cleared) as filled, so it waits
-        /// while a field is in error: each change of IsValid raises CanCommit too.
-        /// </summary>
-        public override void NotifyOfPropertyChange([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            base.NotifyOfPropertyChange(propertyName);
-            if (propertyName == "IsValid")
-                base.NotifyOfPropertyChange("CanCommit");
-        }
+		public bool CanCommit { get { return (MeterPoint != null && MeterPoint.Connected); } }
 
         /// <summary>
         /// For meter point configuration, the view model is valid only when its own validation
