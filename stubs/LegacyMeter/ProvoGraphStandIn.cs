@@ -112,6 +112,7 @@ namespace LegacyMeter
                 case 0x42:
                     ScratchArea = Bytes(240, w => w.WriteBytes(request.ReadBytes(240)));
                     ConfigurationDate = new BinaryReader(new MemoryStream(ScratchArea)).ReadDaysSince1900Utc();
+                    _trendNext = default(DateTime);   // the next trend starts a record
                     return new byte[] { 1 };
                 case 0x3E: return SystemConfiguration;
                 case 0x3D:

@@ -25,13 +25,13 @@ namespace LegacyMeter
 
         private DateTime _lastTrend;
         private DateTime? _dipAt;
+        private DateTime _configurationDate;
 
         protected StandInMeter(ushort instrumentNumber, int memoryLocations)
         {
             InstrumentNumber = instrumentNumber;
             Memory = new ushort[memoryLocations];
             ConfigurationDate = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc) - RecordedBeforeStart;
-            _dipAt = ConfigurationDate + TimeSpan.FromTicks(RecordedBeforeStart.Ticks / 2);
         }
 
         public ushort InstrumentNumber { get; }
@@ -48,8 +48,25 @@ namespace LegacyMeter
         /// <summary>How far the meter's clock runs ahead of UTC; moved by clock-adjust requests.</summary>
         public TimeSpan ClockOffset { get; set; }
 
-        /// <summary>Date of the last configuration, from which the meter counts its seconds.</summary>
-        public DateTime ConfigurationDate { get; set; }
+        /// <summary>
+        /// Date of the last configuration, from which the meter counts its seconds. A new date clears the memory ring, as
+        /// the meter resets its memory when configured: it records afresh from that date (the dip a quarter of an hour on).
+        /// </summary>
+        public DateTime ConfigurationDate
+        {
+            get { return _configurationDate; }
+            set
+            {
+                lock (this)
+                {
+                    if (value == _configurationDate) return;
+                    _configurationDate = _lastTrend = value;
+                    _dipAt = value + TimeSpan.FromTicks(RecordedBeforeStart.Ticks / 2);
+                    Array.Clear(Memory, 0, Memory.Length);
+                    MemoryNextWriteIndex = MemoryWrapCount = 0;
+                }
+            }
+        }
 
         public ushort[] Memory { get; }
         public int MemoryNextWriteIndex { get; private set; }

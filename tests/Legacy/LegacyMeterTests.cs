@@ -73,6 +73,8 @@ namespace Osprey.Tests.Legacy
             Assert.Equal("Pump station", again.Configuration.MeterPointName);
             Assert.Equal(TimeSpan.FromMinutes(5), again.Configuration.TrendPeriod);
             Assert.Equal("Client", again.Configuration.Metadata["Client"]);
+            // The new configuration started the memory afresh: no trend period has passed since.
+            Assert.Empty(again.GetData(0, 10000).Trends);
         }
 
         [Fact]
@@ -147,6 +149,10 @@ namespace Osprey.Tests.Legacy
             Assert.Equal(TimeSpan.FromMinutes(1), again.Configuration.TrendPeriod);
             Assert.False(again.Configuration.ImpulseEnabled);
             Assert.False(_meter.Vecto.Halted);
+            // The memory started afresh: the dip recorded before is gone (read against the new date it lay ahead).
+            var data = again.GetData(0, 10000);
+            Assert.Empty(data.Trends);
+            Assert.Empty(data.DipSurgeEvents);
         }
 
         [Fact]
