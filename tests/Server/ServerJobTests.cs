@@ -494,6 +494,10 @@ namespace Osprey.Tests.Server
             var at = new DateTime(2023, 10, 3, 10, 0, 0, DateTimeKind.Utc);
             AddSegment(meterPointId, "SRV-LNK-1", at);
             AddTenMinuteRows(meterPointId, at, 3);
+            var ts = DuoData.ConvertTimestamp(at);
+            _fixture.Database.Execute("INSERT INTO MDATA_EVENTS (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, SEG_ID, EVENT_TYPE_ID, MONITOR_ID, START_TIMESTAMP_UTC, MIN1, DURATION, " +
+                                      "START_PRE_STORE_TIME, START_POST_STORE_TIME, STOP_PRE_STORE_TIME, STOP_POST_STORE_TIME) " +
+                                      $"SELECT {ts}, '{at:yyyy-MM-dd HH:mm:ss}', METER_ID, METER_POINT_ID, SEG_ID, 1, 4, {ts}, 180.5, 0.2, {ts}, {ts}, {ts}, {ts} FROM SEGMENTS WHERE METER_POINT_ID = {meterPointId}");
             // A saved template (a configuration of no meter point) and a detached point (no meter) come along.
             Configs().InsertMeteringConfig(new MeteringConfigExt { InstrumentConfigKey = "Srv Link template" }, null,
                 new MeteringTemplates { TemplateName = "Srv Link T", TemplateDescription = "t", TemplateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII });
@@ -512,8 +516,13 @@ namespace Osprey.Tests.Server
                     var link = SecureProxyFactory<IOspreyDatabaseLinkService>.Create(session);
                     // The second import starts past the high waters the first stored: no row comes twice.
                     for (var import = 0; import < 2; import++)
+                    {
                         using (var stream = new Osprey.Common.ServerGateway.OspreyServerGateway.DbLinkStream(link))
                             importer.ImportDataFromDBLink(link, stream, ServerHostFixture.Host, null, null);
+                        // Each import brings every table: the event's follows the trends' in the last piece the link hands out.
+                        Assert.Equal(180.5, new MeterPointEventDal { SqlProvider = linked }.ListEvents(ClassificationStandardType.NRS048_2007,
+                            importer.GetMeterPointIDByName("Srv Link", 0).Value, at.AddHours(-1), at.AddHours(1), false).Single().ResidualVoltage);
+                    }
                 }
 
                 var importedPoint = importer.GetMeterPointIDByName("Srv Link", 0).Value;

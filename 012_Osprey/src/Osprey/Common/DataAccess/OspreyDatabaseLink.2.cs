@@ -10,7 +10,7 @@ namespace Osprey.Common.DataAccess
     /// <summary>
     /// The download side of the database link: PrepareForDownload fixes the high waters and starts
     /// the dump (LoadDataForDbLinkToCentral), Read hands it out in pieces of at most count bytes,
-    /// IsDownloadComplete tells when all of it has been read.
+    /// IsDownloadComplete tells when a read found none of it left.
     /// </summary>
     public partial class OspreyDatabaseLink
     {
@@ -55,9 +55,11 @@ namespace Osprey.Common.DataAccess
             {
                 if (_current == null || _currentOffset >= _current.Length)
                 {
+                    // Complete once a read finds nothing left: the reader may still hold the last piece (the
+                    // importer asks IsDownloadComplete before each table it decodes).
                     if (_dump == null || !_dump.MoveNext())
                     {
-                        _complete = true;
+                        _complete = result.Count == 0;
                         break;
                     }
                     _current = _dump.Current;
