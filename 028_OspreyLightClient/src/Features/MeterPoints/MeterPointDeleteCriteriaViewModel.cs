@@ -191,6 +191,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
         this.Criteria = DeleteCriteria.SelectedMeterPoints;
         NotifyOfPropertyChange(() => this.DeleteAllInstrumentData);
         NotifyOfPropertyChange(() => this.DeleteDataForAllMeterPoints);
+        NotifyOfPropertyChange(() => this.CanDelete);
       }).BeginExecute();
     }
 

@@ -295,6 +295,7 @@ namespace Osprey.Light.Client.Features.Reports
 
             // Hides the preview and save actions until a later response succeeds.
             IsDone = false;
+            HasDOCX = false;
 
             BusyMessage = ApplicationStrings.Report_Running_Busy_Message;
             BusyWatcher.AddWatch();

@@ -123,8 +123,6 @@ namespace Osprey.Light.Client.Features.Shell
                                 Thread.CurrentThread.CurrentCulture = new CultureInfo(culture?.Name ?? "en");
                                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture?.Name ?? "en");
 
-                                FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement), new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag)));
-
                                 AuthenticationService.Initialize(password, isNewSession);
 
                                 MeterPointRegistry.Initialize();
