@@ -255,9 +255,9 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
 		private IEnumerable<IResult> MergeMeterPointDataCoroutine()
 		{
-			// Id1 is the point to keep and Id2 the point to merge, so swapping the arguments would
-			// reverse the direction of the merge.
-			yield return new WebServiceResult(a => a.MergeMeterPointData(Id1, Id2),
+			// The server moves the first point's data into the second: Id2 (the point to merge,
+			// deleted afterwards) goes first, Id1 (the point to keep) second.
+			yield return new WebServiceResult(a => a.MergeMeterPointData(Id2, Id1),
 				OnMergeMeterPointDataCompleted);
 		}
 
