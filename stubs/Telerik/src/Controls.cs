@@ -190,7 +190,7 @@ namespace Telerik.Windows.Controls
 
         private void Redraw(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => InvalidateVisual();
 
-        private static object Read(object item, string path) => path == null ? null : item.GetType().GetProperty(path)?.GetValue(item);
+        private static object Read(object item, string path) => path?.Split('.').Aggregate(item, (o, name) => o?.GetType().GetProperty(name)?.GetValue(o));
 
         protected override void OnRender(System.Windows.Media.DrawingContext dc)
         {
@@ -203,12 +203,15 @@ namespace Telerik.Windows.Controls
                 var group = Read(item, GroupPath);
                 if (!groups.Contains(group))
                     groups.Add(group);
-                var start = (DateTime)Read(item, StartPath);
-                var duration = (TimeSpan)Read(item, DurationPath);
-                var left = Math.Max(0, (start - PeriodStart).Ticks * ActualWidth / span);
-                var right = Math.Min(ActualWidth, (start + duration - PeriodStart).Ticks * ActualWidth / span);
-                if (right > left)
-                    dc.DrawRectangle(System.Windows.Media.Brushes.SteelBlue, null, new Rect(left, groups.IndexOf(group) * 16 + 2, right - left, 12));
+                // Without a DurationPath an item is an instant one (as Telerik shows it), marked 2 px wide; one
+                // without a start is left out.
+                var start = Read(item, StartPath) as DateTime?;
+                var duration = DurationPath == null ? TimeSpan.Zero : (TimeSpan)Read(item, DurationPath);
+                if (start == null || start > PeriodEnd || start + duration < PeriodStart)
+                    continue;
+                var left = Math.Max(0, (start.Value - PeriodStart).Ticks * ActualWidth / span);
+                var right = Math.Min(ActualWidth, Math.Max(left + 2, (start.Value + duration - PeriodStart).Ticks * ActualWidth / span));
+                dc.DrawRectangle(System.Windows.Media.Brushes.SteelBlue, null, new Rect(left, groups.IndexOf(group) * 16 + 2, right - left, 12));
             }
         }
     }

@@ -418,6 +418,8 @@ namespace Osprey.Light.Client.Features.Graphs
             this.GraphMode = graphMode;
             this._paramVM = new GraphParameterViewModel(this._graphMode);
             this._legendVM = new GraphLegendViewModel(this._graphMode, this);
+            this._legendVM.ChartAddedEvent += (s, e) => this.AddChart(e.Chart);
+            this._legendVM.ChartRemovedEvent += (s, e) => this.RemoveChart(e.Chart);
 
             // Imports are satisfied by BuildUp, so the event bus and service fields are null until
             // this line.
@@ -427,6 +429,7 @@ namespace Osprey.Light.Client.Features.Graphs
             {
                 case GraphMode.Trends:
                     this.MeterPointsVM = IoC.Get<MeterPointSelectorViewModel>();
+                    this.MeterPointsVM.MeterPointRegistry.ActiveMeterPointChangedEvent += this.MeterPointRegistry_ActiveMeterPointChangedEvent;
                     // Realtime refresh exists only in Trends mode; the timer is configured here
                     // but started only when realtime trends are switched on.
                     this._realtimeTrendsTimer.Interval = TimeSpan.FromSeconds(this._realtimeIntervalSeconds);
@@ -434,6 +437,7 @@ namespace Osprey.Light.Client.Features.Graphs
                     break;
                 case GraphMode.Telemetry:
                     this.MetersVM = IoC.Get<MeterSelectorViewModel>();
+                    this.MetersVM.MeterPointRegistry.ActiveMeterChangedEvent += this.MeterPointRegistry_ActiveMeterChangedEvent;
                     break;
             }
 
@@ -3629,6 +3633,18 @@ namespace Osprey.Light.Client.Features.Graphs
                 this.ParamVM.TryDeactivate(close);
                 this.LegendVM.TryDeactivate(close);
                 this.TemplatesVM.TryDeactivate(close);
+            }
+
+            // The registry handlers are added once, in the constructor, so they are removed only
+            // when the screen is closed.
+            if (close && this.MeterPointsVM != null)
+            {
+                this.MeterPointsVM.MeterPointRegistry.ActiveMeterPointChangedEvent -= this.MeterPointRegistry_ActiveMeterPointChangedEvent;
+            }
+
+            if (close && this.MetersVM != null)
+            {
+                this.MetersVM.MeterPointRegistry.ActiveMeterChangedEvent -= this.MeterPointRegistry_ActiveMeterChangedEvent;
             }
         }
         #endregion Framework Methods
