@@ -2481,7 +2481,8 @@ INSERT INTO REPORT_TYPES (REPORT_TYPE_ID, REPORT_TYPE_NAME) VALUES (6, 'Voltage 
 INSERT INTO REPORT_TYPES (REPORT_TYPE_ID, REPORT_TYPE_NAME) VALUES (7, 'Voltage Events');
 INSERT INTO REPORT_TYPES (REPORT_TYPE_ID, REPORT_TYPE_NAME) VALUES (8, 'Consumption Summary');
 INSERT INTO CULTURES (CULTURE_ID, CULTURE_NAME, DESCRIPTION, DISPLAY_NAME) VALUES (1, 'en-US', 'English (United States)', 'English');
-INSERT INTO OSPREY_CONFIG (CULTURE_ID, DOMAIN_PASSWORD, ENCRYPTED_DOMAIN_PASSWORD, ENCRYPTED_WRITE_PASSWORD, USE_WRITE_PASSWORD) VALUES (1, NULL, NULL, NULL, 0);
+/* The fleet password empty, plain and encrypted (StringEncryption.EncryptString("")), as 028's Preferences reads both */
+INSERT INTO OSPREY_CONFIG (CULTURE_ID, DOMAIN_PASSWORD, ENCRYPTED_DOMAIN_PASSWORD, ENCRYPTED_WRITE_PASSWORD, USE_WRITE_PASSWORD) VALUES (1, '', 'wuFSLITn42WPqGvNKQvsJaAOzNxFVKiLFvAlqFB08HvABm6wEoPJM/GzVPw=', NULL, 0);
 /* The monitors of 013 Monitors (MONITORS is keyed by its values); MONITOR_TYPE_ID is the 013 MonitorTypes value of the
    monitor families whose names give it (three-phase and channel voltage, spike, block, trend, timer, ...), else NULL */
 INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES (0, 'Unknown', NULL);
@@ -2691,10 +2692,23 @@ UPDATE MONITORS SET MONITOR_GROUP_ID = 37 WHERE MONITOR_ID IN (94, 95, 96, 99, 1
 UPDATE MONITORS SET MONITOR_GROUP_ID = 38 WHERE MONITOR_ID = 97;
 UPDATE MONITORS SET MONITOR_GROUP_ID = 39 WHERE MONITOR_ID = 98;
 
+/* Each per-channel monitor's channel (PHASE, read as MonitorDefinition.Channel, 0-based): the channel its name gives,
+   as 028's meter-point groups number them (MeterMonitor1-4) and its per-channel groups pick them (GetMonitorForChannel);
+   monitors of no channel stay NULL */
+UPDATE MONITORS SET PHASE = 0 WHERE MONITOR_ID IN (5, 6, 13, 14, 21, 25, 29, 33, 38, 42, 47, 51);
+UPDATE MONITORS SET PHASE = 1 WHERE MONITOR_ID IN (7, 8, 15, 16, 22, 26, 30, 34, 39, 43, 48, 52);
+UPDATE MONITORS SET PHASE = 2 WHERE MONITOR_ID IN (9, 10, 17, 18, 23, 27, 31, 35, 40, 44, 49, 53);
+UPDATE MONITORS SET PHASE = 3 WHERE MONITOR_ID IN (11, 19, 20, 24, 28, 32, 36, 41, 45, 50, 54);
+
 /* The current sensor types of 013 CurrentSensorTypes (028 leaves None out of its choices); the code gives no units */
 INSERT INTO CURRENT_SENSOR_TYPES (CURRENT_SENSOR_TYPE_ID, CURRENT_SENSOR_TYPE_NAME) VALUES (0, 'None');
 INSERT INTO CURRENT_SENSOR_TYPES (CURRENT_SENSOR_TYPE_ID, CURRENT_SENSOR_TYPE_NAME) VALUES (1, 'CurrentTransducer');
 INSERT INTO CURRENT_SENSOR_TYPES (CURRENT_SENSOR_TYPE_ID, CURRENT_SENSOR_TYPE_NAME) VALUES (2, 'CurrentSensor');
+
+/* A current sensor and a current transducer type (INPUT_TYPE S, T) with the identity linearization (magnitude 1, no
+   angle correction, no offset), so 028's new meter point has one of each input type to select */
+INSERT INTO TRANSDUCER_TYPES (TRANSDUCER_TYPE_NAME, MAG_POLY_1, MAG_POLY_2, MAG_POLY_3, MAG_POLY_4, MAG_POLY_5, ANGLE_POLY_1, ANGLE_POLY_2, ANGLE_POLY_3, ANGLE_POLY_4, CURRENT_STREAM_OFFSET_US, INPUT_TYPE) VALUES ('Current sensor', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 'S');
+INSERT INTO TRANSDUCER_TYPES (TRANSDUCER_TYPE_NAME, MAG_POLY_1, MAG_POLY_2, MAG_POLY_3, MAG_POLY_4, MAG_POLY_5, ANGLE_POLY_1, ANGLE_POLY_2, ANGLE_POLY_3, ANGLE_POLY_4, CURRENT_STREAM_OFFSET_US, INPUT_TYPE) VALUES ('Current transducer', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 'T');
 
 /* The exceedance parameters: the 013 PQEventTypes members named as exceedances, by their values */
 INSERT INTO EXCEEDANCE_PARAMETERS (PARAMETER_ID, PARAMETER_NAME) VALUES (3, 'CurrentExceedance');

@@ -382,6 +382,13 @@ namespace Osprey.Tests.Server
                 Assert.Equal(Enum.GetNames(typeof(CurrentSensorTypes)), service.ListCurrentSensorTypes().Select(t => t.Name));
                 Assert.Equal(Enum.GetNames(typeof(MonitorGroupType)), service.GetMonitorGroups().Select(g => g.MonitorGroupName).Take(Enum.GetNames(typeof(MonitorGroupType)).Length));
                 Assert.Equal(new[] { 5, 7, 9, 11 }, service.GetMonitorsByGroup((int)MonitorGroupType.VoltageDipOrSwell).Select(m => m.MonitorId));
+                Assert.Equal(new int?[] { 0, 1, 2, 3 }, service.GetMonitorsByGroup((int)MonitorGroupType.VoltageDipOrSwell).Select(m => m.Channel));
+                Assert.Contains(service.GetTransducerTypes(), t => t.Name == "Current sensor" && t.InputType == HarmonicLinearization.InputTypes.CurrentSensor);
+                Assert.Contains(service.GetTransducerTypes(), t => t.Name == "Current transducer" && t.InputType == HarmonicLinearization.InputTypes.CurrentTransducer);
+                var config = service.ListConfig();
+                Assert.Equal("", config.FleetPassword);
+                Assert.True(StringEncryption.DecryptString(config.EncryptedFleetPassword, out var fleetPassword));
+                Assert.Empty(fleetPassword);
                 Assert.Equal(new[] { "CurrentExceedance", "RocofExceedance", "AltVoltExceedance" }, service.GetExceedanceParameters().Select(p => p.ParameterName));
                 Assert.Contains(service.GetOspreyParameterTree().Children.Single(n => n.Name == "Trends").Children, n => n.Name == "Synchrophasor");
                 Assert.Contains(service.GetTrendFilterGraph().Children.Single(n => n.Name == "Trends").Children, n => n.SqlColumnName == "V_RMS_1");
