@@ -3634,18 +3634,6 @@ namespace Osprey.Light.Client.Features.Graphs
                 this.LegendVM.TryDeactivate(close);
                 this.TemplatesVM.TryDeactivate(close);
             }
-
-            // The registry handlers are added once, in the constructor, so they are removed only
-            // when the screen is closed.
-            if (close && this.MeterPointsVM != null)
-            {
-                this.MeterPointsVM.MeterPointRegistry.ActiveMeterPointChangedEvent -= this.MeterPointRegistry_ActiveMeterPointChangedEvent;
-            }
-
-            if (close && this.MetersVM != null)
-            {
-                this.MetersVM.MeterPointRegistry.ActiveMeterChangedEvent -= this.MeterPointRegistry_ActiveMeterChangedEvent;
-            }
         }
         #endregion Framework Methods
 
