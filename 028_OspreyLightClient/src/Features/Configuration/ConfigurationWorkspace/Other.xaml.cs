@@ -6,8 +6,8 @@ namespace Osprey.Light.Client.Features.Configuration.ConfigurationWorkspace
     {
         public Other()
         {
-            // Loads PmuName and PmuStationName, whose names must match the bound view-model
-            // members.
+            // Loads PmuName, PmuStationName and WaveformSubSampleRate (with its
+            // SubSampleRateDescription), whose names must match the bound view-model members.
             InitializeComponent();
         }
     }
