@@ -1759,6 +1759,7 @@ namespace Osprey.Light.Client.Features.Meters
             NotifyOfPropertyChange(() => CanLoadDataSegments);
             NotifyOfPropertyChange(() => CanSelectLogs);
             NotifyOfPropertyChange(() => CanOverrideDownloadSize);
+            NotifyOfPropertyChange(() => CanSpecifyReadCount);
             NotifyOfPropertyChange(() => IsSettingsVisible);
         }
 
