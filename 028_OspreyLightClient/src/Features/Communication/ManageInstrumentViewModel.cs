@@ -2023,8 +2023,10 @@ namespace Osprey.Light.Client.Features.Communication
       NotifyOfPropertyChange(() => IsNextGenInstrument);
       NotifyOfPropertyChange(() => IsNextGenWindowsAuthenticated);
       NotifyOfPropertyChange(() => IsMeterNotConnectedAndHostSet);
+      NotifyOfPropertyChange(() => IsInstrumentResettable);
 
       NotifyOfPropertyChange(() => HasWifi);
+      NotifyOfPropertyChange(() => HasModem);
 
       NotifyOfPropertyChange(() => InstrumentStatusInfo);
       NotifyOfPropertyChange(() => FullScaleInfo);
