@@ -199,8 +199,9 @@ namespace Osprey.Light.Client.Features.Other
 
         public IResult Connect()
         {
-            // Reads the serial number now. This throws if no meter has been registered through
-            // Browse yet.
+            // Reads the serial number now. The view enables Connect only on the device IP step,
+            // which Next opens once Browse has registered the meter and made it active; called
+            // with no active meter this would throw.
             var name = MeterPointRegistry.ActiveMeter.SerialNumber;
             return new WebServiceResult(
                 x => x.Connect(MeterPointRegistry.ActiveMeter, ServerGatewayTypes.MainServer),
