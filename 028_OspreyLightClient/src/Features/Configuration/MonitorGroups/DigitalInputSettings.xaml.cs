@@ -6,7 +6,8 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
     {
         public DigitalInputSettings()
         {
-            // The XAML holds only an empty Grid, so this control shows nothing.
+            // The input choice binds by {Binding} to the data context it inherits, the setup view
+            // model of the view that holds this control (its names would not reach Caliburn).
             this.InitializeComponent();
         }
     }
