@@ -63,8 +63,44 @@ namespace Telerik.Windows.Controls
         public RadTreeViewItem PreparedItem { get; set; }
     }
 
+    // SelectedItem is settable, as Telerik's is (WPF's TreeView's is read-only): it follows the item the user selects,
+    // and an item set to it is selected where its container is made (null clears the selection).
     public class RadTreeView : System.Windows.Controls.TreeView
     {
+        public static readonly new DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(RadTreeView),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((RadTreeView)d).Select(e.NewValue)));
+
+        public new object SelectedItem
+        {
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            SetCurrentValue(SelectedItemProperty, e.NewValue);
+        }
+
+        private void Select(object item)
+        {
+            var container = Container(this, item ?? base.SelectedItem);
+            if (container != null)
+                container.IsSelected = item != null;
+        }
+
+        private static TreeViewItem Container(ItemsControl parent, object item)
+        {
+            if (item == null)
+                return null;
+            if (parent.ItemContainerGenerator.ContainerFromItem(item) is TreeViewItem container)
+                return container;
+            foreach (var child in parent.Items)
+                if (parent.ItemContainerGenerator.ContainerFromItem(child) is TreeViewItem childContainer && Container(childContainer, item) is TreeViewItem found)
+                    return found;
+            return null;
+        }
+
         public void CollapseAll()
         {
             foreach (var item in Items)
@@ -233,70 +269,6 @@ namespace Telerik.Windows.Controls
     }
 
     public class ChartLegend : ItemsControl { }
-
-    // Draws its series' points (their binding properties read from ItemsSource) as lines over their joint range.
-    public class RadCartesianChart : Control
-    {
-        private static readonly System.Windows.Media.Brush[] Palette = { System.Windows.Media.Brushes.Red, System.Windows.Media.Brushes.Goldenrod, System.Windows.Media.Brushes.Blue, System.Windows.Media.Brushes.Black };
-
-        public RadCartesianChart()
-        {
-            var itemsSource = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(Telerik.Windows.Controls.ChartView.ChartSeries.ItemsSourceProperty, typeof(Telerik.Windows.Controls.ChartView.ChartSeries));
-            Series.CollectionChanged += (s, e) =>
-            {
-                foreach (Telerik.Windows.Controls.ChartView.ChartSeries series in e.NewItems ?? new object[0])
-                    itemsSource.AddValueChanged(series, (o, a) => InvalidateVisual());
-                InvalidateVisual();
-            };
-        }
-
-        private static string[] Paths(Telerik.Windows.Controls.ChartView.CartesianSeries series)
-        {
-            var line = series as Telerik.Windows.Controls.ChartView.LineSeries;
-            var bar = series as Telerik.Windows.Controls.ChartView.BarSeries;
-            var scatter = series as Telerik.Windows.Controls.ChartView.ScatterLineSeries;
-            return new[] { line?.CategoryBinding ?? bar?.CategoryBinding ?? scatter?.XValueBinding, line?.ValueBinding ?? bar?.ValueBinding ?? scatter?.YValueBinding }
-                .Select(b => (b as Telerik.Windows.Controls.ChartView.PropertyNameDataPointBinding)?.PropertyName).ToArray();
-        }
-
-        private static double? Read(object item, string path)
-        {
-            var value = path == null ? null : item?.GetType().GetProperty(path)?.GetValue(item);
-            return value is DateTime time ? time.Ticks : value is IConvertible ? Convert.ToDouble(value) : (double?)null;
-        }
-
-        protected override void OnRender(System.Windows.Media.DrawingContext dc)
-        {
-            var lines = Series.Select(series => (series, points: (series.ItemsSource ?? new object[0]).Cast<object>()
-                .Select(item => (x: Read(item, Paths(series)[0]), y: Read(item, Paths(series)[1]))).Where(p => p.x.HasValue && p.y.HasValue).ToList())).ToList();
-            var all = lines.SelectMany(l => l.points).ToList();
-            if (all.Count == 0)
-                return;
-            double x0 = all.Min(p => p.x.Value), x1 = all.Max(p => p.x.Value), y0 = all.Min(p => p.y.Value), y1 = all.Max(p => p.y.Value);
-            Point At((double? x, double? y) p) => new Point(x1 > x0 ? (p.x.Value - x0) / (x1 - x0) * ActualWidth : ActualWidth / 2,
-                ActualHeight - (y1 > y0 ? (p.y.Value - y0) / (y1 - y0) * ActualHeight : ActualHeight / 2));
-            for (var i = 0; i < lines.Count; i++)
-            {
-                var pen = new System.Windows.Media.Pen((lines[i].series as Telerik.Windows.Controls.ChartView.LineSeries)?.Stroke ?? Palette[i % Palette.Length], 1);
-                for (var j = 1; j < lines[i].points.Count; j++)
-                    dc.DrawLine(pen, At(lines[i].points[j - 1]), At(lines[i].points[j]));
-            }
-        }
-
-        public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianChartAnnotation> Annotations { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianChartAnnotation>();
-        public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries> Series { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.CartesianSeries>();
-        public System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior> Behaviors { get; } = new System.Collections.ObjectModel.ObservableCollection<Telerik.Windows.Controls.ChartView.ChartBehavior>();
-        public Telerik.Windows.Controls.ChartView.CartesianAxis HorizontalAxis { get; set; }
-        public Telerik.Windows.Controls.ChartView.CartesianAxis VerticalAxis { get; set; }
-        public Point PanOffset { get; set; }
-        public Size Zoom { get; set; } = new Size(1, 1);
-        public Telerik.Charting.RadRect PlotAreaClip { get; set; }
-        public Telerik.Windows.Controls.Legend.LegendItemCollection LegendItems { get; } = new Telerik.Windows.Controls.Legend.LegendItemCollection();
-        public DataTemplate TooltipTemplate { get; set; }
-        public Telerik.Charting.DataTuple ConvertPointToData(Point coordinates) => new Telerik.Charting.DataTuple(coordinates.X, coordinates.Y);
-
-        public Telerik.Charting.DataTuple ConvertPointToData(Point coordinates, Telerik.Windows.Controls.ChartView.CartesianAxis horizontalAxis, Telerik.Windows.Controls.ChartView.CartesianAxis verticalAxis) => ConvertPointToData(coordinates);
-    }
 
     // Shows how many bytes its document holds (it renders no PDF).
     public class RadPdfViewer : Control
