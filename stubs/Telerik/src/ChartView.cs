@@ -350,11 +350,13 @@ namespace Telerik.Windows.Controls
             return hi == lo ? (lo - pad, hi + pad) : (lo, hi);
         }
 
-        private void UpdateScales(Size size)
+        // Sets the plot area and the axes' spans from the series' points, which it returns.
+        private List<(CartesianSeries series, List<(object x, double? y)> points)> UpdateScales(Size size)
         {
             _plot = new Rect(LeftRoom, EdgeRoom, Math.Max(0, size.Width - LeftRoom - EdgeRoom), Math.Max(0, size.Height - EdgeRoom - BottomRoom));
             PlotAreaClip = new RadRect(_plot.X, _plot.Y, _plot.Width, _plot.Height);
-            var points = Points().SelectMany(l => l.points).Where(p => p.x != null && p.y.HasValue).ToList();
+            var lines = Points();
+            var points = lines.SelectMany(l => l.points).Where(p => p.x != null && p.y.HasValue).ToList();
             _categories = HorizontalAxis is CategoricalAxis ? points.Select(p => p.x).Distinct().ToList() : new List<object>();
             var ys = points.Select(p => p.y.Value).ToList();
             if (Series.OfType<BarSeries>().Any())
@@ -363,6 +365,7 @@ namespace Telerik.Windows.Controls
             (_y0, _y1) = Span(VerticalAxis, ys);
             _hasRange = _x1 > _x0 && _y1 > _y0 && _plot.Width > 0 && _plot.Height > 0;
             UpdateVisibleRange();
+            return lines;
         }
 
         private void UpdateVisibleRange()
@@ -382,14 +385,13 @@ namespace Telerik.Windows.Controls
 
         protected override void OnRender(DrawingContext dc)
         {
-            UpdateScales(RenderSize);
+            var lines = UpdateScales(RenderSize);
             // A transparent ground takes the mouse over the whole chart.
             dc.DrawRectangle(Brushes.Transparent, null, new Rect(RenderSize));
             if (!_hasRange)
                 return;
             DrawAxes(dc);
             dc.PushClip(new RectangleGeometry(_plot));
-            var lines = Points();
             var bars = lines.Where(l => l.series is BarSeries).Select(l => l.series).ToList();
             for (var i = 0; i < lines.Count; i++)
             {
