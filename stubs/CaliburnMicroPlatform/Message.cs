@@ -1,7 +1,7 @@
 // Stand-in for Caliburn.Micro 2.x's actions (not served as that API): the cal:Message.Attach attached property
 // ("[Event E] = [Action M($dataContext, $source, 'text')]" or "M"; calls M on the nearest view model up the tree that has it
-// when the element raises E, Click by default; $this passes the element's own value, a toggle's IsChecked),
-// ActionMessage and ActionExecutionContext.
+// when the element raises E, Click by default; $this passes the element's own value, a toggle's IsChecked; Name.Property
+// passes that property of the element so named), ActionMessage and ActionExecutionContext.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -17,7 +17,7 @@ namespace Caliburn.Micro
 
         public FrameworkElement Source { get; set; }
 
-        /// <summary>The action's parameters as written ($dataContext, $source, $eventArgs, 'text'), empty when none.</summary>
+        /// <summary>The action's parameters as written ($dataContext, $source, $eventArgs, 'text', Name.Property), empty when none.</summary>
         public string[] Parameters { get; set; } = new string[0];
 
         public void UpdateAvailability()
@@ -47,9 +47,18 @@ namespace Caliburn.Micro
                 : i < Parameters.Length && Parameters[i] == "$source" ? Source
                 : i < Parameters.Length && Parameters[i].StartsWith("'") ? Parameters[i].Trim('\'')
                 : i < Parameters.Length && Parameters[i] == "$this" ? (object)(Source as System.Windows.Controls.Primitives.ToggleButton)?.IsChecked ?? Source
+                : i < Parameters.Length && Parameters[i].Contains(".") ? ElementProperty(Parameters[i])
                 : p.ParameterType.IsInstanceOfType(eventArgs) ? eventArgs
                 : p.ParameterType.IsInstanceOfType(Source) ? Source : null).ToArray();
             Coroutine.ExecuteReturned(method.Invoke(target, args), new CoroutineExecutionContext { Source = Source, Target = target, View = Source });
+        }
+
+        // Name.Property: the property, read as the event fires, of the element of that name in the source's name scope.
+        private object ElementProperty(string parameter)
+        {
+            var dot = parameter.IndexOf('.');
+            var element = Source.FindName(parameter.Substring(0, dot));
+            return element?.GetType().GetProperty(parameter.Substring(dot + 1))?.GetValue(element);
         }
     }
 

@@ -199,7 +199,7 @@ namespace Telerik.Windows.Controls
     public class RadPrompt : RadWindow { }
 
     // Draws each item as a bar from its StartPath value for its DurationPath span, placed between PeriodStart and
-    // PeriodEnd, a row per GroupPath value.
+    // PeriodEnd, a row per GroupPath value; a left click on a bar picks its item.
     public class RadTimeline : Control
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(RadTimeline),
@@ -224,15 +224,22 @@ namespace Telerik.Windows.Controls
         public string DurationPath { get; set; }
         public string GroupPath { get; set; }
 
+        /// <summary>The picked item: a TimelineDataItem over the clicked item, with its start (Date) and Duration.</summary>
+        public object SelectedItem { get; private set; }
+
+        /// <summary>Raised when a click picks another item; AddedItems holds the new SelectedItem, RemovedItems the one before.</summary>
+        public event EventHandler<SelectionChangeEventArgs> SelectionChanged;
+
         private void Redraw(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) => InvalidateVisual();
 
         private static object Read(object item, string path) => path?.Split('.').Aggregate(item, (o, name) => o?.GetType().GetProperty(name)?.GetValue(o));
 
-        protected override void OnRender(System.Windows.Media.DrawingContext dc)
+        // Each shown item with its start, its duration and its bar, as OnRender draws them and a click finds them.
+        private System.Collections.Generic.IEnumerable<(object Item, DateTime Start, TimeSpan Duration, Rect Bar)> Bars()
         {
             var span = (PeriodEnd - PeriodStart).Ticks;
             if (ItemsSource == null || span <= 0)
-                return;
+                yield break;
             var groups = new System.Collections.Generic.List<object>();
             foreach (var item in ItemsSource)
             {
@@ -247,8 +254,31 @@ namespace Telerik.Windows.Controls
                     continue;
                 var left = Math.Max(0, (start.Value - PeriodStart).Ticks * ActualWidth / span);
                 var right = Math.Min(ActualWidth, Math.Max(left + 2, (start.Value + duration - PeriodStart).Ticks * ActualWidth / span));
-                dc.DrawRectangle(System.Windows.Media.Brushes.SteelBlue, null, new Rect(left, groups.IndexOf(group) * 16 + 2, right - left, 12));
+                yield return (item, start.Value, duration, new Rect(left, groups.IndexOf(group) * 16 + 2, right - left, 12));
             }
+        }
+
+        protected override void OnRender(System.Windows.Media.DrawingContext dc)
+        {
+            foreach (var bar in Bars())
+                dc.DrawRectangle(System.Windows.Media.Brushes.SteelBlue, null, bar.Bar);
+        }
+
+        // The bar under the mouse (the last drawn, on top, where bars overlap) picks its item; a click off the bars
+        // or on the picked item changes nothing.
+        protected override void OnMouseLeftButtonDown(System.Windows.Input.MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            var point = e.GetPosition(this);
+            var bar = Bars().LastOrDefault(b => b.Bar.Contains(point));
+            if (bar.Item == null || bar.Item == (SelectedItem as Timeline.TimelineDataItem)?.DataItem)
+                return;
+            var args = new SelectionChangeEventArgs();
+            if (SelectedItem != null)
+                args.RemovedItems.Add(SelectedItem);
+            SelectedItem = new Timeline.TimelineDataItem { DataItem = bar.Item, Date = bar.Start, Duration = bar.Duration };
+            args.AddedItems.Add(SelectedItem);
+            SelectionChanged?.Invoke(this, args);
         }
     }
 
