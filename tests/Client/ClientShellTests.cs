@@ -15,14 +15,14 @@ namespace Osprey.Tests.Client
     /// </summary>
     public class ClientShellTests
     {
-        /// <summary>The startup dialog reads its title from the client's string resources (value = key) as it
+        /// <summary>The startup dialog reads its title from the client's string resources (its documented text) as it
         /// opens; the client is the ElveTec.exe the installer (009 LaunchUI) starts.</summary>
         [Fact]
         public void StartupDialogReadsItsTitleFromTheStringResourcesOfElveTecExe()
         {
             var startup = new StartupViewModel(null, null, null, null);
             startup.Activate();
-            Assert.Equal("StartupView_Title", startup.DisplayName);
+            Assert.Equal("OspreyLight", startup.DisplayName);
             Assert.Equal("ElveTec", typeof(ApplicationStrings).Assembly.GetName().Name);
         }
 
