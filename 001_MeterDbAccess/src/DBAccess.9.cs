@@ -39,7 +39,9 @@ namespace MeterDbAccess
 					{
 						return new TelemetryData();
 					}
-					int highwater = nullable.Value;
+					// One is subtracted because the overload below uses an exclusive lower bound,
+					// so the first matching row is still included.
+					int highwater = nullable.Value - 1;
 					dbCommand.CommandText = "SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE Timestamp <= " + num1.ToString();
 					nullable = DbAccess.QueryReaderGetMax(dbCommand);
 					if (!nullable.HasValue)
@@ -96,9 +98,9 @@ namespace MeterDbAccess
 						}
 					}
 				}
-				// This counts rows that are beyond maxID or at or beyond the end of this batch's
-				// ID window, and it is reported as the rows remaining.
-				dbCommand.CommandText = string.Format("SELECT count(DATA_ROW_ID) FROM TELEMETRY_DATA WHERE DATA_ROW_ID > {0} OR DATA_ROW_ID >= {1}", (object)maxID, (object)(highwater + downloadSettings.MaxTelemetryRowsOnLoad));
+				// This counts rows that are at or beyond the end of this batch's ID window but not
+				// beyond maxID, and it is reported as the rows remaining.
+				dbCommand.CommandText = string.Format("SELECT count(DATA_ROW_ID) FROM TELEMETRY_DATA WHERE DATA_ROW_ID <= {0} AND DATA_ROW_ID >= {1}", (object)maxID, (object)(highwater + downloadSettings.MaxTelemetryRowsOnLoad));
 				telemetryData.TelemetryRowsRemaining = Convert.ToInt32(dbCommand.ExecuteScalar());
 				return telemetryData;
 			}
@@ -778,8 +780,8 @@ namespace MeterDbAccess
 					while (!colExists && reader.Read())
 					{
 						var dataType = reader.GetField<string>(0);
-						var tableName = reader.GetField<string>(1).ToLower();
-						var columns = reader.GetField<string>(4).ToLower();
+						var tableName = reader.GetField<string>(1)?.ToLower();
+						var columns = reader.GetField<string>(4)?.ToLower();
 						colExists = dataType == "table" && tableName == "environment" && columns.Contains("requiredrole");
 					}
 
