@@ -169,8 +169,8 @@ UPDATE BLOB_DECODERS
 
                             if (wavesMaxTs != null && wavesMinTs != null)
                             {
-                                hwStart = wavesMaxTs.Value;
-                                hwEnd = wavesMinTs.Value;
+                                hwStart = wavesMinTs.Value;
+                                hwEnd = wavesMaxTs.Value;
                                 return true;
                             }
                         }
