@@ -417,7 +417,7 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                         // Deleting a value to reset it to its default passes the same role test as
                         // an update: a role must be supplied, and its value must not exceed the
                         // row's RequiredRole.
-                        HmiRoles roleConstraint = (HmiRoles)(int)query;
+                        HmiRoles roleConstraint = (HmiRoles)Convert.ToInt32(query);
 
                         if (!userRole.HasValue)
                         {
