@@ -310,10 +310,28 @@ namespace MeterDbAccess
 
                         if (config.IsCurrentMeter)
                         {
-                            // When no float ratings exist, each channel defaults to 1.0, and the
-                            // digital RatedCurrent is recomputed from the scale factors so the two
-                            // stay consistent.
-                            if (config.RatedCurrentFloats == null)
+                            // When no float ratings exist, they are derived from stored legacy
+                            // ints; without those, each channel defaults to 1.0, and the digital
+                            // RatedCurrent is recomputed from the scale factors so the two stay
+                            // consistent.
+                            var storedRatedCurrent = config.RatedCurrentFloats == null
+                                ? meterConfig.ReadArray<double, double>("RatedCurrent", isOptional: true)
+                                : null;
+                            if (storedRatedCurrent != null)
+                            {
+                                config.RatedCurrent = storedRatedCurrent.Select(x => (int)Math.Round(x)).ToArray();
+
+                                var legacyScaleFactors = config.CreateScaleFactors();
+
+                                config.RatedCurrentFloats = new[]
+                                {
+                                legacyScaleFactors.DigitalToCurrent<int>(config.RatedCurrent[0], 0),
+                                legacyScaleFactors.DigitalToCurrent<int>(config.RatedCurrent[1], 1),
+                                legacyScaleFactors.DigitalToCurrent<int>(config.RatedCurrent[2], 2),
+                                legacyScaleFactors.DigitalToCurrent<int>(config.RatedCurrent[3], 3),
+                            };
+                            }
+                            else if (config.RatedCurrentFloats == null)
                             {
                                 config.RatedCurrentFloats = new[] { 1F, 1, 1, 1 };
 
@@ -511,7 +529,7 @@ namespace MeterDbAccess
 
             public static string Serialize(MeterConfig meterConfig)
             {
-                var writer = new StringWriter();
+                var writer = new StringWriter(CultureInfo.InvariantCulture);
 
                 writer.WriteLine("MeterConfig = {");
                 if (meterConfig.MeterPointName != null)
@@ -743,6 +761,7 @@ namespace MeterDbAccess
                 Serialize(writer, meterConfig.MainsSignallingMonitor, "MainsSignalling", meterConfig.SupplyFrequencyDouble);
                 Serialize(writer, meterConfig.DigitalIOMonitor, "DigitalIO");
                 Serialize(writer, meterConfig.RapidVoltageChangeMonitor, "RapidVoltageChange");
+                Serialize(writer, meterConfig.TimerMonitor, "Timer");
                 Serialize(writer, meterConfig.UserDefinedMonitors, "UserDefined");
                 Serialize(writer, meterConfig.SmallSignalsMonitorV, "SmallSignalsMonitorV");
                 Serialize(writer, meterConfig.SmallSignalsMonitorI, "SmallSignalsMonitorI");
@@ -796,7 +815,7 @@ namespace MeterDbAccess
             {
                 // Newlines and apostrophes are removed, not escaped, before the remaining escaping
                 // is applied. A carriage return is still escaped.
-                return EscapeLuaString(str.Replace("\n", "").Replace("'", ""));
+                return EscapeLuaString(str?.Replace("\n", "").Replace("'", ""));
             }
 
             private static List<IOExpanderOutputChannelType> DeserializeIOExpanderOutput(Table listTable)
@@ -1163,8 +1182,9 @@ namespace MeterDbAccess
                     foreach (var value in values)
                     {
                         // With toLower set, booleans print as Lua's true and false. Numbers use
-                        // the current culture's ToString here.
-                        writer.Write(toLower ? value.ToString().ToLower() : value.ToString());
+                        // the invariant culture here.
+                        var text = Convert.ToString(value, CultureInfo.InvariantCulture);
+                        writer.Write(toLower ? text.ToLower() : text);
                         if (i < count)
                         {
                             writer.Write(", ");
