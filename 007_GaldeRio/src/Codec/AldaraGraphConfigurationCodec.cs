@@ -606,11 +606,11 @@ namespace GaldeRio.Codec
                 writer.WriteUInt16((ushort)(configuration.Relays[i].ThdThresholdPct * 10));
                 writer.WriteUInt16((ushort)(configuration.Relays[i].UnbalanceThresholdPct * 10));
                 writer.WriteBoolean(configuration.Relays[i].ToggleOnRegulationEvent && configuration.RelaysEnabled);
-                int regLowerAdc = PercentageOfSecondaryDeclaredVoltageToAdc(calibration, configuration.SecondaryDeclaredVoltage, (Channel)i, configuration.Relays[i].RegulationLowerThresholdPctDeclaredVoltage);
+                int regLowerAdc = PercentageOfSecondaryDeclaredVoltageToAdc(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel1, configuration.Relays[i].RegulationLowerThresholdPctDeclaredVoltage);
                 // The wire field is 16 bits, so only the low 16 bits of the converter value are
                 // written.
                 writer.WriteUInt16((ushort)regLowerAdc);
-                int regUpperAdc = PercentageOfSecondaryDeclaredVoltageToAdc(calibration, configuration.SecondaryDeclaredVoltage, (Channel)i, configuration.Relays[i].RegulationUpperThresholdPctDeclaredVoltage);
+                int regUpperAdc = PercentageOfSecondaryDeclaredVoltageToAdc(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel1, configuration.Relays[i].RegulationUpperThresholdPctDeclaredVoltage);
                 writer.WriteUInt16((ushort)regUpperAdc);
             }
             return arrResult;
