@@ -44,9 +44,9 @@ namespace GaldeRio.Codec
                 throw new ArgumentNullException("rtData");
             }
 
-            // 165 bytes cover the fixed layout: four blocks of 3 int32, one int32 time adjust,
+            // 87 bytes cover the fixed layout: four blocks of 3 int32, one int32 time adjust,
             // three int32 memory fields, three booleans, one int32 cycle period and four floats.
-            packet.ValidatePayloadMinLength(165);
+            packet.ValidatePayloadMinLength(87);
 
             try {
                 rtData.Timestamp = packet.ResponseDateTime;
