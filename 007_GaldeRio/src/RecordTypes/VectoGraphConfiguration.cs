@@ -686,10 +686,13 @@ namespace GaldeRio.RecordTypes
             {
                 if (value <= 0 || value >= 100)
                 {
-                    // Unlike the dip/surge setters, this setter never throws. An out-of-range
-                    // value only clears the valid flag, and only when validation is off. With
-                    // validation on, the value is stored with no error at all.
-                    if (!_validate)
+                    // Like the dip/surge setters, this setter throws when validation is on. With
+                    // validation off, an out-of-range value only clears the valid flag.
+                    if (_validate)
+                    {
+                        throw new ArgumentOutOfRangeException("PhasorLowerThresholdPctDeclaredVoltage", value, "Must be more than 0 and less than 100.");
+                    }
+                    else
                     {
                         _isValid = false;
                     }
@@ -709,7 +712,11 @@ namespace GaldeRio.RecordTypes
             {
                 if (value <= 100 || value >= 200)
                 {
-                    if (!_validate)
+                    if (_validate)
+                    {
+                        throw new ArgumentOutOfRangeException("PhasorUpperThresholdPctDeclaredVoltage", value, "Must be more than 100 and less than 200.");
+                    }
+                    else
                     {
                         _isValid = false;
                     }
@@ -729,7 +736,11 @@ namespace GaldeRio.RecordTypes
             {
                 if (value < 1 || value > 30)
                 {
-                    if (!_validate)
+                    if (_validate)
+                    {
+                        throw new ArgumentOutOfRangeException("PhasorAngleThreshold", value, "Must be greater than or equal to 1 and less than or equal to 30.");
+                    }
+                    else
                     {
                         _isValid = false;
                     }
@@ -758,7 +769,11 @@ namespace GaldeRio.RecordTypes
             {
                 if (value.TotalSeconds < 0.1 || value.TotalSeconds > 3)
                 {
-                    if (!_validate)
+                    if (_validate)
+                    {
+                        throw new ArgumentOutOfRangeException("PhasorProfileDuration", value, "Must be greater or equal to 0.1 and less than or equal to 3 seconds.");
+                    }
+                    else
                     {
                         _isValid = false;
                     }
