@@ -128,7 +128,7 @@ namespace GaldeRio.RecordTypes
 		{
 			get
 			{
-				return _memoryNextWriteIndex + (_memoryNoLocations * _memoryWrapCount);
+				return _memoryNextWriteIndex + ((Int64)_memoryNoLocations * _memoryWrapCount);
 			}
 		}
 
