@@ -442,13 +442,14 @@ namespace GaldeRio
 		}
 
 		/// <summary>
-		/// Disconnect does not reset _connected, so Connected can still read true afterward until
-		/// some operation fails.
+		/// Disconnect also resets _connected, so Connected reads false afterward until the next
+		/// successful Connect.
 		/// </summary>
 		public void Disconnect()
 		{
 			lock (_locker)
 			{
+				_connected = false;
 				_sender.Disconnect();
 			}
 		}
