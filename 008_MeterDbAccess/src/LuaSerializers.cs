@@ -287,7 +287,15 @@ namespace MeterDbAccess
 
                         if ( r.IsCurrentMeter )
                         {
-                            if ( r.RatedCurrentFloats == null )
+                            // Legacy configs hold only the digital RatedCurrent: the float ratings are derived from it.
+                            var storedRatedCurrent = r.RatedCurrentFloats == null ? meterConfigTable.ReadArray<double, double>( "RatedCurrent", mayBeNull: true ) : null;
+                            if ( storedRatedCurrent != null )
+                            {
+                                r.RatedCurrent = storedRatedCurrent.Select( x => (int) Math.Round( x ) ).ToArray();
+                                var sf = r.CreateScaleFactors();
+                                r.RatedCurrentFloats = new[] { sf.DigitalToCurrent<int>( r.RatedCurrent[ 0 ], 0 ), sf.DigitalToCurrent<int>( r.RatedCurrent[ 1 ], 1 ), sf.DigitalToCurrent<int>( r.RatedCurrent[ 2 ], 2 ), sf.DigitalToCurrent<int>( r.RatedCurrent[ 3 ], 3 ) };
+                            }
+                            else if ( r.RatedCurrentFloats == null )
                             {
                                 r.RatedCurrentFloats = new[] { 1f, 1f, 1f, 1f };
                                 var sf = r.CreateScaleFactors();
@@ -423,7 +431,7 @@ namespace MeterDbAccess
             {
                 abilities ??= new InstrumentAbilities( Constants.Meter.MeterType );
 
-                StringWriter sw = new StringWriter();
+                StringWriter sw = new StringWriter( CultureInfo.InvariantCulture );
 
                 for ( var i = 0; i < meterConfig.DeclaredVoltage.Length; i++ )
                     if ( meterConfig.DeclaredVoltage[ i ] == 0 )
@@ -459,11 +467,16 @@ namespace MeterDbAccess
                 if ( meterConfig.MeterPointName != null )
                 {
                     CheckString( meterConfig.MeterPointName, "MeterPointName" );
-                    sw.WriteLine( "\tMeterPointName = '{0}',", meterConfig.MeterPointName );
+                    sw.WriteLine( "\tMeterPointName = '{0}',", EscapeLuaString( meterConfig.MeterPointName ) );
                 }
 
                 if ( meterConfig.Description != null )
-                    sw.WriteLine( "\tDescription = [====[{0}]====],", meterConfig.Description.Replace( "]====]", "" ) ); // fudge to avoid injection of Lua markup tags
+                {
+                    var description = meterConfig.Description;
+                    while ( description.Contains( "]====]" ) )
+                        description = description.Replace( "]====]", "" );
+                    sw.WriteLine( "\tDescription = [====[{0}]====],", description ); // fudge to avoid injection of Lua markup tags
+                }
 
                 sw.WriteLine( "\tMeterPointID = {0},", meterConfig.MeterPointID );
                 sw.WriteLine( "\tConfigID = {0},", meterConfig.ConfigID );
@@ -471,7 +484,7 @@ namespace MeterDbAccess
                 sw.WriteLine( "\tTimestamp = '{0}',", meterConfig.Timestamp );
                 sw.WriteLine( "\tIsCurrentMeter = {0},", meterConfig.IsCurrentMeter.ToString( CultureInfo.InvariantCulture ).ToLower() );
                 sw.WriteLine( "\tTopology = '{0}',", meterConfig.Topology );
-                sw.WriteLine( "\tSupplyFrequency = {0},", meterConfig.SupplyFrequencyDouble.ToString() );
+                sw.WriteLine( "\tSupplyFrequency = {0},", meterConfig.SupplyFrequencyDouble.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "\tFullScaleVoltage13 = {0},", meterConfig.FullScaleVoltage13 );
                 sw.WriteLine( "\tFullScaleVoltage4 = {0},", meterConfig.FullScaleVoltage4 );
                 sw.WriteLine( "\tFullScaleCurrentSensor13 = {0},", meterConfig.FullScaleCurrentSensor13 );
@@ -800,6 +813,8 @@ namespace MeterDbAccess
 
                 Serialize( sw, meterConfig.RapidVoltageChangeMonitor, "RapidVoltageChange", abilities, 0 );
 
+                Serialize( sw, meterConfig.TimerMonitor, "Timer", abilities, 0 );
+
                 Serialize( sw, meterConfig.UserDefinedMonitors, "UserDefined", abilities );
 
 
@@ -842,7 +857,7 @@ namespace MeterDbAccess
                 return sw.ToString();
             }
 
-            private static string SanitizeStringField( string str ) { return str.Replace( "\n", "" ).Replace( "'", "" ); }
+            private static string SanitizeStringField( string str ) { return EscapeLuaString( str?.Replace( "\n", "" ).Replace( "'", "" ) ); }
 
             private static List<IOExpanderOutputChannelType> DeserializeIOExpanderOutput( Table listTable )
             {
@@ -1216,7 +1231,8 @@ namespace MeterDbAccess
                     var i = 1;
                     foreach ( var v in values )
                     {
-                        writer.Write( toLower ? v.ToString().ToLower() : v.ToString() );
+                        var text = Convert.ToString( v, CultureInfo.InvariantCulture );
+                        writer.Write( toLower ? text.ToLower() : text );
                         if ( i < count )
                             writer.Write( ", " );
                         i++;
