@@ -16,8 +16,9 @@ namespace Osprey.Bootstrapper.UI
 
         private void Grid_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Drags the whole main window, not this control, so any press moves the installer.
-            Application.Current.MainWindow.DragMove();
+            // Drags the whole main window, not this control, so a left-button press moves the installer.
+            if (e.ChangedButton == MouseButton.Left && e.LeftButton == MouseButtonState.Pressed)
+                Application.Current.MainWindow.DragMove();
         }
     }
 }
