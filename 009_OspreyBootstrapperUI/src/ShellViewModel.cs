@@ -914,11 +914,19 @@ namespace Osprey.Bootstrapper.UI
 
                 // The UI is started through the shell with the runas verb, so it runs elevated and
                 // may show a UAC prompt.
-                var process = Process.Start(new ProcessStartInfo(elveTec)
+                try
                 {
-                    Verb = "runas",
-                    UseShellExecute = true
-                });
+                    var process = Process.Start(new ProcessStartInfo(elveTec)
+                    {
+                        Verb = "runas",
+                        UseShellExecute = true
+                    });
+                }
+                catch (System.ComponentModel.Win32Exception ex)
+                {
+                    Log(LogLevel.Error, "Unable to launch ElveTec UI:");
+                    Log(LogLevel.Error, ex.ToString());
+                }
             }
             else
             {
