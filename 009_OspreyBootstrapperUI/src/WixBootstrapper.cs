@@ -181,13 +181,14 @@ namespace Osprey.Bootstrapper.UI
             catch (Exception exception)
             {
                 Engine.Log(LogLevel.Error, "Encountered error: " + Environment.NewLine + exception.ToString());
+                FinalState = ActionResult.Failure;
             }
             finally
             {
                 Engine.Log(LogLevel.Standard, "Stopping Osprey Bootstrapper UI...");
                 Engine.Log(LogLevel.Standard, Command.Restart.ToString());
                 // Runs on every path, so the engine always receives FinalState, which stays
-                // Success unless changed elsewhere.
+                // Success unless an exception was caught above or it is changed elsewhere.
                 Engine.Quit((int)FinalState);
                 Engine.Log(LogLevel.Standard, "Stopped Osprey Bootstrapper UI.");
             }
