@@ -52,7 +52,7 @@ namespace Osprey.Common.Extensions
 		public static DateTime ToUniversalTime(this DateTime dt, TimeZoneInfo tz)
 		{
 			if (dt.Kind == DateTimeKind.Utc) return dt;
-			return tz == null ? dt.ToUniversalTime() : TimeZoneInfo.ConvertTimeToUtc(dt, tz);
+			return tz == null || dt.Kind == DateTimeKind.Local ? dt.ToUniversalTime() : TimeZoneInfo.ConvertTimeToUtc(dt, tz);
 		}
 	}
 }
