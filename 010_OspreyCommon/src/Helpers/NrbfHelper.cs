@@ -158,6 +158,7 @@ public static class NrbfHelper
 
         foreach (var result in vals)
         {
+            if (result == null) { index++; continue; }
             // Primitive types not listed here leave their slot null.
             if (result.RecordType == SerializationRecordType.MemberPrimitiveTyped || result.RecordType == SerializationRecordType.BinaryObjectString)
             {
@@ -226,9 +227,8 @@ public static class NrbfHelper
             {
                 if (result!.TypeNameMatches(typeof(string[])))
                 {
-                    // The recursive call returns object[], so this cast to string[] throws at
-                    // runtime.
-                    results[index] = (string[])DecodeArrayRecord((ArrayRecord)result)!;
+                    // The string array record is read directly as string[].
+                    results[index] = (string[])((ArrayRecord)result)!.GetArray(typeof(string[]), true)!;
                 }
             }
             else if (result.RecordType == SerializationRecordType.ArraySingleObject)
