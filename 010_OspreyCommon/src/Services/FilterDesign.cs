@@ -15,7 +15,7 @@ namespace Osprey.Common.Services
         /// <param name="stop">Whether to create a stopband or lowpass filter.</param>
         public static Tuple<double[], double[]> ButterworthFilter(int n, double fs, double fc, bool stop = false)
         {
-            var f1 = fc / fs;
+            var f1 = fc / (fs / 2.0);
 
             return butter(n, new[] { f1 }, stop);
         }
@@ -27,8 +27,8 @@ namespace Osprey.Common.Services
         /// <param name="stop">Whether to create a stopband or lowpass filter.</param>
         public static Tuple<double[], double[]> ButterworthFilter(int n, double fs, double fcl, double fch, bool stop = false)
         {
-            var f1 = fcl / fs;
-            var f2 = fch / fs;
+            var f1 = fcl / (fs / 2.0);
+            var f2 = fch / (fs / 2.0);
 
             return butter(n, new[] { f1, f2 }, stop);
         }
