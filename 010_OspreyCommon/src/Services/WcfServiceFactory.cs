@@ -31,7 +31,7 @@ namespace Osprey.Common.Services
             if (serviceBehavior != null)
             {
                 serviceBehavior.MaxItemsInObjectGraph = int.MaxValue;
-                serviceBehavior.IncludeExceptionDetailInFaults = true;
+                serviceBehavior.IncludeExceptionDetailInFaults = false;
             }
 
             return host;
@@ -78,14 +78,14 @@ namespace Osprey.Common.Services
             {
                 serviceDebugBehavior = new ServiceDebugBehavior
                                            {
-                                               IncludeExceptionDetailInFaults = true
+                                               IncludeExceptionDetailInFaults = false
                                            };
 
                 host.Description.Behaviors.Add(serviceDebugBehavior);
             }
             else
             {
-                ((ServiceDebugBehavior) serviceDebugBehavior).IncludeExceptionDetailInFaults = true;
+                ((ServiceDebugBehavior) serviceDebugBehavior).IncludeExceptionDetailInFaults = false;
             }
         }
 
