@@ -24,7 +24,7 @@ namespace Osprey.Common
         {
             try
             {
-                var tcpClient = new TcpClient();
+                using var tcpClient = new TcpClient();
                 tcpClient.Connect(new IPEndPoint(IPAddress.Loopback, port));
 
                 var socketStream = tcpClient.GetStream();
@@ -76,7 +76,7 @@ namespace Osprey.Common
         {
             try
             {
-                var tcpClient = new TcpClient();
+                using var tcpClient = new TcpClient();
                 tcpClient.Connect(new IPEndPoint(IPAddress.Loopback, port));
                 var methodNameBytes = Encoding.UTF8.GetBytes(methodName);
 
