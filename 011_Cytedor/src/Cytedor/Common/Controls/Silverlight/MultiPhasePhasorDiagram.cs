@@ -276,7 +276,7 @@ namespace Osprey.Common.Controls.Silverlight
                 throw new ArgumentOutOfRangeException("Padding");
             }
 
-            var minimum = Math.Min(availableWidth, availableHeight);
+            var minimum = Math.Max(0, Math.Min(availableWidth, availableHeight));
 
             // The main unit circle uses 90% of the radius and the secondary uses 60%. For example,
             // radius 100 gives 90 and 60, so secondary phasors sit inside the main ones.
