@@ -77,6 +77,7 @@ namespace Osprey.Common.Controls.Silverlight
       // canvas before all are added again.
       RemovePhasors();
       AddPhasors();
+      UpdatePhasors();
     }
 
     private void Update()
@@ -203,6 +204,11 @@ namespace Osprey.Common.Controls.Silverlight
         oldValue.CollectionChanged -= new NotifyCollectionChangedEventHandler(phasorDiagram.Phasors_CollectionChanged);
       if (e.NewValue is PhasorCollection newValue)
         newValue.CollectionChanged += new NotifyCollectionChangedEventHandler(phasorDiagram.Phasors_CollectionChanged);
+      if (!phasorDiagram._isFirstTimeAdd)
+      {
+        phasorDiagram.RemovePhasors();
+        phasorDiagram.AddPhasors();
+      }
       phasorDiagram.UpdatePhasors();
     }
   }
