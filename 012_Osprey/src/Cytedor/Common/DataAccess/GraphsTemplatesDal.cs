@@ -110,11 +110,11 @@ namespace Osprey.Common.DataAccess
                 {
                     try
                     {
-                        // These deletes are not handed the connection or transaction opened above,
-                        // so whether they join that transaction depends on ExecuteDelete.
-                        ExecuteDelete(SqlProvider.DeleteGraphTemplateParameters(), templateId, MapRemoveGraphTemplate);
-                        ExecuteDelete(SqlProvider.DeleteGraphTemplateCharts(), templateId, MapRemoveGraphTemplate);
-                        ExecuteDelete(SqlProvider.DeleteGraphTemplate(), templateId, MapRemoveGraphTemplate);
+                        // These deletes go through ExecuteUpdate, whose overload takes the connection and
+                        // transaction opened above (ExecuteDelete has none), so they commit or roll back together.
+                        ExecuteUpdate(SqlProvider.DeleteGraphTemplateParameters(), templateId, MapRemoveGraphTemplate, conn, transaction);
+                        ExecuteUpdate(SqlProvider.DeleteGraphTemplateCharts(), templateId, MapRemoveGraphTemplate, conn, transaction);
+                        ExecuteUpdate(SqlProvider.DeleteGraphTemplate(), templateId, MapRemoveGraphTemplate, conn, transaction);
                         transaction.Commit();
                     }
                     catch
