@@ -105,7 +105,7 @@ public class MeterPointEventDal : DalBase<IOspreySqlProvider>, IMeterPointEventD
             StartTimestamp = reader.GetField<long?>("START_TIMESTAMP_UTC")?.ConvertTimestamp(),
             MeterPointId = reader.GetField<int>("METER_POINT_ID"),
             MonitorId = reader.GetField<int>("MONITOR_ID"),
-            Completed = reader.GetField<int>("MONITOR_ID") == 1,
+            Completed = reader.GetField<int>("COMPLETED") == 1,
             EventType = (PQEventTypes) reader.GetField<int>("EVENT_TYPE_ID"),
             Min1 = reader.GetField<double?>("MIN1"),
             Min2 = reader.GetField<double?>("MIN2"),
