@@ -79,10 +79,10 @@ namespace Osprey.Common.DataAccess
             // the left ones need to be created and added to the database
             dbCustomerList = dbCustomerList.Where(x => x != null).ToList();
 
-            // New ids continue from the last row as returned by GetTransducerTypes, so this
-            // assumes that list is ordered by id. Worked example: stored ids 1, 2, 7 give 8 and 9
-            // to two new entries. An empty stored list makes Last() throw.
-            int currentId = dbCustomerList.Last().TransducerTypeId + 1;
+            // New ids continue from the highest stored id, whatever the order GetTransducerTypes
+            // returns. Worked example: stored ids 1, 2, 7 give 8 and 9 to two new entries. An
+            // empty stored list starts new ids at 1.
+            int currentId = dbCustomerList.Select(x => x.TransducerTypeId).DefaultIfEmpty(0).Max() + 1;
             dbCustomerList.AddRange(transducerTypes.Select(x =>
             {
                 // This projection runs only when AddRange enumerates it, so each remaining entry
