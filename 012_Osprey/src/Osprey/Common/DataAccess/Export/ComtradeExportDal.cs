@@ -160,9 +160,9 @@ namespace Osprey.Common.DataAccess.Export
             var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(
                 "Osprey.Common.DataAccess.ComtradeFieldMappings.txt");
             using StreamReader reader = new StreamReader(stream);
-            // Splitting on '\n' and trimming each line also strips a trailing '\r', so files with
-            // CRLF line endings parse the same way.
-            var lines = reader.ReadToEnd().Split('\n').Select(x=> x.Trim());
+            // Splitting on '\n' and trimming only a trailing '\r' lets files with CRLF line endings
+            // parse the same way, and keeps the tab before an empty last column.
+            var lines = reader.ReadToEnd().Split('\n').Select(x=> x.TrimEnd('\r'));
             foreach (var line in lines)
             {
                 var bits = line.Split('\t');
@@ -372,7 +372,7 @@ namespace Osprey.Common.DataAccess.Export
             List<DataExportFieldMapping> fields,
             ICancellation cancellation, IProgressIndicator progressIndicator)
         {
-            string tableName = "MDATA_OP_L";
+            string tableName = "MDATA_OP_M";
             string timestampCol = "MEASUREMENT_DATE_UTC";
             int maxRows = 100000;
             return ExportTableData(zipArchiveEntry, fileStream, meterPointId, tableName, timestampCol, maxRows, startTime, stopTime, fields, cancellation, progressIndicator);
