@@ -18,6 +18,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 
 namespace Osprey.Common.DataAccess
 {
@@ -831,8 +832,29 @@ WHERE s.SEG_ID = {segId} and s.INSTRUMENT_CONFIG_KEY = m.INSTRUMENT_CONFIG_KEY";
             return CalculateGraph(function.Result, args, function.FunctionBody);
         }
 
+        private static void EnsureArithmeticFunctionBody(string function)
+        {
+            var body = function ?? string.Empty;
+            foreach (var c in body)
+            {
+                if (c > 127 || (!char.IsLetterOrDigit(c) && !char.IsWhiteSpace(c) && c != '_' && "+-*/%<>=!&|?:;(),.{}".IndexOf(c) < 0))
+                    throw new Exception("Unable to compile function: unsupported character '" + c + "'.");
+            }
+
+            var allowed = new HashSet<string>(typeof(Math).GetMethods(BindingFlags.Public | BindingFlags.Static).Select(m => m.Name))
+            {
+                "result", "a", "b", "Math", "PI", "E", "double", "if", "else", "return"
+            };
+            foreach (Match m in Regex.Matches(body, @"\d+(\.\d+)?([eE][+-]?\d+)?[dDfFmM]?|[A-Za-z_]\w*"))
+            {
+                if ((char.IsLetter(m.Value[0]) || m.Value[0] == '_') && !allowed.Contains(m.Value))
+                    throw new Exception("Unable to compile function: unsupported name '" + m.Value + "'.");
+            }
+        }
+
         private GraphData CalculateGraph(GraphNode calcNode, List<GraphData> arguments, string function)
         {
+            EnsureArithmeticFunctionBody(function);
             var code = @"
 namespace Osprey.Common.DataContracts
 {
