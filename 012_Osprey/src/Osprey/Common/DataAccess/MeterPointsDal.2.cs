@@ -371,13 +371,14 @@ namespace Osprey.Common.DataAccess
                     // close stream and create new
 
                     if (hasWavesData)
+                    {
                         AddFileToZip();
+                        // Only a flushed stream is replaced, so only then is a header written;
+                        // a segment with no wave rows keeps the stream and its one header.
+                        resetStream();
+                    }
 
                     wavesCount = 0;
-
-                    // Runs even when nothing was flushed, which appends a second header to a
-                    // stream already holding one if the previous segment had no wave rows.
-                    resetStream();
                 }
 
                 prevTimestamp = timestampUTC;
@@ -477,11 +478,12 @@ namespace Osprey.Common.DataAccess
                     // close stream and create new
 
                     if (hasWavesData)
+                    {
                         AddFileToZip();
+                        resetStream();
+                    }
 
                     wavesCount = 0;
-
-                    resetStream();
                 }
 
                 prevTimestamp = timestampUTC;
