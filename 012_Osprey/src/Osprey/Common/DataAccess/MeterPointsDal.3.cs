@@ -77,11 +77,11 @@ namespace Osprey.Common.DataAccess
 					if (hasWavesData)
 					{
 						writeToFile();
+						// Each new file starts with its own header, written only after the previous
+						// buffer has been flushed and replaced.
+						WriteStreamData(memoryStream, sw => HyperWavesTable.WriteCsvHeader(sw, separator));
 					}
 					filecount = 0;
-					// Each new file starts with its own header, written only after the previous
-					// buffer has been flushed and replaced.
-					WriteStreamData(memoryStream, sw => HyperWavesTable.WriteCsvHeader(sw, separator));
 				}
 				
 				prevTimestamp = timestamp;
@@ -172,9 +172,9 @@ namespace Osprey.Common.DataAccess
 					if (hasWavesData)
 					{
 						writeToFile();
+						WriteStreamData(memoryStream, HyperWavesTable.WriteXmlHeader);
 					}
 					filecount = 0;
-					WriteStreamData(memoryStream, HyperWavesTable.WriteXmlHeader);
 				}
 
 				prevTimestamp = timestamp;
@@ -251,9 +251,9 @@ namespace Osprey.Common.DataAccess
 					if (hasWavesData)
 					{
 						writeToFile();
+						WriteStreamData(memoryStream, sw => Waveform.WriteCsvHeader(sw, separator, true));
 					}
 					filecount = 0;
-					WriteStreamData(memoryStream, sw => Waveform.WriteCsvHeader(sw, separator, true));
 				}
 
 				prevTimestamp = timestamp;
@@ -329,9 +329,9 @@ namespace Osprey.Common.DataAccess
 					if (hasWavesData)
 					{
 						writeToFile();
+						WriteStreamData(memoryStream, Waveform.WriteXmlHeader);
 					}
 					filecount = 0;
-					WriteStreamData(memoryStream, Waveform.WriteXmlHeader);
 				}
 
 				prevTimestamp = timestamp;
@@ -412,9 +412,9 @@ namespace Osprey.Common.DataAccess
 					if (hasWavesData)
 					{
 						writeToFile();
+						WriteStreamData(memoryStream, sw => Waveform.WriteCsvHeader(sw, separator, true));
 					}
 					filecount = 0;
-					WriteStreamData(memoryStream, sw => Waveform.WriteCsvHeader(sw, separator, true));
 				}
 
 				prevTimestamp = timestamp;
@@ -486,9 +486,9 @@ namespace Osprey.Common.DataAccess
 					if (hasWavesData)
 					{
 						writeToFile();
+						WriteStreamData(memoryStream, Waveform.WriteXmlHeader);
 					}
 					filecount = 0;
-					WriteStreamData(memoryStream, Waveform.WriteXmlHeader);
 				}
 
 				prevTimestamp = timestamp;
@@ -576,16 +576,34 @@ namespace Osprey.Common.DataAccess
 			}
 		}
 
+		private static bool IsNumericValue(object value)
+		{
+			switch (Type.GetTypeCode(value.GetType()))
+			{
+				case TypeCode.Byte:
+				case TypeCode.SByte:
+				case TypeCode.Int16:
+				case TypeCode.UInt16:
+				case TypeCode.Int32:
+				case TypeCode.UInt32:
+				case TypeCode.Int64:
+				case TypeCode.UInt64:
+				case TypeCode.Single:
+				case TypeCode.Double:
+				case TypeCode.Decimal:
+					return true;
+				default:
+					return false;
+			}
+		}
+
 		private void ExportTableToXml(StreamWriter fs, IDataReader reader, string dateFormat, ICancellation cancelToken)
 		{
 			var schema = reader.GetSchemaTable();
 
 			if (schema != null)
 			{
-				// The verbatim string begins with a line break, so the XML declaration is written
-				// after an empty first line.
-				fs.WriteLine(@"
-<?xml version=""1.0""?>
+				fs.WriteLine(@"<?xml version=""1.0""?>
 <Workbook xmlns=""urn:schemas-microsoft-com:office:spreadsheet""
  xmlns:o=""urn:schemas-microsoft-com:office:office""
  xmlns:x=""urn:schemas-microsoft-com:office:excel""
@@ -637,10 +655,12 @@ namespace Osprey.Common.DataAccess
 							}
 							else
 							{
-								var value = dotDecimalSeparator ? reader[i].ToString().Replace(decimalSeparator, ".") : reader[i].ToString();
-								// Every non-null value that is not a DateTime is marked as Number,
-								// text columns included.
-								fs.WriteLine(@"    <Cell><Data ss:Type=""Number"">{0}</Data></Cell>", value);
+								var isNumber = IsNumericValue(reader[i]);
+								var value = !isNumber ? System.Security.SecurityElement.Escape(reader[i].ToString())
+									: dotDecimalSeparator ? reader[i].ToString().Replace(decimalSeparator, ".") : reader[i].ToString();
+								// Numeric values are marked as Number; all other non-null values
+								// that are not a DateTime are written as escaped String cells.
+								fs.WriteLine(@"    <Cell><Data ss:Type=""{1}"">{0}</Data></Cell>", value, isNumber ? "Number" : "String");
 							}
 						}
 						else
