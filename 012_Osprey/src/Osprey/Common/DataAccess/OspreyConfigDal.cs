@@ -338,8 +338,15 @@ namespace Osprey.Common.DataAccess
             if (value == null)
             {
                 // Delete the value
-                ExecuteDelete(SqlProvider.DeleteEnvironmentValue(), name,
-                    (x) => new[] { DbParameterMapping.Create("VARIABLE_NAME", DbType.String, name) });
+                using (IDbCommand command = conn.CreateCommand())
+                {
+                    command.CommandText = SqlProvider.DeleteEnvironmentValue();
+                    command.Transaction = transaction;
+
+                    command.AddNewParameter("VARIABLE_NAME", name);
+
+                    command.ExecuteNonQuery();
+                }
                 return;
             }
 
