@@ -121,7 +121,7 @@ namespace Osprey.Common.DataAccess
 			// The timestamp column is read as a long and the largest one seen is kept as the
 			// table's high water, so the next pass of the outer loop starts above it.
 			long id = reader.GetField<long>(Constants.Timestamp);
-			if (id > highWater.Highwater)
+			if (highWater != null && id > highWater.Highwater)
 			{
 			  highWater.Highwater = id;
 			}
