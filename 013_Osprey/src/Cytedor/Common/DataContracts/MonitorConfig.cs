@@ -360,7 +360,9 @@ namespace Osprey.Common.DataContracts
                 {
                     MonitorId = prototype.MonitorId,
                     LowerThreshold = converter.LowerThreshold(channel),
+                    LowerThresholdAlarm = converter.LowerThresholdAlarm(channel),
                     UpperThreshold = converter.UpperThreshold(channel),
+                    UpperThresholdAlarm = converter.UpperThresholdAlarm(channel),
                     Hysteresis = converter.Hysteresis(channel),
                     HoldOff = converter.HoldOff,
                     PreStartDuration = converter.PreStartDuration,
