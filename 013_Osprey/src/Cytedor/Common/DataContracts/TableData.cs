@@ -388,10 +388,10 @@ namespace Osprey.Common.DataContracts
         //this is so constructors can be used  and add/remove columns methods do not have to be called
         public void FixupColumns()
         {
-            // The counter is reset from the first column, so an empty first column means nothing
-            // is padded.
+            // The counter is reset from the first column; a longer column later raises it, also
+            // when the first column is empty.
             _numRows = NumRows;
-            if (_numRows > 0)
+            if (Columns != null)
             {
                 foreach (var col in Columns)
                 {
@@ -460,12 +460,11 @@ namespace Osprey.Common.DataContracts
         }
 
         /// <summary>
-        /// This reads the "Crest" field for the channel, the same field as CrestFactor, not the
-        /// VPosMag column.
+        /// This reads the "VPosMag" field for the channel.
         /// </summary>
         public T VPosMag<T>(int channel, int row = 0)
         {
-            return GetCellValueSafe<T>(PQFields.GetFieldName("Crest", channel), row);
+            return GetCellValueSafe<T>(PQFields.GetFieldName("VPosMag", channel), row);
         }
 
         public T Flicker<T>(int channel, int row = 0)
