@@ -349,7 +349,7 @@ namespace Osprey.Common.DataContracts
                     // NaN is stored as null, and infinities are clamped to ±1e12, so the database
                     // only receives finite numbers.
                     if (double.IsNaN(dValue))
-                        ((IDbDataParameter)command.Parameters[i]).Value = null;
+                        ((IDbDataParameter)command.Parameters[i]).Value = DBNull.Value;
                     else if(double.IsPositiveInfinity(dValue))
                         ((IDbDataParameter)command.Parameters[i]).Value = 1e12;
                     else if (double.IsNegativeInfinity(dValue))
