@@ -113,12 +113,15 @@ namespace Osprey.Common.DataContracts
 				{
 					for (int s = 0; s < samples; s++)
 					{
-						// Samples beyond the destination array length are skipped without being
-						// read. If the caller's arrays are shorter than samples, the later reads
-						// become misaligned with the data.
+						// Samples beyond the destination array length are read and discarded, so
+						// later reads stay aligned with the data when the caller's arrays are shorter.
 						if (s < VSamples[ch].Length)
 						{
 							VSamples[ch][s] = func();
+						}
+						else
+						{
+							func();
 						}
 					}
 				}
@@ -133,6 +136,10 @@ namespace Osprey.Common.DataContracts
 							if (s < ISamples[ch].Length)
 							{
 								ISamples[ch][s] = func();
+							}
+							else
+							{
+								func();
 							}
 						}
 					}
@@ -439,10 +446,9 @@ namespace Osprey.Common.DataContracts
 		/// <param name="fs">the textwriter</param>
 		public static void WriteXmlHeader(TextWriter fs)
 		{
-			// The verbatim string starts with a newline, so the XML declaration is not the first
-			// line of the output.
-			fs.WriteLine(@"
-<?xml version=""1.0""?>
+			// The verbatim string starts with the XML declaration, so it is the first line of the
+			// output.
+			fs.WriteLine(@"<?xml version=""1.0""?>
 <Workbook xmlns=""urn:schemas-microsoft-com:office:spreadsheet""
  xmlns:o=""urn:schemas-microsoft-com:office:office""
  xmlns:x=""urn:schemas-microsoft-com:office:excel""
