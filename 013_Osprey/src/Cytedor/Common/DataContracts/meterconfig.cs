@@ -553,7 +553,7 @@ public class MeterConfig
             return new MonitorConfig() {ID = 57};
         }
 
-        if (_monitorConfigCache.TryGetValue(monitorId, out var monitorConfig))
+        if ((_monitorConfigCache ??= new()).TryGetValue(monitorId, out var monitorConfig))
             return monitorConfig;
 
         // When two monitors share an ID, the one earlier in GetMonitorEnumerator's order wins.
