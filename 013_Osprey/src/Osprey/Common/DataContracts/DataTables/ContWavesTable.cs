@@ -186,9 +186,9 @@ namespace Osprey.Common.DataContracts.DataTables
             int vOffsetMultiplier = periods.Count * vFullLen * 2;
             int iOffsetMultiplier = periods.Count * iFullLen * 2;
 
-            // Current output is produced when either current blob exists; with neither, the four
-            // current columns are written empty.
-            bool useIData = IIm[rowIndex] != null || IWaves[rowIndex] != null;
+            // Current output is produced when both current component blobs exist; otherwise the
+            // four current columns are written empty.
+            bool useIData = IRe[rowIndex] != null && IIm[rowIndex] != null;
 
             var vRe = ZlibStream.UncompressBuffer(VRe[rowIndex]);
             var vIm = ZlibStream.UncompressBuffer(VIm[rowIndex]);
@@ -663,9 +663,9 @@ namespace Osprey.Common.DataContracts.DataTables
 
 	        var waveBytes = fullWave == null ? new byte[0] : ZlibStream.UncompressBuffer(fullWave);
 
-			// These are per-period raw sizes in bytes (2 per sample): 240 when a packet has 24
+			// These are per-period raw sizes in bytes (2 per sample): 2560 when a packet has 20
 			// cycles and 3072 otherwise.
-			var fullWaveSampleCount = NumCycles[rowNum] == 24 ? 120 * 2 : 1536 * 2;
+			var fullWaveSampleCount = NumCycles[rowNum] == 20 ? 1280 * 2 : 1536 * 2;
             var numChannels = NumChannels[rowNum];
             var numFullWaves = periods.Count(x => x < 0);
 
