@@ -21,7 +21,7 @@ public class HyperWavesTable : IDisposable
     public static void WriteXmlHeader(TextWriter fs)
     {
         fs.WriteLine(
-            "\r\n<?xml version=\"1.0\"?>\r\n<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"\r\n xmlns:o=\"urn:schemas-microsoft-com:office:office\"\r\n xmlns:x=\"urn:schemas-microsoft-com:office:excel\"\r\n xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"\r\n xmlns:html=\"http://www.w3.org/TR/REC-html40\">\r\n <Styles>\r\n  <Style ss:ID=\"s63\">\r\n   <NumberFormat ss:Format=\"yyyy/mm/dd\\ h:mm:ss\"/>\r\n  </Style>\r\n </Styles>\r\n <Worksheet ss:Name=\"Waves\">\r\n  <Table>");
+            "<?xml version=\"1.0\"?>\r\n<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"\r\n xmlns:o=\"urn:schemas-microsoft-com:office:office\"\r\n xmlns:x=\"urn:schemas-microsoft-com:office:excel\"\r\n xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"\r\n xmlns:html=\"http://www.w3.org/TR/REC-html40\">\r\n <Styles>\r\n  <Style ss:ID=\"s63\">\r\n   <NumberFormat ss:Format=\"yyyy/mm/dd\\ h:mm:ss\"/>\r\n  </Style>\r\n </Styles>\r\n <Worksheet ss:Name=\"Waves\">\r\n  <Table>");
         fs.WriteLine("   <Row>");
         fs.WriteLine("    <Cell><Data ss:Type=\"String\">Time (UTC)</Data></Cell>");
         fs.WriteLine("    <Cell><Data ss:Type=\"String\">Second</Data></Cell>");
@@ -103,10 +103,9 @@ public class HyperWavesTable : IDisposable
             writer.WriteLine(
                 "    <Cell ss:StyleID=\"s63\"><Data ss:Type=\"DateTime\">{0}</Data></Cell>",
                 timestamp.ToString("yyyy-MM-ddTHH:mm:ss"));
-            // No F9 format here, so the fraction keeps the default decimal text and is not
-            // rewritten. In a culture whose separator is not "." this cell can hold a non-dot
-            // separator.
-            writer.WriteLine($"    <Cell><Data ss:Type=\"Number\">{(timestamp.Ticks % TimeSpan.TicksPerSecond) / (decimal)TimeSpan.TicksPerSecond}</Data></Cell>");
+            // No F9 format here, so the fraction keeps the default decimal text. It is written
+            // with the invariant culture, so the separator is always ".".
+            writer.WriteLine($"    <Cell><Data ss:Type=\"Number\">{((timestamp.Ticks % TimeSpan.TicksPerSecond) / (decimal)TimeSpan.TicksPerSecond).ToString(System.Globalization.CultureInfo.InvariantCulture)}</Data></Cell>");
             for (var i = 0; i < 4; i++)
             {
                 var sampleValue = vWaves[i][j] * sf.VoltageScaleFactors[i];
