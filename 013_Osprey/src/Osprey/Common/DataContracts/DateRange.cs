@@ -75,7 +75,10 @@ public class DateRange : IComparable, IComparable<DateRange>
         }
         else
           if (range.EndUtc > resultRange.EndUtc)
+          {
             resultRange.EndUtc = range.EndUtc;
+            resultRange.EndLocal = range.EndLocal;
+          }
       }
 
       return result;
