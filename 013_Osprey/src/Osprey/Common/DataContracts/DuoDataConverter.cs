@@ -176,13 +176,19 @@ public class DuoDataConverter : JsonConverter<DuoData?>
 
         public override void Write(byte[] buffer, int offset, int count)
         {
-            if (_pos + count > 996000) // approx 1mb limit
+            while (count > 0)
             {
-                Flush();
-            }
+                if (_pos + count > 996000) // approx 1mb limit
+                {
+                    Flush();
+                }
 
-            Array.Copy(buffer, offset, _bufferItem!.Buffer, _pos, count);
-            _pos += count;
+                var n = Math.Min(count, 996000 - _pos);
+                Array.Copy(buffer, offset, _bufferItem!.Buffer, _pos, n);
+                _pos += n;
+                offset += n;
+                count -= n;
+            }
         }
     }
 }
