@@ -33,10 +33,9 @@ namespace Osprey.Common.DataContracts
                 if (_insertTime != value)
                 {
                     _insertTime = value;
-                    // The lambda names the backing field rather than the property, so the name
-                    // reported is whatever NotifyOfPropertyChange derives from the field
-                    // expression.
-                    if (IsNotifying) NotifyOfPropertyChange(() => _insertTime);
+                    // The lambda names the public property, so the name reported is the one
+                    // bindings listen for.
+                    if (IsNotifying) NotifyOfPropertyChange(() => InsertTime);
                 }
             }
         }
@@ -53,7 +52,7 @@ namespace Osprey.Common.DataContracts
                 if (_message != value)
                 {
                     _message = value;
-                    if (IsNotifying) NotifyOfPropertyChange(() => _message);
+                    if (IsNotifying) NotifyOfPropertyChange(() => Message);
                 }
             }
         }
@@ -67,7 +66,7 @@ namespace Osprey.Common.DataContracts
                 if (_type != value)
                 {
                     _type = value;
-                    if (IsNotifying) NotifyOfPropertyChange(() => _type);
+                    if (IsNotifying) NotifyOfPropertyChange(() => Type);
                 }
             }
         }
@@ -81,7 +80,7 @@ namespace Osprey.Common.DataContracts
                 if (_severity != value)
                 {
                     _severity = value;
-                    if (IsNotifying) NotifyOfPropertyChange(() => _severity);
+                    if (IsNotifying) NotifyOfPropertyChange(() => Severity);
                 }
             }
         }
