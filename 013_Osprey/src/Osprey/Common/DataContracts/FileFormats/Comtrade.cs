@@ -226,8 +226,8 @@ public class Comtrade
         // 2,000 ticks gives 5000 samples per second; a zero interval falls back to 200 ticks,
         // giving 50000.
         sb.Write("{0},{1}\r\n", 10_000_000 / (firstWaveForTimes.DuoInterSampleTicks == 0 ? 200 : firstWaveForTimes.DuoInterSampleTicks), waves.Sum(x => x.SampleCount)); // sample rate, total number of samples
-        sb.Write("{0}\r\n", firstWaveForTimes.StartTime.ToString("dd/MM/yyyy,HH:mm:ss.fffffff")); // trigger - use first start time
-        sb.Write("{0}\r\n", firstWaveForTimes.StartTime.ToString("dd/MM/yyyy,HH:mm:ss.fffffff")); // file time - same for all formats
+        sb.Write("{0}\r\n", firstWaveForTimes.StartTime.ToString("dd/MM/yyyy,HH:mm:ss.fffffff", CultureInfo.InvariantCulture)); // trigger - use first start time
+        sb.Write("{0}\r\n", firstWaveForTimes.StartTime.ToString("dd/MM/yyyy,HH:mm:ss.fffffff", CultureInfo.InvariantCulture)); // file time - same for all formats
         sb.Write("{0}\r\n", ascii ? "ASCII" : "BINARY");
         sb.Write("1\r\n"); // timestamp multiplier factor
 
@@ -275,7 +275,8 @@ public class Comtrade
 
         double intraSampleTicks = 1;
         // Time span covered by the rows written; it assumes the range
-        // startRow..startRow+numRowsToWrite-1 exists in the table.
+        // startRow..startRow+numRowsToWrite-1 exists in the table, after limiting it to the rows present.
+        numRowsToWrite = Math.Min(numRowsToWrite, table.Count - startRow);
         var totalTicks = DuoData.ConvertTimespan(table.Timestamp(startRow + numRowsToWrite - 1) - table.Timestamp(startRow));
 
         // When the span exceeds int range, the time step is stretched so that sample timestamps
