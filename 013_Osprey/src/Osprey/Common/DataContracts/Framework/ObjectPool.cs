@@ -17,6 +17,8 @@ public static class ObjectPool
 
     private static Dictionary<string, Stack<object>> _tagPoolStacks = new Dictionary<string, Stack<object>>();
 
+    private static readonly object _stacksLock = new object();
+
     /// <summary>
     /// Once a day every pool is dropped and a full collection is forced.
     /// </summary>
@@ -54,7 +56,7 @@ public static class ObjectPool
     /// </summary>
     static void ClearStacks(object state)
     {
-        lock (_typePoolStacks)
+        lock (_stacksLock)
         {
             // New dictionaries replace the old ones; items still out keep the old stacks and are
             // released back into those.
@@ -155,7 +157,7 @@ public static class ObjectPool
     {
         Stack<object> stack;
 
-        lock (_typePoolStacks)
+        lock (_stacksLock)
         {
             if (tag != null)
             {
