@@ -98,7 +98,7 @@ public class GraphNode : DataContractBase
         set
         {
             _isEnabled = value;
-            NotifyOfPropertyChange(() => IsSelectable);
+            NotifyOfPropertyChange(() => IsEnabled);
         }
     }
 
