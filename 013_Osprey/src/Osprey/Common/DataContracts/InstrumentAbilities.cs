@@ -35,9 +35,8 @@ namespace Osprey.Common.DataContracts
 		/// <param name="meterType"></param>
 		public InstrumentAbilities(MeterTypeEnum meterType)
 		{
-			// Without a meter type nothing is enabled; every case except VectoNode calls
-			// EnableAll, so VectoNode only adds more names to the disabled set and leaves all
-			// abilities false.
+			// Without a meter type nothing is enabled; every case calls EnableAll, and VectoNode
+			// first adds more names to the disabled set so EnableAll leaves them off on Unix.
 			switch (meterType)
 			{
 				case MeterTypeEnum.VectoNode:
@@ -47,6 +46,7 @@ namespace Osprey.Common.DataContracts
 					DisabledMeterAbilities.Add(nameof(HasCurrentSensors));
 					DisabledMeterAbilities.Add(nameof(HasBattery));
 					DisabledMeterAbilities.Add(nameof(AllowRideThroughConfig));
+					EnableAll();
 					break;
 
 				case MeterTypeEnum.VectoIII:
