@@ -628,6 +628,7 @@ namespace Osprey.Common.DataContracts
                 }
             }
         }
+        [DataMember]
         public bool? DisableFreqBlanking
         {
             get => _disableFreqBlanking;
