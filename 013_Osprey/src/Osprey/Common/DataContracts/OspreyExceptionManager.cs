@@ -179,7 +179,7 @@ namespace Osprey.Common.DataContracts
 				exPrev.Mes = ex.Message;
 				// Strips characters that are not allowed in XML 1.0, so the message and stack
 				// trace can be serialized.
-				const string regexSearch = "[^\\x09\\x0A\\x0D\\x20-\\xD7FF\\xE000-\\xFFFD\\x10000-x10FFFF]";
+				const string regexSearch = "[^\\x09\\x0A\\x0D\\x20-\\uD7FF\\uE000-\\uFFFD\\uD800-\\uDFFF]|[\\uD800-\\uDBFF](?![\\uDC00-\\uDFFF])|(?<![\\uD800-\\uDBFF])[\\uDC00-\\uDFFF]";
 				exPrev.Mes = Regex.Replace(exPrev.Mes, regexSearch, "");
 				exPrev.StackTrace = ex.StackTrace;
 				if (ex.StackTrace != null)
