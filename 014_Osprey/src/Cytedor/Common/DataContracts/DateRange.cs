@@ -67,13 +67,14 @@ namespace Osprey.Common.DataContracts
                 if (range.StartUtc > overlappingRange.EndUtc)
                 {
                     // The clone keeps the input ranges unchanged when the end is extended; local
-                    // end times are not updated when merging.
+                    // end times are updated along with UTC end times when merging.
                     overlappingRange = (DateRange)range.MemberwiseClone();
                     mergedRanges.Add(overlappingRange);
                 }
                 else if (range.EndUtc > overlappingRange.EndUtc)
                 {
                     overlappingRange.EndUtc = range.EndUtc;
+                    overlappingRange.EndLocal = range.EndLocal;
                 }
             }
 
