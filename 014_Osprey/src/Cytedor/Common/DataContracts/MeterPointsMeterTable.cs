@@ -58,18 +58,28 @@ namespace Osprey.Common.DataContracts
         /// </summary>        
         public void WriteToCsv(StreamWriter writer)
         {
-            // The row count comes from MeterPointID. Fields are written unquoted, so a comma
-            // inside a name or description shifts the columns. The topology is written as its enum
+            // The row count comes from MeterPointID. A name or description holding a comma, quote or
+            // line break is enclosed in double quotes. The topology is written as its enum
             // name, and the timestamp uses the current culture's format.
             for (int i = 0; i < this.MeterPointID.Length; ++i)
             {
                 writer.WriteLine("{0},{1},{2},{3},{4},{5}", this.MeterPointID[i],
-                                                            this.MeterPointName[i],
-                                                            this.Description[i],
+                                                            QuoteCsvField(this.MeterPointName[i]),
+                                                            QuoteCsvField(this.Description[i]),
                                                             (MeterPointTopologyEnum)this.TopologyID[i],
                                                             this.SupplyFrequency[i],
                                                             this.Timestamp[i]);
             }
+        }
+
+        private static string QuoteCsvField(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 
