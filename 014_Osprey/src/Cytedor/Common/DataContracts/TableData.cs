@@ -229,6 +229,7 @@ namespace Osprey.Common.DataContracts
             if (index < 0)
             {
                 AddRow();
+                Columns[ColumnLookup[columnName]][_numRows - 1] = value;
                 // The new row is last, so its index is _numRows - 1; on a match the existing index
                 // is returned instead and nothing is added.
                 return _numRows - 1;
@@ -308,7 +309,7 @@ namespace Osprey.Common.DataContracts
         public void FixupColumns()
         {
             _numRows = NumRows;
-            if (_numRows > 0)
+            if (Columns != null)
             {
                 foreach (var col in Columns)
                 {
@@ -375,8 +376,7 @@ namespace Osprey.Common.DataContracts
 
         public T VPosMag<T>(int channel, int row=0)
         {
-            // Reads the per-channel "Crest" field, the same one CrestFactor reads.
-            return this.GetCellValueSafe<T>(Constants.PQFields.GetFieldName("Crest", channel), row);
+            return this.GetCellValueSafe<T>(Constants.PQFields.GetFieldName("VPosMag", channel), row);
         }
 
         public T Flicker<T>(int channel, int row = 0)
