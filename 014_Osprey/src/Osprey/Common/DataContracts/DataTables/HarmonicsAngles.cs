@@ -83,8 +83,8 @@ namespace Osprey.Common.DataContracts.DataTables
 
             for (int i = 1; i <= 4; i++)
             {
-                // No trailing comma and no line end are written, unlike the voltage headers.
-                streamWriterHarmonics.Write("I_ANGLE_{0}", i);
+                // No trailing comma after the last column and no line end are written, unlike the voltage headers.
+                streamWriterHarmonics.Write(i < 4 ? "I_ANGLE_{0}," : "I_ANGLE_{0}", i);
             }
         }
     }
@@ -288,6 +288,7 @@ namespace Osprey.Common.DataContracts.DataTables
 
             if (!interHarmColumnFieldLookup.TryGetValue("HarmonicNumber", out columnIndex)) return;
             harmNumberCol = InterHarmColumnData[columnIndex];
+            bool hasInterCurrentMask = false;
             for (int phase = 0; phase < 4; phase++)
             {
                 if (!interHarmColumnFieldLookup.TryGetValue(Constants.PQFields.GetFieldName("VPercentageDeclared", phase), out columnIndex))
@@ -299,8 +300,11 @@ namespace Osprey.Common.DataContracts.DataTables
                 if (interHarmColumnFieldLookup.TryGetValue(Constants.PQFields.GetFieldName("IRms", phase), out columnIndex))
                 {
                     currentHarms[phase] = InterHarmColumnData[columnIndex];
+                    hasInterCurrentMask = true;
                 }
             }
+
+            hasCurrentMask = hasCurrentMask && hasInterCurrentMask;
 
             // Inter-harmonics use one scalar limit for all orders instead of a per-harmonic array.
             for (int rowIndex = harmNumberCol.Count - 1; rowIndex >= 0; rowIndex--)
@@ -313,8 +317,8 @@ namespace Osprey.Common.DataContracts.DataTables
                         shouldDecimate = false;
                         break;
                     }
-                    // hasCurrentMask comes from the harmonic columns; if the inter-harmonic table
-                    // lacks IRms columns, currentHarms still holds the harmonic lists.
+                    // hasCurrentMask is set only when both the harmonic and inter-harmonic tables
+                    // have IRms columns.
                     if ((hasCurrentMask && Convert.ToSingle(currentHarms[i][rowIndex]) > mask.CurrentInterHarmLimit))
                     {
                         shouldDecimate = false;
