@@ -90,7 +90,7 @@ namespace Osprey.Common.DataContracts
 			set
 			{
 				_isEnabled = value;
-				NotifyOfPropertyChange(() => IsSelectable);
+				NotifyOfPropertyChange(() => IsEnabled);
 			}
 		}
 
