@@ -96,7 +96,7 @@ namespace Osprey.Common.DataContracts
 
         [Display(ResourceType = typeof(DataContractStrings),
             Name = "MeterPoint_CtRatio")]
-        [Range(0, Int32.MaxValue,
+        [ElementRange(0, Int32.MaxValue,
             ErrorMessageResourceType = typeof(ValidationStrings),
             ErrorMessageResourceName = "MeterPoint_000008")]
         [DataMember]
@@ -427,13 +427,13 @@ namespace Osprey.Common.DataContracts
         [DataMember]
         public float[] RatedCurrents
         {
-            // The four rated currents are exposed as one array. Zero in any channel means "not
-            // set", so the whole array reads as null; for example 5, 5, 0, 5 returns null rather
-            // than a partial array.
+            // The four rated currents are exposed as one array. Zero marks "not set", so the
+            // array reads as null only when every channel is zero; for example 5, 5, 0, 5 is
+            // returned as it is.
             get
             {
-                if (_ratedCurrent1 == 0 || _ratedCurrent2 == 0 ||
-                    _ratedCurrent3 == 0 || _ratedCurrent4 == 0)
+                if (_ratedCurrent1 == 0 && _ratedCurrent2 == 0 &&
+                    _ratedCurrent3 == 0 && _ratedCurrent4 == 0)
                     return null;
                 else
                     return new float[] { _ratedCurrent1, _ratedCurrent2, 
@@ -629,7 +629,7 @@ namespace Osprey.Common.DataContracts
             mc._vtRatios = meterConfig.VtRatios;
             mc._ctRatios = meterConfig.CtRatios;
             // Goes through the setter, so a source array that is not four long throws here, and
-            // any zero channel makes the property read back as null.
+            // all-zero channels make the property read back as null.
             mc.RatedCurrents = meterConfig.RatedCurrentFloats;
             mc._derivedCurrentChannel = meterConfig.DerivedCurrentChannel;
 
@@ -692,6 +692,25 @@ namespace Osprey.Common.DataContracts
         {
             // Any assigned CT ratio array counts as a current meter, even an empty one.
             get { return _ctRatios != null; }
+        }
+
+        // Applies the range check to each element when the value is a float array.
+        private sealed class ElementRangeAttribute : RangeAttribute
+        {
+            public ElementRangeAttribute(int minimum, int maximum) : base(minimum, maximum) { }
+
+            public override bool IsValid(object value)
+            {
+                var values = value as float[];
+                if (values == null)
+                    return base.IsValid(value);
+                foreach (var v in values)
+                {
+                    if (!base.IsValid(v))
+                        return false;
+                }
+                return true;
+            }
         }
     }
 }
