@@ -181,6 +181,8 @@ namespace Osprey.Common.DataContracts
 
                 LowerThreshold = converter.LowerThreshold(channel),
                 UpperThreshold = converter.UpperThreshold(channel),
+                LowerThresholdAlarm = converter.LowerThresholdAlarm(channel),
+                UpperThresholdAlarm = converter.UpperThresholdAlarm(channel),
                 Hysteresis = converter.Hysteresis(channel),
                 HoldOff = converter.HoldOff,
                 PreStartDuration = converter.PreStartDuration,
