@@ -12,6 +12,7 @@ namespace Osprey.Common.DataContracts
     public class TriggeredMonitor
     {
         // ReSharper disable InconsistentNaming
+        [DataMember]
         public int MeterPointId;
         // ReSharper restore InconsistentNaming
 
