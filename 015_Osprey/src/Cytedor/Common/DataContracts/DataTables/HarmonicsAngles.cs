@@ -74,7 +74,7 @@ namespace Osprey.Common.DataContracts.DataTables
         }
 
         /// <summary>
-        /// Writes no newline; the voltage headers end in a comma but the current headers do not.
+        /// Writes no newline; every header but the last current one ends in a comma.
         /// </summary>
         public static void WriteCsvHeader(StreamWriter streamWriterHarmonics)
         {
@@ -84,7 +84,7 @@ namespace Osprey.Common.DataContracts.DataTables
             }
             for (var fieldIdx = 1; fieldIdx <= 4; fieldIdx++)
             {
-                streamWriterHarmonics.Write("I_ANGLE_{0}", fieldIdx);
+                streamWriterHarmonics.Write(fieldIdx < 4 ? "I_ANGLE_{0}," : "I_ANGLE_{0}", fieldIdx);
             }
         }
     }
