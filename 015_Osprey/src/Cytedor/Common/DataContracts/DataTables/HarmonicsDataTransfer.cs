@@ -265,6 +265,10 @@ namespace Osprey.Common.DataContracts.DataTables
                 {
                     ipcVals[fieldNum] = InterHarmColumnData[curCol];
                 }
+                else
+                {
+                    applyCurrent = false;
+                }
             }
             // Interharmonics use a single limit for all orders rather than per-harmonic limits.
             for (var row = harmNums.Count - 1; row >= 0; row--)
@@ -392,6 +396,12 @@ namespace Osprey.Common.DataContracts.DataTables
             return result;
         }
 
+        private static Type ColumnType(List<object> column)
+        {
+            var t = column.FirstOrDefault(y => y != null)?.GetType();
+            return t != null && t.IsValueType && column.Contains(null) ? null : t;
+        }
+
         private static Type ResolveColumnListType(string typeName)
         {
             // Only string and IConvertible value types are honoured; anything else, or an
@@ -453,8 +463,8 @@ namespace Osprey.Common.DataContracts.DataTables
             serializer.Serialize(writer, value.InterHarmColumnFieldLookup);
             writer.WriteWhitespace(" ");
             // A column's type is taken from its first non-null value, so mixed-type columns are
-            // forced to that type when written.
-            var types = value.HarmColumnData?.Select(x => x.FirstOrDefault(y => y != null)?.GetType())?.ToArray();
+            // forced to that type when written. A value-type column holding a null is untyped.
+            var types = value.HarmColumnData?.Select(ColumnType)?.ToArray();
             var typeNames = types?.Select(x => x?.FullName)?.ToArray();
             writer.WritePropertyName("harmTypes");
             serializer.Serialize(writer, typeNames);
@@ -485,7 +495,7 @@ namespace Osprey.Common.DataContracts.DataTables
                     columnIndex++;
                 }
             }
-            types = value.InterHarmColumnData?.Select(x => x.FirstOrDefault(y => y != null)?.GetType())?.ToArray();
+            types = value.InterHarmColumnData?.Select(ColumnType)?.ToArray();
             typeNames = types?.Select(x => x?.FullName)?.ToArray();
             writer.WritePropertyName("interHarmTypes");
             serializer.Serialize(writer, typeNames);
