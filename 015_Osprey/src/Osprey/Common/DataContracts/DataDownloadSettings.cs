@@ -404,6 +404,8 @@ namespace Osprey.Common.DataContracts
                 MaxSmallSignalRowsOnLoad /= 2;
             if (MaxUserDefinedRowsOnLoad > 1)
                 MaxUserDefinedRowsOnLoad /= 2;
+            if (MaxContWaveRowsOnLoad > 1)
+                MaxContWaveRowsOnLoad /= 2;
         }
     }
 }
