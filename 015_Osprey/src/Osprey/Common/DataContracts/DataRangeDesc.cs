@@ -11,11 +11,15 @@ namespace Osprey.Common.DataContracts
     [DataContract]
     public class DataRangeDesc : IDataAvailability, IExtensibleDataObject, INotifyPropertyChanged
     {
-        [DataMember]
-        public DateTime StartDateUtc { get; set; }
+        private DateTime _startDateUtc;
+
+        private DateTime _endDateUtc;
 
         [DataMember]
-        public DateTime EndDateUtc { get; set; }
+        public DateTime StartDateUtc { get { return _startDateUtc; } set { _startDateUtc = value; RaisePropertyChanged("StartDateUtc"); } }
+
+        [DataMember]
+        public DateTime EndDateUtc { get { return _endDateUtc; } set { _endDateUtc = value; RaisePropertyChanged("EndDateUtc"); } }
 
         public DateTime StartDate
         {
@@ -43,9 +47,9 @@ namespace Osprey.Common.DataContracts
             {
                 if (_duration == null)
                 {
-                    // Computed from the local-time views, and cached until a PropertyChanged is
+                    // Computed from the UTC values, and cached until a PropertyChanged is
                     // raised on this object.
-                    _duration = (EndDate - StartDate).TotalSeconds;
+                    _duration = (EndDateUtc - StartDateUtc).TotalSeconds;
                     // Removing before adding keeps exactly one subscription however often the
                     // cache is rebuilt.
                     PropertyChanged -= OnPropertyChanged;
