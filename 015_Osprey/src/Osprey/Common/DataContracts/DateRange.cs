@@ -78,14 +78,15 @@ namespace Osprey.Common.DataContracts
                 // Output is in start order with no overlaps.
                 if (dateRange.StartUtc > earliestDateRange.EndUtc)
                 {
-                    // A clone is added, so widening EndUtc never alters the input objects. The
-                    // local-time fields are copied unchanged.
+                    // A clone is added, so widening EndUtc and EndLocal never alters the input
+                    // objects.
                     earliestDateRange = (DateRange)dateRange.MemberwiseClone();
                     results.Add(earliestDateRange);
                 }
                 else if (dateRange.EndUtc > earliestDateRange.EndUtc)
                 {
                     earliestDateRange.EndUtc = dateRange.EndUtc;
+                    earliestDateRange.EndLocal = dateRange.EndLocal;
                 }
             }
 
