@@ -363,6 +363,10 @@ namespace Osprey.Common.DataContracts
         public MonitorConfig GetMonitor(int monitorId)
         {
             MonitorConfig monitor;
+            if (_monitorConfigCache == null)
+            {
+                _monitorConfigCache = new Dictionary<int, MonitorConfig>();
+            }
             // A cached null means the ID was looked up before and not found, so a missing ID is
             // not searched again.
             if (_monitorConfigCache.TryGetValue(monitorId, out monitor))
