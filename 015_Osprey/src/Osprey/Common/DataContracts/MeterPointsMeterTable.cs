@@ -53,6 +53,16 @@ namespace Osprey.Common.DataContracts
         {
         }
 
+        private static string CsvField(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
+        }
+
         /// <summary>
         /// Parallel column arrays of numRows entries. WriteToCsv indexes every column by
         /// MeterPointID's length, so no column may be shorter.
@@ -76,12 +86,12 @@ namespace Osprey.Common.DataContracts
         {
             for (var i = 0; i < MeterPointID.Length; i++)
             {
-                // Fields are written unquoted, and the topology is written by its enum name, not
-                // its numeric id.
+                // Text fields are quoted when they hold a comma, quote or line break, and the
+                // topology is written by its enum name, not its numeric id.
                 writer.WriteLine("{0},{1},{2},{3},{4},{5}",
                                  MeterPointID[i],
-                                 MeterPointName[i],
-                                 Description[i],
+                                 CsvField(MeterPointName[i]),
+                                 CsvField(Description[i]),
                                  (MeterPointTopologyEnum) TopologyID[i],
                                  SupplyFrequency[i],
                                  Timestamp[i]);
