@@ -85,7 +85,7 @@ namespace Osprey.Common.DataContracts
         }
 
         [Display(Name = "MeterPoint_CtRatio", ResourceType = typeof(DataContractStrings))]
-        [Range(0, int.MaxValue, ErrorMessageResourceName = "MeterPoint_000008", ErrorMessageResourceType = typeof(ValidationStrings))]
+        [ElementRange(0, int.MaxValue, ErrorMessageResourceName = "MeterPoint_000008", ErrorMessageResourceType = typeof(ValidationStrings))]
         [DataMember]
         public float[] CtRatios
         {
@@ -423,9 +423,9 @@ namespace Osprey.Common.DataContracts
         {
             get
             {
-                // Zero marks "no rated current", so if any one channel is zero the whole set reads
-                // as null, e.g. {5, 5, 0, 5} reads back as null.
-                if (_ratedCurrent1 == 0f || _ratedCurrent2 == 0f || _ratedCurrent3 == 0f || _ratedCurrent4 == 0f)
+                // Zero marks "no rated current", so the set reads as null only when every channel
+                // is zero, e.g. {0, 0, 0, 0} reads back as null.
+                if (_ratedCurrent1 == 0f && _ratedCurrent2 == 0f && _ratedCurrent3 == 0f && _ratedCurrent4 == 0f)
                 {
                     return null;
                 }
@@ -705,5 +705,29 @@ namespace Osprey.Common.DataContracts
             }
         }
 
+        /// <summary>
+        /// Applies the range check to each element when the value is a float array.
+        /// </summary>
+        private sealed class ElementRangeAttribute : RangeAttribute
+        {
+            public ElementRangeAttribute(int minimum, int maximum) : base(minimum, maximum) { }
+
+            public override bool IsValid(object value)
+            {
+                var values = value as float[];
+                if (values == null)
+                {
+                    return base.IsValid(value);
+                }
+                foreach (var v in values)
+                {
+                    if (!base.IsValid(v))
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+        }
     }
 }
