@@ -100,35 +100,44 @@ namespace Osprey.Common
 				if (IsAuthenticated || !encrypt)
 				{
 					using (BufferPoolItem bufferPoolOutputItem = BufferPool.GetMBBuffer(dataLength + 100))
-					using (BufferPoolItem bufferPoolItemDecompressed = BufferPool.GetMBBuffer(Constants.BigResultBufferSize))
 					{
-						byte[] buffer;
-						int bufferLength;
-
-						// Decrypt buffer
-						if (encrypt)
+						BufferPoolItem bufferPoolItemDecompressed = BufferPool.GetMBBuffer(Constants.BigResultBufferSize);
+						MemoryStream inputMemoryStream;
+						try
 						{
-							bufferPoolOutputItem.BufferLength = _securityProvider.Decrypt(data, 0, dataLength, bufferPoolOutputItem.Buffer, 0);
-							buffer = bufferPoolOutputItem.Buffer;
-							bufferLength = bufferPoolOutputItem.BufferLength;
+							byte[] buffer;
+							int bufferLength;
+
+							// Decrypt buffer
+							if (encrypt)
+							{
+								bufferPoolOutputItem.BufferLength = _securityProvider.Decrypt(data, 0, dataLength, bufferPoolOutputItem.Buffer, 0);
+								buffer = bufferPoolOutputItem.Buffer;
+								bufferLength = bufferPoolOutputItem.BufferLength;
+							}
+							else
+							{
+								buffer = data;
+								bufferLength = dataLength;
+							}
+
+							inputMemoryStream = new MemoryStream(buffer);
+							BinaryReader br = new BinaryReader(inputMemoryStream);
+
+							// Decompress
+							bool isCompressed = br.ReadBoolean();
+							br.ReadInt32();
+							if (isCompressed)
+							{
+								int uncompressedLength = bufferLength - (int)inputMemoryStream.Position;
+								_decompressor.Decompress(buffer, (int)inputMemoryStream.Position, bufferPoolItemDecompressed.Buffer, 0, uncompressedLength);
+								inputMemoryStream = new MemoryStream(bufferPoolItemDecompressed.Buffer);
+							}
 						}
-						else
+						catch
 						{
-							buffer = data;
-							bufferLength = dataLength;
-						}
-
-						MemoryStream inputMemoryStream = new MemoryStream(buffer);
-						BinaryReader br = new BinaryReader(inputMemoryStream);
-
-						// Decompress
-						bool isCompressed = br.ReadBoolean();
-						br.ReadInt32();
-						if (isCompressed)
-						{
-							int uncompressedLength = bufferLength - (int)inputMemoryStream.Position;
-							_decompressor.Decompress(buffer, (int)inputMemoryStream.Position, bufferPoolItemDecompressed.Buffer, 0, uncompressedLength);
-							inputMemoryStream = new MemoryStream(bufferPoolItemDecompressed.Buffer);
+							bufferPoolItemDecompressed.Dispose();
+							throw;
 						}
 
 						try
