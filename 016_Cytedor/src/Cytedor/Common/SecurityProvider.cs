@@ -216,14 +216,14 @@ namespace Osprey.Common
 			{
 				if (inputIndex + SecurityProvider.BlockSize >= length)
 				{
-					byte[] tempOutputBuffer = encryptor.TransformFinalBlock(clearText, inputIndex, length - inputIndex);
+					byte[] tempOutputBuffer = encryptor.TransformFinalBlock(clearText, offset + inputIndex, length - inputIndex);
 					cryptoTransformedBytes = tempOutputBuffer.Length;
 
-					Array.Copy(tempOutputBuffer, 0, outputBuffer, inputIndex, cryptoTransformedBytes);
+					Array.Copy(tempOutputBuffer, 0, outputBuffer, inputIndex + outputOffset, cryptoTransformedBytes);
 				}
 				else
 				{
-					cryptoTransformedBytes = encryptor.TransformBlock(clearText, inputIndex, SecurityProvider.BlockSize, outputBuffer, inputIndex + outputOffset);
+					cryptoTransformedBytes = encryptor.TransformBlock(clearText, offset + inputIndex, SecurityProvider.BlockSize, outputBuffer, inputIndex + outputOffset);
 				}
 
 				inputIndex += cryptoTransformedBytes;
@@ -275,7 +275,7 @@ namespace Osprey.Common
 		{
 			SecurityProvider sp = new SecurityProvider();
 			sp._sessionKey = key;
-			return sp.Decrypt(cipherText, 0, length, outputBuffer, outputOffset);
+			return sp.Decrypt(cipherText, offset, length, outputBuffer, outputOffset);
 		}
 
 		/// <summary>
@@ -295,14 +295,14 @@ namespace Osprey.Common
 			{
 				if (inputIndex + SecurityProvider.BlockSize >= length)
 				{
-					byte[] tempOutputBuffer = decryptor.TransformFinalBlock(cipherText, inputIndex, length - inputIndex);
+					byte[] tempOutputBuffer = decryptor.TransformFinalBlock(cipherText, offset + inputIndex, length - inputIndex);
 					cryptoTransformedBytes = tempOutputBuffer.Length;
 
-					Array.Copy(tempOutputBuffer, 0, outputBuffer, outputIndex, cryptoTransformedBytes);
+					Array.Copy(tempOutputBuffer, 0, outputBuffer, outputIndex + outputOffset, cryptoTransformedBytes);
 				}
 				else
 				{
-					cryptoTransformedBytes = decryptor.TransformBlock(cipherText, inputIndex, SecurityProvider.BlockSize, outputBuffer, outputIndex + outputOffset);
+					cryptoTransformedBytes = decryptor.TransformBlock(cipherText, offset + inputIndex, SecurityProvider.BlockSize, outputBuffer, outputIndex + outputOffset);
 				}
 
 				inputIndex += SecurityProvider.BlockSize;
