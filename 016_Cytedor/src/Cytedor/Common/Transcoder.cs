@@ -19,10 +19,10 @@ namespace Osprey.Common
         {
             try
             {
-                TcpClient tc = new TcpClient();
+                using TcpClient tc = new TcpClient();
                 tc.Connect(new IPEndPoint(IPAddress.Loopback, port));
 
-                NetworkStream ns = tc.GetStream();
+                using NetworkStream ns = tc.GetStream();
 
                 byte[] header = new byte[2 + 4];      // 2 for protocol, 4 for text length
                 header[0] = (byte)protocol;
@@ -55,7 +55,7 @@ namespace Osprey.Common
         {
             try
             {
-                TcpClient tc = new TcpClient();
+                using TcpClient tc = new TcpClient();
                 tc.Connect(new IPEndPoint(IPAddress.Loopback, port));
 
                 byte[] mnb = System.Text.Encoding.UTF8.GetBytes(methodName);
@@ -83,7 +83,7 @@ namespace Osprey.Common
                     inputMemoryStream.Position += jsonLength;
                 }
 
-                NetworkStream ns = tc.GetStream();
+                using NetworkStream ns = tc.GetStream();
 
                 byte[] header = new byte[2 + 4 + 4]; // 2 for protocol, 4 for text length, 4 for method name length
                 header[0] = (byte)protocol;
