@@ -456,7 +456,11 @@ namespace Osprey.Common
                         var results = _proxy.PerformRemoteProcedureCall(methodInfo, parameters);
                         var retval = results[0];
                         var outParams = (object[]) results[1];
-                        return new ReturnMessage(retval, outParams, outParams.Length, null, methodCall);
+                        var methodParams = methodInfo.GetParameters();
+                        var allArgs = new object[methodParams.Length];
+                        for (int i = 0, k = 0; i < methodParams.Length; i++)
+                            allArgs[i] = methodParams[i].IsOut ? outParams[k++] : parameters[i];
+                        return new ReturnMessage(retval, allArgs, allArgs.Length, null, methodCall);
                     }
                     else
                     {
