@@ -145,7 +145,16 @@ namespace Osprey.Common
                             decompress = new BufferPoolMemoryStream();
                             try
                             {
-                                ds.CopyTo(decompress);
+                                var buffer = new byte[81920];
+                                long total = 0;
+                                int read;
+                                while ((read = ds.Read(buffer, 0, buffer.Length)) > 0)
+                                {
+                                    total += read;
+                                    if (total > uncompressedLength)
+                                        throw new InvalidDataException("Decompressed data exceeds declared length.");
+                                    decompress.Write(buffer, 0, read);
+                                }
                                 decompress.Position = 0;
                             }
                             catch
