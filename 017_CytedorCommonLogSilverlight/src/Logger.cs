@@ -44,7 +44,7 @@ namespace Osprey.Common.Log.Silverlight
                     var endMessage = message.IndexOf('\n');
                     if (endMessage > 0)
                         // End period and space
-                        message = message.Substring(0, endMessage - 2);
+                        message = message.Substring(0, Math.Max(0, endMessage - 2));
                 }
 
                 // The encoded exception travels separately, so the full detail survives the
