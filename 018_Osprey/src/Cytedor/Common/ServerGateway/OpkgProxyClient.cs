@@ -49,11 +49,13 @@ namespace Osprey.Common.ServerGateway
         {
             string tempMemStreamId = Guid.NewGuid().ToString();
             TryOpenMemoryStream(filename, tempMemStreamId);
+            byte[] buffer;
+            lock (_memoryStreams) buffer = _memoryStreams[tempMemStreamId];
             return new OpkgDownloadInfo()
             {
-                Length = _memoryStreams[tempMemStreamId].Length,
+                Length = buffer.Length,
                 Id = tempMemStreamId,
-                MD5Hash = Convert.ToBase64String(MD5.Create().ComputeHash(_memoryStreams[tempMemStreamId])).Replace('/','_')
+                MD5Hash = Convert.ToBase64String(MD5.Create().ComputeHash(buffer)).Replace('/','_')
             };
         }
 
@@ -62,7 +64,7 @@ namespace Osprey.Common.ServerGateway
             // SetUpdateFilePath must have been called first, otherwise there is no package to look
             // in.
             if (_updateFile == null) throw new Exception(Resources.Strings.updateFileMissing);
-            using (FileStream fs = new FileStream(_updateFile, FileMode.Open))
+            using (FileStream fs = new FileStream(_updateFile, FileMode.Open, FileAccess.Read, FileShare.Read))
             using (ZipFile zFile = new ZipFile(fs))
             {
                 zFile.Password = _packagePassword;
@@ -87,9 +89,12 @@ namespace Osprey.Common.ServerGateway
         public byte[] ReadOpkgFileData(string fileId, int pos, int count)
         {
             byte[] buffer;
-            if (!_memoryStreams.TryGetValue(fileId, out buffer))
+            lock (_memoryStreams)
             {
-                return new byte[0];
+                if (!_memoryStreams.TryGetValue(fileId, out buffer))
+                {
+                    return new byte[0];
+                }
             }
             try
             {
@@ -126,7 +131,7 @@ namespace Osprey.Common.ServerGateway
                 // opened twice.
                 if (_memoryStreams.ContainsKey(fileId)) return;
                 if (_updateFile == null) throw new Exception(Resources.Strings.updateFileMissing);
-                using (FileStream fs = new FileStream(_updateFile, FileMode.Open))
+                using (FileStream fs = new FileStream(_updateFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                 using (ZipFile zFile = new ZipFile(fs))
                 {
                     zFile.Password = _packagePassword;
