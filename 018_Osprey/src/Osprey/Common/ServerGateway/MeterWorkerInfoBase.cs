@@ -659,7 +659,7 @@ namespace Osprey.Common.ServerGateway
 
                 fieldsAdded.Add(derivation.DestFieldName);
 
-                for (int jj = destCol.Count; jj < srcCol.Count; jj++)
+                for (int jj = derivation.SourceFieldName == derivation.DestFieldName ? srcCol.Count - preconstvalue : destCol.Count; jj < srcCol.Count; jj++)
                 {
                     var srcVal = srcCol[jj];
                     if (srcVal != null) // Note: converting from null to a non-nullable System.Int64 does not work.
