@@ -130,8 +130,8 @@ namespace Osprey.Common.ServerGateway
 
 
 		/// <summary>
-		/// Runs on a thread-pool thread for the life of the process and never returns unless a
-		/// callback throws. It delivers queued actions one at a time, in enqueue order.
+		/// Runs on a thread-pool thread for the life of the process. An exception from a callback
+		/// is logged and delivery continues. It delivers queued actions one at a time, in enqueue order.
 		/// </summary>
 		private void ProcessQueue(Object stateInfo)
 		{
@@ -149,7 +149,14 @@ namespace Osprey.Common.ServerGateway
                             if(action != null)
                             {
                                 logger.Trace($"Invoke event action for service {Id} to queue. Count of events: {eventsQueue.Count}");
-                                action();
+                                try
+                                {
+                                    action();
+                                }
+                                catch(Exception actionEx)
+                                {
+                                    logger.ErrorException($"Error in event action. Gateway Id: {Id}, {actionEx.Message}", actionEx);
+                                }
                             }
                         }
                     }
@@ -163,7 +170,7 @@ namespace Osprey.Common.ServerGateway
             }
             catch(Exception ex)
             {
-                // Any exception from a callback ends the loop, so events queued after it are never
+                // Any exception outside a callback ends the loop, so events queued after it are never
                 // delivered.
                 logger.ErrorException($"Error in method ProcessQueue. Gateway Id: {Id}, {ex.Message}", ex);
             }
