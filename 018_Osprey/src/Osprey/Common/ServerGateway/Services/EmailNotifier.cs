@@ -279,9 +279,8 @@ namespace Osprey.Common.ServerGateway.Services {
                 bodyStart.AppendFormat(
                     "<tr><td colspan=\"2\"><h1>{0} at {1} on {2}</h1><hr/></td></tr>\n"
                         , eventName, evt.MeterPointName, evt.StartTimestampLocal);
-                // The description is passed as a format string, so braces in it are parsed as
-                // placeholders.
-                bodyStart.AppendFormat(evt.Description);
+                // The description is appended as literal text.
+                bodyStart.Append(evt.Description);
                 bodyStart.AppendLine("</table>\n</body></html>");
                 bodyStart.AppendFormat(
                     "<tr><td>Duration</td><td align=\"right\">{0}</td></tr>\n", evt.Duration);
