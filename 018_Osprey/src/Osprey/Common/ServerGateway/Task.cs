@@ -154,8 +154,9 @@ namespace Osprey.Common.ServerGateway
 
         public void Cancel()
         {
-            // A repeated Cancel does nothing once the task is Canceling or Canceled.
-            if (!StatusCanceling && !StatusCanceled)
+            // A repeated Cancel does nothing once the task is Canceling or Canceled, nor does a
+            // Cancel once it is Completed.
+            if (!StatusCanceling && !StatusCanceled && Status != TaskStatus.Completed)
             {
                 // A task that has not started yet is marked Canceled at once. Execute then skips
                 // it, because it only runs tasks that are Created or Scheduled.
