@@ -211,9 +211,10 @@ namespace Osprey.Common.Framework
         {
             if (inTransaction)
             {
-                // Throws NullReferenceException when the property name is not a public instance
-                // property, for example an empty name meaning all properties.
+                // Ignores names that are not a public instance property, for example an empty
+                // name meaning all properties.
                 var propInfo = typeof(TObject).GetProperty(e.PropertyName, GetFlags);
+                if (propInfo == null) return;
                 var curValue = propInfo.GetValue(workingCopy, GetFlags, null, null, null);
                 var origValue = propInfo.GetValue(backupCopy, GetFlags, null, null, null);
 
