@@ -18,8 +18,8 @@ namespace Osprey.Common.Framework
     public abstract class NotifyDataErrorInfoModel : Screen, INotifyDataErrorInfo
     {
         /// <summary>
-        /// Holds only the result of the last property checked by ValidateAttributes, not of the
-        /// whole model.
+        /// Holds the result of the last property checked by ValidateAttributes, or of all checked
+        /// properties after ValidateAll.
         /// </summary>
         public bool IsValid { get; set; }
 
@@ -165,19 +165,22 @@ namespace Osprey.Common.Framework
             var propInfo = GetType().GetProperties()
                 .Where(p => p.GetCustomAttributes(typeof(ValidationAttribute), true).Any());
 
-            // When the changed property already failed, the other properties are not checked.
-            if (IsValid)
+            // When only checking and the changed property already failed, the other properties are not checked.
+            if (IsValid || raiseError)
             {
+                var allValid = true;
                 foreach (var p in propInfo)
                 {
-                    ValidateAttributes(p.Name, false);
-                    // Stops at the first failing property, so IsValid is false for it and the rest
+                    ValidateAttributes(p.Name, raiseError);
+                    allValid &= IsValid;
+                    // When only checking, stops at the first failing property, so IsValid is false for it and the rest
                     // are not checked.
-                    if (!IsValid)
+                    if (!IsValid && !raiseError)
                     {
                         return;
                     }
                 }
+                IsValid = allValid;
             }
         }
 
