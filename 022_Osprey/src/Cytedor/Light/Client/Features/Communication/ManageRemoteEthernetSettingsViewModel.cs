@@ -18,8 +18,8 @@ namespace Osprey.Light.Client.Features.Communication
         private Framework.IBusyWatcher _busyWatcher;
         private string _busyMessage;
         /// <summary>
-        /// Each octet is null when empty. The "###" mask in the view accepts up to 999, and nothing
-        /// here limits an octet to 255.
+        /// Each octet is null when empty. The "###" mask in the view accepts up to 999; CanSave
+        /// limits an octet to 255.
         /// </summary>
         private ushort? _ip1;
         private ushort? _ip2;
@@ -407,14 +407,25 @@ namespace Osprey.Light.Client.Features.Communication
         {
             get
             {
-                // DHCP mode always allows Save. In manual mode, Save needs a composed string that
+                // DHCP mode always allows Save. In manual mode, Save needs a complete IP and
+                // netmask, octets up to 255 (also in a DNS or gateway that is given), and a
+                // composed string that
                 // differs from the one read at load. The _current fields stay null unless the
                 // meter reported "manual".
-                return IsDHCP || IP != _currentIP 
+                return IsDHCP || (AreValidOctets(IP1, IP2, IP3, IP4)
+                    && AreValidOctets(Netmask1, Netmask2, Netmask3, Netmask4)
+                    && (DNS == "" || AreValidOctets(DNS1, DNS2, DNS3, DNS4))
+                    && (Gateway == "" || AreValidOctets(Gateway1, Gateway2, Gateway3, Gateway4))
+                    && (IP != _currentIP 
                     || Netmask != _currentNetmask
                     || DNS != _currentDns
-                    || Gateway != _currentGateway;
+                    || Gateway != _currentGateway));
             }
+        }
+
+        private static bool AreValidOctets(ushort? a, ushort? b, ushort? c, ushort? d)
+        {
+            return a <= 255 && b <= 255 && c <= 255 && d <= 255;
         }
 
         public void Save()
@@ -472,19 +483,27 @@ namespace Osprey.Light.Client.Features.Communication
                                 Netmask4 = Convert.ToUInt16(nm[3]);
                                 _currentNetmask = String.Format("{0}.{1}.{2}.{3}", Netmask1, Netmask2, Netmask3, Netmask4);
 
+                                _currentDns = "";
+                                if (!string.IsNullOrEmpty(e.Result.Dns))
+                                {
                                 string[] dns = e.Result.Dns.Split('.');
                                 DNS1 = Convert.ToUInt16(dns[0]);
                                 DNS2 = Convert.ToUInt16(dns[1]);
                                 DNS3 = Convert.ToUInt16(dns[2]);
                                 DNS4 = Convert.ToUInt16(dns[3]);
                                 _currentDns = String.Format("{0}.{1}.{2}.{3}", DNS1, DNS2, DNS3, DNS4);
+                                }
 
+                                _currentGateway = "";
+                                if (!string.IsNullOrEmpty(e.Result.Gateway))
+                                {
                                 string[] gateway = e.Result.Gateway.Split('.');
                                 Gateway1 = Convert.ToUInt16(gateway[0]);
                                 Gateway2 = Convert.ToUInt16(gateway[1]);
                                 Gateway3 = Convert.ToUInt16(gateway[2]);
                                 Gateway4 = Convert.ToUInt16(gateway[3]);
                                 _currentGateway = String.Format("{0}.{1}.{2}.{3}", Gateway1, Gateway2, Gateway3, Gateway4);
+                                }
                                 break;
                         }
 
