@@ -207,10 +207,13 @@ namespace Osprey.Light.Client.Features.Communication
 						return true;
 					}
 
-					// This check runs for every mode except a stand-alone meter with its password
-					// filled in, so account mode with no fleet server or fleet password also
-					// reports an empty password.
-					if (string.IsNullOrEmpty(FleetServer) || string.IsNullOrEmpty(FleetPassword))
+					if (IsAccount && string.IsNullOrEmpty(AccountPassword))
+					{
+						return true;
+					}
+
+					// Enterprise mode needs both the fleet server and the fleet password.
+					if (IsEnterprise && (string.IsNullOrEmpty(FleetServer) || string.IsNullOrEmpty(FleetPassword)))
 					{
 						return true;
 					}
