@@ -32,6 +32,7 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             }
             else
             {
+                IsUpperLimit = false;
                 DetectionLimit = ChannelLowerLimit;
             }
         }
