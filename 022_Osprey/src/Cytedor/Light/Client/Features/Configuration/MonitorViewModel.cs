@@ -46,12 +46,12 @@ namespace Osprey.Light.Client.Features.Configuration
         }
 
         /// <summary>
-        /// Sets the field directly, so no property-change notice is raised and a bound view keeps
-        /// showing the old state.
+        /// Sets the property, so a property-change notice is raised and a bound view shows the
+        /// new state.
         /// </summary>
         public void Reset()
         {
-            _isIncluded = false;
+            IsIncluded = false;
         }
 
         #endregion
