@@ -334,7 +334,7 @@ namespace Osprey.Light.Client.Features.Configuration
             // not be saved.
             viewModel.Deactivated += (sender, args) =>
             {
-                if (viewModel.IsSuccess == true)
+                if (viewModel.IsSuccess == true && this.VTRatio.HasValue && this.DeclaredVoltage.HasValue)
                 {
                     viewModel.MeteringTemplate.TemplateType = MeteringTemplateTypeEnum.Configuration;
                     // The template is built from ProvoConfig, so the edited values must be written
@@ -503,6 +503,12 @@ namespace Osprey.Light.Client.Features.Configuration
 
         private void DoCommit()
         {
+            // Empty VT ratio or declared voltage is already shown as a validation error.
+            if (!this.VTRatio.HasValue || !this.DeclaredVoltage.HasValue)
+            {
+                return;
+            }
+
             // Screen values are written into _provoConfig before CommitAsync captures it.
             // Reversing the order would send the values that were loaded, not the edited ones.
             WriteToConfig();
@@ -691,6 +697,7 @@ namespace Osprey.Light.Client.Features.Configuration
             if (e.PropertyName == PropertyHelper.GetPropertyName(() => this.MeterPoint.Connected))
             {
                 this.NotifyOfPropertyChange(() => this.IsValid);
+                this.NotifyButtons();
             }
         }
 
@@ -792,7 +799,8 @@ namespace Osprey.Light.Client.Features.Configuration
             this.ProvoConfig.Frequency = this.SupplyFrequency;
             this.ProvoConfig.TimeFromFrequency = this.TimeFromFrequency;
             // Value throws if a nullable field is empty. Validation marks empty VT ratio and
-            // declared voltage as errors, but nothing here stops a write while they are empty.
+            // declared voltage as errors, and DoCommit and SaveTemplate do not write while they
+            // are empty.
             this.ProvoConfig.VTRatio = this.VTRatio.Value;
             this.ProvoConfig.DeclaredVoltage = this.DeclaredVoltage.Value;
             this.ProvoConfig.DipSurgeEnabled = this.DipSurgeEnabled;
