@@ -191,7 +191,7 @@ namespace Osprey.Light.Client.Features.Configuration
             telerikWindowManager.ShowDialog(viewModel);
             viewModel.Deactivated += delegate(object sender, DeactivationEventArgs args)
             {
-                if (viewModel.IsSuccess == false)
+                if (viewModel.IsSuccess == false || !VTRatio.HasValue || !DeclaredVoltage.HasValue)
                     return;
 
                 // The template is always stored as a VectoGraph template, whatever the dialog
@@ -382,6 +382,12 @@ namespace Osprey.Light.Client.Features.Configuration
         #region private methods
         private void DoCommit()
         {
+            // An empty VT ratio or declared voltage is already shown as a validation error.
+            if (!VTRatio.HasValue || !DeclaredVoltage.HasValue)
+            {
+                return;
+            }
+
             WriteToConfig();
 
             DisableControls();
@@ -560,6 +566,7 @@ namespace Osprey.Light.Client.Features.Configuration
             if (e.PropertyName == PropertyHelper.GetPropertyName(() => MeterPoint.Connected))
             {
                 NotifyOfPropertyChange(() => IsValid);
+                NotifyButtons();
             }
         }
 
@@ -945,9 +952,9 @@ namespace Osprey.Light.Client.Features.Configuration
             LegacyCompatible = VectoConfig.LegacyCompatible;
             MeterSerialNumber = VectoConfig.MeterSerialNumber;
             Firmware = VectoConfig.FirmwareVersion;
-            // CalibrationDate is nullable in the contract, and .Value throws if the recorder
-            // reports no calibration date.
-            CalibrationDate = VectoConfig.CalibrationDate.Value.ToLocalTime();
+            // CalibrationDate is nullable in the contract; when the recorder reports no
+            // calibration date, the default date is shown.
+            CalibrationDate = VectoConfig.CalibrationDate.HasValue ? VectoConfig.CalibrationDate.Value.ToLocalTime() : default(DateTime);
             CalibrationLocation = VectoConfig.CalibrationLocation;
             ConfigurationDate = VectoConfig.ConfigurationDate.ToLocalTime();
             SupplyFrequency = VectoConfig.Frequency;
@@ -1074,8 +1081,8 @@ namespace Osprey.Light.Client.Features.Configuration
                 VectoConfig.HarmonicsEnabled[harmonic.Number] = true;
             }
             VectoConfig.TimeFromFrequency = TimeFromFrequency;
-            // .Value throws on any field left empty. The Validate calls on each setter are what
-            // keep these fields filled before a save.
+            // .Value throws on any field left empty. The other setters keep their last number, and
+            // DoCommit and SaveAsTemplate do not write while VTRatio or DeclaredVoltage is empty.
             VectoConfig.VTRatio = VTRatio.Value;
             VectoConfig.DeclaredVoltage = DeclaredVoltage.Value;
             VectoConfig.TrendDiscardDuration = new TimeSpan(0, 0, TrendDiscardSeconds.Value);
