@@ -422,9 +422,14 @@ namespace Osprey.Light.Client.Features.EventViewer
             }
             catch (Exception ex)
             {
-                // An exception ends this thread without releasing its slot or lowering
-                // _runningCount.
+                // An exception ends this thread; its slot is released and _runningCount lowered so
+                // that a later request can start a new worker.
                 Logger.Log(ex, LogLevel.Error, "An error occurred in SparklineProcessorThread: " + ex.Message);
+                lock (_workQueue)
+                {
+                    _sparklineProcessingThreads[(int)state] = null;
+                    _runningCount--;
+                }
             }
         }
         #endregion
