@@ -107,9 +107,10 @@ namespace Osprey.Light.Client.Features.EventViewer
         {
             try
             {
-                // Called before _xOffset and _yOffset are updated, so it subtracts the offsets
-                // left from the previous pass. The new offset makes later positions relative to
-                // data point (0.01, 120).
+                // The offsets are cleared first, so zero is the plain render position. The new
+                // offset makes later positions relative to data point (0.01, 120).
+                _xOffset = 0;
+                _yOffset = 0;
                 Point zero = GetPointRenderPosition(new Point(0.01, 120));
                 Point x1000 = GetPointRenderPosition(new Point(1000, 0));
 
