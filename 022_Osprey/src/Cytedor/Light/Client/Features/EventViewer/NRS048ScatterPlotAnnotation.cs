@@ -88,6 +88,8 @@ namespace Osprey.Light.Client.Features.EventViewer
             try
             {
                 // establish rendering delta.
+                this._xOffset = 0;
+                this._yOffset = 0;
                 var inverseDatum = this.GetPointRenderPosition(new Point(0.01, 120));
 
                 // Render position of the far corner (1000, 0); it is computed but not used below.
