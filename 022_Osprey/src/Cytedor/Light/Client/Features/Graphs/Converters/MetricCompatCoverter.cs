@@ -25,7 +25,7 @@ namespace Osprey.Light.Client.Features.Graphs.Converters
 
         /// <summary>
         /// Tree search for a parameter type: null for a leaf with no parameter type. When combining
-        /// children, any null result makes the aggregate false, even if a sibling matched.
+        /// children, a null result defers to its sibling's result.
         /// </summary>
         private static bool? NodeChildrenHasParamType(GraphNode node, int typeId)
         {
@@ -36,7 +36,7 @@ namespace Osprey.Light.Client.Features.Graphs.Converters
                          {
                              if (l.HasValue && r.HasValue)
                                  return l.Value || r.Value;
-                             return false;
+                             return l ?? r;
                          });
             }
             if (node.ParameterType == null)
