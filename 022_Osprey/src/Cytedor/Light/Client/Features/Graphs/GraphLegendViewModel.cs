@@ -461,7 +461,7 @@ namespace Osprey.Light.Client.Features.Graphs
 
                 if (remainingSibling.IsChart)
                 {
-                    SelectedChart = remainingSibling;
+                    SelectedGraph = remainingSibling;
                 }
                 else
                 {
