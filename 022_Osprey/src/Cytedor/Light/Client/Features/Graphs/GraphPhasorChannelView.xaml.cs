@@ -32,8 +32,8 @@ namespace Osprey.Light.Client.Features.Graphs
         /// </summary>
         private void ScrollViewer_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            Grid.Width = e.NewSize.Width - 15;
-            Grid.Height = (e.NewSize.Height > 0) ? e.NewSize.Height - 15 : 0;
+            Grid.Width = Math.Max(0, e.NewSize.Width - 15);
+            Grid.Height = Math.Max(0, e.NewSize.Height - 15);
         }
     }
 }
