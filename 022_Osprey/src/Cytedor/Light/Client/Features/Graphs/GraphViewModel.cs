@@ -996,6 +996,7 @@ namespace Osprey.Light.Client.Features.Graphs
                     ChartModel.ScaleHarmonicDataSeries(IsHarmonics, ChartModel.GraphNode != null && ChartModel.GraphNode.ParentName == "Trends FreqBand Spectrum");
                 }
 
+                var previousTimeStamp = PlayBackTimestamp ?? timeStamp;
                 for (int i = 1; i < 4; i++)
                 {
                     var foundMatch = ChartModel.Children.First().HarmonicDataSeries.FirstOrDefault(s => s.Key.Equals(timeStamp));
@@ -1025,7 +1026,7 @@ namespace Osprey.Light.Client.Features.Graphs
                             PlayBackTimestamp = timeStamp;
 
                         //only rebind data if we are at the beginning, we have a next point - that is different than the current on and rebind everything or we don't have data at this timestamp
-                        if ((newTimeStamp != DateTime.MinValue && newTimeStamp != PlayBackTimestamp.GetValueOrDefault()) || (setVerticalMax && newTimeStamp != DateTime.MinValue))
+                        if ((newTimeStamp != DateTime.MinValue && newTimeStamp != previousTimeStamp) || (setVerticalMax && newTimeStamp != DateTime.MinValue))
                         {
                             RebindHarmonicSeries(i, newTimeStamp);
                         }
@@ -1065,10 +1066,13 @@ namespace Osprey.Light.Client.Features.Graphs
             }
             else
             {
-                foreach (var series in Chart.Series)
+                Caliburn.Micro.Execute.OnUIThread(() =>
                 {
-                    series.ItemsSource = null;
-                }
+                    foreach (var series in Chart.Series)
+                    {
+                        series.ItemsSource = null;
+                    }
+                });
 
                 PlayBackTimestamp = null;
             }
