@@ -446,6 +446,11 @@ namespace Osprey.Light.Client.Features.Graphs.Models
         /// <param name="harmonic"></param>
         public bool SaveNewParameters(DateTime fromGraph, DateTime toGraph, decimal harmonic)
         {
+            if (CurrQueryParms == null)
+            {
+                CurrQueryParms = new QueryParamsModel { FromGraph = fromGraph, ToGraph = toGraph, Harmonic = harmonic };
+                return true;
+            }
             var checkParms = new QueryParamsModel
             {
                 FromGraph = fromGraph,
@@ -461,10 +466,7 @@ namespace Osprey.Light.Client.Features.Graphs.Models
             {
                 return false;
             }
-            if (CurrQueryParms == null)
-            {
-                CurrQueryParms = checkParms;
-            }
+            CurrQueryParms = checkParms;
             return true;
         }
 
