@@ -4,6 +4,7 @@ namespace Osprey.Light.Client.Features.ManageData
 	{
         public ElvolioExportDataView()
 		{
+			InitializeComponent();
         }
 	}
 }
