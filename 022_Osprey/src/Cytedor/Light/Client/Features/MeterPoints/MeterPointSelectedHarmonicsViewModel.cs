@@ -58,8 +58,8 @@ namespace Osprey.Light.Client.Features.MeterPoints
             set
             {
                 _meterPoint = value;
-                // Flags are only switched on here, never reset, so assigning a second meter point
-                // keeps earlier enabled flags.
+                // Every flag is set from the new point's masks, so assigning a second meter point
+                // replaces earlier enabled flags.
                 PopulateHarmonics();
                 NotifyOfPropertyChange(() => MeterPoint);
             }
@@ -84,20 +84,14 @@ namespace Osprey.Light.Client.Features.MeterPoints
             {
                 // The shift is arithmetic on a signed value, but only the lowest bit is tested
                 // each step, so bit 63 is still read correctly.
-                if ((acc & 0x0000000000000001) == 1)
-                {
-                    Harmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled=true;
-                }
+                Harmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = (acc & 0x0000000000000001) == 1;
                 return acc >> 1;
             });
 
             var inharmonicmask = MeterPoint.InterHarmonicMask;
             Enumerable.Range(0, 64).Aggregate(inharmonicmask, (acc, item) =>
             {
-                if ((acc & 0x0000000000000001) == 1)
-                {
-                    Interharmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = true;
-                }
+                Interharmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = (acc & 0x0000000000000001) == 1;
                 return acc >> 1;
             });
 
