@@ -546,10 +546,12 @@ namespace Osprey.Light.Client.Features.MeterPoints
             }
 
             // This also runs when e.Success is false, and when the counter is already 0 in
-            // non-continuous mode the draw path returns first. The byte wraps from 0 to 255 if it
-            // is decremented at 0, which happens only on a failed activation while the counter is
-            // zero.
-            _cutoverSampleDrop--;
+            // non-continuous mode the draw path returns first. The counter stops at 0 and is not
+            // decremented below it.
+            if (_cutoverSampleDrop > 0)
+            {
+                _cutoverSampleDrop--;
+            }
         }
 
         private void AllocSamples(ref BindableCollection<Sample> samples)
@@ -660,16 +662,19 @@ namespace Osprey.Light.Client.Features.MeterPoints
             try
             {
                 // With no item, or an item that is not a current meter, the current buffers are
-                // flipped and zeroed and the phasors are set to null. This also calls AutoScale
-                // and resets the drop counter, so both the voltage scaling and the continuous-mode
-                // skip start over on every such refresh.
+                // flipped and zeroed and the phasors are set to null. With no item, this also calls
+                // AutoScale and resets the drop counter, so both the voltage scaling and the
+                // continuous-mode skip start over.
                 if (ActiveItem == null || !ActiveItem.IsCurrentMeter)
                 {
                     ++_iblit;
                     _iblit %= 2;
 
-                    AutoScale();
-                    _cutoverSampleDrop = _cutoverSampleDropMax;
+                    if (ActiveItem == null)
+                    {
+                        AutoScale();
+                        _cutoverSampleDrop = _cutoverSampleDropMax;
+                    }
 
                     _currentWaveformForChannel1[_iblit].ToList().ForEach(s => s.Y = 0);
                     _currentWaveformForChannel2[_iblit].ToList().ForEach(s => s.Y = 0);
