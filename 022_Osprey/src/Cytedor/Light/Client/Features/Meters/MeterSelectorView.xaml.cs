@@ -15,8 +15,8 @@ namespace Osprey.Light.Client.Features.Meters
     public partial class MeterSelectorView
     {
         /// <summary>
-        /// Shared registry taken from the container; its PropertyChanged subscription is never
-        /// removed, so it keeps this view alive.
+        /// Shared registry taken from the container; its PropertyChanged subscription is held
+        /// only while this view is loaded.
         /// </summary>
         private readonly MeterPointRegistry _meterPointRegistry;
         #region Construction and destruction
@@ -28,6 +28,12 @@ namespace Osprey.Light.Client.Features.Meters
 
             _meterPointRegistry = IoC.Get<MeterPointRegistry>();
             _meterPointRegistry.PropertyChanged += _meterPointRegistry_PropertyChanged;
+            Loaded += (s, e) =>
+            {
+                _meterPointRegistry.PropertyChanged -= _meterPointRegistry_PropertyChanged;
+                _meterPointRegistry.PropertyChanged += _meterPointRegistry_PropertyChanged;
+            };
+            Unloaded += (s, e) => _meterPointRegistry.PropertyChanged -= _meterPointRegistry_PropertyChanged;
         }
 
         #endregion
