@@ -152,8 +152,8 @@ namespace Osprey.Light.Client.Features.Reports
                 _selectedReportType = value;
 
                 // Report type 8 is the only one treated as a consumption summary; every other type
-                // clears the flag. A null value throws here before any notification is raised.
-                if (_selectedReportType.Id == 8)
+                // clears the flag. A null value also clears the flag.
+                if (_selectedReportType != null && _selectedReportType.Id == 8)
                 {
                     IsConsumptionSummaryReport = true;
                 }
