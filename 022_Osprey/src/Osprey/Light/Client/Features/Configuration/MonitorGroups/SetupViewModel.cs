@@ -531,9 +531,12 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             }
          }
 
-         // The list already holds the "None" entry at this point, so relays 2 and 3 are considered
-         // for every meter type. They are still added only when free.
-         if (setupViewModel.RelayNumbersSource.Any())
+         // Relays 2 and 3 are considered only for meter types that have relays. They are still
+         // added only when free.
+         if (configurationWorkspaceVM.MeterPoint != null &&
+             (configurationWorkspaceVM.MeterPoint.AttachedMeterType == MeterTypeEnum.Drift ||
+              configurationWorkspaceVM.MeterPoint.AttachedMeterType == MeterTypeEnum.Javelin ||
+              configurationWorkspaceVM.MeterPoint.AttachedMeterType == MeterTypeEnum.Luminary))
          {
             AddRelayNumber(monitorGroup, configurationWorkspaceVM, setupViewModel, 2);
             AddRelayNumber(monitorGroup, configurationWorkspaceVM, setupViewModel, 3);
