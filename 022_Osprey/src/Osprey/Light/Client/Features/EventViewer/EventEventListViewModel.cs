@@ -229,10 +229,10 @@ namespace Osprey.Light.Client.Features.EventViewer
                                                           // from where we left off
                                                           hasMoreData = resultLength > 1;
                                                           if (resultLength > 0) {
-                                                              // The next request starts at the last point's UTC
-                                                              // timestamp while periodEnd stays local, so both
-                                                              // kinds of time meet in this one query window.
-                                                              periodStart = e.Result[resultLength - 1].MeasurementTimestampUtc;
+                                                              // The next request starts at the last point's
+                                                              // timestamp, converted to local time so that it
+                                                              // matches periodEnd in this one query window.
+                                                              periodStart = e.Result[resultLength - 1].MeasurementTimestampUtc.ToLocalTime();
                                                           }
                                                       }
                                                   });
@@ -282,12 +282,13 @@ namespace Osprey.Light.Client.Features.EventViewer
         /// </summary>
         protected override void OnClassifiedEventsChanged(IList<ClassifiedEventViewModel> events)
         {
-            // An empty list is assigned at once; a non-empty list is handed to the enrichment
-            // coroutine, which sends no data back to ClassifiedEvents.
+            // An empty list is assigned at once; a non-empty list is assigned and then handed to
+            // the enrichment coroutine, which fills in the sixth cycle data of its items.
             if (events.Count == 0) {
                 ClassifiedEvents = events;
             }
             else {
+                ClassifiedEvents = events;
                 EnrichAsync(events).Run();
             }
 
