@@ -36,8 +36,9 @@ namespace Osprey.Light.Client.Features.EventViewer
                 XAxis1Title = XAxis2Title = ApplicationStrings.EventProfileCycleOrBlockTwoChartViewModel_XAxisTitle;
                 YAxis1Title = YAxis2Title = SelectYAxisTitle(paramType);
 
-                // Both charts share one behaviour instance.
-                ChartBehaviour1 = ChartBehaviour2 = CreateBehaviours();
+                // Each chart gets its own behaviour instance.
+                ChartBehaviour1 = CreateBehaviours();
+                ChartBehaviour2 = CreateBehaviours();
 
                 // Create two charts, one for one-second before the start (called 'cycle or block min one'),
                 // one for one-second after the stop (called 'cycle or block plus one'), with the event occupying
