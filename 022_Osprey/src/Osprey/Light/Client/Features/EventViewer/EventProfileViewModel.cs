@@ -132,7 +132,7 @@ namespace Osprey.Light.Client.Features.EventViewer
 			// The first window spans 10 ms before to 20 ms after the event start, 30 ms in all.
 			var preStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(-10);
 			var postStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(20);
-			var postStopUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(20);
+			var postStopUtc = eventAdapter.Value.PostStopTimestampUtc.Value;
 
 			var firstResult = new WebServiceResult<
 				MeterPointEventServiceClient,
