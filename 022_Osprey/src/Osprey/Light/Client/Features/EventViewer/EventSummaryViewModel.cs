@@ -278,9 +278,11 @@ namespace Osprey.Light.Client.Features.EventViewer
                 adapter.Prototype = this.Prototypes.FirstOrDefault(p =>
                     adapter.Definition != null && p.MonitorId == adapter.Definition.MonitorId);
 
-                // Throws KeyNotFoundException if the event's MonitorId is not in the map; the map
+                // Events whose MonitorId is not in the map get a null MonitorGroup; the map
                 // holds only monitors returned for some group by GetMonitorsByGroup.
-                adapter.MonitorGroup = this.MonitorIdToMonitorGroupMap[adapter.Value.MonitorId];
+                MonitorGroup group;
+                this.MonitorIdToMonitorGroupMap.TryGetValue(adapter.Value.MonitorId, out group);
+                adapter.MonitorGroup = group;
             }
 
             this.EventAggregator.Publish(events);
