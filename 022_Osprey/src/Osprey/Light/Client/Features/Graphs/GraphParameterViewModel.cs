@@ -203,7 +203,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 return LegendVM.SelectedChart.Children.All(c =>
                                                                {
                                                                    //Compare references, a Node has harmonics children that share the value with parent, messes up the comparison.
-                                                                   return c.GraphNode != SelectedNode &&
+                                                                   return c.GraphNode != SelectedNode ||
                                                                           c.CurrentHarmonicValue != SelectedNode.Harmonic;
                                                                });
             }
