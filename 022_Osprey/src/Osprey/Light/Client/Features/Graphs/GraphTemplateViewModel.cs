@@ -474,6 +474,12 @@ namespace Osprey.Light.Client.Features.Graphs
                                             (param) =>
                                             {
                                                 GraphNode currentNode = ParamVM.GraphNodes.FirstOrDefault(n => n.Name == param.ParamName);
+
+                                                if (currentNode == null)
+                                                {
+                                                    return;
+                                                }
+
                                                 GraphNode clone = new GraphNode();
 
                                                 clone.ChannelNumber = currentNode.ChannelNumber;
