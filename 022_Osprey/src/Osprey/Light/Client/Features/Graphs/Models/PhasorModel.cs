@@ -493,8 +493,8 @@ namespace Osprey.Light.Client.Features.Graphs.Models
                         _channel4AngColumn = _currentFundamentalPhasorChannel4AngleColumn;
                     }
                     // Must come after the column assignment above. On a PowerPhasor whose Id
-                    // matched no branch, the channel columns are null here, and indexing Data with
-                    // them fails once there is data.
+                    // matched no branch, the channel columns are null here, and they add nothing
+                    // to the scale.
                     MaximumMagnitude = CalculateChannelMaximumMagnitude();
 
                     // ChannelTitleUnit raises no change notification, unlike the titles, so
@@ -629,23 +629,31 @@ namespace Osprey.Light.Client.Features.Graphs.Models
             if (_graphPhasor.Data.Count > 0)
             {
                 var magList = new List<double>();
-                // Every channel column name must be present in Data when Data is not empty. A null
-                // or missing name fails here, whereas CreatePhasor handles the same case by
-                // returning a zero phasor.
-                magList.Add(_graphPhasor.Data[_channel1MagColumn].Max(c => Math.Abs(c)));
-                magList.Add(_graphPhasor.Data[_channel2MagColumn].Max(c => Math.Abs(c)));
-                magList.Add(_graphPhasor.Data[_channel3MagColumn].Max(c => Math.Abs(c)));
-                magList.Add(_graphPhasor.Data[_channel4MagColumn].Max(c => Math.Abs(c)));
+                // A null or missing channel column name counts as 0 here, just as CreatePhasor
+                // handles the same case by returning a zero phasor.
+                magList.Add(ColumnAbsoluteMaximum(_channel1MagColumn));
+                magList.Add(ColumnAbsoluteMaximum(_channel2MagColumn));
+                magList.Add(ColumnAbsoluteMaximum(_channel3MagColumn));
+                magList.Add(ColumnAbsoluteMaximum(_channel4MagColumn));
 
                 if (IsTotalVisible)
                 {
-                    magList.Add(_graphPhasor.Data[_channelTotalMagColumn].Max(c => Math.Abs(c)));
+                    magList.Add(ColumnAbsoluteMaximum(_channelTotalMagColumn));
                 }
 
                 result = magList.Max();
             }
 
             return result;
+        }
+
+        private double ColumnAbsoluteMaximum(string column)
+        {
+            if (string.IsNullOrEmpty(column) || !_graphPhasor.Data.ContainsKey(column))
+            {
+                return 0.0;
+            }
+            return _graphPhasor.Data[column].Max(c => Math.Abs(c));
         }
 
         /// <summary>
