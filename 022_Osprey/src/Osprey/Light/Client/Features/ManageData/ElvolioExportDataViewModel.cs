@@ -176,7 +176,7 @@ namespace Osprey.Light.Client.Features.ManageData {
       // activation.
       yield return
         ClientService.MeterPointService.WebService(a => a.UpdateMeterPointElvolioExportEnabledAsync(ActiveItem.Id, ElvolioExportEnabled))
-                     .Async(OnExportCompleted);
+                     .Async(OnSetExportEnabledCompleted);
     }
 
     private IEnumerable<IResult> ExportNewCoroutine() {
@@ -191,6 +191,19 @@ namespace Osprey.Light.Client.Features.ManageData {
                      .Async(OnExportCompleted);
     }
 
-    private void OnExportCompleted(AsyncCompletedEventArgs e) {}
+    private void OnExportCompleted(AsyncCompletedEventArgs e) {
+      if (e.Error != null) {
+        ErrorHelper.ShowErrorDialog(e.Error);
+      }
+    }
+
+    private void OnSetExportEnabledCompleted(AsyncCompletedEventArgs e) {
+      if (e.Error != null) {
+        _isLoading = true;
+        ElvolioExportEnabled = !ElvolioExportEnabled;
+        _isLoading = false;
+        ErrorHelper.ShowErrorDialog(e.Error);
+      }
+    }
   }
 }
