@@ -97,7 +97,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
                         // A table needs at least two rows, because row 1, the fundamental, is the
                         // reference for every other row.
-                        var refAngles = angles == null || angles.Length < 2 ? null : new float[angles.Length][];
+                        var refAngles = angles == null || refData == null || angles.Length < 2 ? null : new float[angles.Length][];
                         if (refAngles != null)
                         {
                             for (int k = 0; k < angles.Length; k++)
@@ -112,7 +112,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                             // itself.
                             for (int i = 0; i < 4; i++)
                             {
-                                for (int j = 2; j < HarmonicCount; j++)
+                                for (int j = 2; j < HarmonicCount && j < angles.Length; j++)
                                 {
                                     if (refData[j][i] == 0f)
                                     {
