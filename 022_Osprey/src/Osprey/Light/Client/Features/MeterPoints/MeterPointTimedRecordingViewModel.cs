@@ -375,8 +375,8 @@ namespace Osprey.Light.Client.Features.MeterPoints
             return new TimeSpan(0, 0, 0, DurationSeconds.Value, DurationMilliseconds.Value);
         }
         /// <summary>
-        /// Callers must ensure all three interval parts are non-null; Validate checks them only
-        /// when Repetitions is above 1.
+        /// Callers must ensure all three interval parts are non-null; Validate checks them before
+        /// Commit builds the configuration.
         /// </summary>
         private TimeSpan GetInterval()
         {
@@ -507,6 +507,11 @@ namespace Osprey.Light.Client.Features.MeterPoints
             }
             if (_isValid)
             {
+                _isValid = Repetitions != null && IntervalHours != null &&
+                           IntervalMinutes != null && IntervalSeconds != null;
+            }
+            if (_isValid)
+            {
                 _isValid = ValidateDuration();
             }
 
@@ -521,7 +526,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
                 if (_isValid)
                 {
-                    // Interval fields are checked only for more than one repetition, because a
+                    // Interval values are range-checked only for more than one repetition, because a
                     // single recording has no gap between runs.
                     if (Repetitions != null)
                     {
