@@ -441,11 +441,11 @@ namespace Osprey.Light.Client.Features.MeterPoints
                     }
 
                     // Always true inside this branch. MeterMonitorCommon takes the last stored
-                    // monitor in the list, not only one from this group, so the shared fields show
-                    // that monitor's values.
+                    // monitor among this group's slots, so the shared fields show that monitor's
+                    // values.
                     if (IsPhaseApplicable)
                     {
-                        foreach (var meterMonitor in meterMonitors)
+                        foreach (var meterMonitor in new[] { MeterMonitor1, MeterMonitor2, MeterMonitor3, MeterMonitor4 })
                         {
                             // A MeterMonitorId of zero marks a monitor that has not been saved
                             // yet, so it is never used as the common source.
