@@ -97,7 +97,8 @@ namespace Osprey.Light.Client.Features.MeterPoints
             yield return new WebServiceResult<MeterServiceClient, MapMeterSideToMeterPointCompletedEventArgs>(s => s.MapMeterSideToMeterPointAsync(meterId), e =>
                 {
                     isOK = ErrorHelper.EnsureExecuteOK(e);
-                    meterSideToMeterPointMap = e.Result;
+                    if (isOK)
+                        meterSideToMeterPointMap = e.Result;
                 });
             // On a failed call the side list and selection stay as they were for the previous
             // meter.
