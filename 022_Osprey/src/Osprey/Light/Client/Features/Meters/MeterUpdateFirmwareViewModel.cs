@@ -16,10 +16,10 @@ using System.IO;
 namespace Osprey.Light.Client.Features.Meters
 {
     /// <summary>
-    /// Exported under the "UpdateFirmware.Detail" contract as MeterDownloadViewModel, and created
+    /// Exported under the "UpdateFirmware.Detail" contract as MeterUpdateFirmwareViewModel, and created
     /// anew for each import because the policy is NonShared.
     /// </summary>
-    [Export("UpdateFirmware.Detail", typeof(MeterDownloadViewModel)), PartCreationPolicy(CreationPolicy.NonShared)]
+    [Export("UpdateFirmware.Detail", typeof(MeterUpdateFirmwareViewModel)), PartCreationPolicy(CreationPolicy.NonShared)]
     public class MeterUpdateFirmwareViewModel : Screen
     {
         #region Member Variables
