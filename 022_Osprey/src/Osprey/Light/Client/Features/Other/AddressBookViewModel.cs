@@ -37,6 +37,10 @@ namespace Osprey.Light.Client.Features.Other
         string _busyMessage;
         bool _autoConnect;
 
+        Meter _pendingMeter;
+        string _pendingIpAddress;
+        bool _pendingAutoConnect;
+
         [ImportingConstructor]
         public AddressBookViewModel(IEventAggregator eventAggregator, MeterPointRegistry meterPointRegistry, IBusyWatcher busyWatcher, IOspreyShell shell)
         {
@@ -57,11 +61,15 @@ namespace Osprey.Light.Client.Features.Other
             BusyMessage = ApplicationStrings.ApplyingChanges;
             BusyWatcher.AddWatch(false, 20000);
 
+            _pendingMeter = ActiveMeter;
+            _pendingIpAddress = IpAddress;
+            _pendingAutoConnect = AutoConnect;
+
             return new WebServiceResult<MeterServiceClient, AsyncCompletedEventArgs>(
                     s => s.UpdateMeterAsync(
-                        ActiveMeter.Id,
-                        IpAddress,
-                        AutoConnect
+                        _pendingMeter.Id,
+                        _pendingIpAddress,
+                        _pendingAutoConnect
                     ),
                     OnUpdateMeterCompleted
             );
@@ -395,8 +403,8 @@ namespace Osprey.Light.Client.Features.Other
 
             // Copying the sent values into the meter makes CanApply false again without reloading
             // from the server.
-            ActiveMeter.TransportParameter = IpAddress;
-            ActiveMeter.AutoConnect = AutoConnect;
+            _pendingMeter.TransportParameter = _pendingIpAddress;
+            _pendingMeter.AutoConnect = _pendingAutoConnect;
 
             NotifyOfPropertyChange(() => CanApply);
             NotifyOfPropertyChange(() => CanRevert);
