@@ -39,8 +39,8 @@ namespace Osprey.Light.Client.Features.Other
                 s => s.CancelTask(task.Id),
                 e => 
                 {
-                    // A false result triggers a reconnect through the startup screen.
-                    if (!e.Result)
+                    // A failed call or a false result triggers a reconnect through the startup screen.
+                    if (e.Error != null || !e.Result)
                     {
                         IoC.Get<Features.Shell.StartupViewModel>().Reconnect();
                     }
