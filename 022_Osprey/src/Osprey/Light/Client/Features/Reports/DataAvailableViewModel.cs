@@ -203,15 +203,14 @@ namespace Osprey.Light.Client.Features.Reports
         }
 
         /// <summary>
-        /// A cancelled call or a null result leaves the previous timeline in place. Only a
-        /// cancelled call with an error shows that error, because the error branch is reached only
-        /// when the first test fails.
+        /// A cancelled call or a null result leaves the previous timeline in place. A call that
+        /// ends with an error shows that error.
         /// </summary>
         private void OnGetTrendDataAvailableSpansCompleted(GetTrendDataAvailableSpansCompletedEventArgs e)
         {
             // Both lists are cleared only once a usable result arrives, so an earlier query's rows
             // never mix with the new ones.
-            if (!e.Cancelled && e.Result != null)
+            if (!e.Cancelled && e.Error == null && e.Result != null)
             {
                 //Create a new Collection of DataAvailableSpan objects
                 _timeLineItems.Clear();
@@ -289,7 +288,7 @@ namespace Osprey.Light.Client.Features.Reports
         /// </summary>
         private void OnGetMonitorActiveSpansCompleted(GetMonitorActivePeriodsCompletedEventArgs e)
         {
-            if (!e.Cancelled && e.Result != null)
+            if (!e.Cancelled && e.Error == null && e.Result != null)
             {
                 //Create a new Collection of DataAvailableSpan objects
                 _monitorLineItems.Clear();
