@@ -28,11 +28,17 @@ namespace Osprey.Light.Client.Framework
         {
             if (screen.Parent is IWorkspace)
             {
-                var parent = screen.Parent as IConductor;
-                if (parent != null)
+                var workspace = screen.Parent as IConductor;
+                var workspaceChild = screen.Parent as IChild;
+                var parent = workspaceChild != null ? workspaceChild.Parent as IConductor : null;
+                if (workspace != null)
                 {
-                    parent.ActivateItem(screen.Parent);
-                    parent.ActivateItem(screen);
+                    if (parent != null)
+                    {
+                        parent.ActivateItem(screen.Parent);
+                    }
+
+                    workspace.ActivateItem(screen);
                 }
             }
 
