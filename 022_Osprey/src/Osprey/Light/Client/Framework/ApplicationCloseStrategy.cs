@@ -48,6 +48,10 @@ namespace Osprey.Light.Client.Framework
                     {
                         this.Evaluate(!e.WasCancelled);    
                     }
+                    else
+                    {
+                        this.Evaluate(false);
+                    }
                 };
 
                 coroutine.Execute(new ActionExecutionContext());
