@@ -100,9 +100,9 @@ namespace Osprey.Light.Client.Services
 
       var list = new WebServiceResult<TaskControlClient, ListTasksCompletedEventArgs>(s => s.ListTasksAsync(), e =>
       {
-        // tasks is taken even when the call failed, but it is only used when isOK is true.
+        // tasks is taken only when the call succeeded, and it is only used when isOK is true.
         isOK = ErrorHelper.EnsureExecuteOK(e);
-        tasks = e.Result;
+        if (isOK) tasks = e.Result;
       });
 
       yield return list;
@@ -226,10 +226,12 @@ namespace Osprey.Light.Client.Services
 
     private void AppSettingsReceived(GetAppSettingsCompletedEventArgs e)
     {
-      // The result is assigned even when EnsureExecuteOK reports a failure, and the AppSettings
+      // The result is assigned only when EnsureExecuteOK reports success, and the AppSettings
       // setter then reads the dictionary.
-      ErrorHelper.EnsureExecuteOK(e);
-      AppSettings = e.Result;
+      if (ErrorHelper.EnsureExecuteOK(e))
+      {
+        AppSettings = e.Result;
+      }
     }
 
     private void PopulateTasks(IList<TaskInfo> tasks)
