@@ -54,7 +54,7 @@ namespace Osprey.Light.Client.Services
                 yield return new WebServiceResult<HelpServiceClient, GetHelpDetailsCompletedEventArgs>(s => s.GetHelpDetailsAsync(), e =>
                 {
                     error = e.Error;
-                    if (e.Result != null)
+                    if (e.Error == null && e.Result != null)
                     {
                         _currentVersion = e.Result.OspreyVersion.Split('.');
                     }
@@ -91,6 +91,11 @@ namespace Osprey.Light.Client.Services
                         yield break;
                     }
                 }
+            }
+
+            if (!_updateTimer.IsEnabled)
+            {
+                _updateTimer.Start();
             }
         }
 
