@@ -35,7 +35,7 @@ namespace App.Ui {
             // Auto-run starts verification as soon as the window is built; on success
             // OnVerificationFinished shuts the application down, on failure the window stays open
             // with the report button.
-            if (autoRun) {
+            if (autoRun && CanVerify()) {
                 VerifyButton_Click(null, null);
             }
         }
