@@ -31,8 +31,8 @@ namespace Osprey.Common.Control
             DateTime end = DateTime.Now + TIMEOUT;
             while (end > DateTime.Now)
             {
-                // Status is not refreshed on this controller, so the first value read may be the
-                // only one seen; the loop then either returns at once or runs until the timeout.
+                service.Refresh();
+                // Status is refreshed on each pass, so a service that settles is seen within a second.
                 if (service.Status == ServiceControllerStatus.Stopped || service.Status == ServiceControllerStatus.Running)
                 {
                     return false;
