@@ -247,7 +247,7 @@ namespace Osprey.Light.Reports.Layouts.Generic
             // 
             // textBox9
             // 
-            this.textBox9.Format = "{0:yyyy-MM-dd HH:mm:ss}";
+            this.textBox9.Format = "{0}";
             this.textBox9.Name = "textBox9";
             this.textBox9.Size = new Telerik.Reporting.Drawing.SizeU(Unit.Cm(6.3329997062683105D), Unit.Cm(0.70000022649765015D));
             this.textBox9.Style.BorderStyle.Default = Telerik.Reporting.Drawing.BorderType.Dashed;
