@@ -826,7 +826,7 @@ namespace Osprey.Light.Reports.Layouts.NRS048_2_2007
             // 
             graphGroup.Groupings.Add(new Telerik.Reporting.Grouping("=Fields.HourOfDay"));
             graphGroup.Name = "graphGroup";
-            this.HourOfDayGraph.CategoryGroups.Add(graphGroup);
+            this.HourOfDayGraph.CategoryGroups.Add(graphGroup1);
             this.HourOfDayGraph.CoordinateSystems.Add(this.CartesianCoordinateSystem);
             this.HourOfDayGraph.DataSource = null;
             this.HourOfDayGraph.Legend.Position = Telerik.Reporting.GraphItemPosition.Right;
@@ -850,7 +850,7 @@ namespace Osprey.Light.Reports.Layouts.NRS048_2_2007
             this.HourOfDayGraph.Series.Add(this.SwellSeries);
             this.HourOfDayGraph.Series.Add(this.YSeries);
             HourOfDayGraphSeriesGroup.Name = "seriesGroup";
-            this.HourOfDayGraph.SeriesGroups.Add(HourOfDayGraphSeriesGroup);
+            this.HourOfDayGraph.SeriesGroups.Add(hourOfDaySeriesGroup);
             this.HourOfDayGraph.Size = new Telerik.Reporting.Drawing.SizeU(Telerik.Reporting.Drawing.Unit.Cm(12.999699592590332F), Telerik.Reporting.Drawing.Unit.Cm(6F));
             this.HourOfDayGraph.Style.Padding.Bottom = Telerik.Reporting.Drawing.Unit.Cm(0D);
             this.HourOfDayGraph.Style.Padding.Left = Telerik.Reporting.Drawing.Unit.Cm(0D);
