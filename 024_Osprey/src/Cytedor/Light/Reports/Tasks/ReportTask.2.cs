@@ -222,11 +222,14 @@ namespace Osprey.Light.Reports.Tasks
             var violatingValueP95 = source.Select(d => d.VFlickerPLT_95).Max();
             var violatingValueAvg = source.Select(d => d.VFlickerPLT_AVG).Max();
             var violatingValueCritCompatLevel = source.Select(d => d.VFlickerPLT_95_COMP).Max();
-            // Scaling the axis uses violatingValue.Value, so at least one row needs a non-null
-            // reading or compatibility value; with no assessments and no criterion this throws.
+            // The axis is scaled only when at least one row has a non-null reading or
+            // compatibility value; otherwise the scale is left as it is.
             var violatingValue = new decimal?[] { violatingValueMax, violatingValueP95, violatingValueAvg, violatingValueCritCompatLevel }.Max();
 
-            (report.YAxis.Scale as NumericalScale).Maximum = (double)violatingValue.Value * 1.1;
+            if (violatingValue.HasValue)
+            {
+                (report.YAxis.Scale as NumericalScale).Maximum = (double)violatingValue.Value * 1.1;
+            }
 
             report.VoltageFlickerSevenDayGraph.DataSource = source;
         }
