@@ -135,7 +135,7 @@ namespace Osprey.Light.Reports.Tasks
 
             VoltageDipSwellAssessmentSource X = new VoltageDipSwellAssessmentSource()
             {
-                ResidualVoltageRange = ReportStrings.EventsAssessmentSubReport_D_Dip
+                ResidualVoltageRange = ReportStrings.EventsAssessmentSubReport_X_Dip
             };
 
             PopulateClassifiedEventSource_EN50160(Dips, X, "X", ListVoltageDipAssessment);
