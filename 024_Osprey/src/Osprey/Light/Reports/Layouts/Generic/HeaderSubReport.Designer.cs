@@ -422,7 +422,7 @@ namespace Osprey.Light.Reports.Layouts.Generic
             textBox1.Style.Font.Size = Telerik.Reporting.Drawing.Unit.Point(12D);
             textBox1.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             textBox1.Value = "{Parameters.MeterPointName.Value}\r\nPeriod: {Parameters.FromDate.Value} to {Paramet" +
-                "ers.ToDate.Value} {Parameters.TimeZone}";
+                "ers.ToDate.Value} {Parameters.TimeZone.Value}";
             // 
             // Detail
             // 
