@@ -350,7 +350,8 @@ namespace Osprey.Light.Reports.Tasks
 				else
 					report.VTHDCompatibilityTable.DataSource = tableSource;
 			}
-			report.VTHDCompatibilityTable.DataSource = tableSource;
+			else
+				report.VTHDCompatibilityTable.DataSource = tableSource;
 			report.VoltageTHDSevenDayAssessmentSubReport.ReportSource = CreateVoltageTHDSevenDayAssessmentSubReport();
 			report.TenMinTHDVoltageReadingsSubReport.ReportSource = CreateTenMinTHDVoltageReadingsSubReport();
 			report.TenMinTHDCurrentReadingsSubReport.ReportSource = CreateTenMinTHDCurrentReadingsSubReport();
