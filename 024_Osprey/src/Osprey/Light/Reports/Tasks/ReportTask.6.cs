@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Osprey.Common.DataContracts;
@@ -61,7 +62,7 @@ namespace Osprey.Light.Reports.Tasks
             foreach (var e in _dipEvents)
             {
                 // The trailing comma leaves the last CSV column empty for every dip row.
-                builder.AppendLine(string.Format("D,{0},{1},", e.ResidualVoltage, e.Duration));
+                builder.AppendLine(string.Format(CultureInfo.InvariantCulture, "D,{0},{1},", e.ResidualVoltage, e.Duration));
             }
 
             (scatterPlotGraph.DataSource as CsvDataSource).Source = builder.ToString();
