@@ -293,7 +293,10 @@ namespace Osprey.Light.Reports.Tasks
             // headroom; for example, a top value of 3.0 gives an axis maximum of 3.3.
             var graphMax = maximumValuesRange.Max();
 
-            ((NumericalScale) report.YAxis.Scale).Maximum = (double) graphMax*1.1;
+            if (graphMax.HasValue)
+            {
+                ((NumericalScale) report.YAxis.Scale).Maximum = (double) graphMax.Value*1.1;
+            }
 
             report.VUnbalanceSevenDayGraph.DataSource = data;
         }
