@@ -676,17 +676,16 @@ namespace Osprey.Light.ServerGateway.Legacy
                             throw;
                         }
 
-                        // A non-cancellation failure keeps the flag true, so the highwater still
-                        // advances past the rolled-back batch before the wrapped exception is
-                        // thrown.
-                        trueOnEx = true;
+                        // A non-cancellation failure also clears the flag, so the highwater stays
+                        // at the rolled-back batch before the wrapped exception is thrown.
+                        trueOnEx = false;
 
                         throw new Exception("Error while loading data.", ex);
                     }
                     finally
                     {
                         // The highwater and partial records are written only when the flag is
-                        // still true; a cancelled load clears it first, so the next download
+                        // still true; a cancelled or failed load clears it first, so the next download
                         // restarts from the previous highwater and partial records.
                         if (trueOnEx)
                         {
