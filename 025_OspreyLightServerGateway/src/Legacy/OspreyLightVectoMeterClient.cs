@@ -497,9 +497,10 @@ namespace Osprey.Light.ServerGateway.Legacy
 
 					// The store times are measured against the first and last stored profile
 					// cycle. Negative gaps are clamped to 0.
-					var startPreStoreTicks = Math.Max(0L, (evt.StartTimestamp - evt.VoltageProfiles[0].Timestamp).Ticks);
-					var startPostStoreTicks = Math.Max(0L, (evt.VoltageProfiles[evt.VoltageProfiles.Length - 1].Timestamp - evt.StartTimestamp).Ticks);
-					var stopPreStoreTicks = Math.Max(0L, (evt.EndTimestamp - evt.VoltageProfiles[0].Timestamp).Ticks);
+					var hasProfiles = evt.VoltageProfiles.Length > 0;
+					var startPreStoreTicks = hasProfiles ? Math.Max(0L, (evt.StartTimestamp - evt.VoltageProfiles[0].Timestamp).Ticks) : 0L;
+					var startPostStoreTicks = hasProfiles ? Math.Max(0L, (evt.VoltageProfiles[evt.VoltageProfiles.Length - 1].Timestamp - evt.StartTimestamp).Ticks) : 0L;
+					var stopPreStoreTicks = hasProfiles ? Math.Max(0L, (evt.EndTimestamp - evt.VoltageProfiles[0].Timestamp).Ticks) : 0L;
 					var stopPostStoreTicks = evt.VoltageProfilePeriod.Ticks;
 
 					// When the stored profiles are incomplete, the stop pre-store time is reported
@@ -660,7 +661,7 @@ namespace Osprey.Light.ServerGateway.Legacy
 						}
 						else
 						{
-							completed = true;	
+							completed = false;
 							throw new Exception("Error while loading data.", ex);
 						}
 					}
