@@ -176,7 +176,7 @@ namespace Osprey.Light.ServerGateway
                 }
 
                 // aborted...?
-                if (meterClient == null)
+                if (ospreyClient == null)
                     break;
             }
         }
