@@ -115,7 +115,8 @@ namespace Osprey.Light.Services.Services
                 // Result Item3 holds the point count stored with the cached image. If no more
                 // non-null points exist now than when it was drawn, the cached image is returned
                 // unchanged, so the chart and the database write are skipped.
-                var sixthCycleData = ListAllSixthCycleData(cevent).Where(s => s != null).ToList();
+                var allSixthCycleData = ListAllSixthCycleData(cevent);
+                var sixthCycleData = allSixthCycleData.Where(s => s != null).ToList();
                 if (sixthCycleData.Count <= result.Item3)
                 {
                     return result.Item1;
@@ -127,7 +128,7 @@ namespace Osprey.Light.Services.Services
                     // to decide whether the cached image can be final.
                     bool allPointsRetrieved = DetermineIfAllPointsRetrieved(sixthCycleData, cevent);
 
-                    using (var b = GenerateChart(sixthCycleData, category))
+                    using (var b = GenerateChart(allSixthCycleData.ToList(), category))
                     {
                         using (var s = new MemoryStream())
                         {
@@ -147,11 +148,12 @@ namespace Osprey.Light.Services.Services
             }
             else
             {
-                var sixthCycleData = ListAllSixthCycleData(cevent).Where(s => s != null).ToList();
+                var allSixthCycleData = ListAllSixthCycleData(cevent);
+                var sixthCycleData = allSixthCycleData.Where(s => s != null).ToList();
                 if (sixthCycleData.Count > 0)
                 {
                     var allPointsRetrieved = DetermineIfAllPointsRetrieved(sixthCycleData, cevent);
-                    using (var b = GenerateChart(sixthCycleData, category))
+                    using (var b = GenerateChart(allSixthCycleData.ToList(), category))
                     {
                         using (var s = new MemoryStream())
                         {
@@ -224,7 +226,7 @@ namespace Osprey.Light.Services.Services
             if (!overlap)
             {
                 // This null marks the boundary between the start window and the stop window.
-                // Callers in this class strip nulls before charting or checking completeness.
+                // Callers in this class strip nulls before checking completeness.
                 returnList.Add(null); //Place holder
                 returnList.AddRange(MeterPointEventDal.ListAllSixthCycleData(cevent.MeterPointId, stopForPre, stopForPost));
             }
@@ -263,57 +265,57 @@ namespace Osprey.Light.Services.Services
                             // X values are DateTime ticks, so the horizontal scale is
                             // time-proportional. With the 150×38 size this gives a small trend
                             // image.
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VRmsPct1.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1, 0);
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VRmsPct2.GetValueOrDefault()).ToArray(),
                                             Channel2Color, 1, 0);
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VRmsPct3.GetValueOrDefault()).ToArray(),
                                             Channel3Color, 1, 0);
                             break;
                         case SixthCycleSparkLineCategory.Irms:
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.IRms1.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1, 0);
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.IRms2.GetValueOrDefault()).ToArray(),
                                             Channel2Color, 1, 0);
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.IRms3.GetValueOrDefault()).ToArray(),
                                             Channel3Color, 1, 0);
                             break;
                         case SixthCycleSparkLineCategory.Ptotal:
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.PTotal.GetValueOrDefault()).ToArray(),
                                             Color.Black, 1, 0);
                             break;
                         case SixthCycleSparkLineCategory.Qtotal:
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.QTotal.GetValueOrDefault()).ToArray(),
                                             Color.Black, 1, 0);
                             break;
                         case SixthCycleSparkLineCategory.Freq:
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.Freq.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1, 0);
                             break;
                         case SixthCycleSparkLineCategory.Angle:
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VFundAngle1.GetValueOrDefault()).ToArray(),
                                             Channel1Color, 1,0 );
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VFundAngle2.GetValueOrDefault()).ToArray(),
                                             Channel2Color, 1, 0);
-                            plot.AddScatter(dataset.Select(x => x.MeasurementTimestampUtc.Ticks).ToArray(),
+                            plot.AddScatter(dataset.Select(x => (double)x.MeasurementTimestampUtc.Ticks).ToArray(),
                                             dataset.Select(x => x.VFundAngle3.GetValueOrDefault()).ToArray(),
                                             Channel3Color, 1, 0);
                             break;
                     }
                     dataset.Clear();
                 }
-                else
+                else if (dataPoints[i] != null)
                 {
                     dataset.Add(dataPoints[i]);
                 }
@@ -331,9 +333,9 @@ namespace Osprey.Light.Services.Services
 
             try
             {
-                // This reads the overlap flag directly, with no exception for monitor 57. A null
-                // flag throws here, even where ListAllSixthCycleData accepted it.
-                if (cevent.StartStopWindowOverlap!.Value)
+                // Monitor 57 is treated as overlapping, as in ListAllSixthCycleData. For any other
+                // monitor a null flag throws here.
+                if (cevent.MonitorId == TimerMonitorId || cevent.StartStopWindowOverlap!.Value)
                 {
                     foreach (var p in dataPoints)
                     {
