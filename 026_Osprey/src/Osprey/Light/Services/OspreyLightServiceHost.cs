@@ -103,9 +103,9 @@ namespace Osprey.Light.Services
                     else
                     {
                         _logger.Error("Exiting as {0}=false", "ForceDBVersionMismatchStartup");
-                        // Returning here only ends the constructor after logging; it does not stop
-                        // the process.
-                        return;
+                        // Throwing here stops the host from being constructed.
+                        throw new InvalidOperationException(string.Format("Database version is not compatible with the application. Version required: {0}; Version found: {1}"
+                                                , reqVersion, dbVersion));
                     }
                 }
 
@@ -137,11 +137,13 @@ namespace Osprey.Light.Services
 
                 Console.WriteLine(b.ToString());
                 _logger.Error("Exiting...");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.Error("Exception was thrown reading the database version: " + ex.Message);
                 _logger.Error("Exiting...");
+                throw;
             }
         }
 
