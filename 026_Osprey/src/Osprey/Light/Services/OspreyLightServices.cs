@@ -1748,7 +1748,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
         settingName = "DNP3SerialBaud";
         settings.DNP3SerialBaud =
           int.Parse(
-            meterClient.GetEnvironmentVariable("Meter.DNP3SerialBaud", "119200")
+            meterClient.GetEnvironmentVariable("Meter.DNP3SerialBaud", "115200")
               .ToString());
         settingName = "DNP3SerialBits";
         settings.DNP3SerialBits =
