@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
@@ -83,7 +84,7 @@ namespace Osprey.Light.Services.Services
 
 			using (var fileStream = new FileStream(filename, FileMode.Open))
 			{
-				var formatter = new BinaryFormatter();
+				var formatter = new BinaryFormatter { Binder = new TemplateBinder() };
 
 				dynamic deserialized = null;
 				MeteringTemplateTypeEnum templateType = MeteringTemplateTypeEnum.ImpedoDuoVectoII;
@@ -160,6 +161,43 @@ namespace Osprey.Light.Services.Services
 		public void GetMeterTemplateByName(string templateName, MeteringTemplateTypeEnum meteringTemplateType)
 		{
 			MeteringTemplateDal.GetMeterTemplateByName(templateName, meteringTemplateType);
+		}
+
+		private sealed class TemplateBinder : SerializationBinder
+		{
+			// Dictionary<,> (with its key/value pairs and default string comparer) and IList<> come from the
+			// contracts' validation errors and VECTO metadata.
+			private static readonly HashSet<Type> AllowedGenerics = new HashSet<Type> { typeof(Tuple<,>), typeof(Tuple<,,>), typeof(List<>), typeof(Nullable<>),
+				typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(IList<>), EqualityComparer<string>.Default.GetType().GetGenericTypeDefinition() };
+
+			private static readonly HashSet<System.Reflection.Assembly> AllowedAssemblies = new HashSet<System.Reflection.Assembly>
+			{
+				typeof(MeteringTemplates).Assembly, typeof(MeteringConfigExt).Assembly, typeof(MeterMonitor).Assembly, typeof(VectoConfiguration).Assembly
+			};
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				var type = Type.GetType(typeName + ", " + assemblyName, false);
+				if (type == null || !IsAllowed(type))
+				{
+					throw new SerializationException($"Type not allowed in template file: {typeName}");
+				}
+				return type;
+			}
+
+			private static bool IsAllowed(Type type)
+			{
+				if (type.IsArray)
+				{
+					return IsAllowed(type.GetElementType());
+				}
+				if (type.IsGenericType)
+				{
+					return AllowedGenerics.Contains(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsAllowed);
+				}
+				return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+					|| type == typeof(TimeSpan) || type == typeof(Guid) || AllowedAssemblies.Contains(type.Assembly);
+			}
 		}
 	}
 }
