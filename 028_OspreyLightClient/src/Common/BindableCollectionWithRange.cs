@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -10,8 +9,7 @@ namespace Osprey.Light.Client.Common
     public class BindableCollectionWithRange<T> : BindableCollection<T>
     {
         /// <summary>
-        /// Inserts all items with notifications suspended, then raises a single Add event carrying
-        /// the whole list.
+        /// Inserts all items with notifications suspended, then raises a single Reset event.
         /// </summary>
         public override void AddRange(IEnumerable<T> items)
         {
@@ -20,8 +18,7 @@ namespace Osprey.Light.Client.Common
                 var notifying = IsNotifying;
                 IsNotifying = false;
                 var insertIndex = Count;
-                // Materialised once so the enumerable is not enumerated twice, once to insert and
-                // once for the event.
+                // Materialised once before inserting.
                 IList<T> list = items as IList<T> ?? items.ToList();
                 foreach (var item in list)
                 {
@@ -34,14 +31,14 @@ namespace Osprey.Light.Client.Common
                 IsNotifying = notifying;
                 OnPropertyChanged(new PropertyChangedEventArgs("Count"));
                 OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, list as IList));
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             });
 
         }
 
         /// <summary>
-        /// Removes each item's first occurrence and skips items not present, yet the Remove event
-        /// still lists every requested item.
+        /// Removes each item's first occurrence and skips items not present, then raises a single
+        /// Reset event.
         /// </summary>
         public override void RemoveRange(IEnumerable<T> items)
         {
@@ -60,7 +57,7 @@ namespace Osprey.Light.Client.Common
                       IsNotifying = notifying;
                       OnPropertyChanged(new PropertyChangedEventArgs("Count"));
                       OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
-                      OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, list as IList));
+                      OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                   });
         }
     }
