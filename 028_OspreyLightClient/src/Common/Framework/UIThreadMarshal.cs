@@ -19,12 +19,12 @@ namespace Osprey.Light.Client.Common.Framework
 
         public static bool InvokeRequired
         {
-            // Returns CheckAccess directly, so this is true when the caller is already on the UI
+            // Returns the negation of CheckAccess, so this is true when the caller is off the UI
             // thread, and false when no window is registered.
             get
             {
                 if (mainForm == null) return false;
-                else return mainForm.Dispatcher.CheckAccess();
+                else return !mainForm.Dispatcher.CheckAccess();
             }
         }
 
