@@ -31,6 +31,10 @@ namespace Osprey.Light.Client.Converters
             }
 
             var meter = MeterPointRegistry.FindMeterForId(meterId.Value);
+            if (meter == null)
+            {
+                return null;
+            }
 
             switch (parameter as string)
             {
