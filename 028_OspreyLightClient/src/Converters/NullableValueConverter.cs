@@ -52,15 +52,15 @@ namespace Osprey.Light.Client.Converters
                 case "Decimal":
                     decimal returnDecimalValue;
                     // A failed parse is ignored and yields 0, not an error.
-                    decimal.TryParse(CleanDecimalString(value.ToString(), culture), out returnDecimalValue);
+                    decimal.TryParse(CleanDecimalString(value.ToString(), culture), NumberStyles.Number, culture, out returnDecimalValue);
                     return returnDecimalValue;
                 case "Double":
                     double returnDoubleValue;
-                    double.TryParse(CleanDecimalString(value.ToString(), culture), out returnDoubleValue);
+                    double.TryParse(CleanDecimalString(value.ToString(), culture), NumberStyles.Float | NumberStyles.AllowThousands, culture, out returnDoubleValue);
                     return returnDoubleValue;
                 case "Single":
                     float returnFloatValue;
-                    float.TryParse(CleanDecimalString(value.ToString(), culture), out returnFloatValue);
+                    float.TryParse(CleanDecimalString(value.ToString(), culture), NumberStyles.Float | NumberStyles.AllowThousands, culture, out returnFloatValue);
                     return returnFloatValue;
             }
 
