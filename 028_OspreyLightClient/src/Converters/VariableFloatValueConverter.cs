@@ -16,9 +16,8 @@ namespace Osprey.Light.Client.Converters
             double originalValue = 0;
             if (parameter != null)
             {
-                // Parsed with the current culture, not the binding culture, so "0.5" may read
-                // differently by locale.
-                double.TryParse(parameter.ToString(), out subtractValue);
+                // Parsed with the invariant culture, so "0.5" reads the same in every locale.
+                double.TryParse(System.Convert.ToString(parameter, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out subtractValue);
             }
             if (value != null)
             {
