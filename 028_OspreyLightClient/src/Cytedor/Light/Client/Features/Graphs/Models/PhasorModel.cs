@@ -406,14 +406,14 @@ namespace Osprey.Light.Client.Features.Graphs.Models
                 List<double> values = new List<double>();
                 // The largest absolute value is used, so a negative power reading still sets the
                 // scale. For example, channel values of -120 and 80 give 120, not 80.
-                values.Add(_graphPhasor.Data[_channel1MagColumn].Max(c => Math.Abs(c)));
-                values.Add(_graphPhasor.Data[_channel2MagColumn].Max(c => Math.Abs(c)));
-                values.Add(_graphPhasor.Data[_channel3MagColumn].Max(c => Math.Abs(c)));
-                values.Add(_graphPhasor.Data[_channel4MagColumn].Max(c => Math.Abs(c)));
+                values.Add(CalculateColumnAbsoluteMaximum(_channel1MagColumn));
+                values.Add(CalculateColumnAbsoluteMaximum(_channel2MagColumn));
+                values.Add(CalculateColumnAbsoluteMaximum(_channel3MagColumn));
+                values.Add(CalculateColumnAbsoluteMaximum(_channel4MagColumn));
 
                 if (IsTotalVisible)
                 {
-                    values.Add(_graphPhasor.Data[_channelTotalMagColumn].Max(c => Math.Abs(c)));
+                    values.Add(CalculateColumnAbsoluteMaximum(_channelTotalMagColumn));
                 }
                 // One shared maximum is taken across all channels, and the total when it is shown,
                 // so every phasor is drawn on the same scale.
@@ -421,6 +421,20 @@ namespace Osprey.Light.Client.Features.Graphs.Models
             }
 
             return max;
+        }
+
+        /// <summary>
+        /// This returns the largest absolute value in one column, or 0 when the column is unset or
+        /// absent from the data.
+        /// </summary>
+        private double CalculateColumnAbsoluteMaximum(string column)
+        {
+            if (string.IsNullOrEmpty(column) || !_graphPhasor.Data.ContainsKey(column))
+            {
+                return 0;
+            }
+
+            return _graphPhasor.Data[column].Max(c => Math.Abs(c));
         }
 
         #region Properties
