@@ -242,9 +242,9 @@ namespace Osprey.Light.Client.Features.Communication
             {
                 if (_alreadyRegistered)
                 {
-                    if (IsStandAlone && string.IsNullOrEmpty(StandAlonePassword))
+                    if (IsStandAlone)
                     {
-                        return true;
+                        return string.IsNullOrEmpty(StandAlonePassword);
                     }
                     else if (string.IsNullOrEmpty(FleetServer) || string.IsNullOrEmpty(FleetPassword))
                     {
