@@ -600,7 +600,7 @@ namespace Osprey.Light.Client.Features.Configuration
                     _isThreeWireV = false;
                     NotifyOfPropertyChange(() => IsThreeWireV);
                 }
-                else if (_isThreeWireV == false)
+                else if (value != 1 && _isThreeWireV == false)
                 {
                     _isThreeWireV = true;
                     NotifyOfPropertyChange(() => IsThreeWireV);
