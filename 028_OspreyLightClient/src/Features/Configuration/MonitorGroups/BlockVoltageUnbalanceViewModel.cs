@@ -45,10 +45,11 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             float? value, string propertyName)
         {
             // Hysteresis must be strictly below the single upper limit. If ChannelUpperLimit is
-            // null, the cast throws when this delegate runs.
+            // null, the comparison is skipped and the upper limit field reports its own error.
             return new Func<ValidationResult>[] {
                 () => ValidateValueIsRequired(value, propertyName),
-                () => ValidateValueIsSmallerThan((float)value,
+                () => ChannelUpperLimit == null ? ValidationResult.Success :
+                      ValidateValueIsSmallerThan((float)value,
                                                  (float)ChannelUpperLimit, propertyName),
             };
         }
