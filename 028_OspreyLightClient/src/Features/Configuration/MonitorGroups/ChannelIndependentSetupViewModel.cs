@@ -149,8 +149,10 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             // on the same DTO fields.
             base.WriteToMonitorGroup();
 
-            // Writes always go to GetMonitor(), unlike the read path, which honours ReplicateNum.
-            var monitor = MonitorGroup.GetMonitor();
+            // Writes go to the same monitor as the read path, which honours ReplicateNum.
+            var monitor = MonitorGroup.ReplicateNum != null ?
+                 MonitorGroup.GetMonitorAt(MonitorGroup.ReplicateNum.Value - 1) :
+                 MonitorGroup.GetMonitor();
 
             //
             // Write to monitor(s)
