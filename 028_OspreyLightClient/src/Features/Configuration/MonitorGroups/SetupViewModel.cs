@@ -678,14 +678,14 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
 
         /// <summary>
         /// This is the inverse view of DisableFreqDurationExt and shares its field. A non-null
-        /// value is applied only when it currently equals the stored disable flag, which means the
-        /// inverted value differs. Null always applies and stores null.
+        /// value is applied only when its inverted value differs from the stored disable flag.
+        /// Null always applies and stores null.
         /// </summary>
         public bool? EnableFreqDurationExt
         {
             set
             {
-                if (Validate(value, () => EnableFreqDurationExt) && (value == null || _disableFreqDurationExt == value))
+                if (Validate(value, () => EnableFreqDurationExt) && (value == null || _disableFreqDurationExt != !value))
                 {
                     _disableFreqDurationExt = !value;
                     NotifyOfPropertyChange(() => DisableFreqDurationExt);
@@ -713,14 +713,14 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
             }
         }
         /// <summary>
-        /// This is the inverse view of DisableFreqBlanking, with the same null and equality rule as
+        /// This is the inverse view of DisableFreqBlanking, with the same null and apply rule as
         /// EnableFreqDurationExt.
         /// </summary>
         public bool? EnableFreqBlanking
         {
             set
             {
-                if (Validate(value, () => EnableFreqBlanking) && (value == null || _disableFreqBlanking == value))
+                if (Validate(value, () => EnableFreqBlanking) && (value == null || _disableFreqBlanking != !value))
                 {
                     _disableFreqBlanking = !value;
                     NotifyOfPropertyChange(() => DisableFreqBlanking);
@@ -1298,7 +1298,7 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
                 DisableFreqDurationExt = monitor.DTO.DisableFreqDurationExt;
                 DisableFreqBlanking = monitor.DTO.DisableFreqBlanking;
                 // ToArray gives the view model its own array, separate from the DTO list that
-                // WriteCommonToMonitor appends to.
+                // WriteCommonToMonitor replaces.
                 Specialization = monitor.DTO.Specialization!=null ? monitor.DTO.Specialization.ToArray() : null;
             }
                     
@@ -1405,8 +1405,9 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
                 monitor.DTO.DisableFreqDurationExt = DisableFreqDurationExt;
                 monitor.DTO.DisableFreqBlanking = DisableFreqBlanking;
                 // A band is written only if both ends are non-null and greater than zero, so a
-                // zero start drops the whole pair. Pairs are appended to any existing
-                // Specialization list and are not replaced.
+                // zero start drops the whole pair. Any existing Specialization list is replaced
+                // by the pairs written here.
+                monitor.DTO.Specialization = null;
                 if ((BandsStart1 != null) && (BandsStop1 != null) && (BandsStart1 > 0.0) && (BandsStop1 > 0.0))
                 {
                     if (monitor.DTO.Specialization == null)
