@@ -72,15 +72,15 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
         }
 
         /// <summary>
-        /// Hysteresis must be below the current upper limit. This reads ChannelUpperLimit.Value, so
-        /// it depends on the upper limit holding a value when this check runs.
+        /// Hysteresis must be below the distance from the supply frequency to the nearer limit. A
+        /// missing limit counts as 0, so the check still runs when a limit field is empty.
         /// </summary>
         protected override Func<ValidationResult>[] ValidateHysteresis(float? value, string propertyName)
         {
             return new Func<ValidationResult>[]
             {
                 () => ValidateValueIsRequired(value, propertyName),
-                () => ValidateValueIsSmallerThan(value.Value, ChannelUpperLimit.Value, propertyName),
+                () => ValidateValueIsSmallerThan(value.Value, GetHysteresisUpperValueForChannel(), propertyName),
             };
         }
 
