@@ -539,8 +539,9 @@ namespace ProvoGraphLib
         {
             lock(_locker)
             {
-                // _connected is not cleared here, so Connected can still read true after a
-                // disconnect.
+                // _connected is cleared here, so Connected reads false after a disconnect
+                // until the next successful Connect.
+                _connected = false;
                 _sender.Disconnect();
             }
         }
