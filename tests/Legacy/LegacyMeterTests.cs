@@ -179,6 +179,17 @@ namespace Osprey.Tests.Legacy
         }
 
         [Fact]
+        public void DisconnectedMetersReadAsNotConnected()
+        {
+            var vecto = Vecto();
+            vecto.Disconnect();
+            var provo = Provo();
+            provo.Disconnect();
+
+            Assert.Equal(new[] { false, false }, new[] { vecto.Connected, provo.Connected });
+        }
+
+        [Fact]
         public void Vecto_SilentMeterEndsInCommsFailure()
         {
             _meter.Silent = true;

@@ -143,6 +143,47 @@ namespace Osprey.Tests.MeterDb
             Assert.True(OspreyExceptionManager.IsCode(error, Osprey.Common.OspreyMeterExceptions.IllegalStringField));
         }
 
+        [Fact]
+        public void ConfigurationWrittenUnderACommaCultureIsReadBackWithItsTimerMonitor()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var config = new MeterConfig
+                {
+                    DeclaredVoltage = new[] { 230, 230, 230, 230 }, VtRatios = new[] { 100.5f, 100.5f, 100.5f, 1f }, CtRatios = new[] { 40f, 40f, 40f, 1f },
+                    TimerMonitor = new MonitorConfig { ID = 57, Name = "Timer", MonitorType = MonitorTypes.Timer, ParameterType = MonitorParameterTypes.Data }
+                };
+
+                var back = LuaSerializers.MeterConfigSerializer.DeserializeFromText(LuaSerializers.MeterConfigSerializer.Serialize(config));
+
+                Assert.Equal(config.VtRatios, back.VtRatios);
+                Assert.Equal(new object[] { 57, "Timer" }, new object[] { back.TimerMonitor?.ID, back.TimerMonitor?.Name });
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void LegacyCurrentMeterConfigKeepsItsRatedCurrents()
+        {
+            var config = new MeterConfig
+            {
+                IsCurrentMeter = true, DeclaredVoltage = new[] { 230, 230, 230, 230 }, VtRatios = new[] { 1f, 1f, 1f, 1f }, CtRatios = new[] { 40f, 40f, 40f, 1f },
+                CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray(), RatedCurrent = new[] { 1000, 2000, 3000, 4000 }
+            };
+            // A config of an older version holds only the digital ratings.
+            var legacy = Regex.Replace(LuaSerializers.MeterConfigSerializer.Serialize(config), @"\tRatedCurrentFloats = .*\r?\n", "");
+
+            var back = LuaSerializers.MeterConfigSerializer.DeserializeFromText(legacy);
+
+            Assert.Equal(config.RatedCurrent, back.RatedCurrent);
+            Assert.Equal(config.RatedCurrentFloats, back.RatedCurrentFloats);
+        }
+
         /// <summary>
         /// A voltage meter point configured with the given monitors, and its first segment, whose
         /// decoder set the meter hands over as a folder of specs (one per blob type; the given one
