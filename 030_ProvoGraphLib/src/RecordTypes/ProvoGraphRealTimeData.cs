@@ -89,7 +89,7 @@ namespace ProvoGraphLib.RecordTypes
         {
             get
             {
-                return _memoryNextWriteIndex + _memoryNoLocations * _memoryWrapCount;
+                return _memoryNextWriteIndex + ((long)_memoryNoLocations * _memoryWrapCount);
             }
         }
 
