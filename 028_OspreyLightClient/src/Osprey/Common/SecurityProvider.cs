@@ -222,12 +222,12 @@ namespace Osprey.Common
                     //so we could use TransformFinalBlock
                     if ( i + KeySize < length )
                     {
-                        blockSize = cryptoTransform.TransformBlock( clearText, i, BlockSize, outputBuffer, i + outputOffset );
+                        blockSize = cryptoTransform.TransformBlock( clearText, offset + i, BlockSize, outputBuffer, i + outputOffset );
                     }
                     else
                     {
                         //this is the final block
-                        var encryptedBlock = cryptoTransform.TransformFinalBlock( clearText, i, length - i );
+                        var encryptedBlock = cryptoTransform.TransformFinalBlock( clearText, offset + i, length - i );
                         blockSize = encryptedBlock.Length;
                         Array.Copy( encryptedBlock, 0, outputBuffer, i + outputOffset, blockSize );
                     }
@@ -273,11 +273,11 @@ namespace Osprey.Common
                 {
                     if ( i + BlockSize < length )
                     {
-                        blockSize = cryptoTransform.TransformBlock( cipherText, i, BlockSize, outputBuffer, totalDecypted + outputOffset );
+                        blockSize = cryptoTransform.TransformBlock( cipherText, offset + i, BlockSize, outputBuffer, totalDecypted + outputOffset );
                     }
                     else
                     {
-                        var block = cryptoTransform.TransformFinalBlock( cipherText, i, length - i );
+                        var block = cryptoTransform.TransformFinalBlock( cipherText, offset + i, length - i );
                         blockSize = block.Length;
                         Array.Copy( block, 0, outputBuffer, totalDecypted + outputOffset, blockSize );
                     }
