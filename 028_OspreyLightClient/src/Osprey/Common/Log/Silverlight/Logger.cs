@@ -107,7 +107,7 @@ namespace Osprey.Common.Log.Silverlight
                                 var i = logItem.Message.IndexOf('\n');
                                 if (i > 0)
                                 {
-                                    logItem.Message = logItem.Message.Substring(0, i - 2);
+                                    logItem.Message = logItem.Message.Substring(0, Math.Max(0, i - 2));
                                 }
                             }
 
