@@ -90,9 +90,13 @@ namespace Osprey.Common
 
                 var returnValue = results[0];
                 var outValues = (object[])results[1];
+                var parameters = methodInfo.GetParameters();
+                var allArgs = new object[parameters.Length];
+                for (int i = 0, k = 0; i < parameters.Length; i++)
+                    allArgs[i] = parameters[i].IsOut ? outValues[k++] : arguments[i];
                 return new ReturnMessage(returnValue, // Return value
-                    outValues, // Array: [out1,...,outn]
-                    outValues.Length, // Number of out parameters
+                    allArgs, // Array: all arguments, each out value at its parameter's position
+                    allArgs.Length, // Number of arguments
                     null, // Logical call context object.
                     (IMethodCallMessage)msg);
             }
