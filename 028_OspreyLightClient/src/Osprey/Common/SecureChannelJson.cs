@@ -372,7 +372,12 @@ public class SecureChannelJsonRealProxy<T> : RealProxy, ISecureProxy {
 					var decodedResults = _proxy.PerformRemoteProcedureCall(methodInfo, args);
 					var returnValue = decodedResults[0];
 					var outValues = (object[]) decodedResults[1];
-					return new ReturnMessage(returnValue, outValues, outValues.Length, null, methodCall);
+					var parameters = methodInfo.GetParameters();
+					var allArgs = new object[parameters.Length];
+					for(int i = 0, k = 0; i < parameters.Length; i++) {
+						allArgs[i] = parameters[i].IsOut ? outValues[k++] : args[i];
+					}
+					return new ReturnMessage(returnValue, allArgs, allArgs.Length, null, methodCall);
 				}
 
 				throw new OperationCanceledException();
