@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Remote;
 using Osprey.Common.Interfaces.Services;
@@ -20,6 +23,7 @@ namespace Osprey.Tests.Common
         bool Subscribe(string id);
         void Authenticate();
         void Deny(string user);
+        int Divide(int a, int b, out int remainder);
     }
 
     public class CalculatorService : ICalculatorService
@@ -37,6 +41,12 @@ namespace Osprey.Tests.Common
         }
 
         public void Authenticate() => Session.SetSecurityProvider(SessionSecurity);
+
+        public int Divide(int a, int b, out int remainder)
+        {
+            remainder = a % b;
+            return a / b;
+        }
 
         public void Deny(string user) =>
             throw OspreyExceptionManager.CreateException(OspreyCommonExceptions.UserNotAuthorised, "User {0} not authorised", user);
@@ -165,6 +175,44 @@ namespace Osprey.Tests.Common
                 var calculator = SecureProxyFactory<ICalculatorService>.Create(session);
 
                 Assert.Equal(5, calculator.Add(2, 3));
+            }
+        }
+
+        [Fact]
+        public void OutParameterReachesTheCaller()
+        {
+            using (var server = new RpcServer(TimeSpan.Zero))
+            using (var session = server.Connect(new ClientCallback()))
+            {
+                var calculator = SecureProxyFactory<ICalculatorService>.Create(session);
+
+                Assert.Equal(3, calculator.Divide(7, 2, out var remainder));
+                Assert.Equal(1, remainder);
+            }
+        }
+
+        [Fact]
+        public void FirstProtocolStubAnswersAPlainCall()
+        {
+            TestLogging.Ensure();
+            // Protocol 1 (BinaryFormatter) request: not compressed, length, then { method, args }.
+            var request = new BufferPoolMemoryStream();
+            var writer = new BinaryWriter(request);
+            writer.Write(false);
+            writer.Write(0);
+            new BinaryFormatter().Serialize(request, new object[] { "Add", new object[] { 2, 3 } });
+            request.Position = 0;
+            var target = new TargetInfo { ServiceTarget = new CalculatorService() };
+            target.AllowedNonAuthenticatedMethods.Add("Add");
+
+            using (var reply = new SecureChannelStub(target, TimeSpan.FromSeconds(30), new CancellationTokenSource()).Invoke(request, false))
+            {
+                reply.Position = 0;
+                var reader = new BinaryReader(reply);
+                Assert.False(reader.ReadBoolean()); // no exception
+                Assert.False(reader.ReadBoolean()); // not compressed
+                reply.Position += 12;
+                Assert.Equal(5, ((object[])new BinaryFormatter().Deserialize(reply))[0]);
             }
         }
 
