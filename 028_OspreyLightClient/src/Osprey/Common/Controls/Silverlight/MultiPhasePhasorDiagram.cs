@@ -112,8 +112,8 @@ namespace Osprey.Common.Controls.Silverlight
          }
 
          // The circle fits the smaller free side. A negative delta, when the labels are larger
-         // than the control, gives a negative radius.
-         var diameter = Math.Min(deltaX, deltaY);
+         // than the control, gives a zero radius.
+         var diameter = Math.Max(0, Math.Min(deltaX, deltaY));
          this.Radius = diameter / 2;
 
          this.MainGroupUnitCircleRadius = this.Radius * 0.90;
