@@ -101,11 +101,11 @@ namespace Osprey.Common.Controls.Silverlight
 
       private void Phasors_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
       {
-         // Any collection change rebuilds all the children rather than applying the change itself.
-         // Without UpdatePhasors afterwards, new phasors keep their old centre and scale until the
-         // next resize or value change.
+         // Any collection change rebuilds all the children rather than applying the change itself,
+         // then gives every phasor its centre and scale.
          RemovePhasors();
          AddPhasors();
+         UpdatePhasors();
       }
 
       private void Update()
@@ -276,8 +276,13 @@ namespace Osprey.Common.Controls.Silverlight
             newValue.CollectionChanged += pd.Phasors_CollectionChanged;
          }
 
-         // Only the handler is moved here; children are not rebuilt, so a replaced collection
-         // shows only after the next collection change or first resize.
+         // Once the diagram has been sized, a replaced collection's phasors take the old ones' place
+         // at once; before that, the first resize adds them.
+         if (!pd._isFirstTimeAdd)
+         {
+            pd.RemovePhasors();
+            pd.AddPhasors();
+         }
          pd.UpdatePhasors();
       }
       #endregion Static Methods
