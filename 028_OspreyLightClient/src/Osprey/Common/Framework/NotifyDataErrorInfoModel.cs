@@ -200,20 +200,23 @@ namespace Osprey.Common.Framework
 				.GetProperties()
 				.Where(p => p.GetCustomAttributes(typeof(ValidationAttribute), true).Any());
 
-			// NOTE skip other validation when we found the first error
-			if (this.IsValid)
+			// NOTE when only checking, skip other validation when we found the first error
+			if (this.IsValid || raiseError)
 			{
-				// This loop runs only when IsValid is already true. Since IsValid starts false,
-				// nothing is checked until some ValidateAttributes call has passed. Each step
-				// overwrites IsValid, and the loop stops at the first failing property.
+				// With raiseError every property is validated and its messages raised. When only
+				// checking, the loop runs only when IsValid is already true and stops at the first
+				// failing property. IsValid ends true only when every checked property passed.
+				var allValid = true;
 				foreach (var property in properties)
 				{
-					this.ValidateAttributes(property.Name, false);
-					if (!this.IsValid)
+					this.ValidateAttributes(property.Name, raiseError);
+					allValid &= this.IsValid;
+					if (!this.IsValid && !raiseError)
 					{
 						break;
 					}
 				}
+				this.IsValid = allValid;
 			}
 		}
 
