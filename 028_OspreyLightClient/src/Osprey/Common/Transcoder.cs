@@ -23,7 +23,7 @@ namespace Osprey.Common
         {
             try
             {
-                var tcpClient = new TcpClient();
+                using var tcpClient = new TcpClient();
                 tcpClient.Connect(new IPEndPoint(IPAddress.Loopback, port));
                 var stream = tcpClient.GetStream();
                 // The header is 6 bytes: protocol id, message kind 1, then the payload byte count
@@ -61,7 +61,7 @@ namespace Osprey.Common
         {
             try
             {
-                var tcpClient = new TcpClient();
+                using var tcpClient = new TcpClient();
                 tcpClient.Connect(new IPEndPoint(IPAddress.Loopback, port));
                 var bytes = Encoding.UTF8.GetBytes(methodName);
                 var stream = new MemoryStream(buffer);
