@@ -166,11 +166,12 @@ namespace Osprey.Light.Reports.Tasks
             var vthd95C = rows.Select(d => d.VTHD_95_COMP).Max();
 
             // maximum is null only when no row has any reading and there is no compatibility
-            // level, for example with no seven-day assessments and no VTHD_95 result; then .Value
-            // below throws.
+            // level, for example with no seven-day assessments and no VTHD_95 result; then the
+            // scale is left as it is.
             var maximum = new[] { vthdMax, vthd95, vthdAvg, vthd95C }.Max();
 
-            (((NumericalScale)((NumericalScaleBase)report.YAxis.Scale))).Maximum = (double)maximum.Value * 1.1;
+            if (maximum.HasValue)
+                (((NumericalScale)((NumericalScaleBase)report.YAxis.Scale))).Maximum = (double)maximum.Value * 1.1;
 
             ((DataItem)report.VTHDSevenDayGraph).DataSource = rows;
         }
