@@ -154,6 +154,13 @@ namespace Osprey.Tests.Reports
         }
 
         [Fact]
+        public void En50160_x_dips_row_is_labelled_with_its_own_range()
+        {
+            var text = PdfText(Run(Data(), ReportTypes.VOLTAGE_EVENTS, ClassificationStandardType.EN50160_2010));
+            Assert.Contains("Dips with supply in", text);
+        }
+
+        [Fact]
         public void Histogram_bins_run_one_width_past_both_ends_and_accumulate_to_100()
         {
             var bins = new ReportTask().CreateHistogramBinSource(2, 90, 110, new List<decimal> { 89, 95, 95, 110 });

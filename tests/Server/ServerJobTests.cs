@@ -461,6 +461,35 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
+        public void S13_XmlTextCellsAndMediumRatePhasorsAreExported()
+        {
+            var meterPointId = NewConfiguredPoint("SRV-EXP-2", "Srv Export 2");
+            var at = new DateTime(2023, 10, 3, 10, 0, 0, DateTimeKind.Utc);
+            AddSegment(meterPointId, "SRV-EXP-2", at);
+            AddTenMinuteRows(meterPointId, at, 1);
+            _fixture.Database.Execute("INSERT INTO MDATA_OP_M (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, V_RMS_1) " +
+                                      $"VALUES ({DuoData.ConvertTimestamp(at)}, '{at:yyyy-MM-dd HH:mm:ss}', {MeterOf(meterPointId)}, {meterPointId}, 230.5)");
+            var xml = TempFile(".zip");
+            var zip = TempFile(".zip");
+            Run((service, tasks) =>
+            {
+                service.ExportMeterPointDataToTxt(xml, meterPointId, true, false, "ui");
+                service.ExportMeterPointDataByRangeToComtrade(zip, meterPointId, at.AddHours(-1), at.AddHours(1), "ui");
+                foreach (var file in new[] { xml, zip })
+                    Assert.Equal(TaskStatus.Completed, tasks.Ended(Path.GetFileName(file)));
+            });
+
+            // The ten-minute rows' IEC flag is text ('F'), so its cell is a String.
+            using (var archive = System.IO.Compression.ZipFile.OpenRead(xml))
+                Assert.Contains(@"<Data ss:Type=""String"">F</Data>", new StreamReader(archive.Entries.Single(e => e.Name.EndsWith("_MDATA_10M.xml")).Open()).ReadToEnd());
+            // The medium-rate phasors come from their own table.
+            using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
+                Assert.Equal(new[] { "osc_phasors_med.zip" }, archive.Entries.Select(e => e.Name).Where(n => n.StartsWith("osc_")));
+            File.Delete(xml);
+            File.Delete(zip);
+        }
+
+        [Fact]
         public void S13_ADbTransferFileBringsADeletedPointsTrendsAndEventBack()
         {
             var meterPointId = NewConfiguredPoint("SRV-DBT-1", "Srv DbTransfer");
