@@ -243,6 +243,39 @@ namespace Osprey.Tests.Contracts
             }
         }
 
+        [Fact]
+        public void DuoData_WithAHyperWaveBlobOverOneMegabyte_RoundTripsThroughDuoDataConverter()
+        {
+            var duo = new DuoData { HyperWaves = new HyperWavesTable(1) };
+            duo.HyperWaves.VWaves5MHz[0] = Enumerable.Range(0, 2000000).Select(x => (byte)(x % 251)).ToArray();
+
+            var json = JsonConvert.SerializeObject(duo, DuoDataConverter.Instance);
+            var back = JsonConvert.DeserializeObject<DuoData>(json, DuoDataConverter.Instance);
+
+            Assert.Equal(duo.HyperWaves.VWaves5MHz[0], back.HyperWaves.VWaves5MHz[0]);
+        }
+
+        [Fact]
+        public void MeterMonitor_DisableFreqBlanking_RoundTripsThroughJson()
+        {
+            var json = JsonConvert.SerializeObject(new MeterMonitor { MonitorId = 20, DisableFreqBlanking = true });
+            Assert.True(JsonConvert.DeserializeObject<MeterMonitor>(json).DisableFreqBlanking);
+        }
+
+        [Fact]
+        public void MonitorConfig_ToMeterMonitor_KeepsTheTripLimits()
+        {
+            var prototype = new MonitorDefinition { MonitorId = 20, ParameterType = MonitorParameterTypes.Frequency, Channel = 0 };
+            var config = new MonitorConfig { UpperLimit = 50.5f, UpperLimitTrip = 51f, LowerLimit = 49.5f, LowerLimitTrip = 49f };
+            var meterConfig = new MeterConfig { SupplyFrequencyDouble = 50, DeclaredVoltage = new[] { 230, 230, 230, 230 }, VtRatios = new[] { 1f, 1f, 1f, 1f },
+                CtRatios = new[] { 1f, 1f, 1f, 1f }, CurrentSensorTypes = Enumerable.Repeat(CurrentSensorTypes.CurrentTransducer, 4).ToArray() };
+
+            var monitor = config.ToMeterMonitor(meterConfig, prototype);
+
+            Assert.Equal(51f, monitor.UpperThresholdAlarm);
+            Assert.Equal(49f, monitor.LowerThresholdAlarm);
+        }
+
         private static byte[] TrendRecord(long timestamp, short v0, short v1, short i0, short i1)
         {
             var stream = new MemoryStream();
