@@ -239,7 +239,6 @@ namespace Osprey.Common.DataContracts
         public void HalveRetrievalSpeed()
         {
             ManualRetrievalSpeed = true;
-            // MaxContWaveRowsOnLoad is not halved here.
             if (MaxBlockRowsOnLoad > 1)
                 MaxBlockRowsOnLoad /= 2;
             if (MaxTrendRowsOnLoad > 1)
@@ -258,6 +257,8 @@ namespace Osprey.Common.DataContracts
                 MaxPQEventsRowsOnLoad /= 2;
             if (MaxSysLogEventsRowsOnLoad > 1)
                 MaxSysLogEventsRowsOnLoad /= 2;
+            if (MaxContWaveRowsOnLoad > 1)
+                MaxContWaveRowsOnLoad /= 2;
         }
 
     }
