@@ -98,8 +98,10 @@ namespace Osprey.Common.DataContracts.DataTables
 
         private static void WriteColumns(Utf8JsonWriter writer, string typesName, string columnName, List<List<object>> columns, JsonSerializerOptions options)
         {
-            // A column's type is taken from its first non-null value.
-            var types = columns?.Select(x => x.FirstOrDefault(y => y != null)?.GetType()).ToArray();
+            // A column's type is taken from its first non-null value; a value-type column holding a
+            // null is written untyped, as a typed list cannot hold it.
+            var types = columns?.Select(x => x.FirstOrDefault(y => y != null)?.GetType())
+                .Select((t, i) => t != null && t.IsValueType && columns[i].Contains(null) ? null : t).ToArray();
             writer.WritePropertyName(typesName);
             JsonSerializer.Serialize(writer, types?.Select(x => x?.FullName).ToArray(), options);
             if (types == null)
