@@ -64,14 +64,25 @@ namespace Osprey.Common.DataContracts
             for (var i = 0; i < MeterPointID.Length; i++)
             {
                 // TopologyID is printed as its MeterPointTopologyEnum name, or as plain digits if
-                // no member matches. Timestamp is formatted with the current culture.
+                // no member matches. Timestamp is formatted with the current culture. A name or
+                // description holding the separator, a quote or a line break is quoted.
                 writer.WriteLine($"{MeterPointID[i]}" +
-                                 $"{separator}{MeterPointName[i]}" +
-                                 $"{separator}{Description[i]}" +
+                                 $"{separator}{CsvField(MeterPointName[i], separator)}" +
+                                 $"{separator}{CsvField(Description[i], separator)}" +
                                  $"{separator}{(MeterPointTopologyEnum)TopologyID[i]}" +
                                  $"{separator}{SupplyFrequency[i]}" +
                                  $"{separator}{Timestamp[i]}");
             }
+        }
+
+        private static string CsvField(string value, string separator)
+        {
+            if (value == null || value.IndexOfAny((separator + "\"\r\n").ToCharArray()) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 }
