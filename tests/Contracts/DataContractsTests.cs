@@ -120,6 +120,83 @@ namespace Osprey.Tests.Contracts
         }
 
         [Fact]
+        public void HarmonicsDataTransfer_ApplyDownloadMask_InterHarmonicsWithoutCurrentUseVoltageOnly()
+        {
+            var harmonics = new HarmonicsDataTransfer
+            {
+                ColumnFieldLookup = new Dictionary<string, int> { { "HarmonicNumber", 0 } },
+                InterHarmColumnFieldLookup = new Dictionary<string, int> { { "HarmonicNumber", 0 } },
+            };
+            harmonics.HarmColumnData.Add(new List<object> { (short)3 });
+            harmonics.InterHarmColumnData.Add(new List<object> { (short)1, (short)2 });
+            for (var phase = 0; phase < 4; phase++)
+            {
+                harmonics.ColumnFieldLookup["VPercentageDeclared_" + phase] = harmonics.HarmColumnData.Count;
+                harmonics.HarmColumnData.Add(new List<object> { 0.1f });
+                harmonics.ColumnFieldLookup["IRms_" + phase] = harmonics.HarmColumnData.Count;
+                harmonics.HarmColumnData.Add(new List<object> { 0.1f });
+                harmonics.InterHarmColumnFieldLookup["VPercentageDeclared_" + phase] = harmonics.InterHarmColumnData.Count;
+                harmonics.InterHarmColumnData.Add(new List<object> { 0.1f, 5f });
+            }
+            var mask = new HarmonicMask(true) { VoltageInterHarmLimit = 1, CurrentInterHarmLimit = 1 };
+            mask.VoltageHarmLimit = Enumerable.Repeat(1f, 64).ToArray();
+            mask.CurrentHarmLimit = Enumerable.Repeat(1f, 64).ToArray();
+
+            harmonics.ApplyDownloadMask(mask, harmonics.ColumnFieldLookup, harmonics.InterHarmColumnFieldLookup);
+
+            Assert.Empty(harmonics.HarmColumnData[0]);
+            Assert.Equal(new object[] { (short)2 }, harmonics.InterHarmColumnData[0]);
+        }
+
+        [Fact]
+        public void HarmonicsDataTransfer_ColumnWithALaterNullIsWrittenByBothJsonConverters()
+        {
+            var harmonics = new HarmonicsDataTransfer
+            {
+                ColumnFieldLookup = new Dictionary<string, int> { { "HarmonicNumber", 0 }, { "IRms_0", 1 } },
+                InterHarmColumnFieldLookup = new Dictionary<string, int>(),
+            };
+            harmonics.HarmColumnData.Add(new List<object> { (short)1, (short)2 });
+            harmonics.HarmColumnData.Add(new List<object> { 1.5f, null });
+
+            var newton = JsonConvert.DeserializeObject<HarmonicsDataTransfer>(JsonConvert.SerializeObject(harmonics, HarmonicsDataTransferConverterNewton.Instance), HarmonicsDataTransferConverterNewton.Instance);
+            Assert.Equal(new object[] { 1.5, null }, newton.HarmColumnData[1]);
+            var options = new System.Text.Json.JsonSerializerOptions { Converters = { HarmonicsDataTransferConverter.Instance } };
+            var text = System.Text.Json.JsonSerializer.Deserialize<HarmonicsDataTransfer>(System.Text.Json.JsonSerializer.Serialize(harmonics, options), options);
+            Assert.Equal(new object[] { (short)1, (short)2 }, text.HarmColumnData[0]);
+            Assert.Null(text.HarmColumnData[1][1]);
+        }
+
+        [Fact]
+        public void MeteringConfig_KeepsRatedCurrentsWithAZeroChannelAndValidatesCtRatios()
+        {
+            var config = new MeteringConfig { AttributeValidator = new ByAttributeValidator(), IsNotifying = true, CtRatios = new[] { 100f, 100f, 100f, 50f } };
+            config.RatedCurrents = new[] { 5f, 5f, 5f, 0f };
+
+            Assert.Equal(new[] { 5f, 5f, 5f, 0f }, config.RatedCurrents);
+            Assert.Null(config["CtRatios"]);
+            config.CtRatios = new[] { 100f, -5f, 100f, 50f };
+            Assert.Equal("MeterPoint_000008", config["CtRatios"]);
+        }
+
+        [Fact]
+        public void MeterPointsMeterTable_WriteToCsv_QuotesANameHoldingTheSeparator()
+        {
+            var table = new MeterPointsMeterTable(1);
+            table.MeterPointID[0] = 7;
+            table.MeterPointName[0] = "Feeder 1, north";
+            table.Description[0] = "say \"hi\"";
+            var stream = new MemoryStream();
+            using (var writer = new StreamWriter(stream))
+            {
+                table.WriteToCsv(writer, ",");
+            }
+
+            var line = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Split('\n')[0];
+            Assert.StartsWith("7,\"Feeder 1, north\",\"say \"\"hi\"\"\",", line);
+        }
+
+        [Fact]
         public void HyperWaves_DecodeBinary_RebuildsTheTenTimesLayer()
         {
             // Two base samples per channel at 50 kHz, each followed by ten deltas at 500 kHz.
