@@ -1,4 +1,5 @@
 extern alias client;
+using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
 using MessageBoxOptions = client::Osprey.Common.Interfaces.Framework.MessageBoxOptions;
@@ -7,6 +8,10 @@ using ApplicationStrings = client::Osprey.Light.Client.Assets.Resources.Applicat
 using StartupViewModel = client::Osprey.Light.Client.Features.Shell.StartupViewModel;
 using DialogConductorViewModel = client::Osprey.Light.Client.Framework.UI.DialogConductorViewModel;
 using MessageBoxViewModel = client::Osprey.Light.Client.Framework.UI.MessageBoxViewModel;
+using IMonitorGroupViewModel = client::Osprey.Light.Client.Features.Configuration.IMonitorGroupViewModel;
+using MonitorGroupViewModel = client::Osprey.Light.Client.Features.Configuration.MonitorGroupViewModel;
+using OscillationPhasorViewModel = client::Osprey.Light.Client.Features.Configuration.MonitorGroups.OscillationPhasorViewModel;
+using Osprey.Common.DataContracts;
 
 namespace Osprey.Tests.Client
 {
@@ -51,6 +56,35 @@ namespace Osprey.Tests.Client
             shown.Yes();
             Assert.True(closeAnyway);
             Assert.Null(dialogs.ActiveItem);
+        }
+
+        /// <summary>The oscillation phasor setup (a replicate group) writes what it shows to the replicate it edits:
+        /// its limit, its enable option over an unset flag, and its bands once however often it is applied.</summary>
+        [Fact]
+        public void OscillationPhasorSetupWritesItsReplicateOnce()
+        {
+            Execute.ResetWithoutDispatcher();
+            var point = new MeterPoint { SupplyFrequency = SupplyFrequenciesEnum.Hertz50 };
+            var prototypes = new[] { 94, 95 }.Select(id => new MonitorDefinition { MonitorId = id, MonitorType = MonitorTypes.OscillationPhasor }).ToList();
+            var group = new MonitorGroupViewModel(point, null, new MonitorGroup { MonitorGroupId = (int)MonitorGroupType.OscillationPhasorVoltage }, prototypes, 2);
+            var setup = new PhasorSetup { ChannelUpperLimit = 12, EnableFreqDurationExt = true, Specialization = new double[] { 1, 2 } };
+            setup.Apply(group);
+            setup.Apply(group);
+            var replicate = group.GetMonitorAt(1).DTO;
+            Assert.Equal(12f, replicate.UpperThreshold);
+            Assert.False(replicate.DisableFreqDurationExt);
+            Assert.Equal(new List<double> { 1, 2 }, replicate.Specialization);
+        }
+
+        /// <summary>The setup's write to its group, as its OK button (Apply) does, without the workspace around it.</summary>
+        private sealed class PhasorSetup : OscillationPhasorViewModel
+        {
+            public void Apply(IMonitorGroupViewModel group)
+            {
+                MonitorGroup = group;
+                SupportedFields = GetSupportedFields();
+                WriteToMonitorGroup();
+            }
         }
     }
 }

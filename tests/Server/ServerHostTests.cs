@@ -105,6 +105,22 @@ namespace Osprey.Tests.Server
             }
         }
 
+        /// <summary>A client's live notifications go on after one of its callbacks has failed.</summary>
+        [Fact]
+        public void NotificationsGoOnAfterACallbackFails()
+        {
+            var callback = new TaskFailingCallback();
+            var client = new Osprey.Common.ServerGateway.OspreyServiceClient("ui-2", callback) { IsConnected = true };
+            client.OnTaskStatusChanged(new TaskInfo("t1", "Download", TaskStatus.Completed, "", "Nod000000086", null, TaskType.DownloadingData));
+            client.OnStatusChanged(ServerGatewayEvent.MetersChanged);
+            Assert.True(callback.Received.Wait(10000));
+        }
+
+        private sealed class TaskFailingCallback : ClientCallback, IOspreyClientCallback
+        {
+            void IOspreyClientCallback.TaskStatusChanged(TaskInfo taskInfo) => throw new InvalidOperationException("client gone");
+        }
+
         [Fact]
         public void LogEntriesWrittenByAClientAreListed()
         {
