@@ -110,12 +110,12 @@ namespace Osprey.Light.Client.Features.EventViewer
             // Value throws if StartStopWindowOverlap is null; the cycle/block branch checks
             // HasValue first.
             var isOverlapping = eventAdapter.Value.StartStopWindowOverlap.Value;
-            // Windows span 10 ms before to 20 ms after the start timestamp; the stop window is
-            // built from the start timestamp as well.
+            // The start window spans 10 ms before to 20 ms after the start timestamp; the stop
+            // window ends at the event's stored post-stop timestamp.
             var preStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(-10);
             var postStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(20);
             var preStopUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(-10);
-            var postStopUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(20);
+            var postStopUtc = eventAdapter.Value.PostStopTimestampUtc.Value;
             List<Waveform> waveforms1 = null, waveforms2 = null;
 
 
