@@ -247,10 +247,9 @@ namespace Osprey.Light.Client.Features.Graphs
 				if (LegendVM.SelectedChart == null)
 					return true;
 
-				// Adding is refused when any series in the chart already uses this node, or when
-				// any series already has this node's harmonic value. Both must differ for every
-				// series.
-				return LegendVM.SelectedChart.Children.All(c => c.GraphNode != SelectedNode && c.CurrentHarmonicValue != SelectedNode.Harmonic);
+				// Adding is refused only when a series in the chart already uses this node with
+				// this node's harmonic value, the same match that CanRemove looks for.
+				return LegendVM.SelectedChart.Children.All(c => c.GraphNode != SelectedNode || c.CurrentHarmonicValue != SelectedNode.Harmonic);
 			}
 		}
 
