@@ -163,7 +163,7 @@ namespace Osprey.Light.Client.Features.ManageData
             try
             {
                 // Runs the single update call; a failure inside the call goes to
-                // OnExportCompleted, while a throw while starting it is shown here.
+                // OnSetExportEnabledCompleted, while a throw while starting it is shown here.
                 SetElvolioExportCoroutine().Single().Execute(new CoroutineExecutionContext());
             }
             catch (Exception ex)
@@ -196,7 +196,7 @@ namespace Osprey.Light.Client.Features.ManageData
             // first.
             yield return new WebServiceResult(
                 s => s.UpdateMeterPointElvolioExportEnabled(this.ActiveItem.Id, ElvolioExportEnabled),
-                OnExportCompleted);
+                OnSetExportEnabledCompleted);
         }
 
         private IEnumerable<IResult> ExportNewCoroutine()
@@ -217,11 +217,26 @@ namespace Osprey.Light.Client.Features.ManageData
         {
             try
             {
+                if (e.Error != null)
+                    ErrorHelper.ShowErrorDialog(e.Error);
             }
             catch (Exception ex)
             {
                 ErrorHelper.ShowErrorDialog(ex);
             }
+        }
+
+        private void OnSetExportEnabledCompleted(System.ComponentModel.AsyncCompletedEventArgs e)
+        {
+            // A failed update puts the flag back, so the screen and the meter point show the
+            // stored value again.
+            if (e.Error != null)
+            {
+                _isLoading = true;
+                ElvolioExportEnabled = !ElvolioExportEnabled;
+                _isLoading = false;
+            }
+            OnExportCompleted(e);
         }
     }
 }
