@@ -118,6 +118,8 @@ namespace Osprey.Light.Client.Features.MeterPoints
             }
 
             NotifyOfPropertyChange(() => CanEdit);
+            NotifyOfPropertyChange(() => CanApply);
+            NotifyOfPropertyChange(() => CanCancel);
         }
         
         #endregion
