@@ -38,10 +38,10 @@ public class MeterPointHarmonicsViewModel : Screen, IHandle<ItemActivationEvent<
             var angles = angleSector(harmonicsData);
             var harms = harmSector(harmonicsData);
             // A result array is allocated only when there are at least two rows, because row 1 is
-            // overwritten below; a non-null array with fewer than two rows would make the copy
-            // fail.
-            var result = angles?.Length >= 2 ? new float[angles.Length][] : null;
-            if (angles is not null)
+            // overwritten below, and only with the RMS rows that the zero test reads; otherwise
+            // the result is null and charts as empty.
+            var result = angles?.Length >= 2 && harms is not null ? new float[angles.Length][] : null;
+            if (result is not null)
             {
                 // The row arrays are shared with the source, so the wrapping below also changes
                 // the angle data held by the active item.
@@ -49,8 +49,8 @@ public class MeterPointHarmonicsViewModel : Screen, IHandle<ItemActivationEvent<
                 for (int channel = 0; channel < 4; channel++)
                 {
                     // Rows 0 and 1 are skipped because row 1 is blanked after the loop. The loop
-                    // assumes at least 64 rows and 4 channels in both arrays.
-                    for (int harm = 2; harm < 64; harm++)
+                    // stops at row 63 or at the last angle row, and assumes 4 channels.
+                    for (int harm = 2; harm < 64 && harm < angles.Length; harm++)
                     {
                         // Angles are zeroed wherever the matching RMS value is exactly zero, since
                         // the phase of an absent harmonic has no meaning. The RMS rows are indexed
