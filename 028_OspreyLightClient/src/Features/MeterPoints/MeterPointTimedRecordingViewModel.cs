@@ -92,8 +92,7 @@ namespace Osprey.Light.Client.Features.MeterPoints {
                 var newInterval = GetInterval() - duration;
 
                 // Repetitions is sent one lower because the first iteration is already counted at
-                // start. Example: 3 entered gives 2 sent. A null value is read as 0, so -1 is
-                // sent.
+                // start. Example: 3 entered gives 2 sent. Validate refuses a null value.
                 var timerConfig = new TimerConfig {
                     StartTimeUtc = StartDateTime?.ToUniversalTime(),
                     Duration = (int)duration.TotalMilliseconds,
@@ -185,8 +184,8 @@ namespace Osprey.Light.Client.Features.MeterPoints {
         }
 
         private TimeSpan GetInterval() {
-            // The interval parts are read with .Value, and Validate checks them only when more
-            // than one repetition is asked for.
+            // The interval parts are read with .Value; Validate checks that they are set before
+            // Commit builds the configuration.
             return new TimeSpan(IntervalHours.Value, IntervalMinutes.Value, IntervalSeconds.Value);
         }
 
@@ -295,6 +294,8 @@ namespace Osprey.Light.Client.Features.MeterPoints {
             _isValid = DurationSeconds.HasValue;
             if (_isValid)
                 _isValid = DurationMilliseconds.HasValue;
+            if (_isValid)
+                _isValid = Repetitions.HasValue && IntervalHours.HasValue && IntervalMinutes.HasValue && IntervalSeconds.HasValue;
             if (_isValid)
                 _isValid = ValidateDuration();
             // For the meter type that hides these options, the selected-parameter and interval
