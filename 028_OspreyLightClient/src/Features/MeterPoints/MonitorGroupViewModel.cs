@@ -424,12 +424,11 @@ namespace Osprey.Light.Client.Features.MeterPoints
             MeterMonitor4 = phaseMonitor;
             IsMeterMonitor4Enabled = true;
             }
-            // The last monitor in the whole list with a nonzero MeterMonitorId becomes the
-            // shared-settings source. The list is not filtered to this group's ids, so the caller
-            // decides which monitors are passed in.
+            // The last of this group's four slots with a nonzero MeterMonitorId becomes the
+            // shared-settings source, so monitors of other groups in the list are never used.
             if (IsPhaseApplicable)
             {
-            foreach (MeterMonitor mm in meterMonitors)
+            foreach (MeterMonitor mm in new[] { MeterMonitor1, MeterMonitor2, MeterMonitor3, MeterMonitor4 })
             {
                 if (mm.MeterMonitorId != 0)
                 {
