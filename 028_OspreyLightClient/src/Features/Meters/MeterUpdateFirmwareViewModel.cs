@@ -17,7 +17,7 @@ namespace Osprey.Light.Client.Features.Meters
     /// <summary>
     /// Provides firmware update operations for the active instrument.
     /// </summary>
-    [Export("UpdateFirmware.Detail", typeof(MeterDownloadViewModel))]
+    [Export("UpdateFirmware.Detail", typeof(MeterUpdateFirmwareViewModel))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class MeterUpdateFirmwareViewModel : Screen
     {
