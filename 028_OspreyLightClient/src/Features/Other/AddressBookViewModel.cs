@@ -56,8 +56,13 @@ namespace Osprey.Light.Client.Features.Other
             // The watch is added before the call, and the completion callback removes it whether
             // or not the call succeeded, so the busy indicator never outlives the request.
             BusyWatcher.AddWatch(false, 20000);
+            // The meter and the values sent are kept for the reply, which may come after another
+            // meter has been selected.
+            var meter = ActiveMeter;
+            var ipAddress = IpAddress;
+            var autoConnect = AutoConnect;
 
-            return new WebServiceResult(s => s.UpdateMeter(ActiveMeter.Id, IpAddress, AutoConnect),
+            return new WebServiceResult(s => s.UpdateMeter(meter.Id, ipAddress, autoConnect),
                 e =>
                 {
                     BusyWatcher.RemoveWatch();
@@ -66,8 +71,8 @@ namespace Osprey.Light.Client.Features.Other
                     // edit can be retried or reverted.
                     if (ErrorHelper.EnsureExecuteOK(e))
                     {
-                        ActiveMeter.TransportParameter = IpAddress;
-                        ActiveMeter.AutoConnect = AutoConnect;
+                        meter.TransportParameter = ipAddress;
+                        meter.AutoConnect = autoConnect;
                         // Once the meter matches the edited values, CanApply and CanRevert both
                         // become false. The meter's setters are not assumed to raise these, so
                         // they are raised here.
