@@ -223,8 +223,8 @@ namespace Osprey.Light.Client.Features.Reports
         private void OnGetTrendDataAvailableSpansCompleted(AsyncCompletedEventArgs<List<TrendDataAvailableSpan>> e)
         {
             // A cancelled call, or one that returns null with no error, changes nothing, so the
-            // previous items stay on screen.
-            if (!e.Cancelled && e.Result != null)
+            // previous items stay on screen. A call that ends with an error opens the dialog.
+            if (!e.Cancelled && e.Error == null && e.Result != null)
             {
                 // Both lists are cleared before the refill, so each load replaces the earlier
                 // results instead of adding to them.
@@ -332,8 +332,8 @@ namespace Osprey.Light.Client.Features.Reports
         private void OnGetMonitorActiveSpansCompleted(AsyncCompletedEventArgs<List<MeterMonitorActiveSpan>> e)
         {
             // This follows the same rules as the trend callback: the items are replaced only on a
-            // non-null, uncancelled result. An error with no result opens the dialog.
-            if (!e.Cancelled && e.Result != null)
+            // non-null, uncancelled result. An error opens the dialog.
+            if (!e.Cancelled && e.Error == null && e.Result != null)
             {
                 _monitorLineItems.Clear();
                 MonitorLineItems.Clear();
