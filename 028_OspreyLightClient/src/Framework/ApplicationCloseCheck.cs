@@ -36,9 +36,11 @@ namespace Osprey.Light.Client.Framework
 				var workspaceConductor = screen.Parent as IConductor;
 				if(workspaceConductor != null)
 				{
-					// The parent workspace is activated first, then the screen inside it, so the
-					// user sees what the prompt refers to.
-					workspaceConductor.ActivateItem(screen.Parent);
+					// The parent workspace is activated first by its own parent (the shell), then
+					// the screen inside it, so the user sees what the prompt refers to.
+					var workspaceParent = (screen.Parent as IChild)?.Parent as IConductor;
+					if(workspaceParent != null)
+						workspaceParent.ActivateItem(screen.Parent);
 					workspaceConductor.ActivateItem(screen);
 				}
 			}
