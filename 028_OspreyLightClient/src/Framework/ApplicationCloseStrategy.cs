@@ -44,10 +44,9 @@ namespace Osprey.Light.Client.Framework
 				var sequential = new SequentialResult(results.GetEnumerator());
 				sequential.Completed += (s, e) =>
 				{
-					// On cancellation nothing else is called, so the callback never fires for that
-					// close attempt.
-					if(!e.WasCancelled)
-						Evaluate(!e.WasCancelled);
+					// A cancellation ends the walk, and the callback reports false for that close
+					// attempt.
+					Evaluate(!e.WasCancelled);
 				};
 				sequential.Execute(new CoroutineExecutionContext());
 			}
