@@ -163,7 +163,8 @@ namespace Osprey.Light.Client.Services
             yield return new WebServiceResult<List<TaskInfo>>(s => Service.ListTasks(), e =>
             {
                 isOK = e.EnsureExecuteOK();
-                tasks = e.Result;
+                if (isOK)
+                    tasks = e.Result;
             });
             if (isOK)
             {
@@ -177,8 +178,8 @@ namespace Osprey.Light.Client.Services
 
             yield return new WebServiceResult<Dictionary<string, string>>(s => Service.GetAppSettings(), e =>
             {
-                e.EnsureExecuteOK();
-                AppSettings = e.Result;
+                if (e.EnsureExecuteOK())
+                    AppSettings = e.Result;
             });
 
             isOK = false;
