@@ -76,7 +76,8 @@ namespace Osprey.Light.Client.Features.MeterPoints
                 e =>
                 {
                     isOK = ErrorHelper.EnsureExecuteOK(e);
-                    meterSideToMeterPointMap = e.Result;
+                    if (isOK)
+                        meterSideToMeterPointMap = e.Result;
                 });
             // Leaves the previous map and selection untouched when the service call fails.
             if (!isOK) yield break;
