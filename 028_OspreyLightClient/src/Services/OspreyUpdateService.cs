@@ -60,7 +60,7 @@ namespace Osprey.Light.Client.Services
 				yield return new WebServiceResult<HelpDetails>(x => x.GetHelpDetails(), e =>
 				{
 					error = e.Error;
-					if(e.Result != null)
+					if(e.Error == null && e.Result != null)
 					{
 						_currentVersion = e.Result.OspreyVersion.Split('.');
 					}
@@ -95,7 +95,7 @@ namespace Osprey.Light.Client.Services
 			{
 			}
 			// A user request skips the 24-hour gate; automatic checks run only when the last one
-			// is more than a day old.
+			// is more than a day old, and otherwise the daily timer is started.
 			if(fromUI)
 			{
 				PerformOnlineCheck(fromUI, callback);
@@ -103,6 +103,10 @@ namespace Osprey.Light.Client.Services
 			else if(DateTime.UtcNow.AddDays(-1.0d) > lastCheck)
 			{
 				PerformOnlineCheck(fromUI, callback);
+			}
+			else if(!_updateTimer.IsEnabled)
+			{
+				_updateTimer.Start();
 			}
 		}
 
