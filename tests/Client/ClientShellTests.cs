@@ -1,4 +1,5 @@
 extern alias client;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
@@ -12,6 +13,12 @@ using IMonitorGroupViewModel = client::Osprey.Light.Client.Features.Configuratio
 using MonitorGroupViewModel = client::Osprey.Light.Client.Features.Configuration.MonitorGroupViewModel;
 using OscillationPhasorViewModel = client::Osprey.Light.Client.Features.Configuration.MonitorGroups.OscillationPhasorViewModel;
 using Osprey.Common.DataContracts;
+using ApplicationCloseStrategy = client::Osprey.Light.Client.Framework.ApplicationCloseStrategy;
+using IHaveShutdownTask = client::Osprey.Common.Interfaces.Framework.IHaveShutdownTask;
+using IDialogManager = client::Osprey.Common.Interfaces.Framework.IDialogManager;
+using IWorkspace = client::Osprey.Light.Client.Interfaces.Framework.IWorkspace;
+using DockingPinEvent = client::Osprey.Light.Client.Events.DockingPinEvent;
+using MeterPointTimedRecordingViewModel = client::Osprey.Light.Client.Features.MeterPoints.MeterPointTimedRecordingViewModel;
 
 namespace Osprey.Tests.Client
 {
@@ -85,6 +92,74 @@ namespace Osprey.Tests.Client
                 SupportedFields = GetSupportedFields();
                 WriteToMonitorGroup();
             }
+        }
+
+        /// <summary>Closing the program with unsaved data on a workspace's screen, answered No in the message box: the
+        /// shell's close is refused, and its workspace stays open.</summary>
+        [Fact]
+        public void CloseAnsweredNoIsRefused()
+        {
+            Execute.ResetWithoutDispatcher();
+            var dialogs = new DialogConductorViewModel(() => new MessageBoxViewModel());
+            dialogs.Activate();
+            var shell = new Conductor<IWorkspace>.Collection.OneActive { CloseStrategy = new ApplicationCloseStrategy() };
+            var workspace = new Workspace();
+            shell.ActivateItem(workspace);
+            workspace.ActivateItem(new UnsavedScreen { Dialogs = dialogs });
+            var buildUp = IoC.BuildUp;
+            IoC.BuildUp = instance => { }; // the shutdown task imports nothing
+            bool? closes = null;
+            try
+            {
+                shell.CanClose(result => closes = result);
+                ((MessageBoxViewModel)dialogs.ActiveItem).No();
+            }
+            finally
+            {
+                IoC.BuildUp = buildUp;
+            }
+            Assert.False(closes);
+            Assert.Same(workspace, shell.ActiveItem);
+        }
+
+        /// <summary>Start on the timed recording screen with a box cleared (the binding stores null): nothing is sent
+        /// to the meter, neither a failed interval nor a repetition count of -1.</summary>
+        [Fact]
+        public void TimedRecordingWithAClearedBoxSendsNothing()
+        {
+            var timedRecording = new MeterPointTimedRecordingViewModel(new EventAggregator(), null) { IsWaveformRecordingEnabled = true };
+            timedRecording.Activate();
+            Assert.ThrowsAny<Exception>(() => timedRecording.IntervalSeconds = null);
+            Assert.Null(timedRecording.Commit());
+            timedRecording.IntervalSeconds = 10;
+            Assert.ThrowsAny<Exception>(() => timedRecording.Repetitions = null);
+            Assert.Null(timedRecording.Commit());
+        }
+
+        private class Workspace : Conductor<IScreen>.Collection.AllActive, IWorkspace
+        {
+            public string FeatureName => "Test.";
+            public Screen ControlsViewPart { get; set; }
+            public List<DockingPinEvent> Pins { get; set; }
+            public void Show() { }
+            public void Hide() { }
+            public void Close() { }
+            public void LoadFeature(string featureName) { }
+            public void DisablePinEventsSub() { }
+            public void EnablePinEventsSub() { }
+        }
+
+        /// <summary>A screen with unsaved data, whose shutdown task asks as DetailViewPart's close check does.</summary>
+        private class UnsavedScreen : Screen, IHaveShutdownTask, IResult
+        {
+            public IDialogManager Dialogs;
+
+            public event EventHandler<ResultCompletionEventArgs> Completed = delegate { };
+
+            public IResult GetShutdownTask() => this;
+
+            public void Execute(CoroutineExecutionContext context) => Dialogs.ShowMessageBox("unsaved", "Unsaved Data", MessageBoxOptions.YesNo,
+                box => Completed(this, new ResultCompletionEventArgs { WasCancelled = !box.WasSelected(MessageBoxOptions.Yes) }));
         }
     }
 }
