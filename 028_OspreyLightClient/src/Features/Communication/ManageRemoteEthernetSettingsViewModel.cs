@@ -391,9 +391,14 @@ namespace Osprey.Light.Client.Features.Communication
             {
                 if (!IsDHCP)
                 {
+                    // Every octet of the address and netmask, and of a ticked DNS or gateway, must
+                    // be filled in and at most 255.
                     return (IP != _currentIP || Netmask != _currentNetmask || DNS != _currentDns ||
                             Gateway != _currentGateway)
-                           && (IP != "1.0.0.0" && IP != "..." && Netmask != "..." && Netmask != "1.0.0.0");
+                           && (IP != "1.0.0.0" && IP != "..." && Netmask != "..." && Netmask != "1.0.0.0")
+                           && AreValidOctets(IP1, IP2, IP3, IP4) && AreValidOctets(Netmask1, Netmask2, Netmask3, Netmask4)
+                           && (!DnsChecked || AreValidOctets(DNS1, DNS2, DNS3, DNS4))
+                           && (!GatewayChecked || AreValidOctets(Gateway1, Gateway2, Gateway3, Gateway4));
                 }
                 else
                 {
@@ -402,6 +407,11 @@ namespace Osprey.Light.Client.Features.Communication
                     return true;
                 }
             }
+        }
+
+        private static bool AreValidOctets(ushort? a, ushort? b, ushort? c, ushort? d)
+        {
+            return a <= 255 && b <= 255 && c <= 255 && d <= 255;
         }
 
         public InstrumentAbilities InsAbilities
