@@ -44,6 +44,7 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
         DetectionLimit = ChannelUpperLimit;
       }
       else {
+        IsUpperLimit = false;
         DetectionLimit = ChannelLowerLimit;
       }
       
