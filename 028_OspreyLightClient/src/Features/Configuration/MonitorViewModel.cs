@@ -25,10 +25,10 @@ namespace Osprey.Light.Client.Features.Configuration
         /// </summary>
         public void Assign( MeterMonitor value ) { IsIncluded = true; DTO = value; }
         /// <summary>
-        /// Writes the field directly, so no IsIncluded change notification is raised, and DTO keeps
-        /// whatever record was last assigned.
+        /// Sets the property, so the IsIncluded change is notified; DTO keeps whatever record was
+        /// last assigned.
         /// </summary>
-        public void Reset() { _isIncluded = false; }
+        public void Reset() { IsIncluded = false; }
 
         public bool IsIncluded
         {
