@@ -138,7 +138,7 @@ namespace Osprey.Light.Client.Features.Configuration
             var viewModel = IoC.Get<SaveToTemplateViewModel>();
             viewModel.Deactivated += (sender, args) =>
             {
-                if (viewModel.IsSuccess)
+                if (viewModel.IsSuccess && VTRatio.HasValue && DeclaredVoltage.HasValue)
                 {
                     // The saved template is always tagged as a meter template, matching the type
                     // SelectTemplate filters on.
@@ -312,6 +312,12 @@ namespace Osprey.Light.Client.Features.Configuration
 
         private void DoCommit()
         {
+            // An empty VT ratio or declared voltage is already shown as a validation error.
+            if (!VTRatio.HasValue || !DeclaredVoltage.HasValue)
+            {
+                return;
+            }
+
             // The bound fields are written into ProvoConfig before the call is built, so the
             // service receives the values on screen at the moment of confirmation.
             WriteToConfig();
@@ -489,7 +495,10 @@ namespace Osprey.Light.Client.Features.Configuration
         private void MeterPoint_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == PropertyHelper.GetPropertyName(() => MeterPoint.Connected))
+            {
                 NotifyOfPropertyChange(() => IsValid);
+                NotifyButtons();
+            }
         }
 
         private void ReadFrom()
@@ -704,8 +713,9 @@ namespace Osprey.Light.Client.Features.Configuration
             ProvoConfig.Frequency = SupplyFrequency;
             ProvoConfig.TimeFromFrequency = TimeFromFrequency;
             // VTRatio, DeclaredVoltage and both dip/surge thresholds are read with .Value, so each
-            // must be non-null when a commit or template save runs; the required and range
-            // validators guard these inputs.
+            // must be non-null when a commit or template save runs; the thresholds keep their last
+            // number, and DoCommit and SaveTemplate do not write while VTRatio or DeclaredVoltage
+            // is empty.
             ProvoConfig.VTRatio = (float)VTRatio.Value;
             ProvoConfig.DeclaredVoltage = DeclaredVoltage.Value;
             ProvoConfig.DipSurgeEnabled = DipSurgeEnabled;
