@@ -415,6 +415,12 @@ namespace Osprey.Light.Client.Features.EventViewer
                 Logger.Log(ex, LogLevel.Error,
                                 "An error occurred in SparklineProcessorThread: "
                                 + ex.Message);
+                // The slot is released so that a later request can start a new worker.
+                lock (_workQueue)
+                {
+                    _sparklineProcessingThreads[(int)state] = null;
+                    _runningCount--;
+                }
             }
         }
 
