@@ -114,7 +114,10 @@ namespace Osprey.Light.Client.Features.EventViewer
 				double xOffset, yOffset;
 				// The data point (0.01 s, 120) becomes the canvas origin. Every render position is
 				// shifted by this offset, so that corner draws at (0,0) and anything left of or
-				// above it gets negative coordinates.
+				// above it gets negative coordinates. The previous offsets are cleared first, so
+				// the corner is taken at its plain render position.
+				_xOffset = 0;
+				_yOffset = 0;
 				Point topLeft = GetPointRenderPosition(new Point(0.01, 120d));
 				xOffset = topLeft.X;
 				yOffset = topLeft.Y;
