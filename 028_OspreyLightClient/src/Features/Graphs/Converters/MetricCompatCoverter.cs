@@ -36,7 +36,7 @@ namespace Osprey.Light.Client.Features.Graphs.Converters
                 {
                     if (l != null && r != null)
                         return (l.Value || r.Value);
-                    return false;
+                    return l ?? r;
                 });
             if (node.ParameterType == null)
                 return null;
