@@ -450,7 +450,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 SelectedGraph.GraphNode.IsSelected = false;
                 var graph = SelectedChart.Children.Except(new[] { SelectedGraph }).FirstOrDefault() ?? SelectedChart;
                 if (graph.IsChart)
-                    SelectedChart = graph;
+                    SelectedGraph = graph;
                 else
                     SelectedGraph = graph;
                 return;
