@@ -30,9 +30,9 @@ namespace Osprey.Light.Client.Features.Graphs
         private void ScrollViewer_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             // Shrinking by 15 leaves a margin so the grid sits inside the scrolling area.
-            Grid.Width = e.NewSize.Width - 15;
-            // A zero height, such as before the first layout, leaves the grid at zero height.
-            Grid.Height = e.NewSize.Height > 0 ? e.NewSize.Height - 15 : 0;
+            Grid.Width = System.Math.Max(0, e.NewSize.Width - 15);
+            // A size under 15, such as before the first layout, leaves the grid at zero size.
+            Grid.Height = System.Math.Max(0, e.NewSize.Height - 15);
         }
 
         #endregion
