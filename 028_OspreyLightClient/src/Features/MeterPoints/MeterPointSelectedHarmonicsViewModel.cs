@@ -85,8 +85,8 @@ namespace Osprey.Light.Client.Features.MeterPoints
         }
 
         /// <summary>
-        /// Only sets flags to true and never clears them, so rows ticked for an earlier meter point
-        /// stay ticked after switching.
+        /// Sets every flag from the point's masks, so rows ticked for an earlier meter point are
+        /// cleared after switching.
         /// </summary>
         private void PopulateHarmonics()
         {
@@ -96,11 +96,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             Enumerable.Range(0, 64).Aggregate(mask, (acc, item) =>
             {
                 var result = acc & 0x01;
-                if (result == 1)
-                {
-
-                   Harmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = true;
-                }
+                Harmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = result == 1;
                 // Arithmetic shift on a long copies the sign bit, which is harmless here because
                 // exactly 64 bits are read.
                 return acc >> 1;
@@ -110,10 +106,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             Enumerable.Range(0, 64).Aggregate(mask, (acc, item) =>
             {
                 var result = acc & 0x01;
-                if (result == 1)
-                {
-                    Interharmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = true;
-                }
+                Interharmonics.First(h => h.HarmonicNumber == item).IsHarmonicEnabled = result == 1;
                 return acc >> 1;
             });
         }
