@@ -85,7 +85,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             // In continuous mode the first _cutoverSampleDropMax frames after a reset are skipped;
             // _cutoverSampleDrop counts down to zero and frames are drawn only from then on.
             // Outside continuous mode every successful frame is drawn, and a failed one still
-            // decrements the counter.
+            // decrements the counter, which stops at 0.
             if (e.Success && (!ContinuousMode || _cutoverSampleDrop == 0))
             {
                 CreateVoltageWaveforms();
@@ -98,7 +98,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                 CreateVoltagePhasors(refAngle);
                 CreateCurrentPhasors(refAngle);
             }
-            else
+            else if (_cutoverSampleDrop > 0)
                 _cutoverSampleDrop--;
         }
 
@@ -300,14 +300,18 @@ namespace Osprey.Light.Client.Features.MeterPoints
         {
             try
             {
-                // A point with no current measurement, or no active item, gets the same reset as
-                // ClearBindings but only for the current half; the voltage side is left alone.
+                // A point with no current measurement, or no active item, gets its current half
+                // zeroed; only with no active item are the scaling and the drop counter reset as
+                // in ClearBindings. The voltage side is left alone.
                 if (null == ActiveItem || !ActiveItem.IsCurrentMeter)
                 {
                     _iblit++;
                     _iblit %= 2;
-                    AutoScale();
-                    _cutoverSampleDrop = _cutoverSampleDropMax;
+                    if (null == ActiveItem)
+                    {
+                        AutoScale();
+                        _cutoverSampleDrop = _cutoverSampleDropMax;
+                    }
                     _currentWaveformForChannel1[_iblit].ToList().ForEach(s => s.Y = 0);
                     _currentWaveformForChannel2[_iblit].ToList().ForEach(s => s.Y = 0);
                     _currentWaveformForChannel3[_iblit].ToList().ForEach(s => s.Y = 0);
