@@ -21,9 +21,15 @@ namespace Osprey.Light.Client.Features.Meters
         {
             InitializeComponent();
             _meterPointRegistry = IoC.Get<MeterPointRegistry>();
-            // The handler is attached in the constructor and never detached, so the registry keeps
-            // this view alive for as long as the registry lives.
+            // The handler is held only while this view is loaded, so the registry does not keep a
+            // closed view alive.
             _meterPointRegistry.PropertyChanged += _meterPointRegistry_PropertyChanged;
+            Loaded += (s, e) =>
+            {
+                _meterPointRegistry.PropertyChanged -= _meterPointRegistry_PropertyChanged;
+                _meterPointRegistry.PropertyChanged += _meterPointRegistry_PropertyChanged;
+            };
+            Unloaded += (s, e) => _meterPointRegistry.PropertyChanged -= _meterPointRegistry_PropertyChanged;
 
         }
 
