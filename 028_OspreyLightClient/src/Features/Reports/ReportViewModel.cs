@@ -158,8 +158,8 @@ namespace Osprey.Light.Client.Features.Reports
                 _selectedReportType = value;
 
                 // Only the report type with Id 8 sets IsConsumptionSummaryReport, and every other
-                // type clears it.
-                if (_selectedReportType.Id == 8)
+                // type, or none, clears it.
+                if (_selectedReportType != null && _selectedReportType.Id == 8)
                 {
                     IsConsumptionSummaryReport = true;
                 }
