@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
+using Osprey.Common.DataContracts;
 using MessageBoxOptions = client::Osprey.Common.Interfaces.Framework.MessageBoxOptions;
 using Xunit;
 using ApplicationStrings = client::Osprey.Light.Client.Assets.Resources.ApplicationStrings;
@@ -19,6 +20,8 @@ using IDialogManager = client::Osprey.Common.Interfaces.Framework.IDialogManager
 using IWorkspace = client::Osprey.Light.Client.Interfaces.Framework.IWorkspace;
 using DockingPinEvent = client::Osprey.Light.Client.Events.DockingPinEvent;
 using MeterPointTimedRecordingViewModel = client::Osprey.Light.Client.Features.MeterPoints.MeterPointTimedRecordingViewModel;
+using IBusyWatcher = client::Osprey.Light.Client.Framework.IBusyWatcher;
+using ManageRemoteEthernetSettingsViewModel = client::Osprey.Light.Client.Features.Communication.ManageRemoteEthernetSettingsViewModel;
 
 namespace Osprey.Tests.Client
 {
@@ -160,6 +163,28 @@ namespace Osprey.Tests.Client
 
             public void Execute(CoroutineExecutionContext context) => Dialogs.ShowMessageBox("unsaved", "Unsaved Data", MessageBoxOptions.YesNo,
                 box => Completed(this, new ResultCompletionEventArgs { WasCancelled = !box.WasSelected(MessageBoxOptions.Yes) }));
+        }
+
+        /// <summary>The meter's Ethernet settings dialog does not save a manual address with an octet above 255.</summary>
+        [Fact]
+        public void EthernetSettingsCannotBeSavedWithAnOctetAbove255()
+        {
+            Execute.ResetWithoutDispatcher();
+            var getInstance = IoC.GetInstance;
+            // The dialog takes its busy watcher from IoC; it has none here.
+            IoC.GetInstance = (type, key) => type == typeof(IBusyWatcher) ? null : getInstance(type, key);
+            try
+            {
+                var dialog = new ManageRemoteEthernetSettingsViewModel(new Meter { SerialNumber = "Nod000000046" }, new InstrumentAbilities { HasDhcpEth = true })
+                    { IP1 = 192, IP2 = 168, IP3 = 1, IP4 = 300, Netmask1 = 255, Netmask2 = 255, Netmask3 = 255, Netmask4 = 0 };
+                Assert.False(dialog.CanSave);
+                dialog.IP4 = 30;
+                Assert.True(dialog.CanSave);
+            }
+            finally
+            {
+                IoC.GetInstance = getInstance;
+            }
         }
     }
 }
