@@ -29,7 +29,15 @@ namespace Osprey.Light.Client.Features.MeterPoints
         {
             InitializeComponent();
             _meterPointRegistry = IoC.Get<MeterPointRegistry>();
+            // The handler is held only while this view is loaded, so the registry does not keep a
+            // closed view alive.
             _meterPointRegistry.PropertyChanged += _meterPointRegistry_PropertyChanged;
+            Loaded += (s, e) =>
+            {
+                _meterPointRegistry.PropertyChanged -= _meterPointRegistry_PropertyChanged;
+                _meterPointRegistry.PropertyChanged += _meterPointRegistry_PropertyChanged;
+            };
+            Unloaded += (s, e) => _meterPointRegistry.PropertyChanged -= _meterPointRegistry_PropertyChanged;
         }
 
         /// <summary>
