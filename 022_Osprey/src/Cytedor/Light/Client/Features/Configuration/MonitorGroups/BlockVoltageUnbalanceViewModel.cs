@@ -34,11 +34,13 @@ namespace Osprey.Light.Client.Features.Configuration.MonitorGroups
         protected override Func<ValidationResult>[] ValidateHysteresis(float? value, string propertyName)
         {
             // Hysteresis must be strictly below the shared upper limit, so with a limit of 2 a
-            // hysteresis of 2 fails and 1.9 passes.
+            // hysteresis of 2 fails and 1.9 passes. With no upper limit the comparison is skipped
+            // and the upper limit field reports its own error.
             return new Func<ValidationResult>[] 
             {
                 () => ValidateValueIsRequired(value, propertyName),
-                () => ValidateValueIsSmallerThan(value.Value, ChannelUpperLimit.Value, propertyName)
+                () => ChannelUpperLimit == null ? ValidationResult.Success :
+                      ValidateValueIsSmallerThan(value.Value, ChannelUpperLimit.Value, propertyName)
             };
         }
 
