@@ -314,10 +314,8 @@ namespace MeterDbAccess
                             // ints; without those, each channel defaults to 1.0, and the digital
                             // RatedCurrent is recomputed from the scale factors so the two stay
                             // consistent.
-                            var storedRatedCurrent = config.RatedCurrentFloats == null
-                                ? meterConfig.ReadArray<double, double>("RatedCurrent", isOptional: true)
-                                : null;
-                            if (storedRatedCurrent != null)
+                            var storedRatedCurrent = meterConfig.ReadArray<double, double>("RatedCurrent", isOptional: true);
+                            if (config.RatedCurrentFloats == null && storedRatedCurrent != null)
                             {
                                 config.RatedCurrent = storedRatedCurrent.Select(x => (int)Math.Round(x)).ToArray();
 
@@ -348,9 +346,7 @@ namespace MeterDbAccess
                             else
                             {
                                 // Convert to doubles and then int rather than float to int, gave different results.
-                                var legacyRatedCurrent = meterConfig.ReadArray<double, double>("RatedCurrent", isOptional: true);
-
-                                config.RatedCurrent = legacyRatedCurrent.Select(x => (int)Math.Round(x)).ToArray();
+                                config.RatedCurrent = storedRatedCurrent.Select(x => (int)Math.Round(x)).ToArray();
                             }
                         }
 

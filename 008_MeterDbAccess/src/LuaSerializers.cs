@@ -288,8 +288,8 @@ namespace MeterDbAccess
                         if ( r.IsCurrentMeter )
                         {
                             // Legacy configs hold only the digital RatedCurrent: the float ratings are derived from it.
-                            var storedRatedCurrent = r.RatedCurrentFloats == null ? meterConfigTable.ReadArray<double, double>( "RatedCurrent", mayBeNull: true ) : null;
-                            if ( storedRatedCurrent != null )
+                            var storedRatedCurrent = meterConfigTable.ReadArray<double, double>( "RatedCurrent", mayBeNull: true );
+                            if ( r.RatedCurrentFloats == null && storedRatedCurrent != null )
                             {
                                 r.RatedCurrent = storedRatedCurrent.Select( x => (int) Math.Round( x ) ).ToArray();
                                 var sf = r.CreateScaleFactors();
@@ -302,7 +302,7 @@ namespace MeterDbAccess
                                 r.RatedCurrent = new[] { (int) Math.Round( sf.CurrentToDigital<int>( 1, 0 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 1 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 2 ) ), (int) Math.Round( sf.CurrentToDigital<int>( 1, 3 ) ) };
                             }
                             else
-                                r.RatedCurrent = meterConfigTable.ReadArray<double, double>( "RatedCurrent", mayBeNull: true ).Select( x => (int) Math.Round( x ) ).ToArray();
+                                r.RatedCurrent = storedRatedCurrent.Select( x => (int) Math.Round( x ) ).ToArray();
                         }
 
 
