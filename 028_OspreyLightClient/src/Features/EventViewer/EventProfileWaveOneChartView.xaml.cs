@@ -72,9 +72,9 @@ namespace Osprey.Light.Client.Features.EventViewer
                         case MonitorParameterTypes.Current:
                             return waveform.ISamples;
                         default:
-                            // Other parameter types yield one null channel array, so channel 1
-                            // would give a null stream and channel 2 and above give an empty one.
-                            return new Single[1][];
+                            // Other parameter types yield no channel arrays, so every channel
+                            // gives an empty series.
+                            return new Single[0][];
                     }
                 };
                 // Channel is 1-based; a channel past the stream count produces an empty series
