@@ -21,10 +21,11 @@ namespace Osprey.Light.Client.Features.EventViewer
                     // When Description holds a colon, the text after the first colon is taken as
                     // the x value instead of Duration; for "x:0.5" the point is (0.5, peak).
                     var descriptionParts = e.Value.Description?.Split(':');
-                    // Text that does not parse as a number, using the current culture, throws and
-                    // abandons the whole list.
-                    if (descriptionParts?.Length > 1)
-                        return Tuple.Create(double.Parse(descriptionParts[1]), e.Value.Maximum1.Value);
+                    // Text that does not parse as a number, using the current culture, falls back
+                    // to Duration.
+                    double descriptionValue;
+                    if (descriptionParts?.Length > 1 && double.TryParse(descriptionParts[1], out descriptionValue))
+                        return Tuple.Create(descriptionValue, e.Value.Maximum1.Value);
                     // Without a usable description a missing Duration plots at 0, but a missing
                     // Maximum1 still throws.
                     return Tuple.Create(e.Value.Duration.GetValueOrDefault(), e.Value.Maximum1.Value);
