@@ -315,8 +315,7 @@ namespace Osprey.Light.Client.Features.Graphs
             switch (_graphMode)
             {
                 case GraphMode.Events:
-                    // An events node that is neither spectrum nor phasor changes no flags here.
-                    // The fallback below then decides from whatever flags are already set.
+                    // An events node that is neither spectrum nor phasor allows only the line chart.
                     if (_graphNode != null)
                     {
                         if (_graphNode.IsSpectrum)
@@ -336,6 +335,17 @@ namespace Osprey.Light.Client.Features.Graphs
 
                             IsSpectrumChartAllowed = false;
                             IsSpectrumChart = false;
+                        }
+                        else
+                        {
+                            IsLineChartAllowed = true;
+                            if (isNew)
+                                IsLineChart = true;
+
+                            IsSpectrumChartAllowed = false;
+                            IsSpectrumChart = false;
+                            IsPhasorChartAllowed = false;
+                            IsPhasorChart = false;
                         }
                     }
                     else
