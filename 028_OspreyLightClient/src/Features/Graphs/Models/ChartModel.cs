@@ -934,7 +934,7 @@ namespace Osprey.Light.Client.Features.Graphs.Models
         {
             var parent = Parent == null ? this : Parent;
             double verticalMax = 0;
-            var first = isHarmonic ? 0.0 : 0.5;
+            var first = isHarmonic || isSpectrumBand ? 0.0 : 0.5;
             var numbers = new List<double>();
             if (isSpectrumBand)
             {
