@@ -607,8 +607,7 @@ namespace Osprey.Light.Client.Features.ManageData
         }
 
         /// <summary>
-        /// Unlike the other exports, this one has no try/catch, so dialog or file errors are not
-        /// caught here.
+        /// Errors opening the chosen file are shown to the user and stop this export.
         /// </summary>
         private void ExportDb()
         {           
@@ -628,9 +627,17 @@ namespace Osprey.Light.Client.Features.ManageData
                 // Overwritten straight away by the full path from the opened stream.
                 _fileName = newfilename;
 
-                using (FileStream fileStream = (FileStream)_saveFileDialog.OpenFile())
+                try
                 {
-                    _fileName = fileStream.Name;
+                    using (FileStream fileStream = (FileStream)_saveFileDialog.OpenFile())
+                    {
+                        _fileName = fileStream.Name;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ErrorHelper.ShowErrorDialog(ex);
+                    return;
                 }
                 BusyWatcher.AddWatch(false, 20000);
                 BusyMessage = ApplicationStrings.ExportData_Exporting_Busy_Message;
