@@ -365,9 +365,9 @@ namespace Osprey.Light.Client.Features.MeterPoints
             dateTime = e.Result.StartLocal;
             this.PeriodStart = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, 0, DateTimeKind.Local);
             dateTime = e.Result.EndLocal;
-            // Seconds are dropped and then one second is added, so the end bound is later than the
-            // last sample's minute. For example, 14:37:52 becomes 14:37:01.
-            this.PeriodEnd = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, 0, DateTimeKind.Local).AddSeconds(1.0);
+            // Seconds are dropped and then one minute is added, so the end bound is later than the
+            // last sample. For example, 14:37:52 becomes 14:38:00.
+            this.PeriodEnd = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, 0, DateTimeKind.Local).AddMinutes(1.0);
           }
         }
       });
