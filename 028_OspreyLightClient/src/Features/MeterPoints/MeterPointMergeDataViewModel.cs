@@ -322,11 +322,15 @@ namespace Osprey.Light.Client.Features.MeterPoints
 				{
 					Busy.RemoveWatch();
 					Logger.Log(LogLevel.Error, e.Error.Message);
-					// Only errors whose message contains "violation" are shown to the user. All
-					// other errors are logged only.
+					// Errors whose message contains "violation" are shown as a primary key merge
+					// error. All other errors are shown with their own message.
 					if (e.Error.Message.Contains("violation"))
 					{
 						TelerikWindowManager.Alert(ApplicationStrings.Error, ApplicationStrings.PrimaryKeyMergeError, ApplicationStrings.OkButton);
+					}
+					else
+					{
+						TelerikWindowManager.Alert(ApplicationStrings.Error, e.Error.Message, ApplicationStrings.OkButton);
 					}
 				}
 			}
