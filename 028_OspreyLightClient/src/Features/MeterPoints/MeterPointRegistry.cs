@@ -942,12 +942,15 @@ namespace Osprey.Light.Client.Features.MeterPoints
         private IEnumerable<IResult> RefreshMetersAsync()
         {
             IList<Meter> items = null;
+            var isOK = true;
             yield return new WebServiceResult<List<Meter>>(s => s.GetMeters(), e =>
             {
+                isOK = ErrorHelper.EnsureExecuteOK(e);
                 // The list is replaced wholesale, so meter instances held elsewhere are not the
                 // ones in Meters afterwards.
                 items = e.Result;
             });
+            if (!isOK) yield break;
             Meters.Clear();
             Meters.AddRange(items);
 
