@@ -84,11 +84,13 @@ namespace Osprey.Light.Client.Features.MeterPoints
 			else
 			{
 				var result = new WebServiceResult<BlockInfo>(a => a.ReadCurrentBlock(ActiveMeterPoint.Id), ReadCurrentBlockCompleted);
+				_isReadingBlock = true;
 				result.BeginExecute();
 			}
 		}
 
 		private bool _isContinuousReadBlock = false;
+		private bool _isReadingBlock = false;
 		public bool IsContinousReadBlock
 		{
 			get { return _isContinuousReadBlock; }
@@ -109,9 +111,12 @@ namespace Osprey.Light.Client.Features.MeterPoints
 					view.MenuPane.Visibility = Visibility.Collapsed;
 					view.MenuPane.IsPinned = false;
 
-					// Turning continuous mode on starts the first read here; each later read is
-					// started from ReadCurrentBlockCompleted.
-					ReadCurrentBlock();
+					// Turning continuous mode on starts the first read here unless one is already
+					// pending; each later read is started from ReadCurrentBlockCompleted.
+					if (!_isReadingBlock)
+					{
+						ReadCurrentBlock();
+					}
 				}
 				else
 				{
@@ -190,6 +195,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
 		private void ReadCurrentBlockCompleted(AsyncCompletedEventArgs<BlockInfo> e)
 		{
+			_isReadingBlock = false;
 			if (e.EnsureExecuteOK(ApplicationStrings.MeterPoint_SingleRealtimeView_ReadBlockError_Message))
 			{
 				if (IsContinousReadBlock)
