@@ -11,12 +11,12 @@ namespace Osprey.Light.Client.Features.Other
         }
 
         /// <summary>
-        /// Rethrows the image load error as a general exception, keeping its message and inner
-        /// exception but not the original stack trace.
+        /// Shows the image load error in the error window, with the original exception, instead
+        /// of throwing it out of the event handler.
         /// </summary>
         private void OnImageFailed(object sender, ExceptionRoutedEventArgs e)
         {
-            throw new System.Exception(e.ErrorException.Message, e.ErrorException.InnerException);
+            Osprey.Light.Client.Framework.ErrorHelper.ShowErrorDialog(e.ErrorException);
         }
     }        
 }
