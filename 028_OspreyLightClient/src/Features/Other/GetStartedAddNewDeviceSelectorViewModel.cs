@@ -330,7 +330,9 @@ namespace Osprey.Light.Client.Features.Other
                     break;
                 default:
                     viewCurrentState = "RegisterIntrument";
-                    ButtonIsEnabledRegisterIntrument = false;
+                    ButtonIsEnabledFinished = false;
+                    ButtonIsEnabledAddTrends = false;
+                    ButtonIsEnabledRegisterIntrument = true;
                     ButtonIsEnabledBackButton = true;
                     break;
             }
