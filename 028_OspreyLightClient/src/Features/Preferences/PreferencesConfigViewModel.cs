@@ -1319,7 +1319,7 @@ namespace Osprey.Light.Client.Features.Preferences
                         // These branches reconcile the plain fleet password from the service with
                         // its encrypted form. Each branch re-encrypts and sets _configChanged, so
                         // opening the screen can enable Apply without any user edit.
-                        if (passTemp.Length > 0 && (fleetPass?.Length == 0))
+                        if (passTemp.Length > 0 && ((fleetPass?.Length ?? 0) == 0))
                         {
                             // A plain password exists but the decrypted one is empty. The plain
                             // value is adopted and stored encrypted.
@@ -1327,12 +1327,12 @@ namespace Osprey.Light.Client.Features.Preferences
                             Config.EncryptedFleetPassword = StringEncryption.EncryptString(passTemp);
                             _configChanged = true;
                         }
-                        else if (passTemp.Length == 0 && (fleetPass.Length == 0))
+                        else if (passTemp.Length == 0 && ((fleetPass?.Length ?? 0) == 0))
                         {
                             Config.EncryptedFleetPassword = StringEncryption.EncryptString("");
                             _configChanged = true;
                         }
-                        else if (_updatedFleetPassword == null && (fleetPass.Length == 0))
+                        else if (_updatedFleetPassword == null && ((fleetPass?.Length ?? 0) == 0))
                         {
                             Config.EncryptedFleetPassword = StringEncryption.EncryptString("");
                             _configChanged = true;
@@ -1369,8 +1369,12 @@ namespace Osprey.Light.Client.Features.Preferences
 
 
                         // The culture is looked up by the id in Config. If no culture has that id,
-                        // FirstOrDefault returns null and SelectedCulture becomes null.
-                        SelectedCulture = e.Result != null ? Cultures.FirstOrDefault(c => c.Id == e.Result.CultureId) : null;
+                        // the current selection is kept.
+                        var matchedCulture = e.Result != null ? Cultures.FirstOrDefault(c => c.Id == e.Result.CultureId) : null;
+                        if (matchedCulture != null)
+                        {
+                            SelectedCulture = matchedCulture;
+                        }
                         NotifyOfPropertyChange(() => SelectedCulture);
                     }
                 });
