@@ -26,6 +26,7 @@ namespace Osprey.Light.Client.Features.Reports
         private DateTime _visibleStartDate;
         private DateTime _visibleEndDate;
         private int _meterpointID;
+        private int _loadVersion;
         private DateTime _selectedStartDate;
         private DateTime _selectedEndDate;
 
@@ -133,6 +134,7 @@ namespace Osprey.Light.Client.Features.Reports
                 // Keep the id that was selected when the load started. Both requests read this
                 // field.
                 _meterpointID = SelectedMeterPoint.Id;
+                _loadVersion++;
 
                 // Copy the picked range into the query and display bounds before the requests are
                 // built. The service calls read _startDate and _endDate, so the range a load uses
@@ -207,9 +209,10 @@ namespace Osprey.Light.Client.Features.Reports
                 // Building the result only wraps the call. The service is contacted when the
                 // coroutine runs, and the lambda reads the fields at that point. If construction
                 // throws, the error dialog is shown and null is returned.
+                int loadVersion = _loadVersion;
                 result = new WebServiceResult<List<TrendDataAvailableSpan>>(
                 service => service.GetTrendDataAvailableSpans(_meterpointID, _startDate, _endDate),
-                OnGetTrendDataAvailableSpansCompleted);
+                e => { if (loadVersion == _loadVersion) OnGetTrendDataAvailableSpansCompleted(e); });
             }
             catch (Exception err)
             {
@@ -316,9 +319,10 @@ namespace Osprey.Light.Client.Features.Reports
             try
             {
 
+                int loadVersion = _loadVersion;
                 result = new WebServiceResult<List<MeterMonitorActiveSpan>>(
                 service => service.GetMonitorActivePeriods(_meterpointID, _startDate, _endDate),
-                OnGetMonitorActiveSpansCompleted);
+                e => { if (loadVersion == _loadVersion) OnGetMonitorActiveSpansCompleted(e); });
             }
             catch (Exception err)
             {
