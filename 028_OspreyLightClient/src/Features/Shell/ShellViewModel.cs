@@ -589,7 +589,7 @@ namespace Osprey.Light.Client.Features.Shell
         protected override void ChangeActiveItem(IWorkspace newItem, bool closePrevious)
         {
             base.ChangeActiveItem(newItem, closePrevious);
-            CurrentFeature = newItem.FeatureName;
+            CurrentFeature = newItem?.FeatureName ?? "none";
             NotifyOfPropertyChange(() => SelectorViewPart);
             NotifyOfPropertyChange(() => SelectorPane);
             NotifyOfPropertyChange(() => SelectorPaneControls);
