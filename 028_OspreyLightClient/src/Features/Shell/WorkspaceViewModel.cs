@@ -251,16 +251,20 @@ namespace Osprey.Light.Client.Features.Shell
                 case "Unpin":
                     foreach (var pane in message.eventArgs.Panes.Where(p => p.Name != "MenuPane"))
                     {
-                        message.Width = pane.AutoHideWidth;
-                        message.Height = pane.AutoHideHeight;
-                        message.Pane = pane;
-                        Pins.Add(message);
+                        Pins.Add(new DockingPinEvent
+                        {
+                            Kind = message.Kind,
+                            eventArgs = message.eventArgs,
+                            Width = pane.AutoHideWidth,
+                            Height = pane.AutoHideHeight,
+                            Pane = pane
+                        });
                     }
                     break;
                 case "Pin":
                     foreach (var pane in message.eventArgs.Panes.Where(p => p.Name != "MenuPane"))
                     {
-                        Pins.Remove(Pins.First(pin => pin.Pane == pane));
+                        Pins.Remove(Pins.FirstOrDefault(pin => pin.Pane == pane));
                     }
                     break;
             }
