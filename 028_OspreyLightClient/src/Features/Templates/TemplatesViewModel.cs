@@ -335,7 +335,8 @@ namespace Osprey.Light.Client.Features.Templates
         /// <summary>
         /// Retry loop for import. When the server reports a name clash, the first retry asks
         /// whether to delete the existing template. If the user declines, they are asked for a new
-        /// name instead. The loop ends on success, on any other failure, or on a failed delete.
+        /// name instead. The loop ends on success, on any other failure, on a failed delete, or
+        /// when the rename prompt is cancelled.
         /// </summary>
         private IEnumerable<IResult> PerformImport(string filename)
         {
@@ -499,9 +500,8 @@ namespace Osprey.Light.Client.Features.Templates
                 result =>
                 {
                     NewTemplateName = result;
-                    // Fires even when the prompt returns null, and the import then retries with
-                    // that name.
-                    Completed(this, new ResultCompletionEventArgs());
+                    // A null result means the prompt was cancelled, which ends the import.
+                    Completed(this, new ResultCompletionEventArgs { WasCancelled = result == null });
                 });
         }
 
