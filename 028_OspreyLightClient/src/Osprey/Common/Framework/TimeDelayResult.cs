@@ -26,7 +26,8 @@ namespace Osprey.Common.Framework
 		public void Execute(CoroutineExecutionContext context)
 		{
 			// A period of -1 makes the timer fire once, after Milliseconds.
-			this.Timer = new Timer(this.TimerCallback, null, this.Milliseconds, -1);
+			this.Timer = new Timer(this.TimerCallback, null, Timeout.Infinite, -1);
+			this.Timer.Change(this.Milliseconds, -1);
 		}
 
 		private void TimerCallback(object state)
