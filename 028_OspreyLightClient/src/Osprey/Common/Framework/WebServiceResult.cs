@@ -77,7 +77,7 @@ namespace Osprey.Common.Framework
                     T result;
                     try
                     {
-                        result = this.serviceCall(OspreyClientService.Service);
+                        result = this.serviceCall(service);
                     }
                     finally
                     {
