@@ -254,7 +254,7 @@ public class SecureChannelJsonProxy : IDisposable {
 
 			object[] returnArray;
 			using(decompressed) {
-				var outTypes = methodInfo.GetParameters().Where(x => x.IsOut).Select(x => x.ParameterType).ToArray();
+				var outTypes = methodInfo.GetParameters().Where(x => x.IsOut).Select(x => x.ParameterType.IsByRef ? x.ParameterType.GetElementType() : x.ParameterType).ToArray();
 				var outValues = new object[outTypes.Length];
 				if(_protocol < 3 && methodInfo.ReturnType == typeof(DuoData)) {
 					var returnValue = Transcoder.Decode(DataType.DuoData, decompressed, _cancellationToken, _timeout, _protocol);
