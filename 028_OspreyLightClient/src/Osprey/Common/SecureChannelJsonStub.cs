@@ -93,6 +93,8 @@ namespace Osprey.Common
 
 				MemoryStream outputstream = new MemoryStream( resultItem.Buffer );
 
+				result.Position = 0;
+
 				result.CopyTo( outputstream, _timeout, _cancellationToken, resultItem.BufferLength );
 
 				return resultItem;
