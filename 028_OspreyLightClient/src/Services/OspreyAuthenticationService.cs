@@ -340,6 +340,8 @@ namespace Osprey.Light.Client.Services
             this.IsWritePasswordVerified = false;
 
             this._isWritePasswordCorrect = false;
+            this.IsAdminUser = false;
+            this.IsSystemAdminUser = false;
 
             this.Domain = string.Empty;
             this.DomainUserName = string.Empty;
