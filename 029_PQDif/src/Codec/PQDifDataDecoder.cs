@@ -633,11 +633,12 @@ namespace PQDif.Codec
 
             if (trendHarmSetter != null)
             {
-              // Any min or max series switches on min and max output for the whole harmonic entry.
-              if ((seriesDefinition.TagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_MIN)) ||
+              // Any min or max series switches on min and max output for the whole harmonic entry;
+              // a missing value type counts as average, as in the setter lookup.
+              if ((seriesDefinition.TagValueTypeID != null) && ((seriesDefinition.TagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_MIN)) ||
                 (seriesDefinition.TagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_MAX)) ||
                 ((seriesDefinition.TagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_PHASEANGLE_MIN))) ||
-                ((seriesDefinition.TagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_PHASEANGLE_MAX))))
+                ((seriesDefinition.TagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_PHASEANGLE_MAX)))))
               {
                 trendHarm.MinMaxEnabled = true;
               }
@@ -1116,9 +1117,9 @@ namespace PQDif.Codec
       PQDifGuid tagValueTypeID = seriesDefinition.TagValueTypeID;
       PQDifGuid tagQuantityCharacteristicID = seriesDefinition.TagQuantityCharacteristicID;
 
-      // Unlike the other overload, a null value type here throws on Equals instead of defaulting
-      // to average.
-      if (tagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_VAL))
+      // As in the other overload, a missing value type and a plain value type are both treated
+      // as average.
+      if ((tagValueTypeID == null) || tagValueTypeID.Equals(PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_VAL))
       {
         tagValueTypeID = PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG;
       }
@@ -1651,7 +1652,7 @@ namespace PQDif.Codec
         }
         else
         {
-          diff = Math.Round(diff * 100) / 10;
+          diff = Math.Round(diff * 10) / 10;
         }
 
         return diff;
