@@ -463,7 +463,8 @@ public static class PQDifPhysicalDecoder
         PQDifVectorElement vector = new PQDifVectorElement(elementTag, physicalType, elementCount);
         if (physicalType == PQDifPhysicalType.ID_PHYS_TYPE_CHAR1 || physicalType == PQDifPhysicalType.ID_PHYS_TYPE_CHAR2)
         {
-            vector.StringValue = (string) DecodeValue(reader, physicalType, elementCount);
+            vector.StringValue = (string) DecodeValue(reader, physicalType,
+                physicalType == PQDifPhysicalType.ID_PHYS_TYPE_CHAR2 ? elementCount * 2 : elementCount);
         }
         else
         {
