@@ -157,9 +157,9 @@ namespace PQDif.Codec
 
             if (!isLastRecord)
             {
-                // Uses FileHeaderPosition, which this encoder does not set here. Example: header
+                // Uses RecordFilePosition, which Encode sets before this call. Example: record
                 // position 0, size 64 and data 100 give 164.
-                record.NextRecordFilePosition = record.FileHeaderPosition + record.HeaderSize + record.DataSize;
+                record.NextRecordFilePosition = record.RecordFilePosition + record.HeaderSize + record.DataSize;
             }
 
             writer.Write(record.NextRecordFilePosition);
