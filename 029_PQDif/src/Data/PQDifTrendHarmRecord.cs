@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using PQDif.Logical;
@@ -56,33 +58,33 @@ namespace PQDif.Data
 
                 // Microsecond precision keeps sub-second timestamps distinct in the dump.
                 sb.Append(trendRecord.Timestamp.ToString("yyyy-MM-dd HH:mm:ss.ffffff") + ",");
-                sb.Append(trendRecord.HarmNo.ToString() + ",");
+                sb.Append(trendRecord.HarmNo.ToString(CultureInfo.InvariantCulture) + ",");
                 // A null value prints as an empty field, so the column count stays the same
                 // whether a reading was present or not.
-                sb.Append(trendRecord.V_RMS[0].ToString() + ",");
-                sb.Append(trendRecord.V_RMS[1].ToString() + ",");
-                sb.Append(trendRecord.V_RMS[2].ToString() + ",");
-                sb.Append(trendRecord.V_RMS[3].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MIN[0].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MIN[1].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MIN[2].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MIN[3].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MAX[0].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MAX[1].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MAX[2].ToString() + ",");
-                sb.Append(trendRecord.V_RMS_MAX[3].ToString() + ",");
-                sb.Append(trendRecord.I_RMS[0].ToString() + ",");
-                sb.Append(trendRecord.I_RMS[1].ToString() + ",");
-                sb.Append(trendRecord.I_RMS[2].ToString() + ",");
-                sb.Append(trendRecord.I_RMS[3].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MIN[0].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MIN[1].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MIN[2].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MIN[3].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MAX[0].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MAX[1].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MAX[2].ToString() + ",");
-                sb.Append(trendRecord.I_RMS_MAX[3].ToString() + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS[0], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS[1], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS[2], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS[3], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MIN[0], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MIN[1], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MIN[2], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MIN[3], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MAX[0], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MAX[1], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MAX[2], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.V_RMS_MAX[3], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS[0], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS[1], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS[2], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS[3], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MIN[0], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MIN[1], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MIN[2], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MIN[3], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MAX[0], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MAX[1], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MAX[2], CultureInfo.InvariantCulture) + ",");
+                sb.Append(Convert.ToString(trendRecord.I_RMS_MAX[3], CultureInfo.InvariantCulture) + ",");
                 sb.AppendLine();
             }
 
