@@ -1,8 +1,10 @@
 using PQDif.Logical;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Threading;
 
 namespace PQDif.Data
 {
@@ -217,6 +219,10 @@ namespace PQDif.Data
             // The header ends here with a line break. Every row below also ends with its own
             // AppendLine, so the output ends with a line break.
             sb.AppendLine();
+            CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
             foreach (T record in trendRecords)
             {
                 // Every element is read through this typed reference. The generic T is only used
@@ -325,15 +331,18 @@ namespace PQDif.Data
                 sb.Append($"{pQDifTrendRecord.I_UNBALANCE_MAX.ToString()},");
 
                 for (int i = 0; i < 4; i++) sb.Append($"{pQDifTrendRecord.K_FACTOR_MIN[i].ToString()},");
-                // This is the last value of the row and has no trailing comma, mirroring
-                // K_FACTOR_MAX_4 in the header. Note that the loop still applies the format to
-                // each of the four values, so only the separators are omitted on this group. All
-                // four K_FACTOR_MAX values are therefore joined without commas between them,
-                // unlike every other group.
-                for (int i = 0; i < 4; i++) sb.Append($"{pQDifTrendRecord.K_FACTOR_MAX[i].ToString()}");
+                // This is the last group of the row. Only its final value has no trailing comma,
+                // mirroring K_FACTOR_MAX_4 in the header; the first three values are separated by
+                // commas like every other group.
+                for (int i = 0; i < 4; i++) sb.Append($"{pQDifTrendRecord.K_FACTOR_MAX[i].ToString()}{(i < 3 ? "," : "")}");
 
                 // This ends the row. Each record occupies exactly one line.
                 sb.AppendLine();
+            }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previousCulture;
             }
 
             return sb.ToString();
