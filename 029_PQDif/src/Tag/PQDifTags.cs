@@ -108,6 +108,8 @@ public static class PQDifTags
                 { TagLocationDS.Guid, TagLocationDS },
                 { TagTimeZoneDS.Guid, TagTimeZoneDS },
                 { TagCoordinatesDS.Guid, TagCoordinatesDS },
+                { TagLatitude.Guid, TagLatitude },
+                { TagLongitude.Guid, TagLongitude },
                 { TagChannelDefns.Guid, TagChannelDefns },
                 { TagInstrumentTypeID.Guid, TagInstrumentTypeID },
                 { TagInstrumentModelName.Guid, TagInstrumentModelName },
