@@ -52,10 +52,10 @@ namespace ProvoGraphLib.Codec
                 }
 
                 // Stops at the memory high-water mark so no words beyond it are returned; this
-                // count can be zero or negative if the download mark is already past it.
+                // count is zero if the download mark is already at or past it.
                 if (downloadHwm + lineCountActual >= rtData.MemoryHwm)
                 {
-                    lineCountActual = (int) (rtData.MemoryHwm - downloadHwm);
+                    lineCountActual = (int) Math.Max(0, rtData.MemoryHwm - downloadHwm);
                 }
 
                 result.Locations = new ushort[lineCountActual];
