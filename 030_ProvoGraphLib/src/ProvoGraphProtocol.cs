@@ -165,11 +165,12 @@ namespace ProvoGraphLib
             }
 
             TimeSpan timeLag = rtData.TimeLag;
-            // The clock must not be moved earlier than the configuration date; the adjustment is
-            // cut so the new instrument time lands exactly on that date.
-            if ((rtData.Timestamp - timeLag) < configuration.ConfigurationDate)
+            // The clock must not be moved earlier than the configuration date. Adding the lag
+            // moves the instrument time (Timestamp - lag) to Timestamp; before that date the
+            // adjustment is cut so the new instrument time lands exactly on that date.
+            if (rtData.Timestamp < configuration.ConfigurationDate)
             {
-                TimeSpan newTimeLag = rtData.Timestamp - configuration.ConfigurationDate;
+                TimeSpan newTimeLag = configuration.ConfigurationDate - (rtData.Timestamp - timeLag);
                 _log.Info(
                     "Cannot adjust instrument time to before configuration time. Changing time lag from {0} to {1}.",
                     timeLag,
