@@ -23,12 +23,6 @@ namespace ProvoGraphLib.RecordTypes
         internal const string MetadataField_Client = "Client";
 
         // =======================================================
-        // INTERNAL CONSTANTS
-        // =======================================================
-
-        private readonly TimeSpan TimeZoneOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
-
-        // =======================================================
         // INTERNAL FIELDS
         // =======================================================
 
@@ -603,7 +597,7 @@ namespace ProvoGraphLib.RecordTypes
             {
                 // In legacy mode the instrument clock runs on local time. For example, with an
                 // offset of +2 h, an instrument time of 14:00 becomes 12:00 UTC.
-                return dt.Subtract(TimeZoneOffset);
+                return dt.Subtract(TimeZoneInfo.Local.GetUtcOffset(DateTime.SpecifyKind(dt, DateTimeKind.Unspecified)));
             }
             else
             {
@@ -615,9 +609,9 @@ namespace ProvoGraphLib.RecordTypes
         {
             if (LegacyCompatible)
             {
-                // This is the inverse of FromInstrument, using the same captured offset, so a
-                // round trip returns the original value.
-                return dt.Add(TimeZoneOffset);
+                // This is the inverse of FromInstrument, using the local offset in force at the
+                // given date.
+                return dt.Add(TimeZoneInfo.Local.GetUtcOffset(DateTime.SpecifyKind(dt, DateTimeKind.Utc)));
             }
             else
             {
