@@ -107,14 +107,13 @@ namespace Osprey.Light.Client.Features.EventViewer
 
             var meterPointId = eventAdapter.Value.MeterPointId;
             var paramType = eventAdapter.Prototype.ParameterType;
-            // Value throws if StartStopWindowOverlap is null; the cycle/block branch checks
-            // HasValue first.
-            var isOverlapping = eventAdapter.Value.StartStopWindowOverlap.Value;
+            // A missing overlap flag counts as not overlapping, as in the cycle/block branch.
+            var isOverlapping = eventAdapter.Value.StartStopWindowOverlap.HasValue && eventAdapter.Value.StartStopWindowOverlap.Value;
             // The start window spans 10 ms before to 20 ms after the start timestamp; the stop
-            // window ends at the event's stored post-stop timestamp.
+            // window is the event's stored pre-stop to post-stop span.
             var preStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(-10);
             var postStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(20);
-            var preStopUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(-10);
+            var preStopUtc = eventAdapter.Value.PreStopTimestampUtc.Value;
             var postStopUtc = eventAdapter.Value.PostStopTimestampUtc.Value;
             List<Waveform> waveforms1 = null, waveforms2 = null;
 
@@ -127,7 +126,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             // A second request is made only for non-overlapping windows; the yields run in order,
             // so waveforms1 is filled before it.
             if(!isOverlapping) {
-                yield return new WebServiceResult<List<Waveform>>(s => s.ListWaveforms(meterPointId, preStartUtc, postStopUtc), e => {
+                yield return new WebServiceResult<List<Waveform>>(s => s.ListWaveforms(meterPointId, preStopUtc, postStopUtc), e => {
                     waveforms2 = e.Result.ToList();
                 });
             }
