@@ -126,12 +126,13 @@ namespace Osprey.Light.Client.Features.EventViewer
 			}
 
 			var meterPointId = eventAdapter.Value.MeterPointId;
-			// Value throws if the overlap flag is unset; the start timestamp below is required the
-			// same way.
-			var isOverlapping = eventAdapter.Value.StartStopWindowOverlap.Value;
+			// An unset overlap flag counts as not overlapping; the start timestamp below is
+			// required.
+			var isOverlapping = eventAdapter.Value.StartStopWindowOverlap.HasValue && eventAdapter.Value.StartStopWindowOverlap.Value;
 			// The first window spans 10 ms before to 20 ms after the event start, 30 ms in all.
 			var preStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(-10);
 			var postStartUtc = eventAdapter.Value.StartTimestampUtc.Value.AddMilliseconds(20);
+			var preStopUtc = eventAdapter.Value.PreStopTimestampUtc.Value;
 			var postStopUtc = eventAdapter.Value.PostStopTimestampUtc.Value;
 
 			var firstResult = new WebServiceResult<
@@ -153,7 +154,7 @@ namespace Osprey.Light.Client.Features.EventViewer
 					ListWaveformsCompletedEventArgs>(
 					c => c.ListWaveformsAsync(
 						meterPointId,
-						preStartUtc, postStopUtc),
+						preStopUtc, postStopUtc),
 					e => waveforms2 = e.Result);
 				yield return secondResult;
 			}
