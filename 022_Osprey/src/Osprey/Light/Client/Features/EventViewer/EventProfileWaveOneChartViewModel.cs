@@ -91,15 +91,14 @@ namespace Osprey.Light.Client.Features.EventViewer
             {
                 Func<Waveform, float[][]> paramSelector = waveform =>
                 {
-                    // Parameter types other than voltage and current waveforms yield one null
-                    // channel array; for channel 1 that null is indexed on, which throws and lands
-                    // in the catch.
+                    // Parameter types other than voltage and current waveforms yield no channel
+                    // arrays, so every channel gives an empty series.
                     switch (classifiedEvent.Prototype.ParameterType)
                     {
                         case MonitorParameterTypes.Waveform_Voltage: return waveform.VSamples;
                         case MonitorParameterTypes.Waveform_Current: return waveform.ISamples;
                     }
-                    return new float[1][];
+                    return new float[0][];
                 };
 
                 Func<float[][], float[]> channelSelector = stream =>
