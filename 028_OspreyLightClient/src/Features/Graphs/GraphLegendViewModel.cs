@@ -531,8 +531,10 @@ namespace Osprey.Light.Client.Features.Graphs
                                });
                     break;
                 case Enums.GraphMode.Trends:
-                    // Single throws unless exactly one period model matches SelectedPeriod. For a
-                    // node limited to ten-minute data, only TenMinute is offered.
+                    // A node limited to ten-minute data offers only TenMinute. A period the models
+                    // do not offer falls back to the first one, so Single finds exactly one.
+                    if (!_trendPeriodModels.Any(p => p.TrendPeriod == SelectedPeriod))
+                        SelectedPeriod = _trendPeriodModels.First().TrendPeriod;
                     var periodType = _trendPeriodModels.Single(p => p.TrendPeriod == SelectedPeriod).TrendDisplay;
 
                     // For Block periods, the title uses the variable period value. When both flags
