@@ -574,7 +574,12 @@ namespace Osprey.Light.Client.Features.Graphs
 
                     break;
                 case GraphMode.Trends:
-                    // Determine which title to use for the graph
+                    // Determine which title to use for the graph. A period the models do not
+                    // offer (a ten-minute-only node offers only TenMinute) falls back to the first.
+                    if (!_trendPeriodModels.Any(p => p.TrendPeriod == SelectedPeriod))
+                    {
+                        SelectedPeriod = _trendPeriodModels.First().TrendPeriod;
+                    }
                     var trendPeriod =
                         _trendPeriodModels.Single(p => p.TrendPeriod == SelectedPeriod).TrendDisplay;
 
