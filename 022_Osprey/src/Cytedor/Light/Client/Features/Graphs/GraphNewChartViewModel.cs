@@ -387,6 +387,20 @@ namespace Osprey.Light.Client.Features.Graphs
                             IsSpectrumChartAllowed = false;
                             IsSpectrumChart = false;
                         }
+                        else
+                        {
+                            // Any other node allows only the line chart.
+                            IsLineChartAllowed = true;
+                            if (isNew)
+                            {
+                                IsLineChart = true;
+                            }
+
+                            IsSpectrumChartAllowed = false;
+                            IsSpectrumChart = false;
+                            IsPhasorChartAllowed = false;
+                            IsPhasorChart = false;
+                        }
                     }
                     else
                     {
