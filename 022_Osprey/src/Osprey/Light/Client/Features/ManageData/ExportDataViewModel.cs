@@ -487,9 +487,17 @@ namespace Osprey.Light.Client.Features.ManageData
       {
         _fileName = defaultFileName;
 
-        using (FileStream docStream = (FileStream)_saveFileDialog.OpenFile())
+        try
         {
-          _fileName = docStream.Name;
+          using (FileStream docStream = (FileStream)_saveFileDialog.OpenFile())
+          {
+            _fileName = docStream.Name;
+          }
+        }
+        catch (Exception ex)
+        {
+          ErrorHelper.ShowErrorDialog(ex);
+          return;
         }
 
         BusyWatcher.AddWatch(false, 20000);
