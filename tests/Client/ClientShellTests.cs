@@ -22,6 +22,9 @@ using DockingPinEvent = client::Osprey.Light.Client.Events.DockingPinEvent;
 using MeterPointTimedRecordingViewModel = client::Osprey.Light.Client.Features.MeterPoints.MeterPointTimedRecordingViewModel;
 using IBusyWatcher = client::Osprey.Light.Client.Framework.IBusyWatcher;
 using ManageRemoteEthernetSettingsViewModel = client::Osprey.Light.Client.Features.Communication.ManageRemoteEthernetSettingsViewModel;
+using GraphNewChartViewModel = client::Osprey.Light.Client.Features.Graphs.GraphNewChartViewModel;
+using GraphMode = client::Osprey.Light.Client.Features.Graphs.Enums.GraphMode;
+using ChartType = client::Osprey.Light.Client.Features.Graphs.Enums.ChartType;
 
 namespace Osprey.Tests.Client
 {
@@ -185,6 +188,18 @@ namespace Osprey.Tests.Client
             {
                 IoC.GetInstance = getInstance;
             }
+        }
+
+        /// <summary>The new-chart dialog of the event graphs, opened for a plain parameter (neither spectrum nor phasor),
+        /// offers and picks the line chart, not a phasor chart.</summary>
+        [Fact]
+        public void NewEventChartForAPlainParameterIsALineChart()
+        {
+            Execute.ResetWithoutDispatcher();
+            var dialog = new GraphNewChartViewModel(GraphMode.Events, new GraphNode { Name = "Vrms" });
+            Assert.True(dialog.IsLineChartAllowed);
+            Assert.False(dialog.IsPhasorChartAllowed);
+            Assert.Equal(ChartType.Line, dialog.GetSelectedChartType());
         }
     }
 }
