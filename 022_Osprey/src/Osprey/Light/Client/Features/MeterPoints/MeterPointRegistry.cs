@@ -607,13 +607,17 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
         private IEnumerable<IResult> RefreshMetersAsync()
         {
+            bool isOK = true;
             IList<Meter> items = null;
             yield return
                 new WebServiceResult<MeterServiceClient, GetMetersCompletedEventArgs>(
-                    s => s.GetMetersAsync(), e => { items = e.Result; });
+                    s => s.GetMetersAsync(), e =>
+                    {
+                        isOK = ErrorHelper.EnsureExecuteOK(e);
+                        items = e.Result;
+                    });
+            if (!isOK) { yield break; }
 
-            // No error check is made here; a failed call leaves items null and AddRange is then
-            // given null.
             Meters.Clear();
             Meters.AddRange(items);
             // Every meter refresh resets the active meter to the first one, which also resets the
