@@ -412,10 +412,11 @@ namespace Osprey.Light.Client.Features.Meters
             if (results == true)
             {
                 PackageUpdateFile = ofd.FileName;
-                // CanCustom and CanManual also depend on PackageUpdateFile, but only the
-                // notifications for CanUpgrade and CanInstall are raised here.
+                // Every guard that depends on PackageUpdateFile is re-raised here.
                 NotifyOfPropertyChange(() => CanUpgrade);
                 NotifyOfPropertyChange(() => CanInstall);
+                NotifyOfPropertyChange(() => CanCustom);
+                NotifyOfPropertyChange(() => CanManual);
                 // Loads the package list from the chosen file using the current password. That
                 // list supplies the arguments for FormatOpkgCommand.
                 GetUpdatePackages();
