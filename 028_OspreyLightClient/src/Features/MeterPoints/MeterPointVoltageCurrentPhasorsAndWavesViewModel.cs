@@ -302,7 +302,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             {
                 // A point with no current measurement, or no active item, gets its current half
                 // zeroed; only with no active item are the scaling and the drop counter reset as
-                // in ClearBindings. The voltage side is left alone.
+                // in ClearBindings. The voltage waveforms are left alone.
                 if (null == ActiveItem || !ActiveItem.IsCurrentMeter)
                 {
                     _iblit++;
