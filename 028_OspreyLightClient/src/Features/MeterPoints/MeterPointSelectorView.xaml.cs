@@ -59,12 +59,12 @@ namespace Osprey.Light.Client.Features.MeterPoints
         }
 
         /// <summary>
-        /// Rethrows an image load failure as a general exception, so a missing status icon surfaces
-        /// as an unhandled error.
+        /// Shows an image load failure, with its original exception, in the error window, so a
+        /// missing status icon surfaces as an error.
         /// </summary>
         private void OnImageFailed(object sender, ExceptionRoutedEventArgs e)
         {
-            throw new Exception(e.ErrorException.Message, e.ErrorException.InnerException);
+            ErrorHelper.ShowErrorDialog(e.ErrorException);
         }
 
         /// <summary>
