@@ -57,7 +57,7 @@ namespace Osprey.Light.Client.Features.Meters
 
         private void OnImageFailed(object sender, ExceptionRoutedEventArgs e)
         {
-            throw new Exception(e.ErrorException.Message, e.ErrorException.InnerException);
+            ErrorHelper.ShowErrorDialog(e.ErrorException);
         }
 
         #endregion
