@@ -55,9 +55,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
         private void OnImageFailed(object sender, ExceptionRoutedEventArgs e)
         {
-            Exception ex = e.ErrorException;
-
-            throw new Exception(ex.Message, ex.InnerException);
+            ErrorHelper.ShowErrorDialog(e.ErrorException);
         }
 
         private void GrdMeterPoints_Loaded(object sender, RoutedEventArgs e)
