@@ -30,10 +30,9 @@ namespace Osprey.Light.Client.Features.Other
 
         private void OnImageFailed(object sender, ExceptionRoutedEventArgs e)
         {
-            // Rethrows image load failures as unhandled exceptions so they surface instead of
-            // leaving a silently blank image. Only the message and inner exception are kept; the
-            // original stack trace is lost.
-            throw new Exception(e.ErrorException.Message, e.ErrorException.InnerException);
+            // Shows image load failures, with the original exception, in the error window so they
+            // surface instead of leaving a silently blank image.
+            Osprey.Light.Client.Framework.ErrorHelper.ShowErrorDialog(e.ErrorException);
         }
         #endregion
     }
