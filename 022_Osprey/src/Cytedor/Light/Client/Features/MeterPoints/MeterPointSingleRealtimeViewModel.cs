@@ -40,6 +40,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
     private string _eventsInProgress = "test";
     private List<MonitorDefinition> _monitorDefinitions;
     private bool _isContinuousReadBlock;
+    private bool _isReadingBlock;
 
     #endregion
 
@@ -95,6 +96,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
         TelerikWindowManager.Alert(ApplicationStrings.Information, String.Format(ApplicationStrings.MeterPoint_SingleRealtimeView_MeterPointNotConnected, ActiveMeterPoint.Name), ApplicationStrings.OkButton);
         return;
       }
+      _isReadingBlock = true;
       new WebServiceResult<MeterPointServiceClient, ReadCurrentBlockCompletedEventArgs>(
         a => a.ReadCurrentBlockAsync(ActiveMeterPoint.Id))
         .BeginExecute(ReadCurrentBlockCompleted);
@@ -107,7 +109,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
 
     /// <summary>
     /// Continuous mode rereads the next block as each read completes; turning it on starts the
-    /// first read.
+    /// first read unless one is already pending.
     /// </summary>
     public bool IsContinousReadBlock
     {
@@ -127,7 +129,10 @@ namespace Osprey.Light.Client.Features.MeterPoints
           shellView.MenuPane.Visibility = Visibility.Collapsed;
           shellView.MenuPane.IsPinned = false;
           
-          ReadCurrentBlock();
+          if (!_isReadingBlock)
+          {
+            ReadCurrentBlock();
+          }
         }
         else
         {
@@ -316,6 +321,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
     /// </summary>
     private void ReadCurrentBlockCompleted(ReadCurrentBlockCompletedEventArgs e)
     {
+      _isReadingBlock = false;
       if (ErrorHelper.EnsureExecuteOK(e, ApplicationStrings.MeterPoint_SingleRealtimeView_ReadBlockError_Message))
       {
         if (IsContinousReadBlock)
