@@ -364,9 +364,9 @@ namespace Osprey.Light.Client.Features.Reports
             SaveFileDialog dialog = new SaveFileDialog();
 
             dialog.FileName = FilenameHelper.SanitiseFilename(string.Format("{0}-{1}", _reportResult.DOCX_FileName, DateTime.Now.ToString("yyyy-MM-dd")));
-            // The DOCX bytes are offered under an RTF extension and filter.
-            dialog.DefaultExt = ".rtf";
-            dialog.Filter = "RTF File|*.rtf|All Files|";
+            // The DOCX bytes are offered under a DOCX extension and filter.
+            dialog.DefaultExt = ".docx";
+            dialog.Filter = "Word Document|*.docx|All Files|";
 
             bool? result = dialog.ShowDialog(System.Windows.Application.Current.MainWindow);
 
