@@ -274,15 +274,12 @@ namespace Osprey.Light.Client.Features.Shell
             switch (message.Kind)
             {
                 case "Pin":
-                    message.eventArgs.Panes.Where(p => p.Name != "MenuPane").Foreach(p => Pins.Remove(Pins.First(pin => pin.Pane == p)));
+                    message.eventArgs.Panes.Where(p => p.Name != "MenuPane").Foreach(p => Pins.Remove(Pins.FirstOrDefault(pin => pin.Pane == p)));
                     return;
                 case "Unpin":
                     message.eventArgs.Panes.Where(p => p.Name != "MenuPane").Foreach(p =>
                                                                                         {
-                                                                                            message.Width = p.AutoHideWidth;
-                                                                                            message.Height = p.AutoHideHeight;
-                                                                                            message.Pane = p;
-                                                                                            Pins.Add(message);
+                                                                                            Pins.Add(new DockingPinEvent { Kind = message.Kind, eventArgs = message.eventArgs, Width = p.AutoHideWidth, Height = p.AutoHideHeight, Pane = p });
                                                                                         });
                     return;
             }
