@@ -21,7 +21,8 @@ namespace Osprey.Light.Client.Features.Templates
             TelerikWindowManager.Prompt(ApplicationStrings.Template_ImportPrompt_Header, string.Format(ApplicationStrings.Template_ImportPrompt_Content, CurrentTemplateName), string.Format("{0} - Copy", CurrentTemplateName), (result) =>
             {
                 NewTemplateName = result;
-                Completed(this, new ResultCompletionEventArgs());
+                // A null result means the prompt was cancelled, which ends the import.
+                Completed(this, new ResultCompletionEventArgs { WasCancelled = result == null });
             });
         }
 
