@@ -55,6 +55,7 @@ namespace Osprey.Light.Client.Features.Reports
         private DateTime _visibleStartDate;
         private DateTime _visibleEndDate;
         private int _meterpointID;
+        private int _loadVersion;
         // Start and End dates as selected by User before submit is clicked
         private DateTime _selectedStartDate;
         private DateTime _selectedEndDate;
@@ -136,6 +137,7 @@ namespace Osprey.Light.Client.Features.Reports
             {
                 //Check the meterpoint
                 _meterpointID = SelectedMeterPoint.Id;
+                _loadVersion++;
                 //Set the actual meterpoint dates to those requested
                 StartDate = SelectedStartDate;
                 EndDate = SelectedEndDate;
@@ -189,9 +191,10 @@ namespace Osprey.Light.Client.Features.Reports
         {
             try
             {
+                int loadVersion = _loadVersion;
                 return new WebServiceResult<MeterPointTrendsServiceClient, GetTrendDataAvailableSpansCompletedEventArgs>(
                     a => a.GetTrendDataAvailableSpansAsync(_meterpointID, _startDate, _endDate),
-                         OnGetTrendDataAvailableSpansCompleted
+                         e => { if (loadVersion == _loadVersion) OnGetTrendDataAvailableSpansCompleted(e); }
                 );
 
             }
@@ -270,9 +273,10 @@ namespace Osprey.Light.Client.Features.Reports
         {
             try
             {
+                int loadVersion = _loadVersion;
                 return new WebServiceResult<MeterMonitorsServiceClient, GetMonitorActivePeriodsCompletedEventArgs>(
                     a => a.GetMonitorActivePeriodsAsync(_meterpointID, _startDate, _endDate),
-                         OnGetMonitorActiveSpansCompleted
+                         e => { if (loadVersion == _loadVersion) OnGetMonitorActiveSpansCompleted(e); }
                 );
 
             }
