@@ -17,10 +17,10 @@ namespace Osprey.Common.Controls.Silverlight
       #region Members
       public static readonly DependencyProperty PhasorsProperty = DependencyProperty.Register("Phasors", typeof(PhasorCollection), typeof(PhasorDiagram), new PropertyMetadata(PhasorDiagram_PhasorsChanged));
       /// <summary>
-      /// The default is 0, which is not -1, so by default every scaling factor is 0 until
-      /// MaximumMagnitude is set. Only -1 means auto-scale to each group's largest magnitude.
+      /// The default is -1, so by default each group is auto-scaled until MaximumMagnitude is
+      /// set. Only -1 means auto-scale to each group's largest magnitude.
       /// </summary>
-      public static readonly DependencyProperty MaximumMagnitudeProperty = DependencyProperty.Register("MaximumMagnitude", typeof(double), typeof(PhasorDiagram), new PropertyMetadata(PhasorDiagram_MaximumMagnitudeChanged));
+      public static readonly DependencyProperty MaximumMagnitudeProperty = DependencyProperty.Register("MaximumMagnitude", typeof(double), typeof(PhasorDiagram), new PropertyMetadata(-1.0, PhasorDiagram_MaximumMagnitudeChanged));
       public static readonly DependencyProperty OutlineStrokeProperty = DependencyProperty.Register("OutlineStroke", typeof(Brush), typeof(PhasorDiagram), new PropertyMetadata((PropertyChangedCallback)null));
       public static readonly DependencyProperty OutlineStrokeThicknessProperty = DependencyProperty.Register("OutlineStrokeThickness", typeof(double), typeof(PhasorDiagram), new PropertyMetadata(1.0));
 
