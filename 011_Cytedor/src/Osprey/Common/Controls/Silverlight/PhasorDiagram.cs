@@ -15,7 +15,7 @@ namespace Osprey.Common.Controls.Silverlight
   public class PhasorDiagram : Control
   {
     public static readonly DependencyProperty PhasorsProperty = DependencyProperty.Register(nameof (Phasors), typeof (PhasorCollection), typeof (PhasorDiagram), new PropertyMetadata(PhasorDiagram_PhasorsChanged));
-    public static readonly DependencyProperty MaximumMagnitudeProperty = DependencyProperty.Register(nameof (MaximumMagnitude), typeof (double), typeof (PhasorDiagram), new PropertyMetadata(PhasorDiagram_MaximumMagnitudeChanged));
+    public static readonly DependencyProperty MaximumMagnitudeProperty = DependencyProperty.Register(nameof (MaximumMagnitude), typeof (double), typeof (PhasorDiagram), new PropertyMetadata(-1.0, PhasorDiagram_MaximumMagnitudeChanged));
     public static readonly DependencyProperty OutlineStrokeProperty = DependencyProperty.Register(nameof (OutlineStroke), typeof (Brush), typeof (PhasorDiagram), new PropertyMetadata(null));
     public static readonly DependencyProperty OutlineStrokeThicknessProperty = DependencyProperty.Register(nameof (OutlineStrokeThickness), typeof (double), typeof (PhasorDiagram), new PropertyMetadata(1.0));
     private bool _isTemplateApplied;
