@@ -15,6 +15,7 @@ using OspreyClientService = client::Osprey.Light.Client.Services.OspreyClientSer
 using OspreyClientServiceMessage = client::Osprey.Light.Client.Services.OspreyClientServiceMessage;
 using ImportMetersViewModel = client::Osprey.Light.Client.Features.Meters.ImportMetersViewModel;
 using MeterPointRegistry = client::Osprey.Light.Client.Features.MeterPoints.MeterPointRegistry;
+using WebServiceResultOfSettings = client::Osprey.Common.Framework.WebServiceResult<System.Collections.Generic.Dictionary<string, string>>;
 
 namespace Osprey.Tests.Client
 {
@@ -90,6 +91,26 @@ namespace Osprey.Tests.Client
             Assert.Equal(new[] { "Nod000000045" }, importMeters.ListMetersCollection);
             File.Delete(file);
             clientService.Unregister();
+        }
+
+        /// <summary>A screen's web service call goes through the session it opens for the call, not the shared one.</summary>
+        [Fact]
+        public void AWebServiceCallRunsThroughItsOwnSessionWithoutTheSharedService()
+        {
+            Execute.ResetWithoutDispatcher();
+            var shared = OspreyClientService.Service;
+            OspreyClientService.Service = null;
+            try
+            {
+                Dictionary<string, string> settings = null;
+                Run(new[] { new WebServiceResultOfSettings(s => s.GetAppSettings(), e => settings = e.Result) });
+                Assert.NotNull(settings);
+                Assert.True(settings.ContainsKey("platform"));
+            }
+            finally
+            {
+                OspreyClientService.Service = shared;
+            }
         }
 
         /// <summary>Runs EstablishConnection's results one after another as Caliburn's coroutine runner does.</summary>
