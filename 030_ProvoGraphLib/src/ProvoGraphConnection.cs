@@ -391,9 +391,9 @@ namespace ProvoGraphLib
                     // configuration reflects what the instrument actually accepted.
                     _protocol.SetConfiguration(_calibration, configuration);
                     _configuration = _protocol.GetConfiguration(_calibration);
-                    // The real-time data is decoded with the configuration passed in by the
-                    // caller, not the one just read back into _configuration.
-                    _rtData = _protocol.GetRealtimeData(_calibration, configuration);
+                    // The real-time data is decoded with the configuration just read back into
+                    // _configuration.
+                    _rtData = _protocol.GetRealtimeData(_calibration, _configuration);
                     // Passes no allowable difference. What the protocol does with a null
                     // difference is up to SynchronizeClock.
                     SyncClockUpdateRT();
