@@ -328,9 +328,8 @@ namespace GaldeRio
 					// than our assumption of what has (presumably) been set.
 					_configuration = _protocol.GetConfiguration(_calibration);
 
-					// This uses the caller's configuration argument, not the configuration just
-					// read back into _configuration.
-					_rtData = _protocol.GetRealtimeData(_calibration, configuration, false);
+					// This uses the configuration just read back into _configuration.
+					_rtData = _protocol.GetRealtimeData(_calibration, _configuration, false);
 
 					// After a configuration change the clock is always checked, with no allowable
 					// difference given.
