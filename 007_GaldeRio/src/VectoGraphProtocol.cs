@@ -196,11 +196,12 @@ namespace GaldeRio
 
 			TimeSpan newTimeLag = rtData.TimeLag;
 
-			// The clock may not be moved back before the configuration date. The lag is capped so
-			// the new instrument time lands exactly on ConfigurationDate.
-			if (rtData.Timestamp.Subtract(newTimeLag) < configuration.ConfigurationDate)
+			// The clock may not be moved back before the configuration date. Adding the lag moves
+			// the instrument time (Timestamp - lag) to Timestamp; before that date the lag is capped
+			// so the new instrument time lands exactly on ConfigurationDate.
+			if (rtData.Timestamp < configuration.ConfigurationDate)
 			{
-				TimeSpan adjustedTimeLag = rtData.Timestamp - configuration.ConfigurationDate;
+				TimeSpan adjustedTimeLag = configuration.ConfigurationDate - rtData.Timestamp.Subtract(newTimeLag);
 
 				_log.Info(string.Format("Cannot adjust instrument time to before configuration time. Changing time lag from {0} to {1}.", newTimeLag, adjustedTimeLag));
 
