@@ -69,10 +69,9 @@ namespace GaldeRio.Codec
                 // Reads above HWM will return count = 0.
                 if (downloadHwm + countRead >= rtData.MemoryHwm) {
                     // Last payload in a query will contain < 255 entries even if memory is not exhausted:
-                    countRead = (int)(rtData.MemoryHwm - downloadHwm);
+                    countRead = (int)Math.Max(0, rtData.MemoryHwm - downloadHwm);
                 }
-                // countRead becomes negative if downloadHwm is already past MemoryHwm, and the
-                // array allocation would then throw.
+                // countRead is zero if downloadHwm is already at or past MemoryHwm.
                 section.Locations = new UInt16[countRead];
 
                 for (int i = 0; i < countRead; i++) {
