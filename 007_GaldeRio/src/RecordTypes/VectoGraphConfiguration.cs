@@ -37,13 +37,6 @@ namespace GaldeRio.RecordTypes
 
         bool[] _channelOn = { true, true, true };
 
-        /// <summary>
-        /// The offset is taken once, when the object is built, from the local zone at that moment.
-        /// A later daylight-saving change does not alter it, so the shift stays fixed for the
-        /// object's lifetime.
-        /// </summary>
-        private readonly TimeSpan TimeZoneOffset = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
-
         private bool _systemEventsEnabled = true;
         /// <summary>
         /// The fraction below a whole second is dropped, so the stored date never holds sub-second
@@ -983,9 +976,9 @@ namespace GaldeRio.RecordTypes
         {
             if (_legacyCompatible)
             {
-                // Subtracting the offset undoes ToInstrument. In a zone at UTC+2, an instrument
-                // time of 12:00 comes back as 10:00.
-                return dt.Subtract(TimeZoneOffset);
+                // Subtracting the local offset in force at that time undoes ToInstrument. In a zone
+                // at UTC+2, an instrument time of 12:00 comes back as 10:00.
+                return dt.Subtract(TimeZoneInfo.Local.GetUtcOffset(DateTime.SpecifyKind(dt, DateTimeKind.Unspecified)));
             }
             else
             {
@@ -1005,9 +998,9 @@ namespace GaldeRio.RecordTypes
         {
             if (_legacyCompatible)
             {
-                // Adding the captured local offset records times as local wall-clock time, which
-                // is the reverse of FromInstrument.
-                return dt.Add(TimeZoneOffset);
+                // Adding the local offset in force at the given date records times as local
+                // wall-clock time, which is the reverse of FromInstrument.
+                return dt.Add(TimeZoneInfo.Local.GetUtcOffset(DateTime.SpecifyKind(dt, DateTimeKind.Utc)));
             }
             else
             {
