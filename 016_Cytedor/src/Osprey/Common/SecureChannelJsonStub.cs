@@ -107,6 +107,7 @@ namespace Osprey.Common
             {
                 var resultItem = BufferPool.GetMBBuffer(result.Length);
                 MemoryStream target = new MemoryStream(resultItem.Buffer);
+                result.Position = 0;
                 result.CopyTo(target, _timeout, _cancellationToken, resultItem.BufferLength);
 
                 return resultItem;
