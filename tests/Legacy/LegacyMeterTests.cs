@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using ElreLin.Sender;
 using ElreLin.Transport;
+using ElreLin.Util;
 using GaldeRio;
 using LegacyMeter;
 using ProvoGraphLib;
@@ -94,6 +96,28 @@ namespace Osprey.Tests.Legacy
             Assert.Equal(conn.Configuration.ConfigurationDate.AddMinutes(15), dip.StartTimestamp);
             Assert.Equal(TimeSpan.FromMilliseconds(80), dip.Duration);
             Assert.Equal(229.0, data.TimedEvents.Single().VoltageProfiles[0].VRms[2], 3);
+        }
+
+        [Fact]
+        public void Provo_SyncClockSetsTheMeterClockButNotBeforeItsConfigurationDate()
+        {
+            // Configured half an hour ago and running an hour ahead: the clock goes back the whole hour.
+            _meter.Provo.ClockOffset = TimeSpan.FromHours(1);
+            var conn = Provo();
+            conn.SyncClock(null);
+            conn.Disconnect();
+            Assert.InRange(_meter.Provo.ClockOffset.TotalSeconds, -2, 2);
+
+            // Configured from a clock an hour ahead of this one and running two hours ahead: the clock goes back only
+            // to the configuration date, an hour ahead.
+            var configured = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc).AddHours(1);
+            new BinaryWriter(new MemoryStream(_meter.Provo.ScratchArea)).WriteDaysSince1900Utc(configured);
+            _meter.Provo.ConfigurationDate = configured;
+            _meter.Provo.ClockOffset = TimeSpan.FromHours(2);
+            conn = Provo();
+            conn.SyncClock(null);
+            conn.Disconnect();
+            Assert.InRange(_meter.Provo.ClockOffset.TotalSeconds, 3600 - 2, 3600 + 2);
         }
 
         [Fact]
