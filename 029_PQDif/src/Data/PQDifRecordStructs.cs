@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 
 namespace PQDif.Data;
@@ -93,15 +94,15 @@ public class PQDifWaveformRecord
             csv.Append(waveformRecordBase.Timestamp.ToString("yyyy-MM-dd HH:mm:ss.ffffff") + ",");
 
             // A null channel renders as an empty field, keeping the nine-column layout intact.
-            csv.Append(waveformRecordBase.V_INST[0].ToString() + ",");
-            csv.Append(waveformRecordBase.V_INST[1].ToString() + ",");
-            csv.Append(waveformRecordBase.V_INST[2].ToString() + ",");
-            csv.Append(waveformRecordBase.V_INST[3].ToString() + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.V_INST[0], CultureInfo.InvariantCulture) + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.V_INST[1], CultureInfo.InvariantCulture) + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.V_INST[2], CultureInfo.InvariantCulture) + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.V_INST[3], CultureInfo.InvariantCulture) + ",");
 
-            csv.Append(waveformRecordBase.I_INST[0].ToString() + ",");
-            csv.Append(waveformRecordBase.I_INST[1].ToString() + ",");
-            csv.Append(waveformRecordBase.I_INST[2].ToString() + ",");
-            csv.Append(waveformRecordBase.I_INST[3].ToString());
+            csv.Append(Convert.ToString(waveformRecordBase.I_INST[0], CultureInfo.InvariantCulture) + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.I_INST[1], CultureInfo.InvariantCulture) + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.I_INST[2], CultureInfo.InvariantCulture) + ",");
+            csv.Append(Convert.ToString(waveformRecordBase.I_INST[3], CultureInfo.InvariantCulture));
 
             csv.AppendLine();
         }
