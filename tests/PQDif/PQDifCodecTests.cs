@@ -131,6 +131,54 @@ namespace Osprey.Tests.PQDif
             }
         }
 
+        [Fact]
+        public void TrendWithoutIntervalTakesItsPeriodFromTheTimestamps()
+        {
+            var mp = MeterPoint();
+            for (int i = 0; i < 3; i++)
+            {
+                var rec = new PQDifTrendRecord { Timestamp = T0.AddSeconds(3 * i), FREQUENCY = 50 };
+                rec.V_RMS[0] = 230 + i;
+                mp.ThreeSecTrend.TrendRecords.Add(rec);
+            }
+
+            // A file from another writer may give no interval; then the spacing of the timestamps sets the trend.
+            var container = PQDifDataEncoder.Encode("test.pqd", new[] { mp }, 1000);
+            foreach (var series in container.TagRecDataSource.SelectMany(d => d.TagOneChannelDefn).SelectMany(c => c.TagOneSeriesDefn))
+            {
+                series.TagProbInterval = null;
+            }
+
+            var back = Assert.Single(PQDifCodec.Decode(PQDifPhysicalEncoder.Encode(PQDifLogicalEncoder.Encode(container))));
+
+            Assert.Equal(new double?[] { 230, 231, 232 }, back.ThreeSecTrend.TrendRecords.OrderBy(r => r.Timestamp).Select(r => r.V_RMS[0]));
+        }
+
+        [Fact]
+        public void TrendCsvRowsHaveAsManyCellsAsTheHeaderUnderACommaCulture()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var rec = new PQDifTrendRecord { Timestamp = T0, FREQUENCY = 50.01 };
+                rec.V_RMS[0] = 230.5;
+                for (int i = 0; i < 4; i++) rec.K_FACTOR_MAX[i] = 1.5 + i;
+
+                string[] lines = rec.ToStringCSV(new[] { rec }).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+                Assert.Equal(2, lines.Length);
+                string[] header = lines[0].Split(','), row = lines[1].Split(',');
+                Assert.Equal(header.Length, row.Length);
+                Assert.Equal("50.01", row[Array.IndexOf(header, "FREQUENCY")]);
+                Assert.Equal("4.5", row[Array.IndexOf(header, "K_FACTOR_MAX_4")]);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         private static int SecondRecordPosition(byte[] file) => BitConverter.ToInt32(file, 40);
 
         [Fact]
