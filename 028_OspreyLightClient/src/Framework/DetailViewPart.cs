@@ -213,7 +213,7 @@ namespace Osprey.Light.Client.Framework
 
 		public override void CanClose(Action<bool> callback)
 		{
-			if(ActiveItem != null && (EditMode == EditModeEnum.Update || EditMode == EditModeEnum.Create))
+			if(ActiveItem != null && CanCancel)
 			{
 				DoCloseCheck(Dialogs, callback);
 			}
