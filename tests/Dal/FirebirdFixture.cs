@@ -8,7 +8,7 @@ using Xunit;
 namespace Osprey.Tests.Dal
 {
     /// <summary>
-    /// A fresh Firebird database built from the shipped schema (012_Osprey/db/OspreyLightDb.sql).
+    /// A fresh Firebird database built from the shipped schema (Osprey.Common.DataAccess/db/OspreyLightDb.sql).
     /// The server, user and password come from the environment variable OspreyLightDb (a Firebird
     /// connection string, set by .ci/run); the database file is a new one under the temp folder, and
     /// while the tests run the variable points DbHelper at it.
@@ -53,12 +53,12 @@ namespace Osprey.Tests.Dal
             {
                 for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
                 {
-                    var path = Path.Combine(dir.FullName, "012_Osprey", "db", "OspreyLightDb.sql");
+                    var path = Path.Combine(dir.FullName, "Osprey.Common.DataAccess", "db", "OspreyLightDb.sql");
                     if (File.Exists(path))
                         return path;
                 }
             }
-            throw new FileNotFoundException("012_Osprey/db/OspreyLightDb.sql");
+            throw new FileNotFoundException("Osprey.Common.DataAccess/db/OspreyLightDb.sql");
         }
 
         public void Execute(string sql)
