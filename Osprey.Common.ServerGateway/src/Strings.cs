@@ -1,6 +1,6 @@
-// The string table of 018 (resources named by the code; the resource file is not in the repository).
+// The string table of Osprey.Common.ServerGateway (resources named by the code; the resource file is not in the repository).
 // Derived values: the SQL statements, command parameter names and TableData field names, worked out from their call sites
-// (the parameters each command adds, in the order the 025 loaders set them, each named after the column it fills), from
+// (the parameters each command adds, in the order the Osprey.Light.ServerGateway loaders set them, each named after the column it fills), from
 // Osprey.Common.DataAccess/db/OspreyLightDb.sql and from the field mappers' columns. Log and UI messages (and the insert kinds they
 // print) keep their key as value: their texts are not in the code. Statements whose tables the schema does not hold (the
 // ProVo/VECTO trend tables and the meter meta history, which no caller executes) keep their key too; an alert (a data block

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Osprey.Tests.Apps
 {
-    /// <summary>009 installer wizard (built, not run here: no WPF under Mono), followed through its compiled views.</summary>
+    /// <summary>Osprey.Bootstrapper.UI installer wizard (built, not run here: no WPF under Mono), followed through its compiled views.</summary>
     public class InstallerViewsTests
     {
         /// <summary>

@@ -20,7 +20,7 @@ using WebServiceResultOfSettings = client::Osprey.Common.Framework.WebServiceRes
 namespace Osprey.Tests.Client
 {
     /// <summary>
-    /// The WPF client's connection (028 OspreyClientService.EstablishConnection: its session to 127.0.0.1:27032/27030
+    /// The WPF client's connection (Osprey.Light.Client OspreyClientService.EstablishConnection: its session to 127.0.0.1:27032/27030
     /// with a callback listener, its IElveTecService proxy and the calls it makes on connecting) against the real
     /// server started in-process. The coroutine is run the way Caliburn runs it, without a WPF application.
     /// </summary>

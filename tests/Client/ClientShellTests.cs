@@ -34,7 +34,7 @@ namespace Osprey.Tests.Client
     public class ClientShellTests
     {
         /// <summary>The startup dialog reads its title from the client's string resources (its documented text) as it
-        /// opens; the client is the ElveTec.exe the installer (009 LaunchUI) starts.</summary>
+        /// opens; the client is the ElveTec.exe the installer (Osprey.Bootstrapper.UI LaunchUI) starts.</summary>
         [Fact]
         public void StartupDialogReadsItsTitleFromTheStringResourcesOfElveTecExe()
         {

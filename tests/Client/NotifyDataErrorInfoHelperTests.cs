@@ -6,7 +6,7 @@ using NotifyDataErrorInfoHelper = client::Osprey.Common.Framework.NotifyDataErro
 
 namespace Osprey.Tests.Client
 {
-    /// <summary>021's NotifyDataErrorInfoHelper (built into the client): a repeated error is kept once and raises
+    /// <summary>Osprey.Common.Framework's NotifyDataErrorInfoHelper (built into the client): a repeated error is kept once and raises
     /// nothing, and removing a property's last error drops the property.</summary>
     public class NotifyDataErrorInfoHelperTests : IRaiseErrorsChanged
     {

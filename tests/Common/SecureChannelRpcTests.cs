@@ -117,7 +117,7 @@ namespace Osprey.Tests.Common
                 lock (Targets) Targets.Add(target);
                 return target;
             };
-            // Authenticating peers (meters) are served as 018 starts the meter listener; clients as 026 does.
+            // Authenticating peers (meters) are served as Osprey.Common.ServerGateway starts the meter listener; clients as Osprey.Light.Services does.
             if (sessionSecurity != null)
                 OspreyRemoteService.Start(ReceivePort, SendPort, createTarget, TimeSpan.FromSeconds(600), TimeSpan.FromSeconds(300), null, false, true, null);
             else

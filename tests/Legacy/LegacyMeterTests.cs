@@ -12,7 +12,7 @@ using Xunit;
 namespace Osprey.Tests.Legacy
 {
     /// <summary>
-    /// 030 ProvoGraphConnection and 007 VectoGraphConnection over VectoProvoTCPTransport against the stand-in meter
+    /// ProvoGraphLib ProvoGraphConnection and GaldeRio VectoGraphConnection over VectoProvoTCPTransport against the stand-in meter
     /// (stubs/LegacyMeter) on 127.0.0.1.
     /// </summary>
     public class LegacyMeterTests : IDisposable

@@ -19,7 +19,7 @@ using Constants = Osprey.Common.Constants;
 namespace Osprey.Tests.Server
 {
     /// <summary>
-    /// A copied meter database folder (made with 001's DbAccess) imported by the in-process server
+    /// A copied meter database folder (made with MeterDbAccess's DbAccess) imported by the in-process server
     /// for a meter it knows, and read back through the client RPC.
     /// </summary>
     [Collection("Server")]

@@ -20,7 +20,7 @@ namespace Osprey.Tests.Server
 {
     /// <summary>
     /// Instrument administration (S15), instrument users and security (S16) and firmware packages (S17):
-    /// calls through 028's RPC proxy to the in-process host, which passes them over the meter RPC to a
+    /// calls through Osprey.Light.Client's RPC proxy to the in-process host, which passes them over the meter RPC to a
     /// stand-in meter signed in on the meter ports.
     /// </summary>
     [Collection("Server")]

@@ -18,7 +18,7 @@ using Xunit;
 namespace Osprey.Tests.Server
 {
     /// <summary>
-    /// The ElveTec server started in-process (027's OspreyLightServiceHost) on a fresh Firebird database,
+    /// The ElveTec server started in-process (Osprey.Light.Services.Host.Console's OspreyLightServiceHost) on a fresh Firebird database,
     /// listening on its own ports: 27032/27030 for clients, 27033/27034 for meters.
     /// </summary>
     public sealed class ServerHostFixture : IDisposable
@@ -62,7 +62,7 @@ namespace Osprey.Tests.Server
             }
         }
 
-        /// <summary>A client session as 028's client opens one; its callbacks go to callback.</summary>
+        /// <summary>A client session as Osprey.Light.Client's client opens one; its callbacks go to callback.</summary>
         public OspreyRemoteSession Connect(IOspreyClientCallback callback) => RpcServer.Connect(Host, 27032, 27030, callback, 100);
 
         public void Dispose()

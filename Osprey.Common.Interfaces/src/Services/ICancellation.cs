@@ -2,7 +2,7 @@ using System.Threading;
 
 namespace Osprey.Common.Interfaces.Services
 {
-    /// <summary>A task's cancellation; the meter libraries (030/007 over 031) poll it as their ICancellationToken.</summary>
+    /// <summary>A task's cancellation; the meter libraries (ProvoGraphLib/GaldeRio over ElreLin) poll it as their ICancellationToken.</summary>
     public interface ICancellation : ICancellationToken
     {
         bool IsCancellationRequested { get; }

@@ -3,7 +3,7 @@ using PQDif.Exceptions;
 using PQDif.Physical;
 using PQDif.Tag;
 using PQDif.Util;
-using ZlibStream = PQDif.Util.ZlibStream; // 013 (Osprey.Common.DataContracts) has its own ZlibStream
+using ZlibStream = PQDif.Util.ZlibStream; // Osprey.Common.DataContracts has its own ZlibStream
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Osprey.Common.DataContracts;
 using PQDif.Physical;
 using PQDif.Util;
-using ZlibStream = PQDif.Util.ZlibStream; // 013 (Osprey.Common.DataContracts) has its own ZlibStream
+using ZlibStream = PQDif.Util.ZlibStream; // Osprey.Common.DataContracts has its own ZlibStream
 
 namespace PQDif.Codec
 {

@@ -6,7 +6,7 @@ using Osprey.Common.DataContracts;
 namespace Osprey.Light.Client.Features.Configuration
 {
     /// <summary>
-    /// The workspace members that only 028's copy of this class declares (the synchrophasor reporting rate,
+    /// The workspace members that only Osprey.Light.Client's copy of this class declares (the synchrophasor reporting rate,
     /// synchrophasor streaming, the mains signalling frequencies) and the PMU names its Other tab binds;
     /// ReadFromConfiguration and WriteToConfiguration load and store them.
     /// </summary>

@@ -13,7 +13,7 @@ using Osprey.Common.Interfaces.Providers;
 namespace Osprey.Common.DataAccess
 {
     /// <summary>
-    /// The data of the assessment reports (024): a meter point's ten-minute rows and harmonic rows of
+    /// The data of the assessment reports (Osprey.Light.Reports): a meter point's ten-minute rows and harmonic rows of
     /// the report period, their statistics over the whole period and per seven days (maximum,
     /// average, minimum, 99/95/5/1 % values as the nearest-rank percentile), the share of valid,
     /// flagged (IEC_CONF_FLAG) and missing ten-minute records, the consumption rows and summary, the

@@ -13,21 +13,21 @@ namespace Osprey.Common.DataContracts
         Undefined = 0,
 
         [EnumMember]
-        Provo = 001,
+        Provo = MeterDbAccess,
 
         [EnumMember]
-        Vecto = 002,
+        Vecto = Osprey.Common.Interfaces,
 
         [EnumMember]
-        Impedo = 003,
+        Impedo = Osprey.Light.Strings,
 
         [EnumMember]
-        ImpedoDuo = 004,
+        ImpedoDuo = Osprey.Light.UIHelper,
 
         [EnumMember]
-        VectoII = 005,
+        VectoII = Osprey.Common.Data,
 
         [EnumMember]
-        VectoIII = 006,
+        VectoIII = Osprey.Pro.Transcoder,
     }
 }

@@ -20,7 +20,7 @@ namespace Osprey.Common.DataContracts
         FreqBandsMinMax = 11,
         AnalogueChannelMessageDecoder = 12,
         SignalDecoder = 13,
-        // Decoders of a meter's last readings (026 MeterPointService ReadCurrentBlock / ReadLastSynchroPhasors).
+        // Decoders of a meter's last readings (Osprey.Light.Services MeterPointService ReadCurrentBlock / ReadLastSynchroPhasors).
         LastMeasurementMeteringTable = 14,
         LastMeasurementMeteringAndHarmonicsTable = 15,
         LastSynchrophasors = 16,

@@ -14,7 +14,7 @@ namespace Osprey.Common.DataContracts
         //Not a Data Client Type but rather a Diagnostic Client Type
         [EnumMember]
         DiagnosticClientType = 3,
-        // The kinds of online client the server asks its gateway for (026): meter-gateway and Modbus clients.
+        // The kinds of online client the server asks its gateway for (Osprey.Light.Services): meter-gateway and Modbus clients.
         [EnumMember]
         MeterGateway = 4,
         [EnumMember]

@@ -36,7 +36,7 @@ namespace Osprey.Common.DataContracts
         [EnumMember]
         VectoNode = 8,
 
-        /// <summary>Types named by the server (026): dual-meter, billing and gateway instruments, and virtual meters.</summary>
+        /// <summary>Types named by the server (Osprey.Light.Services): dual-meter, billing and gateway instruments, and virtual meters.</summary>
         [EnumMember]
         SEL734 = 9,
 

@@ -83,11 +83,11 @@ namespace Osprey.Common.DataContracts
         [EnumMember]
         Time,
 
-        /// <summary>A data rate (bytes per second); scaled by powers of 1024 (024 UnitScaler).</summary>
+        /// <summary>A data rate (bytes per second); scaled by powers of 1024 (Osprey.Light.Reports UnitScaler).</summary>
         [EnumMember]
         InformationRate,
 
-        /// <summary>A waveform capture (sent to current meters only, 026 MeterPointService).</summary>
+        /// <summary>A waveform capture (sent to current meters only, Osprey.Light.Services MeterPointService).</summary>
         [EnumMember]
         Waveform
     }

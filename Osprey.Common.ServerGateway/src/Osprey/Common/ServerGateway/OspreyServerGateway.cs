@@ -454,7 +454,7 @@ namespace Osprey.Common.ServerGateway
         #endregion
 
         #region imports
-        /// <summary>DbAccess (001) reads one meter database folder at a time: it is static.</summary>
+        /// <summary>DbAccess (MeterDbAccess) reads one meter database folder at a time: it is static.</summary>
         private static readonly object _meterDbFolderLock = new object();
 
         /// <summary>

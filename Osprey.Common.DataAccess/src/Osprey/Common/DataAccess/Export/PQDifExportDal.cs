@@ -19,8 +19,8 @@ namespace Osprey.Common.DataAccess
 {
     /// <summary>
     /// Writes a meter point's stored ten-minute trends (MDATA_10M) and events (MDATA_EVENTS) as a
-    /// PQDIF file (029 PQDifCodec), one PQDIF meter point per metering configuration of the
-    /// meter point's segments, as the meter store's export (001 PQDIFExport) groups them.
+    /// PQDIF file (PQDif PQDifCodec), one PQDIF meter point per metering configuration of the
+    /// meter point's segments, as the meter store's export (MeterDbAccess PQDIFExport) groups them.
     /// </summary>
     [Export(typeof(IPQDifExportDal))]
     [PartCreationPolicy(CreationPolicy.NonShared)]

@@ -15,7 +15,7 @@ using PQDif.Data;
 namespace Osprey.Common.DataAccess
 {
     /// <summary>
-    /// Reads a PQDIF file (029 PQDifCodec) into the server database: the ten-minute trends of each
+    /// Reads a PQDIF file (PQDif PQDifCodec) into the server database: the ten-minute trends of each
     /// PQDIF meter point into MDATA_10M and its events into MDATA_EVENTS (the columns
     /// PQDifExportDal writes from), in one transaction per file. Observations the decoder lists as
     /// events without a disturbance category (the trends' own) are not events. The meter-point index maps the
