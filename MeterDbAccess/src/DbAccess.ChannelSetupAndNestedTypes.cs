@@ -200,7 +200,7 @@ namespace MeterDbAccess
         {
             public int MonitorId;
             public MonitorTypes MonitorType;
-            public MonitorParameterTypes MonitorParatmerType;
+            public MonitorParameterTypes MonitorParameterType;
             public PQEventTypes PQEventType;
             public int Channel;
         }

@@ -195,45 +195,45 @@ UPDATE BLOB_DECODERS
                 using (var cmd = cn.CreateCommand())
                 {
                     ret.DataDatabaseId = GetDatabaseId(cn).ToString();
-                    var mf = "SELECT {0} FROM {1} WHERE timestamp < " + timestamp.ConvertTimestamp().ToString();
+                    var queryFormat = "SELECT {0} FROM {1} WHERE timestamp < " + timestamp.ConvertTimestamp().ToString();
 
-                    cmd.CommandText = string.Format(mf, "BlockID", "Blocks");
+                    cmd.CommandText = string.Format(queryFormat, "BlockID", "Blocks");
                     var max = QueryReaderGetMax(cmd);
                     ret.BlockHighwater = max.HasValue ? max.Value : 0;
 
-                    cmd.CommandText = string.Format(mf, "FrequencyDataID", "FrequencyData");
+                    cmd.CommandText = string.Format(queryFormat, "FrequencyDataID", "FrequencyData");
                     max = QueryReaderGetMax(cmd);
                     ret.FreqHighwater = max.HasValue ? max.Value : 0;
 
-                    cmd.CommandText = string.Format(mf, "PQEventID", "PQEvents");
+                    cmd.CommandText = string.Format(queryFormat, "PQEventID", "PQEvents");
                     max = QueryReaderGetMax(cmd);
                     ret.PQEventsHighwater = max.HasValue ? max.Value : 0;
 
-                    cmd.CommandText = string.Format(mf, "PhasorID", "Phasors");
+                    cmd.CommandText = string.Format(queryFormat, "PhasorID", "Phasors");
                     max = QueryReaderGetMax(cmd);
                     ret.SynchroPhasorHighwater = max.HasValue ? max.Value : 0;
 
-                    cmd.CommandText = string.Format(mf, "ContWaveID", "ContWaves");
+                    cmd.CommandText = string.Format(queryFormat, "ContWaveID", "ContWaves");
                     max = QueryReaderGetMax(cmd);
                     ret.ContWavesHighwater = max.HasValue ? max.Value : 0;
                     
-                    cmd.CommandText = string.Format(mf, "TrendID", "Trends");
+                    cmd.CommandText = string.Format(queryFormat, "TrendID", "Trends");
                     max = QueryReaderGetMax(cmd);
                     ret.TrendHighwater = max.HasValue ? max.Value : 0;
 
-                    cmd.CommandText = string.Format(mf, "BillingID", "Billing");
+                    cmd.CommandText = string.Format(queryFormat, "BillingID", "Billing");
                     max = QueryReaderGetMax(cmd);
                     ret.BillingHighwater = max.HasValue ? max.Value : 0;
                     
-                    cmd.CommandText = string.Format(mf, "FreqBandID", "FreqBands");
+                    cmd.CommandText = string.Format(queryFormat, "FreqBandID", "FreqBands");
                     max = QueryReaderGetMax(cmd);
                     ret.FreqBandsHighwater = max.HasValue ? max.Value : 0;
                     
-                    cmd.CommandText = string.Format(mf, "SmallSignalID", "SmallSignals");
+                    cmd.CommandText = string.Format(queryFormat, "SmallSignalID", "SmallSignals");
                     max = QueryReaderGetMax(cmd);
                     ret.SmallSignalsHighwater = max.HasValue ? max.Value : 0;
                     
-                    cmd.CommandText = string.Format(mf, "UserDefinedID", "UserDefined");
+                    cmd.CommandText = string.Format(queryFormat, "UserDefinedID", "UserDefined");
                     max = QueryReaderGetMax(cmd);
                     ret.UserDefinedHighwater = max.HasValue ? max.Value : 0;
                 }
@@ -243,9 +243,9 @@ UPDATE BLOB_DECODERS
             { 
                 using (var cmd = cn.CreateCommand())
                 {
-                    var mf = "SELECT {0} FROM {1} WHERE timestamp < " + timestamp.ConvertTimestamp().ToString();
+                    var queryFormat = "SELECT {0} FROM {1} WHERE timestamp < " + timestamp.ConvertTimestamp().ToString();
                     ret.LogDatabaseId = GetDatabaseId(cn).ToString();
-                    cmd.CommandText = string.Format(mf, "SysLogEventID", "SysLogEvents");
+                    cmd.CommandText = string.Format(queryFormat, "SysLogEventID", "SysLogEvents");
                     var max = QueryReaderGetMax(cmd);
                     ret.SysLogEventsHighwater = max.HasValue ? max.Value : 0;
                 }

@@ -79,12 +79,12 @@ namespace MeterDbAccess
 
                 using (var reader = command.ExecuteReader())
                 {
-                    var rtnStuff = new List<MonitorDefinition>();
+                    var monitors = new List<MonitorDefinition>();
                     while (reader.Read())
                     {
-                        rtnStuff.Add(mapper(reader));
+                        monitors.Add(mapper(reader));
                     }
-                    return rtnStuff.ToArray(); 
+                    return monitors.ToArray(); 
                 }
             }
         }
@@ -113,17 +113,17 @@ namespace MeterDbAccess
                 {
                     using (dbDataConnection)
                     {
-                        var inMemeDataHWs = GetDataHWMs(dbDataConnection);
+                        var inMemDataHWs = GetDataHWMs(dbDataConnection);
 
                         // SegmentIdMax, SmallSignalIdMax and UserDefinedIdMax are not merged here,
                         // so they always come from the on-disk store.
-                        rtnHighwater.BlockIdMax = Math.Max(rtnHighwater.BlockIdMax, inMemeDataHWs.BlockIdMax);
-                        rtnHighwater.ContWaveIdMax = Math.Max(rtnHighwater.ContWaveIdMax, inMemeDataHWs.ContWaveIdMax);
-                        rtnHighwater.FreqBandIdMax = Math.Max(rtnHighwater.FreqBandIdMax, inMemeDataHWs.FreqBandIdMax);
-                        rtnHighwater.FrequencyIdMax = Math.Max(rtnHighwater.FrequencyIdMax, inMemeDataHWs.FrequencyIdMax);
-                        rtnHighwater.PhasorIdMax = Math.Max(rtnHighwater.PhasorIdMax, inMemeDataHWs.PhasorIdMax);
-                        rtnHighwater.PQEventIdMax = Math.Max(rtnHighwater.PQEventIdMax, inMemeDataHWs.PQEventIdMax);
-                        rtnHighwater.TrendIdMax = Math.Max(rtnHighwater.TrendIdMax, inMemeDataHWs.TrendIdMax);
+                        rtnHighwater.BlockIdMax = Math.Max(rtnHighwater.BlockIdMax, inMemDataHWs.BlockIdMax);
+                        rtnHighwater.ContWaveIdMax = Math.Max(rtnHighwater.ContWaveIdMax, inMemDataHWs.ContWaveIdMax);
+                        rtnHighwater.FreqBandIdMax = Math.Max(rtnHighwater.FreqBandIdMax, inMemDataHWs.FreqBandIdMax);
+                        rtnHighwater.FrequencyIdMax = Math.Max(rtnHighwater.FrequencyIdMax, inMemDataHWs.FrequencyIdMax);
+                        rtnHighwater.PhasorIdMax = Math.Max(rtnHighwater.PhasorIdMax, inMemDataHWs.PhasorIdMax);
+                        rtnHighwater.PQEventIdMax = Math.Max(rtnHighwater.PQEventIdMax, inMemDataHWs.PQEventIdMax);
+                        rtnHighwater.TrendIdMax = Math.Max(rtnHighwater.TrendIdMax, inMemDataHWs.TrendIdMax);
                     }
                 }
             }
@@ -320,13 +320,13 @@ namespace MeterDbAccess
 
                 using (var reader = command.ExecuteReader())
                 {
-                    var rtnStuff = new List<EosSystemEvent>();
+                    var events = new List<EosSystemEvent>();
                     while (reader.Read())
                     {
-                        rtnStuff.Add(mapper(reader));
+                        events.Add(mapper(reader));
 
                     }
-                    return rtnStuff.ToArray();
+                    return events.ToArray();
                 }               
             }
         }
@@ -365,7 +365,7 @@ namespace MeterDbAccess
                         {
                             MonitorId = reader.GetField<int>(0),
                             MonitorType = (MonitorTypes)reader.GetField<int>(1),
-                            MonitorParatmerType = (MonitorParameterTypes)reader.GetField<int>(2),
+                            MonitorParameterType = (MonitorParameterTypes)reader.GetField<int>(2),
                             PQEventType = (PQEventTypes)reader.GetField<int>(3),
                             Channel = channel
                         });
@@ -457,7 +457,7 @@ namespace MeterDbAccess
                         events.SetCellValue("MEASUREMENT_DATE_UTC", rowIndex, DuoData.ConvertTimestamp(valueDate));
                         events.SetCellValue("EVENT_TYPE_ID", rowIndex, (int)monitorToInfoMap[monitorID].PQEventType);
 
-                        decoder.DecodeAndMapEvent(monitorTypeName, monitorInfo.MonitorParatmerType, monitorInfo.Channel, payloadStream, events, rowIndex, scaleFactors, null, scaleFactors.HasCurrent);
+                        decoder.DecodeAndMapEvent(monitorTypeName, monitorInfo.MonitorParameterType, monitorInfo.Channel, payloadStream, events, rowIndex, scaleFactors, null, scaleFactors.HasCurrent);
 
                         rowIndex++;
                     }
@@ -523,7 +523,7 @@ namespace MeterDbAccess
             TrendsMeterTable instPMUData = null;
             TrendsMeterTable nonMeasuredPMUData = null;
             var dataCount = 0;
-            var hitInMemeDb = true;
+            var trendsNotYetLoaded = true;
 
             // The in-memory connection may be null. In that case trends come only from the on-disk
             // store, through the fallback below.
@@ -577,12 +577,12 @@ namespace MeterDbAccess
                             }
                             // This is cleared only when the in-memory store had trends past the
                             // mark. If not, the plain disk load below runs with no upper bound.
-                            hitInMemeDb = false;
+                            trendsNotYetLoaded = false;
                         }
                     }
                 }
             }
-            if (hitInMemeDb)
+            if (trendsNotYetLoaded)
             {
                 dataCount = LoadTrendData(highwaterMarks.TrendHighwater, int.MaxValue, out waveData, out instPMUData, out nonMeasuredPMUData, meterPointIdToMaskMap, segmentIds, null, downloadSettings, dbDataConnection);
             }
@@ -672,10 +672,10 @@ namespace MeterDbAccess
 
         private static void CheckTlmHighwater(IDbConnection dbTlmConnection, HighwaterMarks highwaterMarks)
         {
-            var logGuid = GetDatabaseId(dbTlmConnection).ToString();
-            if (logGuid != highwaterMarks.TelemetryDatabaseId)
+            var tlmGuid = GetDatabaseId(dbTlmConnection).ToString();
+            if (tlmGuid != highwaterMarks.TelemetryDatabaseId)
             {
-                highwaterMarks.ResetTelemetry(logGuid);
+                highwaterMarks.ResetTelemetry(tlmGuid);
             }
         }
 

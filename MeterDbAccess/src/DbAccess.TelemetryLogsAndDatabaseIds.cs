@@ -31,24 +31,24 @@ namespace MeterDbAccess
 			{
 				using (IDbCommand dbCommand = dbTlmConnection.CreateCommand())
 				{
-					long num1 = DuoData.ConvertTimestamp(stopTime);
-					long num2 = DuoData.ConvertTimestamp(highwaterTime);
-					dbCommand.CommandText = "SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE Timestamp >= " + num2.ToString();
-					int? nullable = DbAccess.QueryReaderGetMin(dbCommand);
-					if (!nullable.HasValue)
+					long stopTimestamp = DuoData.ConvertTimestamp(stopTime);
+					long startTimestamp = DuoData.ConvertTimestamp(highwaterTime);
+					dbCommand.CommandText = "SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE Timestamp >= " + startTimestamp.ToString();
+					int? rowId = DbAccess.QueryReaderGetMin(dbCommand);
+					if (!rowId.HasValue)
 					{
 						return new TelemetryData();
 					}
 					// One is subtracted because the overload below uses an exclusive lower bound,
 					// so the first matching row is still included.
-					int highwater = nullable.Value - 1;
-					dbCommand.CommandText = "SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE Timestamp <= " + num1.ToString();
-					nullable = DbAccess.QueryReaderGetMax(dbCommand);
-					if (!nullable.HasValue)
+					int highwater = rowId.Value - 1;
+					dbCommand.CommandText = "SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE Timestamp <= " + stopTimestamp.ToString();
+					rowId = DbAccess.QueryReaderGetMax(dbCommand);
+					if (!rowId.HasValue)
 					{
 						return new TelemetryData();
 					}
-					return DbAccess.LoadTelemetryData(highwater, nullable.Value, downloadSettings, dbTlmConnection);
+					return DbAccess.LoadTelemetryData(highwater, rowId.Value, downloadSettings, dbTlmConnection);
 				}
 			}
 		}
@@ -69,12 +69,12 @@ namespace MeterDbAccess
 				// The lookup starts strictly after the caller's mark. If no row follows it, the
 				// result keeps the old mark and has no data.
 				dbCommand.CommandText = string.Format("SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE DATA_ROW_ID > {0}", (object)highwater);
-				int? nullable = DbAccess.QueryReaderGetMin(dbCommand);
-				if (!nullable.HasValue)
+				int? firstRowId = DbAccess.QueryReaderGetMin(dbCommand);
+				if (!firstRowId.HasValue)
 				{
 					return telemetryData;
 				}
-				highwater = nullable.Value;
+				highwater = firstRowId.Value;
 				// The window starts at the first existing row after the previous mark and spans at
 				// most MaxTelemetryRowsOnLoad IDs, capped at maxID. For example, with highwater
 				// 100, next row 105 and a limit of 500, it reads IDs 105 to 604, or fewer if maxID
@@ -84,7 +84,7 @@ namespace MeterDbAccess
 				{
 					while (reader.Read())
 					{
-						int num1 = (int)reader.GetField<int>(0);
+						int rowId = (int)reader.GetField<int>(0);
 						telemetryData.Data.Add(new TelemetryChannelData()
 						{
 							Timestamp = DuoData.ConvertTimestamp(reader.GetField<long>(1)),
@@ -92,9 +92,9 @@ namespace MeterDbAccess
 							Value = reader.GetDouble(3)
 						});
 						// The mark only moves forward, to the highest ID actually returned.
-						if (num1 > telemetryData.HighwaterMark)
+						if (rowId > telemetryData.HighwaterMark)
 						{
-							telemetryData.HighwaterMark = num1;
+							telemetryData.HighwaterMark = rowId;
 						}
 					}
 				}
@@ -120,26 +120,26 @@ namespace MeterDbAccess
 		{
 			using (IDbCommand dbCommand = dbLogConnection.CreateCommand())
 			{
-				long num1 = DuoData.ConvertTimestamp(highwaterTime);
-				long num2 = DuoData.ConvertTimestamp(stopTime);
-				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp >= {0} AND SysLogEventID > {1}", (object)num1, (object)highwaterMark);
-				int? nullable = DbAccess.QueryReaderGetMin(dbCommand);
-				if (!nullable.HasValue)
+				long startTimestamp = DuoData.ConvertTimestamp(highwaterTime);
+				long stopTimestamp = DuoData.ConvertTimestamp(stopTime);
+				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp >= {0} AND SysLogEventID > {1}", (object)startTimestamp, (object)highwaterMark);
+				int? eventId = DbAccess.QueryReaderGetMin(dbCommand);
+				if (!eventId.HasValue)
 				{
 					sysLogEvents = new SysLogEventTable(0);
 					return 0;
 				}
 				// One is subtracted because the batch query below uses an exclusive lower bound,
 				// so the first matching event is still included.
-				int highwater = nullable.Value - 1;
-				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp <= {0} AND SysLogEventID > {1} ", (object)num2, (object)highwaterMark);
-				nullable = DbAccess.QueryReaderGetMax(dbCommand);
-				if (!nullable.HasValue)
+				int highwater = eventId.Value - 1;
+				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp <= {0} AND SysLogEventID > {1} ", (object)stopTimestamp, (object)highwaterMark);
+				eventId = DbAccess.QueryReaderGetMax(dbCommand);
+				if (!eventId.HasValue)
 				{
 					sysLogEvents = new SysLogEventTable(0);
 					return 0;
 				}
-				return DbAccess.LoadSysLogEventData(highwater, nullable.Value, out sysLogEvents, downloadSettings, dbLogConnection);
+				return DbAccess.LoadSysLogEventData(highwater, eventId.Value, out sysLogEvents, downloadSettings, dbLogConnection);
 			}
 		}
 
@@ -156,63 +156,63 @@ namespace MeterDbAccess
 				// A count of zero means there is nothing between the marks, and the caller gets an
 				// empty table with zero remaining.
 				dbCommand.CommandText = string.Format("SELECT COUNT(1) FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", (object)highwater, (object)maxID);
-				int val1 = Convert.ToInt32(dbCommand.ExecuteScalar());
-				if (val1 == 0)
+				int batchCount = Convert.ToInt32(dbCommand.ExecuteScalar());
+				if (batchCount == 0)
 				{
 					sysLogEvents = new SysLogEventTable(0);
 					return 0;
 				}
-				int num1 = val1;
-				if (val1 > downloadSettings.MaxSysLogEventsRowsOnLoad)
+				int pendingCount = batchCount;
+				if (batchCount > downloadSettings.MaxSysLogEventsRowsOnLoad)
 				{
-					val1 = downloadSettings.MaxSysLogEventsRowsOnLoad;
+					batchCount = downloadSettings.MaxSysLogEventsRowsOnLoad;
 					// When capped, maxID is moved down to the highest ID inside the batch so that
 					// the read below stays within MaxSysLogEventsRowsOnLoad rows. The count is
 					// taken again because gaps in the IDs can make the real batch smaller than the
 					// cap.
-					dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE SysLogEventID <= {0} OR SysLogEventID < (SELECT MIN(SysLogEventID) + {1} From SysLogEvents WHERE SysLogEventID > {2})", (object)(highwater + val1), (object)val1, (object)highwater);
-					int? nullable = DbAccess.QueryReaderGetMax(dbCommand);
-					maxID = nullable.HasValue ? nullable.Value : 0;
+					dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE SysLogEventID <= {0} OR SysLogEventID < (SELECT MIN(SysLogEventID) + {1} From SysLogEvents WHERE SysLogEventID > {2})", (object)(highwater + batchCount), (object)batchCount, (object)highwater);
+					int? lastIdInBatch = DbAccess.QueryReaderGetMax(dbCommand);
+					maxID = lastIdInBatch.HasValue ? lastIdInBatch.Value : 0;
 					dbCommand.CommandText = string.Format("SELECT COUNT(1) FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", (object)highwater, (object)maxID);
-					val1 = Convert.ToInt32(dbCommand.ExecuteScalar());
+					batchCount = Convert.ToInt32(dbCommand.ExecuteScalar());
 				}
 				// This is the number of events left for later calls. For example, 1200 pending
 				// events with a limit of 500 returns 700.
-				int num2 = num1 - val1;
+				int remainingCount = pendingCount - batchCount;
 				// The table is sized to the recounted value, and the reader fills it by position.
-				sysLogEvents = new SysLogEventTable(val1);
+				sysLogEvents = new SysLogEventTable(batchCount);
 				dbCommand.CommandText = string.Format("SELECT SysLogEventID, Timestamp, Message, Type, Severity, Thread, LogNamespace, LogCode, LogParameters, ExceptionMessage, Exception, Username, OspreyUser FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", (object)highwater, (object)maxID);
 				using (IDataReader dataReader = dbCommand.ExecuteReader())
 				{
-					int num3 = 0;
+					int row = 0;
 					while (dataReader.Read())
 					{
-						sysLogEvents.SysLogEventID[num3] = dataReader.GetField<int>(0);
+						sysLogEvents.SysLogEventID[row] = dataReader.GetField<int>(0);
 						try
 						{
 							// A timestamp that can't be converted becomes DateTime.MinValue, so
 							// one bad row doesn't stop the download.
-							sysLogEvents.Timestamp[num3] = DuoData.ConvertTimestamp(dataReader.GetField<long>(1));
+							sysLogEvents.Timestamp[row] = DuoData.ConvertTimestamp(dataReader.GetField<long>(1));
 						}
 						catch
 						{
-							sysLogEvents.Timestamp[num3] = DateTime.MinValue;
+							sysLogEvents.Timestamp[row] = DateTime.MinValue;
 						}
-						sysLogEvents.Message[num3] = dataReader.GetField<string>(2);
-						sysLogEvents.Type[num3] = dataReader.GetField<byte>(3);
-						sysLogEvents.Severity[num3] = dataReader.GetField<byte>(4);
-						sysLogEvents.Thread[num3] = dataReader.GetField<string>(5);
-						sysLogEvents.LogNamespace[num3] = dataReader.GetField<int>(6);
-						sysLogEvents.LogCode[num3] = dataReader.GetField<int>(7);
-						sysLogEvents.LogParameters[num3] = dataReader.GetField<string>(8);
-						sysLogEvents.ExceptionMessage[num3] = dataReader.GetField<string>(9);
-						sysLogEvents.Exception[num3] = dataReader.GetField<string>(10);
-						sysLogEvents.Username[num3] = dataReader.GetField<string>(11);
-						sysLogEvents.OspreyUser[num3] = dataReader.GetField<string>(12);
-						++num3;
+						sysLogEvents.Message[row] = dataReader.GetField<string>(2);
+						sysLogEvents.Type[row] = dataReader.GetField<byte>(3);
+						sysLogEvents.Severity[row] = dataReader.GetField<byte>(4);
+						sysLogEvents.Thread[row] = dataReader.GetField<string>(5);
+						sysLogEvents.LogNamespace[row] = dataReader.GetField<int>(6);
+						sysLogEvents.LogCode[row] = dataReader.GetField<int>(7);
+						sysLogEvents.LogParameters[row] = dataReader.GetField<string>(8);
+						sysLogEvents.ExceptionMessage[row] = dataReader.GetField<string>(9);
+						sysLogEvents.Exception[row] = dataReader.GetField<string>(10);
+						sysLogEvents.Username[row] = dataReader.GetField<string>(11);
+						sysLogEvents.OspreyUser[row] = dataReader.GetField<string>(12);
+						++row;
 					}
 				}
-				return num2;
+				return remainingCount;
 			}
 			finally
 			{

@@ -237,14 +237,14 @@ public class PQDifChannelDefinitionRecord : PQDifLogicalBase
 		PQDifScalarElement.AddElement(list, PQDifTags.AllTags.TagPhysicalChannel, PQDifPhysicalType.ID_PHYS_TYPE_UNS_INTEGER4, TagPhysicalChannel);
 		PQDifVectorElement.AddElement(list, PQDifTags.AllTags.TagQuantityName, TagQuantityName);
 		PQDifScalarElement.AddElement(list, PQDifTags.AllTags.TagPrimarySeriesIdx, PQDifPhysicalType.ID_PHYS_TYPE_UNS_INTEGER4, TagPrimarySeriesIdx);
-		List<PQDifElement> list2 = new List<PQDifElement>();
+		List<PQDifElement> seriesElements = new List<PQDifElement>();
 		foreach (PQDifSeriesDefinitionRecord item in TagOneSeriesDefn)
 		{
-			list2.Add(item.Encode());
+			seriesElements.Add(item.Encode());
 		}
 		// The series container is written even when the list is empty. Decoding that output throws
 		// "No elements found in parent container."
-		list.Add(new PQDifCollectionElement(PQDifTags.AllTags.TagSeriesDefns.Guid, list2));
+		list.Add(new PQDifCollectionElement(PQDifTags.AllTags.TagSeriesDefns.Guid, seriesElements));
 		return new PQDifCollectionElement(PQDifTags.AllTags.TagOneChannelDefn.Guid, list);
 	}
 

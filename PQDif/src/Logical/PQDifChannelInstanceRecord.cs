@@ -245,13 +245,13 @@ public class PQDifChannelInstanceRecord : PQDifLogicalBase
 	{
 		List<PQDifElement> list = new List<PQDifElement>();
 		PQDifScalarElement.AddElement(list, PQDifTags.AllTags.TagChannelDefnIdx, PQDifPhysicalType.ID_PHYS_TYPE_UNS_INTEGER4, TagChannelDefnIdx);
-		List<PQDifElement> list2 = new List<PQDifElement>();
+		List<PQDifElement> seriesElements = new List<PQDifElement>();
 		foreach (PQDifSeriesInstanceRecord item in TagSeriesInstances)
 		{
-			list2.Add(item.Encode());
+			seriesElements.Add(item.Encode());
 		}
 		// The series container is always emitted, even when empty, which Decode then rejects.
-		list.Add(new PQDifCollectionElement(PQDifTags.AllTags.TagSeriesInstances.Guid, list2));
+		list.Add(new PQDifCollectionElement(PQDifTags.AllTags.TagSeriesInstances.Guid, seriesElements));
 		PQDifScalarElement.AddElement(list, PQDifTags.AllTags.TagCharactMagnitude, PQDifPhysicalType.ID_PHYS_TYPE_REAL8, TagCharactMagnitude);
 		PQDifScalarElement.AddElement(list, PQDifTags.AllTags.TagCharactFrequency, PQDifPhysicalType.ID_PHYS_TYPE_REAL8, TagCharactFrequency);
 		PQDifScalarElement.AddElement(list, PQDifTags.AllTags.TagChanTriggerModuleInfo, PQDifPhysicalType.ID_PHYS_TYPE_UNS_INTEGER4, TagChanTriggerModuleInfo);
