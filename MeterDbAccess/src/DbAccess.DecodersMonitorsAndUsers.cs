@@ -45,7 +45,6 @@ namespace MeterDbAccess
                             {
                                 var uncompressedData = ZlibStream.UncompressBuffer((byte[])blobSerialized);
                                 var ms = new System.IO.MemoryStream(uncompressedData);
-                                var sr = new System.IO.StreamReader(ms);
 
                                 ret = (Osprey.Common.DataContracts.Framework.BlobDecoder)serializer.ReadObject(ms);
                                 ret.InitializeFieldDecoders();

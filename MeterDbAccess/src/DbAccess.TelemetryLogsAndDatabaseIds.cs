@@ -68,7 +68,7 @@ namespace MeterDbAccess
 				};
 				// The lookup starts strictly after the caller's mark. If no row follows it, the
 				// result keeps the old mark and has no data.
-				dbCommand.CommandText = string.Format("SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE DATA_ROW_ID > {0}", (object)highwater);
+				dbCommand.CommandText = string.Format("SELECT DATA_ROW_ID FROM TELEMETRY_DATA WHERE DATA_ROW_ID > {0}", highwater);
 				int? firstRowId = DbAccess.QueryReaderGetMin(dbCommand);
 				if (!firstRowId.HasValue)
 				{
@@ -79,12 +79,12 @@ namespace MeterDbAccess
 				// most MaxTelemetryRowsOnLoad IDs, capped at maxID. For example, with highwater
 				// 100, next row 105 and a limit of 500, it reads IDs 105 to 604, or fewer if maxID
 				// is lower. Gaps in the IDs make the batch smaller, never larger.
-				dbCommand.CommandText = string.Format("SELECT DATA_ROW_ID, Timestamp, Channel_ID, Channel_Value FROM TELEMETRY_DATA WHERE DATA_ROW_ID >= {0} and DATA_ROW_ID < {1} and DATA_ROW_ID <= {2}", (object)highwater, (object)(highwater + downloadSettings.MaxTelemetryRowsOnLoad), (object)maxID);
+				dbCommand.CommandText = string.Format("SELECT DATA_ROW_ID, Timestamp, Channel_ID, Channel_Value FROM TELEMETRY_DATA WHERE DATA_ROW_ID >= {0} and DATA_ROW_ID < {1} and DATA_ROW_ID <= {2}", highwater, highwater + downloadSettings.MaxTelemetryRowsOnLoad, maxID);
 				using (IDataReader reader = dbCommand.ExecuteReader())
 				{
 					while (reader.Read())
 					{
-						int rowId = (int)reader.GetField<int>(0);
+						int rowId = reader.GetField<int>(0);
 						telemetryData.Data.Add(new TelemetryChannelData()
 						{
 							Timestamp = DuoData.ConvertTimestamp(reader.GetField<long>(1)),
@@ -100,7 +100,7 @@ namespace MeterDbAccess
 				}
 				// This counts rows that are at or beyond the end of this batch's ID window but not
 				// beyond maxID, and it is reported as the rows remaining.
-				dbCommand.CommandText = string.Format("SELECT count(DATA_ROW_ID) FROM TELEMETRY_DATA WHERE DATA_ROW_ID <= {0} AND DATA_ROW_ID >= {1}", (object)maxID, (object)(highwater + downloadSettings.MaxTelemetryRowsOnLoad));
+				dbCommand.CommandText = string.Format("SELECT count(DATA_ROW_ID) FROM TELEMETRY_DATA WHERE DATA_ROW_ID <= {0} AND DATA_ROW_ID >= {1}", maxID, highwater + downloadSettings.MaxTelemetryRowsOnLoad);
 				telemetryData.TelemetryRowsRemaining = Convert.ToInt32(dbCommand.ExecuteScalar());
 				return telemetryData;
 			}
@@ -122,7 +122,7 @@ namespace MeterDbAccess
 			{
 				long startTimestamp = DuoData.ConvertTimestamp(highwaterTime);
 				long stopTimestamp = DuoData.ConvertTimestamp(stopTime);
-				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp >= {0} AND SysLogEventID > {1}", (object)startTimestamp, (object)highwaterMark);
+				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp >= {0} AND SysLogEventID > {1}", startTimestamp, highwaterMark);
 				int? eventId = DbAccess.QueryReaderGetMin(dbCommand);
 				if (!eventId.HasValue)
 				{
@@ -132,7 +132,7 @@ namespace MeterDbAccess
 				// One is subtracted because the batch query below uses an exclusive lower bound,
 				// so the first matching event is still included.
 				int highwater = eventId.Value - 1;
-				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp <= {0} AND SysLogEventID > {1} ", (object)stopTimestamp, (object)highwaterMark);
+				dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE Timestamp <= {0} AND SysLogEventID > {1} ", stopTimestamp, highwaterMark);
 				eventId = DbAccess.QueryReaderGetMax(dbCommand);
 				if (!eventId.HasValue)
 				{
@@ -155,7 +155,7 @@ namespace MeterDbAccess
 			{
 				// A count of zero means there is nothing between the marks, and the caller gets an
 				// empty table with zero remaining.
-				dbCommand.CommandText = string.Format("SELECT COUNT(1) FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", (object)highwater, (object)maxID);
+				dbCommand.CommandText = string.Format("SELECT COUNT(1) FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", highwater, maxID);
 				int batchCount = Convert.ToInt32(dbCommand.ExecuteScalar());
 				if (batchCount == 0)
 				{
@@ -170,10 +170,10 @@ namespace MeterDbAccess
 					// the read below stays within MaxSysLogEventsRowsOnLoad rows. The count is
 					// taken again because gaps in the IDs can make the real batch smaller than the
 					// cap.
-					dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE SysLogEventID <= {0} OR SysLogEventID < (SELECT MIN(SysLogEventID) + {1} From SysLogEvents WHERE SysLogEventID > {2})", (object)(highwater + batchCount), (object)batchCount, (object)highwater);
+					dbCommand.CommandText = string.Format("SELECT SysLogEventID FROM SysLogEvents WHERE SysLogEventID <= {0} OR SysLogEventID < (SELECT MIN(SysLogEventID) + {1} From SysLogEvents WHERE SysLogEventID > {2})", highwater + batchCount, batchCount, highwater);
 					int? lastIdInBatch = DbAccess.QueryReaderGetMax(dbCommand);
 					maxID = lastIdInBatch.HasValue ? lastIdInBatch.Value : 0;
-					dbCommand.CommandText = string.Format("SELECT COUNT(1) FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", (object)highwater, (object)maxID);
+					dbCommand.CommandText = string.Format("SELECT COUNT(1) FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", highwater, maxID);
 					batchCount = Convert.ToInt32(dbCommand.ExecuteScalar());
 				}
 				// This is the number of events left for later calls. For example, 1200 pending
@@ -181,7 +181,7 @@ namespace MeterDbAccess
 				int remainingCount = pendingCount - batchCount;
 				// The table is sized to the recounted value, and the reader fills it by position.
 				sysLogEvents = new SysLogEventTable(batchCount);
-				dbCommand.CommandText = string.Format("SELECT SysLogEventID, Timestamp, Message, Type, Severity, Thread, LogNamespace, LogCode, LogParameters, ExceptionMessage, Exception, Username, OspreyUser FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", (object)highwater, (object)maxID);
+				dbCommand.CommandText = string.Format("SELECT SysLogEventID, Timestamp, Message, Type, Severity, Thread, LogNamespace, LogCode, LogParameters, ExceptionMessage, Exception, Username, OspreyUser FROM SysLogEvents WHERE SysLogEventID > {0} and SysLogEventID <= {1}", highwater, maxID);
 				using (IDataReader dataReader = dbCommand.ExecuteReader())
 				{
 					int row = 0;
@@ -227,7 +227,7 @@ namespace MeterDbAccess
 		{
 			using (IDbCommand dbCommand = dbLogConnection.CreateCommand())
 			{
-				dbCommand.CommandText = string.Format("SELECT SysLogEventID, Timestamp, Message, Type, Severity, Thread, ExceptionMessage, username, OspreyUser FROM SysLogEvents WHERE Timestamp >= {0} AND Timestamp <= {1}", (object)DuoData.ConvertTimestamp(startTime), (object)DuoData.ConvertTimestamp(endTime));
+				dbCommand.CommandText = string.Format("SELECT SysLogEventID, Timestamp, Message, Type, Severity, Thread, ExceptionMessage, username, OspreyUser FROM SysLogEvents WHERE Timestamp >= {0} AND Timestamp <= {1}", DuoData.ConvertTimestamp(startTime), DuoData.ConvertTimestamp(endTime));
 				// A single-row table is reused for every record. Each row is written out before
 				// the next read overwrites it.
 				SysLogEventTable sysLogEventTable = new SysLogEventTable(1);

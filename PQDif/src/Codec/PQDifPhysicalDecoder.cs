@@ -130,7 +130,7 @@ public static class PQDifPhysicalDecoder
             case PQDifPhysicalType.ID_PHYS_TYPE_GUID:
                 return DecodeGuid(reader);
             default:
-                return (object)reader.ReadBytes(size);
+                return reader.ReadBytes(size);
         }
     }
 
