@@ -1,6 +1,6 @@
 // The MeterPointService operations whose client part this folder's chunks of the generated Reference.cs lack:
 // the client's explicit Begin/End implementations of the contract, which hand each call to the channel, and the
-// OnBeginGetMeterPoint step that GetMeterPointAsync (MeterPointServiceClient.4.cs) starts the call with.
+// OnBeginGetMeterPoint step that GetMeterPointAsync (MeterPointServiceClient.MeterPointLookupsAndUpdates.cs) starts the call with.
 namespace Osprey.Common.Services.Silverlight.OspreyLightServiceReference {
     public partial class MeterPointServiceClient {
         
