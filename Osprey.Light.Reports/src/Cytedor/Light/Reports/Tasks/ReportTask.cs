@@ -15,7 +15,7 @@ namespace Osprey.Light.Reports.Tasks
             // Only weekdays that have at least one event get a row; a day with no events is
             // missing rather than shown as zero. An event whose code matches none of the
             // categories below still creates a row for its day but adds to no count.
-            var foo = _dipEvents.GroupBy(e => e.DayofWeek).OrderBy(g => g.Key).Select(g =>
+            var dayOfWeekSource = _dipEvents.GroupBy(e => e.DayofWeek).OrderBy(g => g.Key).Select(g =>
                                         new ClassifiedEventsSource()
                                         {
                                             DayOfWeek = g.Key + 1,
@@ -60,7 +60,7 @@ namespace Osprey.Light.Reports.Tasks
 
             // The counts scan each day's group once per category, about 36 passes per group, which
             // is cheap for small event sets.
-            report.DayOfWeekGraph.DataSource = foo;
+            report.DayOfWeekGraph.DataSource = dayOfWeekSource;
 
         }
 

@@ -47,9 +47,9 @@ namespace Osprey.Light.Reports.Tasks {
 
 			// rows.Max throws on an empty sequence, so a data set with no weekday ten-minute rows
 			// stops here before any scaling.
-			var minMax = rows.Max(d => d.S_TOTAL_AVG);
+			var maximum = rows.Max(d => d.S_TOTAL_AVG);
 			var units = new UnitScaler(MonitorParameterTypes.ApparentPower);
-			var formatted = units.FormattedValue((double)minMax);
+			var formatted = units.FormattedValue((double)maximum);
 			// Each average is divided in place by the scaler's factor so the plotted values match
 			// the unit suffix in the axis title; the S and P columns are scaled independently, so
 			// they can end up with different prefixes.
@@ -57,9 +57,9 @@ namespace Osprey.Light.Reports.Tasks {
 			var apparentPowerUnits = units.Suffix;
 			var apparentPowerMinVal = rows.Min(d => d.S_TOTAL_AVG);
 
-			minMax = rows.Max(d => d.P_TOTAL_AVG);
+			maximum = rows.Max(d => d.P_TOTAL_AVG);
 			units = new UnitScaler(MonitorParameterTypes.RealPower);
-			formatted = units.FormattedValue((double)minMax);
+			formatted = units.FormattedValue((double)maximum);
 			rows.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var activePowerUnits = units.Suffix;
 			var activePowerMinVal = rows.Min(d => d.P_TOTAL_AVG);
@@ -87,16 +87,16 @@ namespace Osprey.Light.Reports.Tasks {
 				}
 			});
 			// Max throws when the profile has no rows.
-			var minMax = rows.Max(d => d.S_TOTAL_AVG);
+			var maximum = rows.Max(d => d.S_TOTAL_AVG);
 			var units = new UnitScaler(MonitorParameterTypes.ApparentPower);
-			var formatted = units.FormattedValue((double)minMax);
+			var formatted = units.FormattedValue((double)maximum);
 			rows.ToList().ForEach(r => r.S_TOTAL_AVG = r.S_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var apparentPowerUnits = units.Suffix;
 			var apparentPowerMinVal = rows.Min(d => d.S_TOTAL_AVG);
 
-			minMax = rows.Max(d => d.P_TOTAL_AVG);
+			maximum = rows.Max(d => d.P_TOTAL_AVG);
 			units = new UnitScaler(MonitorParameterTypes.RealPower);
-			formatted = units.FormattedValue((double)minMax);
+			formatted = units.FormattedValue((double)maximum);
 			rows.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var activePowerUnits = units.Suffix;
 			var activePowerMinVal = rows.Min(d => d.P_TOTAL_AVG);

@@ -234,7 +234,7 @@ namespace Osprey.Light.Reports.Tasks
         {
             // Produces one row per hour that has at least one event, ordered by hour. Hours with
             // no events get no row, so the graph shows a gap there instead of a zero.
-            var DOD = from e in _dipEvents
+            var hourOfDaySource = from e in _dipEvents
                       group e by e.HourofDay into g
                       orderby g.Key
                       select new Sources.NRS048_2_2007.ClassifiedEventsSource
@@ -254,7 +254,7 @@ namespace Osprey.Light.Reports.Tasks
                       };
             // The query is deferred: it runs when the graph reads it, against whatever _dipEvents
             // holds at that moment.
-            report.HourOfDayGraph.DataSource = DOD;
+            report.HourOfDayGraph.DataSource = hourOfDaySource;
         }
     }
 }

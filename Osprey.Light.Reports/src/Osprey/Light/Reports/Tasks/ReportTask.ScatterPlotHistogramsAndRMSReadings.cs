@@ -86,16 +86,16 @@ namespace Osprey.Light.Reports.Tasks
         {
             var returnData = CreateHistogramBinSource(series, min, max, source);
             
-            var g = CreateGraphGroup(series.ToString(), "Series");
-            g.Filters.Add("=Fields.Series", FilterOperator.Equal, series.ToString());
-            histogramSubReport.HistogramGraph.SeriesGroups.Add(g);
-            var l1 = CreateLineSeries(series, histogramSubReport.CartesianCoordinateSystemLeft, histogramSubReport.HistogramGraph.CategoryGroups[0], g,
+            var seriesGroup = CreateGraphGroup(series.ToString(), "Series");
+            seriesGroup.Filters.Add("=Fields.Series", FilterOperator.Equal, series.ToString());
+            histogramSubReport.HistogramGraph.SeriesGroups.Add(seriesGroup);
+            var percentageSeries = CreateLineSeries(series, histogramSubReport.CartesianCoordinateSystemLeft, histogramSubReport.HistogramGraph.CategoryGroups[0], seriesGroup,
                 "XValue", "YValue", lineColor, LineSeries.LineTypes.Spline, null, null, false);
-            histogramSubReport.HistogramGraph.Series.Add(l1);
+            histogramSubReport.HistogramGraph.Series.Add(percentageSeries);
             
-            var l2 = CreateLineSeries(series, histogramSubReport.CartesianCoordinateSystemRight, histogramSubReport.HistogramGraph.CategoryGroups[0], g,
+            var cumulativeSeries = CreateLineSeries(series, histogramSubReport.CartesianCoordinateSystemRight, histogramSubReport.HistogramGraph.CategoryGroups[0], seriesGroup,
                 "XValue", "YValueCumalative", lineColor,LineSeries.LineTypes.Spline, LineStyle.Dotted, null, false);
-            histogramSubReport.HistogramGraph.Series.Add(l2);
+            histogramSubReport.HistogramGraph.Series.Add(cumulativeSeries);
             return returnData;
         }
 
@@ -106,7 +106,7 @@ namespace Osprey.Light.Reports.Tasks
             // also empty because its range is [min,min). The running total then stays at 0.
             var binWidth = (max - min) / binCount;
             var bins = new List<HistogramBinSource>();
-            decimal cV = 0;
+            decimal cumulativePercentage = 0;
             // An empty series yields no bins, which leaves that series without points on the
             // chart.
             if (data.Count == 0)
@@ -124,10 +124,10 @@ namespace Osprey.Light.Reports.Tasks
                 // Each bin is half-open, so a reading equal to max falls into bin 11 and not bin
                 // 10. Counting against data.Count makes YValue a percentage of this series only.
                 bin.YValue = (decimal)data.Where(d => d >= bin.Left && d < bin.Right).Count()/ data.Count * 100;
-                cV += bin.YValue;
+                cumulativePercentage += bin.YValue;
                 // The running total includes every bin, so the last bin reaches 100 whenever all
                 // readings lie between min - width and max + width.
-                bin.YValueCumalative = cV;
+                bin.YValueCumalative = cumulativePercentage;
                 // A bin whose centre would be negative is plotted at zero with no share. Its share
                 // still stays in the running total.
                 if (bin.XValue < 0)
@@ -265,7 +265,7 @@ namespace Osprey.Light.Reports.Tasks
             var scaler = new UnitScaler(MonitorParameterTypes.ApparentPower);
             // The formatter is called on the peak so that the scaler picks its unit. When there
             // are no values at all, 1 is passed on instead.
-            var sFactor = max.HasValue ? scaler.FormattedValue((double) max.Value) : 1d;
+            var scaledMax = max.HasValue ? scaler.FormattedValue((double) max.Value) : 1d;
             // Values are divided in place, so later readers of this source, including the
             // histogram, see scaled values and not raw ones.
             source.Where(d => d.S_TOTAL.HasValue).ToList().ForEach(r => r.S_TOTAL = r.S_TOTAL.Value/(decimal) scaler.ScalingFactor);
@@ -273,7 +273,7 @@ namespace Osprey.Light.Reports.Tasks
             AddTenMinGraphSeries(report.TenMinuteGraph, source, new Dictionary<string, Tuple<Color, string>>
             {
                 {"S_TOTAL",new Tuple<Color,string>( Color.Red,null)},
-            },sFactor, true);
+            },scaledMax, true);
             report.TenMinuteGraph.DataSource = source;
             return scaler.Suffix;
         }
