@@ -49,20 +49,18 @@ namespace Osprey.Light.Reports.Tasks {
 			// stops here before any scaling.
 			var maximum = rows.Max(d => d.S_TOTAL_AVG);
 			var units = new UnitScaler(MonitorParameterTypes.ApparentPower);
-			var formatted = units.FormattedValue((double)maximum);
+			units.FormattedValue((double)maximum);
 			// Each average is divided in place by the scaler's factor so the plotted values match
 			// the unit suffix in the axis title; the S and P columns are scaled independently, so
 			// they can end up with different prefixes.
 			rows.ToList().ForEach(r => r.S_TOTAL_AVG = r.S_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var apparentPowerUnits = units.Suffix;
-			var apparentPowerMinVal = rows.Min(d => d.S_TOTAL_AVG);
 
 			maximum = rows.Max(d => d.P_TOTAL_AVG);
 			units = new UnitScaler(MonitorParameterTypes.RealPower);
-			formatted = units.FormattedValue((double)maximum);
+			units.FormattedValue((double)maximum);
 			rows.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var activePowerUnits = units.Suffix;
-			var activePowerMinVal = rows.Min(d => d.P_TOTAL_AVG);
 
 			// The title combines both prefixes, e.g. "kVA, kW" when both scalers choose kilo.
 			report.YAxisWeekdayGraph.Title = string.Format("{0}VA, {1}W", apparentPowerUnits, activePowerUnits);
@@ -89,17 +87,15 @@ namespace Osprey.Light.Reports.Tasks {
 			// Max throws when the profile has no rows.
 			var maximum = rows.Max(d => d.S_TOTAL_AVG);
 			var units = new UnitScaler(MonitorParameterTypes.ApparentPower);
-			var formatted = units.FormattedValue((double)maximum);
+			units.FormattedValue((double)maximum);
 			rows.ToList().ForEach(r => r.S_TOTAL_AVG = r.S_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var apparentPowerUnits = units.Suffix;
-			var apparentPowerMinVal = rows.Min(d => d.S_TOTAL_AVG);
 
 			maximum = rows.Max(d => d.P_TOTAL_AVG);
 			units = new UnitScaler(MonitorParameterTypes.RealPower);
-			formatted = units.FormattedValue((double)maximum);
+			units.FormattedValue((double)maximum);
 			rows.ToList().ForEach(r => r.P_TOTAL_AVG = r.P_TOTAL_AVG / (decimal)units.ScalingFactor);
 			var activePowerUnits = units.Suffix;
-			var activePowerMinVal = rows.Min(d => d.P_TOTAL_AVG);
 
 			report.YAxis.Title = string.Format("{0}VA, {1}W", apparentPowerUnits, activePowerUnits);
 			// The legend goes on top because this graph, unlike the weekday graph, names its two

@@ -22,8 +22,6 @@ namespace Osprey.Light.Reports.Tasks
         /// <summary>
         /// Binds the per-hour event counts to the hour-of-day chart of the events assessment
         /// subreport. Each row holds one hour of day and one count for each event class.
-        /// HourOfDayGraph is cast to Telerik.Reporting.DataItem so that its DataSource can be set.
-        /// A chart that is not a DataItem makes the cast throw InvalidCastException.
         /// </summary>
         private void PopulateHourOfDayGraph_EN50160(EventsAssessmentSubReport report)
         {
@@ -66,7 +64,7 @@ namespace Osprey.Light.Reports.Tasks
                                                                                                        T2 = g.Where(a => a.EventClassCode == "DIP_CELL_T2").Count(),
                                                                                                        T3 = g.Where(a => a.EventClassCode == "DIP_CELL_T3").Count()
                                                                                                    });
-            ((Telerik.Reporting.DataItem)report.HourOfDayGraph).DataSource = events;
+            report.HourOfDayGraph.DataSource = events;
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Osprey.Light.Reports.Tasks
                 builder.AppendLine(string.Format(CultureInfo.InvariantCulture, "D,{0},{1},", e.ResidualVoltage, e.Duration));
             }
 
-            (scatterPlotGraph.DataSource as CsvDataSource).Source = builder.ToString();
+            dataSource.Source = builder.ToString();
         }
 
         private InstanceReportSource CreateHistogramSubReport(string reportTitle, string xAxisTitle, string yAxisLeftTitle, string yAxisRightTitle)

@@ -69,7 +69,7 @@ namespace Osprey.Light.Reports.Tasks
                                                                                                         ReportStrings.Histogram_YAxis_Right_Title);
             // The histogram reads the rows already bound to the ten-minute graph, so the graph
             // must be populated first; reordering these calls leaves the histogram without data.
-            this.PopulateVoltageFlickerPSTHistogramGraph(((DataItem)voltageFlickerPSTReading.TenMinuteGraph).DataSource as List<TenMinuteVoltageFlickerPSTSource>,
+            this.PopulateVoltageFlickerPSTHistogramGraph(voltageFlickerPSTReading.TenMinuteGraph.DataSource as List<TenMinuteVoltageFlickerPSTSource>,
                                                             (((voltageFlickerPSTReading.HistogramSubReport.ReportSource) as InstanceReportSource).ReportDocument) as HistogramSubReport);
 
             return this.CreateInstanceReportSource(voltageFlickerPSTReading);

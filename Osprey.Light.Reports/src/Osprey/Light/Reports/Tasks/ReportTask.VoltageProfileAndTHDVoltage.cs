@@ -34,7 +34,7 @@ namespace Osprey.Light.Reports.Tasks
             var list = data.Where(d => d.S_TOTAL.HasValue).Select(d => d.S_TOTAL.Value).ToList();
             var bins = CreateHistogramSeriesAndData(1, histogramSubReport, min ?? 0, max ?? 1, list, Color.Red);
 
-            ((DataItem)histogramSubReport.HistogramGraph).DataSource = bins;
+            histogramSubReport.HistogramGraph.DataSource = bins;
         }
 
         private InstanceReportSource CreateVoltageProfileSubReport()
@@ -50,7 +50,7 @@ namespace Osprey.Light.Reports.Tasks
 
             AddProfileGraphSeries(report, new Dictionary<string, Tuple<Color, string>> { { "V_RMS_PCT_1_AVG", new Tuple<Color, string>(Color.Red, null) }, { "V_RMS_PCT_2_AVG", new Tuple<Color, string>(Color.Green, null) }, { "V_RMS_PCT_3_AVG", new Tuple<Color, string>(Color.Blue, null) } });
 
-            ((DataItem)report.ProfileGraph).DataSource = rows.OrderBy(d => d.Timestamp);
+            report.ProfileGraph.DataSource = rows.OrderBy(d => d.Timestamp);
 
             return CreateInstanceReportSource(report);
         }
@@ -171,9 +171,9 @@ namespace Osprey.Light.Reports.Tasks
             var maximum = new[] { vthdMax, vthd95, vthdAvg, vthd95C }.Max();
 
             if (maximum.HasValue)
-                (((NumericalScale)((NumericalScaleBase)report.YAxis.Scale))).Maximum = (double)maximum.Value * 1.1;
+                ((NumericalScale)report.YAxis.Scale).Maximum = (double)maximum.Value * 1.1;
 
-            ((DataItem)report.VTHDSevenDayGraph).DataSource = rows;
+            report.VTHDSevenDayGraph.DataSource = rows;
         }
 
         private InstanceReportSource CreateTenMinTHDVoltageReadingsSubReport()
@@ -192,7 +192,7 @@ namespace Osprey.Light.Reports.Tasks
 
             // This must run after the ten-minute overload, which sets the graph's DataSource to
             // the rows read back here.
-            PopulateTHDVoltageHistogramGraph(((DataItem)report.TenMinuteGraph).DataSource as List<TenMinuteTHDVoltageSource>, (report.HistogramSubReport.ReportSource as InstanceReportSource).ReportDocument as HistogramSubReport);
+            PopulateTHDVoltageHistogramGraph(report.TenMinuteGraph.DataSource as List<TenMinuteTHDVoltageSource>, (report.HistogramSubReport.ReportSource as InstanceReportSource).ReportDocument as HistogramSubReport);
 
             return CreateInstanceReportSource(report);
         }
@@ -208,7 +208,7 @@ namespace Osprey.Light.Reports.Tasks
 
             AddTenMinGraphSeries(report.TenMinuteGraph, rows, new Dictionary<string, Tuple<Color, string>> { { "V_THD_1", new Tuple<Color, string>(Color.Red, null) }, { "V_THD_2", new Tuple<Color, string>(Color.Green, null) }, { "V_THD_3", new Tuple<Color, string>(Color.Blue, null) }}, null, true);
 
-            ((DataItem)report.TenMinuteGraph).DataSource = rows;
+            report.TenMinuteGraph.DataSource = rows;
         }
 
         private void PopulateTHDVoltageHistogramGraph(List<TenMinuteTHDVoltageSource> data, HistogramSubReport histogramSubReport)
@@ -244,7 +244,7 @@ namespace Osprey.Light.Reports.Tasks
             bins.AddRange(bins2Thd);
             bins.AddRange(bins3Thd);
 
-            ((DataItem)histogramSubReport.HistogramGraph).DataSource = bins;
+            histogramSubReport.HistogramGraph.DataSource = bins;
         }
     }
 }
