@@ -318,11 +318,11 @@ namespace Osprey.Light.Reports.Tasks
 										         || a.ParameterName == "VRMS_85_110" 
 										         || a.ParameterName == "VRMS_85_115").ToList();
 
-			// 003.032.002 - assessment results empty check require for EN50210.
+			// With no assessment results the table shows the no-criteria message instead of empty rows.
 			if (assessmentResults.Count > 0)
 				report.TestResultsTable.DataSource = assessmentResults;
 			else
-				report.TestResultsTable.NoDataMessage = ReportStrings.VoltageNoCriteria_Message;	// 003.032.002
+				report.TestResultsTable.NoDataMessage = ReportStrings.VoltageNoCriteria_Message;
 
 			report.TenMinRMSVoltageReadingsSubReport.ReportSource = CreateTenMinRMSVoltageReadingsSubReport();
 			report.TenMinRMSSTotalSubReport.ReportSource = CreateTenMinRMSSTotalReadingsSubReport();

@@ -29,7 +29,7 @@ namespace Osprey.Light.Reports.Tasks
     {
         #region Member Declarations
 
-        // EPOSPROJ-403 Header sub-report.
+        // Header sub-report.
         InstanceReportSource _headerReportSource;
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace Osprey.Light.Reports.Tasks
             {
                 Stopwatch sw = Stopwatch.StartNew();
                 Hashtable deviceInfo = new Hashtable();
-                // EPOSPROJ-840 Word Export: % sign on Profile axis is being duplicated in Word export
+                // Word export: Word can show the % sign on the Profile axis twice, so graphs can be saved as images instead of metafiles.
                 deviceInfo["UseMetafile"] = !_ospreyConfigDal.GetEnvironmentValue("Osprey.SaveDOCXReportGraphsAsImages", false);
                 RenderingResult docxResult = _reportProcessor.RenderReport("DOCX", _reportSource, deviceInfo);
                 // Unlike the PDF path, HasError is not set here directly. It is set in the finally
@@ -565,7 +565,7 @@ namespace Osprey.Light.Reports.Tasks
         #endregion
 
         /// <summary>
-        /// EPOSPROJ-409,EPOSPROJ-415 Change footer text to refer to OUTPUT instead of ASSESSMENT. Update UI text to give report options.
+        /// The footer text refers to the report's output rather than the assessment.
         /// This requires user and time of report (i.e. when it was output).
         /// </summary>
         /// <param name="createdByTextBox"></param>
