@@ -299,14 +299,14 @@ namespace ElreLin.Sender
         try
           {
           // Check the packet is valid, and conforms to the requested reply criteria
-          var packet1 = new VectoProvoPacket(packetBytes, _instrumentType, _instrumentNumber, msgTypeId, returnPayloadPrefix);
-          packet1.RequestDateTime = requestDateTime;
-          packet1.ReceiveDateTime = receiveDateTime;
+          var receivedPacket = new VectoProvoPacket(packetBytes, _instrumentType, _instrumentNumber, msgTypeId, returnPayloadPrefix);
+          receivedPacket.RequestDateTime = requestDateTime;
+          receivedPacket.ReceiveDateTime = receiveDateTime;
           // Only packets that pass validation update the last-receive time, so discarded traffic
           // does not count as an instrument reading.
           _latestReceiveDateTime = receiveDateTime;
-          _logger.Trace(string.Format("Received valid packet: {0}", packet1));
-          return packet1;
+          _logger.Trace(string.Format("Received valid packet: {0}", receivedPacket));
+          return receivedPacket;
           }
         catch (VectoProvoInvalidPacketException ex)
           {
