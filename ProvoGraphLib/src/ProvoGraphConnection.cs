@@ -492,13 +492,13 @@ namespace ProvoGraphLib
                 }
 
                 TimeSpan downloadDuration;
-                bool downloadAborted;
-                // On return, downloadHwm holds the position reached. downloadAborted reports a
-                // partial download, which the decoder still receives.
+                bool dataIsContiguous;
+                // On return, downloadHwm holds the position reached. dataIsContiguous is false
+                // when the download skipped a gap; the decoder receives it.
                 List<ushort> data = _protocol.GetMemory(
                     ref downloadHwm, _rtData, maxLocations,
                     out downloadDuration,
-                    out downloadAborted,
+                    out dataIsContiguous,
                     progressIndicator
                 );
 
@@ -516,7 +516,7 @@ namespace ProvoGraphLib
                     downloadHwm, _rtData.MemoryHwm,
                     downloadDuration,
                     data,
-                    downloadAborted
+                    dataIsContiguous
                 );
 
                 // Stamped with the memory high-water mark from the status read before the

@@ -442,10 +442,10 @@ namespace ProvoGraphLib
                             double percentRemaining = 100.0 * remainingLocations / noLocations;
 
                             const int noBytesPerLocation = 2;
-                            // Despite its name this holds the bytes downloaded so far in this
-                            // call, two bytes per location; e.g. 500 locations give 1000 bytes,
-                            // and over 2 s of summed section time that shows 500 bytes/sec.
-                            int remainingBytes = (int)(downloadHwm - downloadHwmStart) * noBytesPerLocation;
+                            // The bytes downloaded so far in this call, two bytes per location;
+                            // e.g. 500 locations give 1000 bytes, and over 2 s of summed section
+                            // time that shows 500 bytes/sec.
+                            int downloadedBytes = (int)(downloadHwm - downloadHwmStart) * noBytesPerLocation;
                             const int noTicksInSecond = 10000000;
                             double downloadSpeedDuration = 1.0 * totalDownloadTime / noTicksInSecond;
                             double downloadBytesPerSecond = 0.0;
@@ -453,7 +453,7 @@ namespace ProvoGraphLib
                             // recorded.
                             if (downloadSpeedDuration > 0)
                             {
-                                downloadBytesPerSecond = remainingBytes / downloadSpeedDuration;
+                                downloadBytesPerSecond = downloadedBytes / downloadSpeedDuration;
                             }
 
                             progressIndicator.Update(string.Format(

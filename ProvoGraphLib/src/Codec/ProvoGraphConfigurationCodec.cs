@@ -52,17 +52,17 @@ namespace ProvoGraphLib.Codec
                 }
                 configuration.CyclicDataBuffer = packet.Reader.ReadBoolean();
                 configuration.TrendEnabled = packet.Reader.ReadBoolean();
-                var surgeThreshold = packet.Reader.ReadInt16();
-                var swellThreshold = packet.Reader.ReadInt16();
-                var summationThreshold = packet.Reader.ReadInt16();
+                var surgeThreshold1 = packet.Reader.ReadInt16();
+                var surgeThreshold2 = packet.Reader.ReadInt16();
+                var surgeThreshold3 = packet.Reader.ReadInt16();
                 // The three channel thresholds are averaged into one voltage, so thresholds that
                 // differ per channel are not kept after a round trip.
-                var surgeThresholdVolts = calibration.AdcsToVoltageAverage(surgeThreshold, swellThreshold, summationThreshold);
+                var surgeThresholdVolts = calibration.AdcsToVoltageAverage(surgeThreshold1, surgeThreshold2, surgeThreshold3);
                 configuration.DipSurgeUpperThresholdPctDeclaredVoltage = PercentageOfSecondaryDeclaredVoltage(configuration.SecondaryDeclaredVoltage, surgeThresholdVolts);
-                var swellThreshold2 = packet.Reader.ReadInt16();
                 var sagThreshold1 = packet.Reader.ReadInt16();
                 var sagThreshold2 = packet.Reader.ReadInt16();
-                var sagThresholdVolts = calibration.AdcsToVoltageAverage(swellThreshold2, sagThreshold1, sagThreshold2);
+                var sagThreshold3 = packet.Reader.ReadInt16();
+                var sagThresholdVolts = calibration.AdcsToVoltageAverage(sagThreshold1, sagThreshold2, sagThreshold3);
                 configuration.DipSurgeLowerThresholdPctDeclaredVoltage = PercentageOfSecondaryDeclaredVoltage(configuration.SecondaryDeclaredVoltage, sagThresholdVolts);
                 configuration.TrendPeriod = new TimeSpan(0, 0, packet.Reader.ReadInt16());
                 var i = packet.Reader.ReadInt32();  // Currently reading outside trend period.

@@ -166,25 +166,25 @@ namespace ProvoGraphLib.Codec
         private static DateTime DecodeDate(ProvoGraphRawRecord rawRecord, int index, ProvoGraphConfiguration configuration)
         {
             // 3rd value has MSB of time plus some relevant bits.
-            long dateTime = (rawRecord.Data[index] & 0x00FFF)           // Low 12 bits of dateTime
-                      + ((rawRecord.Data[index + 1] << 12) & 0x0FFF000)     // Next 12 bits of dateTime
-                      + ((rawRecord.Data[index + 2] << 16) & 0x0F000000);   // Next 4 bits of dateTime
+            long seconds = (rawRecord.Data[index] & 0x00FFF)           // Low 12 bits of seconds
+                      + ((rawRecord.Data[index + 1] << 12) & 0x0FFF000)     // Next 12 bits of seconds
+                      + ((rawRecord.Data[index + 2] << 16) & 0x0F000000);   // Next 4 bits of seconds
 
             // Low 8 bits of the 3rd value count half cycles past the second.
-            long x = rawRecord.Data[index + 2] & 0xFF;
+            long halfCycles = rawRecord.Data[index + 2] & 0xFF;
             // Low values over 150 add no sub-second offset.
-            long yy = 0;
-            if (x <= 150)
+            long subSecondTicks = 0;
+            if (halfCycles <= 150)
             {
-                // Converts half cycles past the second into ticks. At 50 Hz, x = 25 gives
+                // Converts half cycles past the second into ticks. At 50 Hz, 25 half cycles give
                 // 10,000,000 × 25 / 100 = 2,500,000 ticks, which is 0.25 s. Frequency must be
                 // non-zero.
-                yy = ((long)10000000 * x)/(2 * (int)configuration.Frequency);
+                subSecondTicks = ((long)10000000 * halfCycles)/(2 * (int)configuration.Frequency);
             }
 
             // The seconds count is measured from the configuration date, so changing that date
             // moves every decoded timestamp.
-            return configuration.ConfigurationDate.AddTicks((long)10000000 * dateTime + yy);
+            return configuration.ConfigurationDate.AddTicks((long)10000000 * seconds + subSecondTicks);
         }
 
         /// <summary>
@@ -204,14 +204,14 @@ namespace ProvoGraphLib.Codec
             int[] newDateBytes = new int[3];
 
             TimeSpan difference = (newDate - configuration.ConfigurationDate);
-            long newValue = difference.Ticks / 10000000;
+            long seconds = difference.Ticks / 10000000;
             // Half cycles past the whole second. At 50 Hz, 0.3 s gives 3,000,000 / 100,000 = 30.
             // HalfCyclePeriod must be non-zero.
             long remainder = ((difference.Ticks % 10000000) / configuration.HalfCyclePeriod.Ticks);
 
-            newDateBytes[0] = (int)(newValue & 0x00FFF);
-            newDateBytes[1] = (int)((newValue & 0x0FFF000) >> 12);
-            newDateBytes[2] = (int)((newValue & 0x0F000000) >> 16);
+            newDateBytes[0] = (int)(seconds & 0x00FFF);
+            newDateBytes[1] = (int)((seconds & 0x0FFF000) >> 12);
+            newDateBytes[2] = (int)((seconds & 0x0F000000) >> 16);
             newDateBytes[2] = newDateBytes[2] | ((int)remainder & 0x000FF);
 
             // New data replaces the old.

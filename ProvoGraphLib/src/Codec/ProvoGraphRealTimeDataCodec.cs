@@ -63,13 +63,13 @@ namespace ProvoGraphLib.Codec
                 var consecutiveHalfCycleNegativeWithoutPreceedingPositive = packet.Reader.ReadUInt16();
                 var lastHalfCycleLength = packet.Reader.ReadUInt16();
                 var cycleFlag = packet.Reader.ReadInt32();
-                var tP = packet.Reader.ReadUInt16(); // In microseconds
+                var cyclePeriodMicroseconds = packet.Reader.ReadUInt16();
                 // One tick is 100 ns, so microseconds times 10 gives ticks: 20000 µs becomes
                 // 200000 ticks, which is 20 ms.
-                result.CyclePeriod = new TimeSpan(tP * 10);
+                result.CyclePeriod = new TimeSpan(cyclePeriodMicroseconds * 10);
                 // 20000 µs gives 1E6 / 20000 = 50 Hz; a zero period gives infinity, not an
                 // exception.
-                result.Frequency = 1E6 / tP;
+                result.Frequency = 1E6 / cyclePeriodMicroseconds;
                 packet.Reader.ReadInt16(); // Vmax(1)
                 packet.Reader.ReadInt16(); // Vmax(2)
 
