@@ -389,7 +389,7 @@ namespace GaldeRio
 
 		/// <summary>
 		/// downloadHwm is passed by ref into GetMemory and comes back advanced. The decoder gets
-		/// both the starting mark (partialHwm) and the new one, so the caller can resume the next
+		/// both the starting mark (originalDownloadHwm) and the new one, so the caller can resume the next
 		/// incremental download from retval.
 		/// </summary>
 		public VectoGraphData GetData(Int64 downloadHwm, Int32 maxLocations, Dictionary<VectoGraphVirtualRecorder, VectoGraphRawRecord> partialRecords = null, IProgressIndicator progressIndicator = null)
@@ -402,7 +402,7 @@ namespace GaldeRio
 				CheckAccess(VectoGraphSecurityLevel.Retrieve, "Retrieve Recordings");
 
 				// The downloadHwm is passed in (and then returned) in order to indicate what should be downloaded.
-				Int64 partialHwm = downloadHwm;
+				Int64 originalDownloadHwm = downloadHwm;
 
 				if (progressIndicator != null) { progressIndicator.Update("Retrieving instrument status..."); }
 				try
@@ -420,13 +420,13 @@ namespace GaldeRio
 
 				if (progressIndicator != null) { progressIndicator.Update("Starting download..."); }
 				TimeSpan memoryReadTime;
-				Boolean reachedMemoryEnd;
+				Boolean dataIsContiguous;
 				// _rtData supplies the instrument's current memory high-water mark, which bounds
 				// how far this read can go.
-				List<UInt16> memoryWords = _protocol.GetMemory(ref downloadHwm, _rtData, maxLocations, out memoryReadTime, out reachedMemoryEnd, progressIndicator);
+				List<UInt16> memoryWords = _protocol.GetMemory(ref downloadHwm, _rtData, maxLocations, out memoryReadTime, out dataIsContiguous, progressIndicator);
 
 				_log.Trace("Decoding data...");
-				VectoGraphData retval = VectoGraphDecoder.Decode(_firmwareInfo, _calibration, _configuration, partialRecords, partialHwm, downloadHwm, _rtData.MemoryHwm, memoryReadTime, memoryWords, reachedMemoryEnd);
+				VectoGraphData retval = VectoGraphDecoder.Decode(_firmwareInfo, _calibration, _configuration, partialRecords, originalDownloadHwm, downloadHwm, _rtData.MemoryHwm, memoryReadTime, memoryWords, dataIsContiguous);
 				retval.MemoryHwm = _rtData.MemoryHwm;
 				_log.Trace("Data decoded successfully");
 

@@ -205,13 +205,13 @@ namespace GaldeRio.Codec
                 // The device's timestamp is converted through the configuration's instrument time
                 // mapping. ToInstrument reverses this when encoding.
                 configuration.ConfigurationDate = configuration.FromInstrument(packet.Reader.ReadUnixDateTimeUtc());
-                int commonDeclaredVoltage = packet.Reader.ReadInt32();
-                int deviationThreshold1 = packet.Reader.ReadInt32();
-                int deviationThreshold2 = packet.Reader.ReadInt32();
+                int declaredVoltage1 = packet.Reader.ReadInt32();
+                int declaredVoltage2 = packet.Reader.ReadInt32();
+                int declaredVoltage3 = packet.Reader.ReadInt32();
                 // The declared voltage is the mean of three converter values, each converted with
                 // the calibration. It must be set before the deviations below, which are measured
                 // against it.
-                configuration.SecondaryDeclaredVoltage = calibration.AdcsToVoltageAverage(commonDeclaredVoltage, deviationThreshold1, deviationThreshold2);
+                configuration.SecondaryDeclaredVoltage = calibration.AdcsToVoltageAverage(declaredVoltage1, declaredVoltage2, declaredVoltage3);
                 // Each threshold is converted with its own channel's calibration, because the same
                 // voltage maps to different converter values per channel.
                 double discardUpperThreshold = DeviationFromSecondaryDeclaredVoltage(calibration, configuration.SecondaryDeclaredVoltage, Channel.Channel1, over10minDiscardsThresholdHigh1);
@@ -309,8 +309,8 @@ namespace GaldeRio.Codec
                 int profileDurationHalfCycles = packet.Reader.ReadInt32();
                 // Milliseconds per half cycle: 10 ms at 50 Hz and about 8.33 ms at 60 Hz. At 50
                 // Hz, a count of 120 half cycles gives 1200 ms, truncated to whole milliseconds.
-                double halfCyclePerSecond = 1000.0 / (2 * (int)configuration.Frequency);
-                configuration.DipSurgeProfileDuration = new TimeSpan(0, 0, 0, 0, (int)(profileDurationHalfCycles * halfCyclePerSecond));
+                double millisecondsPerHalfCycle = 1000.0 / (2 * (int)configuration.Frequency);
+                configuration.DipSurgeProfileDuration = new TimeSpan(0, 0, 0, 0, (int)(profileDurationHalfCycles * millisecondsPerHalfCycle));
                 // This word carries the converter value for 1 V, which the encoder writes. It is
                 // not used when decoding.
                 packet.Reader.ReadInt32(); // presumably fixed at 1 Volt
@@ -355,9 +355,9 @@ namespace GaldeRio.Codec
             writer.WriteBoolean(configuration.DipSurgeProfilesEnabled);
             // Half cycles per second, which is 100 at 50 Hz. A profile of 1.2 s becomes 120 half
             // cycles, truncated to an integer.
-            double profileDurationHalfCycles = 2 * (int)configuration.Frequency;
-            var profileDurationHalfCycles2 = (int)(configuration.DipSurgeProfileDuration.TotalSeconds * profileDurationHalfCycles);
-            writer.WriteInt32(profileDurationHalfCycles2);
+            double halfCyclesPerSecond = 2 * (int)configuration.Frequency;
+            var profileDurationHalfCycles = (int)(configuration.DipSurgeProfileDuration.TotalSeconds * halfCyclesPerSecond);
+            writer.WriteInt32(profileDurationHalfCycles);
             // The converter value for 1 V on channel U1.
             writer.WriteInt32(calibration.VoltageToAdc(Channel.Channel1, 1));
             for (int i = 0; i < 3; i++)
@@ -399,8 +399,8 @@ namespace GaldeRio.Codec
                 configuration.CheckConfigurationType(VectoGraphVirtualRecorder.System, (VectoGraphVirtualRecorder)vrId);
                 configuration.PhasorProfilesEnabled = packet.Reader.ReadBoolean();
                 int profileDurationHalfCycles = packet.Reader.ReadInt32();
-                double halfCyclePerSecond = 1000.0 / (2 * (int)configuration.Frequency);
-                configuration.PhasorProfileDuration = new TimeSpan(0, 0, 0, 0, (int)(profileDurationHalfCycles * halfCyclePerSecond));
+                double millisecondsPerHalfCycle = 1000.0 / (2 * (int)configuration.Frequency);
+                configuration.PhasorProfileDuration = new TimeSpan(0, 0, 0, 0, (int)(profileDurationHalfCycles * millisecondsPerHalfCycle));
                 // Two words the decoder skips. The encoder always writes them as 1.
                 packet.Reader.ReadInt32();
                 packet.Reader.ReadInt32();
@@ -434,8 +434,8 @@ namespace GaldeRio.Codec
             BinaryWriter writer = new BinaryWriter(new MemoryStream(arrResult));
             writer.WriteByte((byte)VectoGraphVirtualRecorder.Phasor);
             writer.WriteBoolean(configuration.PhasorProfilesEnabled);
-            double halfCyclesInSeconds = 2 * (int)configuration.Frequency;
-            var profileDurationHalfCycles = (int)(configuration.PhasorProfileDuration.TotalSeconds * halfCyclesInSeconds);
+            double halfCyclesPerSecond = 2 * (int)configuration.Frequency;
+            var profileDurationHalfCycles = (int)(configuration.PhasorProfileDuration.TotalSeconds * halfCyclesPerSecond);
             writer.WriteInt32(profileDurationHalfCycles);
             writer.WriteInt32(1);
             writer.WriteInt32(1);

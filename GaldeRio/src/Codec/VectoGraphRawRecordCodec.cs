@@ -163,14 +163,14 @@ namespace GaldeRio.Codec
                            | ((rawRecord.Data[index + 1] << 4) & 0x0000FFF0)
                            | ((rawRecord.Data[index + 2] << 16) & 0x0FFF0000);
 
-            long bySample = (rawRecord.Data[index + 0] & 0x000000FF);
+            long halfCycles = (rawRecord.Data[index + 0] & 0x000000FF);
             long fraction = 0;
             // A half-cycle count above 150 is treated as no fraction. Otherwise each count is half
             // a mains period in ticks. At 50 Hz, a count of 25 gives 10,000,000 * 25 / 100 =
             // 2,500,000 ticks, which is 0.25 s.
-            if (bySample <= 150)
+            if (halfCycles <= 150)
             {
-                fraction = 10000000L * bySample / (2 * (int)configuration.Frequency);
+                fraction = 10000000L * halfCycles / (2 * (int)configuration.Frequency);
             }
 
             // One second is 10,000,000 ticks, written here as 1000 ms times 10,000 ticks per ms.
@@ -233,9 +233,9 @@ namespace GaldeRio.Codec
             }
 
             int restOfData = rawRecord.Data.Count - 17;
-            int bytesPerPeriod = 3;
-            int lastVoltageProfileIndex = restOfData / bytesPerPeriod;
-            if (restOfData % bytesPerPeriod != 0)
+            int wordsPerProfile = 3;
+            int lastVoltageProfileIndex = restOfData / wordsPerProfile;
+            if (restOfData % wordsPerProfile != 0)
             {
                 return null;
             }
@@ -367,9 +367,9 @@ namespace GaldeRio.Codec
             }
 
             int restOfData = rawRecord.Data.Count - 26;
-            int bytesPerPeriod = 6;
-            int lastVoltageProfileIndex = restOfData / bytesPerPeriod;
-            if (restOfData % bytesPerPeriod != 0)
+            int wordsPerProfile = 6;
+            int lastVoltageProfileIndex = restOfData / wordsPerProfile;
+            if (restOfData % wordsPerProfile != 0)
             {
                 return null;
             }

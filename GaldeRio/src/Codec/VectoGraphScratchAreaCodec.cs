@@ -237,15 +237,15 @@ namespace GaldeRio.Codec
                 return voltageLevel;
             }
 
-            double dv = configuration.DeclaredVoltage;
+            double magnitude = configuration.DeclaredVoltage;
             if (configuration.Topology == MeterPointTopologyEnum.Delta) {
-                dv *= Sqrt3;
+                magnitude *= Sqrt3;
             }
 
             for (int i = 0; i < VoltageLevels.Length - 1; i++) {
                 // The midpoint uses integer division. Example: 10000 is below (6600 + 11000) / 2 =
                 // 8800? No, so the loop moves on and 11000 is chosen, since 10000 < 16500.
-                if (dv < (VoltageLevels[i] + VoltageLevels[i + 1]) / 2) {
+                if (magnitude < (VoltageLevels[i] + VoltageLevels[i + 1]) / 2) {
                     return VoltageLevels[i];
                 }
             }
@@ -343,37 +343,37 @@ namespace GaldeRio.Codec
 
 
             // If metakeys or metavalues are empty, the entire line will be empty or contain only spaces.
-            string mkd = "METERPOINT";
+            string metadataKeys = "METERPOINT";
             // METERPOINT is always line 0, so the names and values stay paired. A null name
             // becomes an empty string when concatenated.
-            string mkv = configuration.MeterPointName;
+            string metadataValues = configuration.MeterPointName;
 
             foreach (var meta in configuration.Metadata) {
                 if (!String.IsNullOrWhiteSpace(meta.Key) && meta.Key != "Template Name") {
-                    mkd += "\r\n" + meta.Key;
-                    mkv += "\r\n" + meta.Value;
+                    metadataKeys += "\r\n" + meta.Key;
+                    metadataValues += "\r\n" + meta.Value;
                 }
             }
 
             // Throw exceptions for meta key / meta value strings that do not fit into the available number of positions.
             // this is required as parameters could not have been validated before / the scratch area value are generated dynamically from key value pairs.
-            int dl = VectoGraphConfiguration.GetAsciiStringLengthInBytes(mkd);
+            int keysLength = VectoGraphConfiguration.GetAsciiStringLengthInBytes(metadataKeys);
             // The lengths are checked before writing, because the writer would otherwise truncate
             // silently or misalign the pairs.
-            if (dl > MaxStringLengthMetadata) {
-                throw new VectoProvoInvalidPayloadException(String.Format("Metadata keys encoded to {0} bytes, maximum {1} bytes are allowed.", dl, MaxStringLengthMetadata));
+            if (keysLength > MaxStringLengthMetadata) {
+                throw new VectoProvoInvalidPayloadException(String.Format("Metadata keys encoded to {0} bytes, maximum {1} bytes are allowed.", keysLength, MaxStringLengthMetadata));
             }
 
-            int vl = VectoGraphConfiguration.GetAsciiStringLengthInBytes(mkv);
-            if (vl > MaxStringLengthMetadata) {
-                throw new VectoProvoInvalidPayloadException(String.Format("Metadata values encoded to {0} bytes, maximum {1} bytes are allowed.", vl, MaxStringLengthMetadata));
+            int valuesLength = VectoGraphConfiguration.GetAsciiStringLengthInBytes(metadataValues);
+            if (valuesLength > MaxStringLengthMetadata) {
+                throw new VectoProvoInvalidPayloadException(String.Format("Metadata values encoded to {0} bytes, maximum {1} bytes are allowed.", valuesLength, MaxStringLengthMetadata));
             }
 
             writer.BaseStream.Position = MetadataNamesPosition;
-            writer.WriteNullTerminatedString(mkd, MaxStringLengthMetadata);
+            writer.WriteNullTerminatedString(metadataKeys, MaxStringLengthMetadata);
 
             writer.BaseStream.Position = MetadataValuesPosition;
-            writer.WriteNullTerminatedString(mkv, MaxStringLengthMetadata);
+            writer.WriteNullTerminatedString(metadataValues, MaxStringLengthMetadata);
 
 
             return scratchArea;
@@ -405,10 +405,10 @@ namespace GaldeRio.Codec
                 // stream stays aligned.
                 int noMetaData = reader.ReadByte();
                 for (int i = 0; i < noMetaData; i++) {
-                    string metaNane = reader.ReadByteLengthPrefixedString();
+                    string metaName = reader.ReadByteLengthPrefixedString();
                     string metaValue = reader.ReadByteLengthPrefixedString();
-                    if (!string.IsNullOrWhiteSpace(metaNane)) {
-                        configuration.Metadata[metaNane] = metaValue;
+                    if (!string.IsNullOrWhiteSpace(metaName)) {
+                        configuration.Metadata[metaName] = metaValue;
                     }
                 }
             } catch (EndOfStreamException ex) {
