@@ -541,7 +541,7 @@ namespace GaldeRio
 							// Each location is a UInt16, so the byte count is twice the number of
 							// locations moved past. The count is taken from the HWM advance, so
 							// locations discarded after a gap are still counted in the rate.
-							Int32 bytes = (Int32)(downloadHwm - initialDownloadHwm) * 0x02;
+							Int32 bytes = (Int32)(downloadHwm - initialDownloadHwm) * VectoGraphRealTimeData.NoBytesPerMemoryLocation;
 							double totalDownloadDurationSeconds = 1.0 * totalDownloadDurationTicks / TimeSpan.TicksPerSecond;
 							double bytesPerSecond = 0;
 							// Guards against divide-by-zero when the timed sections took no

@@ -441,13 +441,11 @@ namespace ProvoGraphLib
                             int noLocations = rtData.MemoryNoLocations;
                             double percentRemaining = 100.0 * remainingLocations / noLocations;
 
-                            const int noBytesPerLocation = 2;
                             // The bytes downloaded so far in this call, two bytes per location;
                             // e.g. 500 locations give 1000 bytes, and over 2 s of summed section
                             // time that shows 500 bytes/sec.
-                            int downloadedBytes = (int)(downloadHwm - downloadHwmStart) * noBytesPerLocation;
-                            const int noTicksInSecond = 10000000;
-                            double downloadSpeedDuration = 1.0 * totalDownloadTime / noTicksInSecond;
+                            int downloadedBytes = (int)(downloadHwm - downloadHwmStart) * ProvoGraphRealTimeData.NoBytesPerMemoryLocation;
+                            double downloadSpeedDuration = 1.0 * totalDownloadTime / TimeSpan.TicksPerSecond;
                             double downloadBytesPerSecond = 0.0;
                             // Guards against dividing by zero before any section time has been
                             // recorded.

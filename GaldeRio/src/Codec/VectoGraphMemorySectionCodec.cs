@@ -63,7 +63,7 @@ namespace GaldeRio.Codec
 
                 // Each location is a 2-byte value after the 16-byte header. Example: a 1036-byte
                 // payload gives 510 locations.
-                int countRead = (packet.Payload.Length - 16) / 2;   // 16 = 4 reads of 4 bytes.
+                int countRead = (packet.Payload.Length - 16) / VectoGraphRealTimeData.NoBytesPerMemoryLocation;   // 16 = 4 reads of 4 bytes.
                 // the control panel reads 255 * 4 bytes = 1020 bytes, e.g., 510 locations.
                 // the payload returned is truncated to byte HWM count.
                 // Reads above HWM will return count = 0.

@@ -170,11 +170,10 @@ namespace GaldeRio.Codec
             // 2,500,000 ticks, which is 0.25 s.
             if (halfCycles <= 150)
             {
-                fraction = 10000000L * halfCycles / (2 * (int)configuration.Frequency);
+                fraction = TimeSpan.TicksPerSecond * halfCycles / (2 * (int)configuration.Frequency);
             }
 
-            // One second is 10,000,000 ticks, written here as 1000 ms times 10,000 ticks per ms.
-            return configuration.ConfigurationDate.AddTicks(1000L * 10000L * seconds + fraction);
+            return configuration.ConfigurationDate.AddTicks(TimeSpan.TicksPerSecond * seconds + fraction);
         }
 
         static VectoGraphMainsFailEvent DecodeRawRecord_MainsFailEvent(VectoGraphRawRecord rawRecord, VectoGraphConfiguration configuration)

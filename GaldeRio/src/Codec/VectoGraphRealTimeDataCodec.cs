@@ -160,13 +160,13 @@ namespace GaldeRio.Codec
                 int samplePeriod = packet.Reader.ReadInt32();
                 rtData.WaveformPeriod = new TimeSpan(samplePeriod / 100);
 
-                for (int i = 0; i < 128 / dataPartsPerChannel; i++) {
+                for (int i = 0; i < VectoGraphRealTimeData.NoWaveSamplesPerCycle / dataPartsPerChannel; i++) {
                     short adcSample = packet.Reader.ReadInt16();
                     // Samples are sign-inverted and scaled to primary voltage.
                     double mainsVoltage = -1 * configuration.VTRatio * calibration.AdcToVoltage((Channel)channel, adcSample);
                     // Part 0 fills indices 0 to 63 and part 1 fills 64 to 127 of the 128-sample
                     // channel buffer.
-                    int index = ((128 / dataPartsPerChannel) * part) + i;
+                    int index = ((VectoGraphRealTimeData.NoWaveSamplesPerCycle / dataPartsPerChannel) * part) + i;
                     rtData.Waveform[channel][index] = mainsVoltage;
                 }
             } catch (EndOfStreamException ex) {

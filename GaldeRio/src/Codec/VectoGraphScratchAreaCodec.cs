@@ -172,7 +172,7 @@ namespace GaldeRio.Codec
 
             // Any value other than 0xFFFF at offset 20 is treated as V1. In V1 that offset holds
             // the template string's length prefix.
-            if (scratchArea.ReadUInt16(20) != V2FormatIndicator) {
+            if (scratchArea.ReadUInt16(TemplatePosition) != V2FormatIndicator) {
                 v1 = true;
             }
 

@@ -33,7 +33,7 @@ namespace GaldeRio.Raw
 			vectoGraphData.OldDownloadHwm = oldDownloadHwm;
 			vectoGraphData.NewDownloadHwm = newDownloadHwm;
 			// Each location is one 16-bit word, so 100 locations count as 200 bytes.
-			vectoGraphData.NoBytesDownloaded = dataLocations.Count * 2;
+			vectoGraphData.NoBytesDownloaded = dataLocations.Count * VectoGraphRealTimeData.NoBytesPerMemoryLocation;
 			vectoGraphData.DownloadDuration = downloadDuration;
 
 			VectoGraphRawRecordFactory factory = new VectoGraphRawRecordFactory(partialRecords);

@@ -290,7 +290,7 @@ namespace GaldeRio.RecordTypes
         {
             // There are 10^7 ticks in a second, so 50 Hz gives 200000 ticks, which is 20 ms. This
             // relies on the enum's numeric value being the frequency in Hz.
-            get { return TimeSpan.FromTicks((long)(10.0e6 / (double)_frequency)); }
+            get { return TimeSpan.FromTicks((long)(TimeSpan.TicksPerSecond / (double)_frequency)); }
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace GaldeRio.RecordTypes
         {
             // At 50 Hz this gives 100000 ticks, which is 10 ms. The fraction is truncated toward
             // zero by the cast to long.
-            get { return TimeSpan.FromTicks((long)(10.0e6 / (double)_frequency / 2.0)); }
+            get { return TimeSpan.FromTicks((long)(TimeSpan.TicksPerSecond / (double)_frequency / 2.0)); }
         }
 
         /// <summary>

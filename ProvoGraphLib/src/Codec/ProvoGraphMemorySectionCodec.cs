@@ -45,7 +45,7 @@ namespace ProvoGraphLib.Codec
                 rtData.MemoryWrapCount = packet.Reader.ReadInt16();
                 var lineCount = indexLast - indexActual + 1;
                 // Counts the 16-bit words after the 8-byte header; a trailing odd byte is ignored.
-                var lineCountActual = (packet.Payload.Length - 8) /2;
+                var lineCountActual = (packet.Payload.Length - 8) / ProvoGraphRealTimeData.NoBytesPerMemoryLocation;
                 if (lineCountActual > lineCount)
                 {
                     lineCountActual = lineCount;

@@ -179,12 +179,12 @@ namespace ProvoGraphLib.Codec
                 // Converts half cycles past the second into ticks. At 50 Hz, 25 half cycles give
                 // 10,000,000 × 25 / 100 = 2,500,000 ticks, which is 0.25 s. Frequency must be
                 // non-zero.
-                subSecondTicks = ((long)10000000 * halfCycles)/(2 * (int)configuration.Frequency);
+                subSecondTicks = (TimeSpan.TicksPerSecond * halfCycles)/(2 * (int)configuration.Frequency);
             }
 
             // The seconds count is measured from the configuration date, so changing that date
             // moves every decoded timestamp.
-            return configuration.ConfigurationDate.AddTicks((long)10000000 * seconds + subSecondTicks);
+            return configuration.ConfigurationDate.AddTicks(TimeSpan.TicksPerSecond * seconds + subSecondTicks);
         }
 
         /// <summary>
@@ -204,10 +204,10 @@ namespace ProvoGraphLib.Codec
             int[] newDateBytes = new int[3];
 
             TimeSpan difference = (newDate - configuration.ConfigurationDate);
-            long seconds = difference.Ticks / 10000000;
+            long seconds = difference.Ticks / TimeSpan.TicksPerSecond;
             // Half cycles past the whole second. At 50 Hz, 0.3 s gives 3,000,000 / 100,000 = 30.
             // HalfCyclePeriod must be non-zero.
-            long remainder = ((difference.Ticks % 10000000) / configuration.HalfCyclePeriod.Ticks);
+            long remainder = ((difference.Ticks % TimeSpan.TicksPerSecond) / configuration.HalfCyclePeriod.Ticks);
 
             newDateBytes[0] = (int)(seconds & 0x00FFF);
             newDateBytes[1] = (int)((seconds & 0x0FFF000) >> 12);

@@ -166,7 +166,7 @@ namespace ProvoGraphLib.RecordTypes
                 }
                 // Every channel must pass both the gain and the offset check; one bad channel
                 // makes the whole calibration invalid.
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < NoChannels; i++)
                 {
                     if (AdcGain[i] < 0.1 || AdcGain[i] > 0.5)
                     {

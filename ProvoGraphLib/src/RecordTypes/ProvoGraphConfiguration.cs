@@ -183,7 +183,7 @@ namespace ProvoGraphLib.RecordTypes
         {
             // 10,000,000 ticks make one second. At 50 Hz that gives 200,000 ticks, or 20 ms. At 60
             // Hz it gives 166,666 ticks, with the integer division dropping the fraction.
-            get { return new TimeSpan((int)(10000000 / (int)Frequency)); }
+            get { return new TimeSpan((int)(TimeSpan.TicksPerSecond / (int)Frequency)); }
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace ProvoGraphLib.RecordTypes
         {
             // Halves the already truncated cycle ticks. At 60 Hz that is 166,666 / 2 = 83,333
             // ticks.
-            get { return new TimeSpan((int)(10000000 / (int)Frequency) / 2); }
+            get { return new TimeSpan((int)(TimeSpan.TicksPerSecond / (int)Frequency) / 2); }
         }
 
         public bool TimeFromFrequency

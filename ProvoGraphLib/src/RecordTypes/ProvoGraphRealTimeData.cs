@@ -221,8 +221,7 @@ namespace ProvoGraphLib.RecordTypes
         /// </summary>
         public int AvailableBytes(long hwm)
         {
-            // The factor 2 is the same as NoBytesPerMemoryLocation.
-            return AvailableLocations(hwm) * 2;
+            return AvailableLocations(hwm) * NoBytesPerMemoryLocation;
         }
 
         public override string ToString()
