@@ -30,7 +30,7 @@ namespace GaldeRio.Codec
                 VectoGraphFirmwareInfo res = new VectoGraphFirmwareInfo();
 
                 // Firmware version is encoded in a float in the VectoGraph instrument (round cuts off float imprecision errors):
-                res.FirmwareVersionNumber = Math.Round((double)packet.Reader.ReadSingle(), 2);
+                res.FirmwareVersionNumber = Math.Round(packet.Reader.ReadSingle(), 2);
                 res.FirmwareVersion = res.FirmwareVersionNumber.ToString();
 
                 res.FirmwareValid = packet.Reader.ReadBoolean();

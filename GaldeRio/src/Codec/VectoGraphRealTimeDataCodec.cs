@@ -144,11 +144,10 @@ namespace GaldeRio.Codec
 
             try {
                 int dataPartsPerChannel = 2;
-                VectoGraphWaveformSegment requested = segment;
                 // There are two segments per channel. Example: Channel2_Part2 = 3 gives channel 1,
                 // part 1.
-                int channel = ((int)requested / dataPartsPerChannel);  // the channel to which this segment belongs.
-                int part = ((int)requested % dataPartsPerChannel);  // either the first or the second part of the channel (0 or 1).
+                int channel = ((int)segment / dataPartsPerChannel);  // the channel to which this segment belongs.
+                int part = ((int)segment % dataPartsPerChannel);  // either the first or the second part of the channel (0 or 1).
 
                 int returnedSegmentIndex = packet.Reader.ReadByte();
 

@@ -99,7 +99,7 @@ namespace GaldeRio.Codec
                                                                     requestedStartPosition, returnedStartPosition));
                 }
                 int returnedNoBytes = packet.Reader.ReadByte();
-                if ((int)requestedNoBytes != returnedNoBytes) {
+                if (requestedNoBytes != returnedNoBytes) {
                     throw new VectoProvoInvalidPayloadException(
                         String.Format("The requested number of bytes {0} does not match the reported number of bytes {1}.",
                             requestedNoBytes, returnedNoBytes));

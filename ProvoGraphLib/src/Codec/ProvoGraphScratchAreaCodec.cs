@@ -118,28 +118,28 @@ namespace ProvoGraphLib.Codec
             }
             if (configuration.LegacyCompatible)
             {
-                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointName, (byte)21);
+                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointName, 21);
                 string fileName = null;
                 configuration.Metadata.TryGetValue("Filename", out fileName);
-                binaryWriter.WriteByteLengthPrefixedPackedString(fileName, (byte)21);
+                binaryWriter.WriteByteLengthPrefixedPackedString(fileName, 21);
                 string feeder = null;
                 configuration.Metadata.TryGetValue("Feeder", out feeder);
-                binaryWriter.WriteByteLengthPrefixedPackedString(feeder, (byte)21);
+                binaryWriter.WriteByteLengthPrefixedPackedString(feeder, 21);
                 string op = null;
                 configuration.Metadata.TryGetValue("Operator", out op);
-                binaryWriter.WriteByteLengthPrefixedPackedString(op, (byte)21);
+                binaryWriter.WriteByteLengthPrefixedPackedString(op, 21);
                 string client = null;
                 configuration.Metadata.TryGetValue("Client", out client);
-                binaryWriter.WriteByteLengthPrefixedPackedString(client, (byte)21);
-                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointDescription, (byte)108);
+                binaryWriter.WriteByteLengthPrefixedPackedString(client, 21);
+                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointDescription, 108);
             }
             else
             {
                 // The 255 marker makes the decoder pick the newer layout when this block is read
                 // back.
                 binaryWriter.WriteByte(255);
-                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointName, (byte)100);
-                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointDescription, (byte)112);
+                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointName, 100);
+                binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointDescription, 112);
             }
             // This last byte is read and ignored by the decoder.
             binaryWriter.WriteByte(0);

@@ -172,7 +172,7 @@ namespace ProvoGraphLib.RecordTypes
                 {
                     throw new ArgumentOutOfRangeException(String.Format("Frequency can only be {0} or {1}, not {2}", SupplyFrequenciesEnum.Hertz50, SupplyFrequenciesEnum.Hertz60, value));
                 }
-                _frequency = (SupplyFrequenciesEnum)value; 
+                _frequency = value; 
             }
         }
 
