@@ -266,7 +266,7 @@ namespace GaldeRio.Codec
                 // Template: Not used due to complexity in selecting the correct template in the VectoGraph software + not used for any specific purposes here.
                 reader.BaseStream.Position = TemplatePosition;
                 string template = DataTypeEncodings.Sanitize(reader.ReadByteLengthPrefixedPackedString(MaxStringLengthTemplateName));
-                configuration.Metadata["Template Name"] = template;
+                configuration.Metadata[VectoGraphConfiguration.MetadataField_TemplateName] = template;
 
                 // V1 stores no voltage level, so it is always derived from the declared voltage.
                 configuration.VoltageLevel = GetVoltageLevel(-1, configuration);
@@ -290,13 +290,13 @@ namespace GaldeRio.Codec
                 for (int i = 0; i < fields; i++) {
                     if (!String.IsNullOrWhiteSpace(metadataNames[i])) {
                         // METERPOINT becomes the meter point name and is never added to Metadata.
-                        if (metadataNames[i].Equals("METERPOINT")) {
+                        if (metadataNames[i].Equals(VectoGraphConfiguration.MetadataField_MeterPointName)) {
                             configuration.MeterPointName = metadataValues[i];
                         } else {
                             configuration.Metadata[metadataNames[i]] = metadataValues[i];
-                            if (metadataNames[i].Equals("Substation")) {
+                            if (metadataNames[i].Equals(VectoGraphConfiguration.MetadataField_Substation)) {
                                 substation = metadataValues[i];
-                            } else if (metadataNames[i].Equals("MPK")) {
+                            } else if (metadataNames[i].Equals(VectoGraphConfiguration.MetadataField_MPK)) {
                                 mpk = metadataValues[i];
                             }
                         }
@@ -331,9 +331,9 @@ namespace GaldeRio.Codec
 
             // The template is kept in Metadata under this key and is written to its own field, not
             // to the metadata lines.
-            if (configuration.Metadata.ContainsKey("Template Name")) {
+            if (configuration.Metadata.ContainsKey(VectoGraphConfiguration.MetadataField_TemplateName)) {
                 // sanitize for template: allows only letters, digits, underscore, dot. 
-                template = DataTypeEncodings.Sanitize(configuration.Metadata["Template Name"]);
+                template = DataTypeEncodings.Sanitize(configuration.Metadata[VectoGraphConfiguration.MetadataField_TemplateName]);
             }
 
             writer.WriteByteLengthPrefixedPackedString(template, MaxStringLengthTemplateName);
@@ -343,13 +343,13 @@ namespace GaldeRio.Codec
 
 
             // If metakeys or metavalues are empty, the entire line will be empty or contain only spaces.
-            string metadataKeys = "METERPOINT";
+            string metadataKeys = VectoGraphConfiguration.MetadataField_MeterPointName;
             // METERPOINT is always line 0, so the names and values stay paired. A null name
             // becomes an empty string when concatenated.
             string metadataValues = configuration.MeterPointName;
 
             foreach (var meta in configuration.Metadata) {
-                if (!String.IsNullOrWhiteSpace(meta.Key) && meta.Key != "Template Name") {
+                if (!String.IsNullOrWhiteSpace(meta.Key) && meta.Key != VectoGraphConfiguration.MetadataField_TemplateName) {
                     metadataKeys += "\r\n" + meta.Key;
                     metadataValues += "\r\n" + meta.Value;
                 }

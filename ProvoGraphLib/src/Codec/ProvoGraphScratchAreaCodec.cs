@@ -59,13 +59,13 @@ namespace ProvoGraphLib.Codec
                     var sFilename = packet.Reader.ReadByteLengthPrefixedPackedString(21).Trim();
                     // Add throws if the key already exists, so a configuration object must not be
                     // decoded into twice.
-                    configuration.Metadata.Add("Filename", sFilename); // YPB INSTRUMENT_TAG (DATA_TAG: Filename used last time this card was programmed, padded to 20 with 0xFF)
+                    configuration.Metadata.Add(ProvoGraphConfiguration.MetadataField_Filename, sFilename); // YPB INSTRUMENT_TAG (DATA_TAG: Filename used last time this card was programmed, padded to 20 with 0xFF)
                     var feeder = packet.Reader.ReadByteLengthPrefixedPackedString(21).Trim();
-                    configuration.Metadata.Add("Feeder", feeder); // YPB VOLT_NODE (Quadrant, padded to 20 with 0xFF)
+                    configuration.Metadata.Add(ProvoGraphConfiguration.MetadataField_Feeder, feeder); // YPB VOLT_NODE (Quadrant, padded to 20 with 0xFF)
                     var op = packet.Reader.ReadByteLengthPrefixedPackedString(21).Trim();
-                    configuration.Metadata.Add("Operator", op); // YPB SPARE (Operator string, padded to 20 with 0xFF)
+                    configuration.Metadata.Add(ProvoGraphConfiguration.MetadataField_Operator, op); // YPB SPARE (Operator string, padded to 20 with 0xFF)
                     var client = packet.Reader.ReadByteLengthPrefixedPackedString(21).Trim();
-                    configuration.Metadata.Add("Client", client); // YPB CLIENT (Client string, padded to 20 with 0xFF)
+                    configuration.Metadata.Add(ProvoGraphConfiguration.MetadataField_Client, client); // YPB CLIENT (Client string, padded to 20 with 0xFF)
                     configuration.MeterPointDescription = packet.Reader.ReadByteLengthPrefixedPackedString(108); // YPB NOTES (Notes, padded to 107 with 0xFF)
                     // Unusable names are replaced from the client, then the feeder, then a name
                     // built from the instrument number.
@@ -120,16 +120,16 @@ namespace ProvoGraphLib.Codec
             {
                 binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointName, 21);
                 string fileName = null;
-                configuration.Metadata.TryGetValue("Filename", out fileName);
+                configuration.Metadata.TryGetValue(ProvoGraphConfiguration.MetadataField_Filename, out fileName);
                 binaryWriter.WriteByteLengthPrefixedPackedString(fileName, 21);
                 string feeder = null;
-                configuration.Metadata.TryGetValue("Feeder", out feeder);
+                configuration.Metadata.TryGetValue(ProvoGraphConfiguration.MetadataField_Feeder, out feeder);
                 binaryWriter.WriteByteLengthPrefixedPackedString(feeder, 21);
                 string op = null;
-                configuration.Metadata.TryGetValue("Operator", out op);
+                configuration.Metadata.TryGetValue(ProvoGraphConfiguration.MetadataField_Operator, out op);
                 binaryWriter.WriteByteLengthPrefixedPackedString(op, 21);
                 string client = null;
-                configuration.Metadata.TryGetValue("Client", out client);
+                configuration.Metadata.TryGetValue(ProvoGraphConfiguration.MetadataField_Client, out client);
                 binaryWriter.WriteByteLengthPrefixedPackedString(client, 21);
                 binaryWriter.WriteByteLengthPrefixedPackedString(configuration.MeterPointDescription, 108);
             }
@@ -185,13 +185,13 @@ namespace ProvoGraphLib.Codec
             }
             // The indexer throws if the key is absent; here the legacy branch has always added
             // both keys first.
-            if (NameIsUsable(configuration.Metadata["Client"]))
+            if (NameIsUsable(configuration.Metadata[ProvoGraphConfiguration.MetadataField_Client]))
             {
-                return configuration.Metadata["Client"];
+                return configuration.Metadata[ProvoGraphConfiguration.MetadataField_Client];
             }
-            if (NameIsUsable(configuration.Metadata["Feeder"]))
+            if (NameIsUsable(configuration.Metadata[ProvoGraphConfiguration.MetadataField_Feeder]))
             {
-                return configuration.Metadata["Feeder"];
+                return configuration.Metadata[ProvoGraphConfiguration.MetadataField_Feeder];
             }
             // The number is zero-padded to four digits: 42 becomes "PRO0042".
             return "PRO" + instrumentNumber.ToString().PadLeft(4, '0');
