@@ -476,10 +476,10 @@ namespace Osprey.Light.Client.Features.Configuration
             var converter = new EngineeringUnitsConverter { Unit = ApplicationStrings.Volt };
             var list = Osprey.Common.DataContracts.Constants.VoltageLevels.Select(e =>
             {
-                var (item1, item2, item3) = e != -1
+                var (number, prefix, unit) = e != -1
                     ? converter.ConvertToStrings(e)
                     : Tuple.Create(ApplicationStrings.VoltageLevelOther, string.Empty, string.Empty);
-                var text = $"{item1.Trim().TrimEnd('0').TrimEnd('.')} {item2}{item3}";
+                var text = $"{number.Trim().TrimEnd('0').TrimEnd('.')} {prefix}{unit}";
                 return Tuple.Create(e, text.Trim());
             }).ToList();
             return list;

@@ -536,10 +536,10 @@ namespace Osprey.Light.Client.Features.Graphs
 									// In events mode the Synchrophasor branch is lifted out of
 									// Trends to the top level, and the Trends and Telemetry
 									// branches are dropped. First throws if either name is absent.
-									GraphNode x3 = args.Result.Children.First(x => x.Name == "Trends").Children.First(x => x.Name == "Synchrophasor");
+									GraphNode synchrophasorNode = args.Result.Children.First(x => x.Name == "Trends").Children.First(x => x.Name == "Synchrophasor");
 									args.Result.Children.RemoveAll(x => x.Name == "Trends");
 									args.Result.Children.RemoveAll(x => x.Name == "Telemetry");
-									args.Result.Children.Add(x3);
+									args.Result.Children.Add(synchrophasorNode);
 									RootNode = new BindableCollection<GraphNode>(args.Result.Children);
 									break;
 								case GraphMode.Trends:

@@ -410,19 +410,19 @@ namespace Osprey.Light.Client.Services
         }
 
         //Add the "platform" text to the title.
-        var isPlus = string.Empty;
+        var platformType = string.Empty;
         if (_appSettings.ContainsKey("platform"))
         {
-          isPlus = _appSettings["platform"].ToString();
+          platformType = _appSettings["platform"].ToString();
         }
 
-        if (!string.IsNullOrEmpty(isPlus))
+        if (!string.IsNullOrEmpty(platformType))
         {
           var platformText = string.Empty;
 
           // Any platform value other than "x64" shows as 32-bit. An absent or empty value leaves
           // the title unchanged.
-          if (isPlus == "x64")
+          if (platformType == "x64")
           {
             platformText = "64-bit";
           }

@@ -196,10 +196,10 @@ namespace Osprey.Common.Controls.Silverlight
       private double CalculateDiameter()
       {
          // The 0.95 factor leaves a 2.5% margin on each side, so the rim stroke is not clipped.
-         double value = 0.95 * this.ActualWidth;
-         double value2 = 0.95 * this.ActualHeight;
+         double widthDiameter = 0.95 * this.ActualWidth;
+         double heightDiameter = 0.95 * this.ActualHeight;
 
-         return value < value2 ? value : value2;
+         return widthDiameter < heightDiameter ? widthDiameter : heightDiameter;
       }
 
       private void UpdateOutline()

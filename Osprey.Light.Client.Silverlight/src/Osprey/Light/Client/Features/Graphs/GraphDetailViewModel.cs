@@ -2759,9 +2759,9 @@ namespace Osprey.Light.Client.Features.Graphs
                     }
                 }
 
-                foreach (var item2 in items)
+                foreach (var row in items)
                 {
-                    stringBuilder.AppendLine(string.Format("{0},{1},{2},{3},{4}", item2[0], item2[1], item2[2], item2[3], item2[4]));
+                    stringBuilder.AppendLine(string.Format("{0},{1},{2},{3},{4}", row[0], row[1], row[2], row[3], row[4]));
                 }
             }
 
