@@ -460,10 +460,10 @@ namespace Osprey.Light.Client.Features.Configuration
             DerivedCurrentChannelId = 0;
             FullScaleVoltage13ByRatio = (double?)(660 * VtRatio13);
             FullScaleVoltage4ByRatio = (double?)(660 * VtRatio4);
-            FullScaleCurrentSensor13ByRatio = (double)6.5 * (double?)CtRatio13;
-            FullScaleCurrentSensor4ByRatio = (double)6.5 * (double?)CtRatio4;
-            FullScaleCurrentTransducer13ByRatio = (double)1.5 * (double?)CtRatio13;
-            FullScaleCurrentTransducer4ByRatio = (double)1.5 * (double?)CtRatio4;
+            FullScaleCurrentSensor13ByRatio = 6.5 * (double?)CtRatio13;
+            FullScaleCurrentSensor4ByRatio = 6.5 * (double?)CtRatio4;
+            FullScaleCurrentTransducer13ByRatio = 1.5 * (double?)CtRatio13;
+            FullScaleCurrentTransducer4ByRatio = 1.5 * (double?)CtRatio4;
         }
 
         /// <summary>

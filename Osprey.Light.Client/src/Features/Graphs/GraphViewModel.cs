@@ -317,7 +317,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 DetailVM.LabelFormat = "ss.fff";
                 // The step is based on the whole Minimum–Maximum range (total_diff), not on the
                 // visible span, while the unit comes from the visible span.
-                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalMilliseconds), (int)54);
+                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalMilliseconds), 54);
 
                 shortDateTime = "dd/MMM/yyyy HH:mm:ss";
 
@@ -328,7 +328,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 DetailVM.MajorStepUnit = TimeInterval.Second;
 
                 DetailVM.LabelFormat = "mm.ss";
-                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalSeconds), (int)45);
+                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalSeconds), 45);
 
                 shortDateTime = "dd/MMM/yyyy HH:mm";
                 DetailVM.Title = string.Format("Time ({0}  -  {1})", first.ToString(shortDateTime), last.ToString(shortDateTime));
@@ -338,7 +338,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 DetailVM.MajorStepUnit = TimeInterval.Minute;
 
                 DetailVM.LabelFormat = "HH:mm";
-                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalMinutes), (int)45);
+                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalMinutes), 45);
 
                 shortDateTime = "dd/MMM/yyyy HH:mm";
                 DetailVM.Title = string.Format("Time ({0}  -  {1})", first.ToString(shortDateTime), last.ToString(shortDateTime));
@@ -348,7 +348,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 DetailVM.MajorStepUnit = TimeInterval.Hour;
 
                 DetailVM.LabelFormat = "dd HH:mm";
-                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalHours), (int)72);
+                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalHours), 72);
 
                 shortDateTime = "dd/MMM/yyyy";
                 DetailVM.Title = string.Format("Time ({0}  -  {1})", first.ToString(shortDateTime), last.ToString(shortDateTime));
@@ -358,7 +358,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 DetailVM.MajorStepUnit = TimeInterval.Day;
 
                 DetailVM.LabelFormat = "dd MMM";
-                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalDays), (int)54);
+                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling(total_diff.TotalDays), 54);
 
                 shortDateTime = "dd/MMM/yyyy";
                 DetailVM.Title = string.Format("Time ({0}  -  {1})", first.ToString(shortDateTime), last.ToString(shortDateTime));
@@ -368,7 +368,7 @@ namespace Osprey.Light.Client.Features.Graphs
                 DetailVM.MajorStepUnit = TimeInterval.Month;
 
                 DetailVM.LabelFormat = "MMM yyyy";
-                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling((Double)monthCount), (int)72);
+                DetailVM.MajorStep = SetMajorStep((int)Math.Ceiling((Double)monthCount), 72);
 
                 shortDateTime = "MMM/yyyy";
                 DetailVM.Title = string.Format("Time ({0}  -  {1})", first.ToString(shortDateTime), last.ToString(shortDateTime));
