@@ -4,7 +4,7 @@ using System.Security;
 using System.Security.Cryptography;
 using System.Text;
 
-using static RALTENIA.StringExtensions;
+using static GSF.StringExtensions;
 
 namespace Osprey.Common;
 

@@ -280,7 +280,7 @@ namespace Osprey.Tests.Contracts
             var output = new MemoryStream();
             var cfg = Comtrade.EncodeTable("1234", meterConfig, table,
                 new[] { MonitorParameterTypes.Voltage, MonitorParameterTypes.Voltage, MonitorParameterTypes.Frequency },
-                new[] { "", "V", "Hz" }, output, RALTENIA.COMTRADE.FileType.Binary, false, 0, 3);
+                new[] { "", "V", "Hz" }, output, GSF.COMTRADE.FileType.Binary, false, 0, 3);
 
             var lines = cfg.Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.Equal("Station,1234,1999", lines[0]);

@@ -7,7 +7,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using RALTENIA.COMTRADE;
+using GSF.COMTRADE;
 using FileFormats = Osprey.Common.DataContracts.FileFormats;
 using Newtonsoft.Json;
 using Osprey.Common.DataAccess;

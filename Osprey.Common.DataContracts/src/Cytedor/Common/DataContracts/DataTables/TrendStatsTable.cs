@@ -1,4 +1,4 @@
-using RALTENIA;
+using GSF;
 using Osprey.Common.DataContracts.Framework;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using System.Globalization;
-using Ticks = RALTENIA.Ticks;
+using Ticks = GSF.Ticks;
 
 namespace Osprey.Common.DataContracts.FileFormats;
 
@@ -237,9 +237,9 @@ public class Comtrade
     }
 
 
-    public static string EncodeTable(string serialNumber, MeterConfig meterConfig, TableData table, MonitorParameterTypes[] monitorParamTypes, string[] unitsLookup, Stream outputStream, RALTENIA.COMTRADE.FileType filetype, bool writeCff, int startRow = 0, int numRowsToWrite = int.MaxValue)
+    public static string EncodeTable(string serialNumber, MeterConfig meterConfig, TableData table, MonitorParameterTypes[] monitorParamTypes, string[] unitsLookup, Stream outputStream, GSF.COMTRADE.FileType filetype, bool writeCff, int startRow = 0, int numRowsToWrite = int.MaxValue)
     {
-        var storageChannels = new List<RALTENIA.COMTRADE.ChannelMetadata>();
+        var storageChannels = new List<GSF.COMTRADE.ChannelMetadata>();
         // Maps column position back to column name. This assumes the lookup positions run
         // 0..Count-1 with no gaps.
         var actualIndexToTableIndexMapping = table.ColumnLookup.ToDictionary(x => x.Value, x => x.Key);
@@ -264,7 +264,7 @@ public class Comtrade
                 skippedFields += 1;
                 continue;
             }
-            storageChannels.Add(new RALTENIA.COMTRADE.ChannelMetadata
+            storageChannels.Add(new GSF.COMTRADE.ChannelMetadata
             {
                 Name = actualIndexToTableIndexMapping[i] ?? "",
                 SignalType = MapField(name, monitorParamTypes[tableIdx]),
@@ -286,7 +286,7 @@ public class Comtrade
             intraSampleTicks = totalTicks / (double)(int.MaxValue - 1);
         }
 
-        var schema = RALTENIA.COMTRADE.Writer.CreateSchema(storageChannels, meterConfig.MeterPointName, serialNumber, (Ticks)table.Timestamp(startRow).Ticks, numRowsToWrite, writeCff ? 2013 : 1999, filetype, intraSampleTicks, 1, meterConfig.SupplyFrequencyDouble, false);
+        var schema = GSF.COMTRADE.Writer.CreateSchema(storageChannels, meterConfig.MeterPointName, serialNumber, (Ticks)table.Timestamp(startRow).Ticks, numRowsToWrite, writeCff ? 2013 : 1999, filetype, intraSampleTicks, 1, meterConfig.SupplyFrequencyDouble, false);
         schema.NominalFrequency = meterConfig.SupplyFrequencyDouble;
 
         // Serial numbers that are not numeric are converted to a numeric device id.
@@ -349,26 +349,26 @@ public class Comtrade
             {
                 switch (filetype)
                 {
-                    case RALTENIA.COMTRADE.FileType.Ascii:
-                    case RALTENIA.COMTRADE.FileType.Float32:
+                    case GSF.COMTRADE.FileType.Ascii:
+                    case GSF.COMTRADE.FileType.Float32:
                         schema.AnalogChannels[channelIndex].Adder = 0;
                         schema.AnalogChannels[channelIndex].Multiplier = 1;
                         schema.AnalogChannels[channelIndex].MinValue = min;
                         schema.AnalogChannels[channelIndex].MaxValue = max;
                         break;
-                    case RALTENIA.COMTRADE.FileType.Binary:
-                    case RALTENIA.COMTRADE.FileType.Binary32:
+                    case GSF.COMTRADE.FileType.Binary:
+                    case GSF.COMTRADE.FileType.Binary32:
                         // Integral values that fit the integer width are stored unscaled.
                         // Fractional values, and values out of range, are mapped linearly onto the
                         // range. For 32-bit files, fractional data is scaled only when the spread
                         // is below one million.
-                        if ((hasFractionalValues && (filetype == RALTENIA.COMTRADE.FileType.Binary || (max - min < 1000000))) ||
-                            (filetype == RALTENIA.COMTRADE.FileType.Binary32 && (max > int.MaxValue || max < int.MinValue || min > int.MaxValue || min < int.MinValue)) ||
-                            (filetype == RALTENIA.COMTRADE.FileType.Binary && (max > short.MaxValue || max < short.MinValue || min > short.MaxValue || min < short.MinValue)))
+                        if ((hasFractionalValues && (filetype == GSF.COMTRADE.FileType.Binary || (max - min < 1000000))) ||
+                            (filetype == GSF.COMTRADE.FileType.Binary32 && (max > int.MaxValue || max < int.MinValue || min > int.MaxValue || min < int.MinValue)) ||
+                            (filetype == GSF.COMTRADE.FileType.Binary && (max > short.MaxValue || max < short.MinValue || min > short.MaxValue || min < short.MinValue)))
                         {
                             // Step size makes the spread fill the integer range, e.g. min 0 and
                             // max 65534 in 16-bit gives a step of 2.
-                            var step = (max - min) / (filetype == RALTENIA.COMTRADE.FileType.Binary ? short.MaxValue : int.MaxValue);
+                            var step = (max - min) / (filetype == GSF.COMTRADE.FileType.Binary ? short.MaxValue : int.MaxValue);
                             // A constant column has no spread; this stores the value as the step,
                             // with stored values in 0..1.
                             if (step == 0)
@@ -406,9 +406,9 @@ public class Comtrade
         if (writeCff)
         {
             // For a combined file, the configuration sections are written before the records.
-            RALTENIA.COMTRADE.Writer.CreateCFFStream(outputStream, schema, null, null, null);
+            GSF.COMTRADE.Writer.CreateCFFStream(outputStream, schema, null, null, null);
         }
-        var stringWriter = filetype == RALTENIA.COMTRADE.FileType.Ascii ? new StreamWriter(outputStream) : null;
+        var stringWriter = filetype == GSF.COMTRADE.FileType.Ascii ? new StreamWriter(outputStream) : null;
 
         for (var i = startRow; i < table.Count && i < startRow + numRowsToWrite; i++)
         {
@@ -417,19 +417,19 @@ public class Comtrade
             // row, not only the exported range.
             var nowValues = values.Select(x => x[i]).ToArray();
 
-            if (filetype == RALTENIA.COMTRADE.FileType.Float32)
+            if (filetype == GSF.COMTRADE.FileType.Float32)
             {
                 // Record numbers restart at 1 for each exported range.
-                RALTENIA.COMTRADE.Writer.WriteNextRecordFloat32(outputStream, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
-            } else if (filetype == RALTENIA.COMTRADE.FileType.Binary32)
+                GSF.COMTRADE.Writer.WriteNextRecordFloat32(outputStream, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
+            } else if (filetype == GSF.COMTRADE.FileType.Binary32)
             {
-                RALTENIA.COMTRADE.Writer.WriteNextRecordBinary32(outputStream, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
-            } else if (filetype == RALTENIA.COMTRADE.FileType.Ascii)
+                GSF.COMTRADE.Writer.WriteNextRecordBinary32(outputStream, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
+            } else if (filetype == GSF.COMTRADE.FileType.Ascii)
             {
-                    RALTENIA.COMTRADE.Writer.WriteNextRecordAscii(stringWriter!, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
+                    GSF.COMTRADE.Writer.WriteNextRecordAscii(stringWriter!, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
             } else
             {
-                    RALTENIA.COMTRADE.Writer.WriteNextRecordBinary(outputStream, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
+                    GSF.COMTRADE.Writer.WriteNextRecordBinary(outputStream, schema, now.Ticks, nowValues, (uint)(i + 1 - startRow), false, 0);
             }
         }
         if (stringWriter != null)
@@ -443,24 +443,24 @@ public class Comtrade
         return schema.FileImage;
     }
 
-    private static RALTENIA.Units.EE.SignalType MapField(string field, MonitorParameterTypes monitorParameterTypes)
+    private static GSF.Units.EE.SignalType MapField(string field, MonitorParameterTypes monitorParameterTypes)
     {
         switch (monitorParameterTypes)
         {
             case MonitorParameterTypes.Angle:
                 // Angle channels whose name starts with V are treated as voltage phase angles; all
                 // others are treated as current phase angles.
-                return field.StartsWith("V") ? RALTENIA.Units.EE.SignalType.VPHA : RALTENIA.Units.EE.SignalType.IPHA;
+                return field.StartsWith("V") ? GSF.Units.EE.SignalType.VPHA : GSF.Units.EE.SignalType.IPHA;
             case MonitorParameterTypes.Frequency:
-                return RALTENIA.Units.EE.SignalType.FREQ;
+                return GSF.Units.EE.SignalType.FREQ;
             case MonitorParameterTypes.HertzPerSec:
-                return RALTENIA.Units.EE.SignalType.DFDT;
+                return GSF.Units.EE.SignalType.DFDT;
             case MonitorParameterTypes.Current:
-                return RALTENIA.Units.EE.SignalType.IPHM;
+                return GSF.Units.EE.SignalType.IPHM;
             case MonitorParameterTypes.Voltage:
-                return RALTENIA.Units.EE.SignalType.VPHM;
+                return GSF.Units.EE.SignalType.VPHM;
             default:
-                return RALTENIA.Units.EE.SignalType.ALOG;
+                return GSF.Units.EE.SignalType.ALOG;
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace RALTENIA.Units.EE;
+namespace GSF.Units.EE;
 
 /// <summary>
 /// Identifies a known signal (i.e., type of measurement).

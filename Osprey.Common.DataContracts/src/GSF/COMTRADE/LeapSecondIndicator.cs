@@ -1,4 +1,4 @@
-namespace RALTENIA.COMTRADE;
+namespace GSF.COMTRADE;
 
 /// <summary>
 /// Implicit byte values 0 to 3 follow member order, so reordering the members changes them.

@@ -1,4 +1,4 @@
-namespace RALTENIA.PhasorProtocols;
+namespace GSF.PhasorProtocols;
 
 /// <summary>
 /// Specifies phasor data format.

@@ -1,5 +1,5 @@
-// Stand-in for GSF's Ticks (RALTENIA.Ticks): a 100-ns timestamp that converts to and from long and DateTime.
-namespace RALTENIA;
+// Stand-in for GSF's Ticks (GSF.Ticks): a 100-ns timestamp that converts to and from long and DateTime.
+namespace GSF;
 
 /// <summary>
 /// A point in time as 100-nanosecond ticks, the same unit as <see cref="DateTime.Ticks"/>.

@@ -1,4 +1,4 @@
-namespace RALTENIA.Units
+namespace GSF.Units
 {
     /// <summary>
     /// Type enumeration of supported system angle measurements.

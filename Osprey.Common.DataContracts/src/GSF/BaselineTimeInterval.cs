@@ -1,4 +1,4 @@
-namespace RALTENIA
+namespace GSF
 {
     /// <summary>
     /// The integer values are fixed from Second = 0 to Year = 5; do not renumber them, because

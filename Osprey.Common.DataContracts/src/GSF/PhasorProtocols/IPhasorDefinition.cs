@@ -1,6 +1,6 @@
-using RALTENIA.Units.EE;
+using GSF.Units.EE;
 
-namespace RALTENIA.PhasorProtocols;
+namespace GSF.PhasorProtocols;
 
 /// <summary>
 /// Both formats are read-only, while PhasorType and VoltageReference may be reassigned, the

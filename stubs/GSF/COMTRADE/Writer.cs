@@ -1,8 +1,8 @@
-// Stand-in for GSF's COMTRADE Writer (RALTENIA.COMTRADE.Writer): writes IEEE C37.111 configuration and data records.
+// Stand-in for GSF's COMTRADE Writer (GSF.COMTRADE.Writer): writes IEEE C37.111 configuration and data records.
 using System.Globalization;
 using System.Text;
 
-namespace RALTENIA.COMTRADE;
+namespace GSF.COMTRADE;
 
 /// <summary>
 /// Builds a <see cref="Schema"/> and writes COMTRADE data records (ASCII, BINARY, BINARY32, FLOAT32) and

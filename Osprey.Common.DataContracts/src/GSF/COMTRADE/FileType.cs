@@ -1,4 +1,4 @@
-namespace RALTENIA.COMTRADE;
+namespace GSF.COMTRADE;
 
 /// <summary>
 /// Indicates the storage format for the data file.

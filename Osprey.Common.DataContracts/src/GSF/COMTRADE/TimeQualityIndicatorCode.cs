@@ -1,4 +1,4 @@
-namespace RALTENIA.COMTRADE;
+namespace GSF.COMTRADE;
 
 /// <summary>
 /// Indicates the quality of the time source used for the recording.

@@ -1,9 +1,9 @@
-// Stand-in for GSF's COMTRADE Schema (RALTENIA.COMTRADE.Schema): the configuration (.cfg) of one COMTRADE record set.
+// Stand-in for GSF's COMTRADE Schema (GSF.COMTRADE.Schema): the configuration (.cfg) of one COMTRADE record set.
 using System.Globalization;
 using System.Text;
-using RALTENIA.Units.EE;
+using GSF.Units.EE;
 
-namespace RALTENIA.COMTRADE;
+namespace GSF.COMTRADE;
 
 /// <summary>
 /// One analog channel line of the configuration: value = Multiplier * stored + Adder.

@@ -1,6 +1,6 @@
-using RALTENIA.Units.EE;
+using GSF.Units.EE;
 
-namespace RALTENIA.COMTRADE;
+namespace GSF.COMTRADE;
 
 /// <summary>
 /// Structure representing the identifying data about the channel.

@@ -1,8 +1,8 @@
-// Stand-in for GSF's StringExtensions (RALTENIA.StringExtensions): the one member the code calls, ToUnsecureString.
+// Stand-in for GSF's StringExtensions (GSF.StringExtensions): the one member the code calls, ToUnsecureString.
 using System.Runtime.InteropServices;
 using System.Security;
 
-namespace RALTENIA;
+namespace GSF;
 
 public static class StringExtensions
 {

@@ -1,4 +1,4 @@
-namespace RALTENIA.Units.EE;
+namespace GSF.Units.EE;
 
 /// <summary>
 /// Identifies the type of a phasor value.
