@@ -2407,7 +2407,7 @@ END^
 
 SET TERM ; ^
 
-/* Rows the code reads: the enumerations of 013 DataContracts, the configuration row, the version */
+/* Rows the code reads: the enumerations of Osprey.Common.DataContracts, the configuration row, the version */
 INSERT INTO METER_POINT_TOPOLOGIES (TOPOLOGY_ID, TOPOLOGY_NAME) VALUES (1, 'Star');
 INSERT INTO METER_POINT_TOPOLOGIES (TOPOLOGY_ID, TOPOLOGY_NAME) VALUES (2, 'Delta');
 INSERT INTO METER_POINT_TOPOLOGIES (TOPOLOGY_ID, TOPOLOGY_NAME) VALUES (3, 'SinglePhase');
@@ -2481,9 +2481,9 @@ INSERT INTO REPORT_TYPES (REPORT_TYPE_ID, REPORT_TYPE_NAME) VALUES (6, 'Voltage 
 INSERT INTO REPORT_TYPES (REPORT_TYPE_ID, REPORT_TYPE_NAME) VALUES (7, 'Voltage Events');
 INSERT INTO REPORT_TYPES (REPORT_TYPE_ID, REPORT_TYPE_NAME) VALUES (8, 'Consumption Summary');
 INSERT INTO CULTURES (CULTURE_ID, CULTURE_NAME, DESCRIPTION, DISPLAY_NAME) VALUES (1, 'en-US', 'English (United States)', 'English');
-/* The fleet password empty, plain and encrypted (StringEncryption.EncryptString("")), as 028's Preferences reads both */
+/* The fleet password empty, plain and encrypted (StringEncryption.EncryptString("")), as Osprey.Light.Client's Preferences reads both */
 INSERT INTO OSPREY_CONFIG (CULTURE_ID, DOMAIN_PASSWORD, ENCRYPTED_DOMAIN_PASSWORD, ENCRYPTED_WRITE_PASSWORD, USE_WRITE_PASSWORD) VALUES (1, '', 'wuFSLITn42WPqGvNKQvsJaAOzNxFVKiLFvAlqFB08HvABm6wEoPJM/GzVPw=', NULL, 0);
-/* The monitors of 013 Monitors (MONITORS is keyed by its values); MONITOR_TYPE_ID is the 013 MonitorTypes value of the
+/* The monitors of Osprey.Common.DataContracts Monitors (MONITORS is keyed by its values); MONITOR_TYPE_ID is the Osprey.Common.DataContracts MonitorTypes value of the
    monitor families whose names give it (three-phase and channel voltage, spike, block, trend, timer, ...), else NULL */
 INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES (0, 'Unknown', NULL);
 INSERT INTO MONITORS (MONITOR_ID, MONITOR_NAME, MONITOR_TYPE_ID) VALUES (1, 'ThreePhaseVolt', 4);
@@ -2607,7 +2607,7 @@ UPDATE MONITORS SET EVENT_TYPE_ID = 12 WHERE MONITOR_ID = 56;
 UPDATE MONITORS SET EVENT_TYPE_ID = 13 WHERE MONITOR_ID = 57;
 UPDATE MONITORS SET EVENT_TYPE_ID = 14 WHERE MONITOR_ID = 58;
 
-/* The monitor groups of 013 MonitorGroupType (MONITOR_GROUPS is keyed by its values; MonitorGroup.Type reads the id back) */
+/* The monitor groups of Osprey.Common.DataContracts MonitorGroupType (MONITOR_GROUPS is keyed by its values; MonitorGroup.Type reads the id back) */
 INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (0, 'Unknown');
 INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (1, 'ThreePhaseVoltageDipOrSwell');
 INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (2, 'ThreePhaseVoltageDipOrSwellAlt');
@@ -2649,9 +2649,9 @@ INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (37, 'O
 INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (38, 'AltVoltExceedance');
 INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (39, 'SynchroPhasorRawFrequency');
 
-/* Each monitor in the group its 013 Monitors name belongs to (the phases of a family, its Alt and moving-average variants
-   apart, as 028's meter-point groups hold them; LevelDetection the signal detection; the P/Q oscillation phasors with
-   the voltage ones, as 028's OscillationPhasorViewModel shows them); monitors no group names stay without one */
+/* Each monitor in the group its Osprey.Common.DataContracts Monitors name belongs to (the phases of a family, its Alt and moving-average variants
+   apart, as Osprey.Light.Client's meter-point groups hold them; LevelDetection the signal detection; the P/Q oscillation phasors with
+   the voltage ones, as Osprey.Light.Client's OscillationPhasorViewModel shows them); monitors no group names stay without one */
 UPDATE MONITORS SET MONITOR_GROUP_ID = 1 WHERE MONITOR_ID = 1;
 UPDATE MONITORS SET MONITOR_GROUP_ID = 2 WHERE MONITOR_ID = 2;
 UPDATE MONITORS SET MONITOR_GROUP_ID = 3 WHERE MONITOR_ID = 3;
@@ -2693,33 +2693,33 @@ UPDATE MONITORS SET MONITOR_GROUP_ID = 38 WHERE MONITOR_ID = 97;
 UPDATE MONITORS SET MONITOR_GROUP_ID = 39 WHERE MONITOR_ID = 98;
 
 /* Each per-channel monitor's channel (PHASE, read as MonitorDefinition.Channel, 0-based): the channel its name gives,
-   as 028's meter-point groups number them (MeterMonitor1-4) and its per-channel groups pick them (GetMonitorForChannel);
+   as Osprey.Light.Client's meter-point groups number them (MeterMonitor1-4) and its per-channel groups pick them (GetMonitorForChannel);
    monitors of no channel stay NULL */
 UPDATE MONITORS SET PHASE = 0 WHERE MONITOR_ID IN (5, 6, 13, 14, 21, 25, 29, 33, 38, 42, 47, 51);
 UPDATE MONITORS SET PHASE = 1 WHERE MONITOR_ID IN (7, 8, 15, 16, 22, 26, 30, 34, 39, 43, 48, 52);
 UPDATE MONITORS SET PHASE = 2 WHERE MONITOR_ID IN (9, 10, 17, 18, 23, 27, 31, 35, 40, 44, 49, 53);
 UPDATE MONITORS SET PHASE = 3 WHERE MONITOR_ID IN (11, 19, 20, 24, 28, 32, 36, 41, 45, 50, 54);
 
-/* The current sensor types of 013 CurrentSensorTypes (028 leaves None out of its choices); the code gives no units */
+/* The current sensor types of Osprey.Common.DataContracts CurrentSensorTypes (Osprey.Light.Client leaves None out of its choices); the code gives no units */
 INSERT INTO CURRENT_SENSOR_TYPES (CURRENT_SENSOR_TYPE_ID, CURRENT_SENSOR_TYPE_NAME) VALUES (0, 'None');
 INSERT INTO CURRENT_SENSOR_TYPES (CURRENT_SENSOR_TYPE_ID, CURRENT_SENSOR_TYPE_NAME) VALUES (1, 'CurrentTransducer');
 INSERT INTO CURRENT_SENSOR_TYPES (CURRENT_SENSOR_TYPE_ID, CURRENT_SENSOR_TYPE_NAME) VALUES (2, 'CurrentSensor');
 
 /* A current sensor and a current transducer type (INPUT_TYPE S, T) with the identity linearization (magnitude 1, no
-   angle correction, no offset), so 028's new meter point has one of each input type to select */
+   angle correction, no offset), so Osprey.Light.Client's new meter point has one of each input type to select */
 INSERT INTO TRANSDUCER_TYPES (TRANSDUCER_TYPE_NAME, MAG_POLY_1, MAG_POLY_2, MAG_POLY_3, MAG_POLY_4, MAG_POLY_5, ANGLE_POLY_1, ANGLE_POLY_2, ANGLE_POLY_3, ANGLE_POLY_4, CURRENT_STREAM_OFFSET_US, INPUT_TYPE) VALUES ('Current sensor', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 'S');
 INSERT INTO TRANSDUCER_TYPES (TRANSDUCER_TYPE_NAME, MAG_POLY_1, MAG_POLY_2, MAG_POLY_3, MAG_POLY_4, MAG_POLY_5, ANGLE_POLY_1, ANGLE_POLY_2, ANGLE_POLY_3, ANGLE_POLY_4, CURRENT_STREAM_OFFSET_US, INPUT_TYPE) VALUES ('Current transducer', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 'T');
 
-/* The exceedance parameters: the 013 PQEventTypes members named as exceedances, by their values */
+/* The exceedance parameters: the Osprey.Common.DataContracts PQEventTypes members named as exceedances, by their values */
 INSERT INTO EXCEEDANCE_PARAMETERS (PARAMETER_ID, PARAMETER_NAME) VALUES (3, 'CurrentExceedance');
 INSERT INTO EXCEEDANCE_PARAMETERS (PARAMETER_ID, PARAMETER_NAME) VALUES (28, 'RocofExceedance');
 INSERT INTO EXCEEDANCE_PARAMETERS (PARAMETER_ID, PARAMETER_NAME) VALUES (30, 'AltVoltExceedance');
 
-/* The graph parameter tree: the branches 028's graph screens look up (Trends with its Synchrophasor branch, Telemetry, the
+/* The graph parameter tree: the branches Osprey.Light.Client's graph screens look up (Trends with its Synchrophasor branch, Telemetry, the
    parent of the telemetry nodes OspreyConfigDal adds), under Trends the measurement columns of the ten-minute field mapper
    below and the billing nodes MeterPointTrendsDal names, under Synchrophasor MDATA_SP's frequency and ROCOF columns; a node
    is named after its branch and column (as the telemetry and billing nodes are), read from the measurement tables
-   (MonitorDataStructureType.Wideband) with its 013 MonitorParameterTypes value and phase */
+   (MonitorDataStructureType.Wideband) with its Osprey.Common.DataContracts MonitorParameterTypes value and phase */
 INSERT INTO GRAPH_NODES (NAME, SHORT_NAME, LONG_NAME, SEQUENCE_NUMBER, PARENT, SQL_COLUMN, SQL_TABLE, MONITOR_DATA_STRUCTURE_ID, MONITOR_PARAMETER_TYPE_ID, CHANNEL_NUMBER) VALUES ('Trends', 'Trends', 'Trends', 1, NULL, NULL, NULL, NULL, NULL, NULL);
 INSERT INTO GRAPH_NODES (NAME, SHORT_NAME, LONG_NAME, SEQUENCE_NUMBER, PARENT, SQL_COLUMN, SQL_TABLE, MONITOR_DATA_STRUCTURE_ID, MONITOR_PARAMETER_TYPE_ID, CHANNEL_NUMBER) VALUES ('Trends FREQ', 'FREQ', 'FREQ', 2, 'Trends', 'FREQ', 'MDATA_10M', 10, 5, NULL);
 INSERT INTO GRAPH_NODES (NAME, SHORT_NAME, LONG_NAME, SEQUENCE_NUMBER, PARENT, SQL_COLUMN, SQL_TABLE, MONITOR_DATA_STRUCTURE_ID, MONITOR_PARAMETER_TYPE_ID, CHANNEL_NUMBER) VALUES ('Trends V_UNBALANCE', 'V_UNBALANCE', 'V_UNBALANCE', 3, 'Trends', 'V_UNBALANCE', 'MDATA_10M', 10, 4, NULL);
@@ -2755,7 +2755,7 @@ INSERT INTO GRAPH_NODES (NAME, SHORT_NAME, LONG_NAME, SEQUENCE_NUMBER, PARENT, S
 INSERT INTO GRAPH_NODES (NAME, SHORT_NAME, LONG_NAME, SEQUENCE_NUMBER, PARENT, SQL_COLUMN, SQL_TABLE, MONITOR_DATA_STRUCTURE_ID, MONITOR_PARAMETER_TYPE_ID, CHANNEL_NUMBER) VALUES ('Synchrophasor FILTER_ROCOF', 'FILTER_ROCOF', 'FILTER_ROCOF', 33, 'Synchrophasor', 'FILTER_ROCOF', 'MDATA_SP', 10, 23, NULL);
 INSERT INTO GRAPH_NODES (NAME, SHORT_NAME, LONG_NAME, SEQUENCE_NUMBER, PARENT, SQL_COLUMN, SQL_TABLE, MONITOR_DATA_STRUCTURE_ID, MONITOR_PARAMETER_TYPE_ID, CHANNEL_NUMBER) VALUES ('Telemetry', 'Telemetry', 'Telemetry', 34, NULL, NULL, NULL, NULL, NULL, NULL);
 
-/* The field mappers the meter workers read (BlobDecoderDal.GetFieldMapper), one per 013 FieldMapperTypes table: the key
+/* The field mappers the meter workers read (BlobDecoderDal.GetFieldMapper), one per Osprey.Common.DataContracts FieldMapperTypes table: the key
    columns the workers set, the columns the legacy ProVo/VECTO clients fill by name, the fields of the modern meters' trend
    decoders (Timestamp, VRms_0..3) and the measurement date derived from the timestamp */
 /* MDATA_10M (0), binary-formatted FieldMapper.Create of:
