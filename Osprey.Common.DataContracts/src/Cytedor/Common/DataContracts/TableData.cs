@@ -961,7 +961,7 @@ namespace Osprey.Common.DataContracts
         {
             // Angle in degrees from Q over P; e.g. P=1, Q=1 gives 45, and Atan2 keeps the quadrant
             // so P<0 yields angles past ±90.
-            return (float)(Math.Atan2(Q<float>(index), P<float>(index)) * 180 / 3.141592653589793);
+            return (float)(Math.Atan2(Q<float>(index), P<float>(index)) * 180 / Math.PI);
         }
 
         public float DeriveSFundam(int index)
@@ -1015,7 +1015,7 @@ namespace Osprey.Common.DataContracts
 
         public float DerivePowerAngleTotal()
         {
-            return (float)(Math.Atan2(DeriveQTotal(), DerivePTotal()) * 180 / 3.141592653589793);
+            return (float)(Math.Atan2(DeriveQTotal(), DerivePTotal()) * 180 / Math.PI);
         }
 
         /// <summary>
