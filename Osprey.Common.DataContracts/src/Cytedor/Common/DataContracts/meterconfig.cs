@@ -752,45 +752,38 @@ public class MeterConfig
         meterConfig.Enable10MinTrend = !commissioningMode && meteringConfig.TenMinuteTrend;
         // Each nullable setting below follows the same pattern: it is false in commissioning mode,
         // and null is also treated as false.
-        var enable10MinHarmonics = meterConfig;
-        bool? nullable;
-        bool flag1;
+        bool enable10MinHarmonics;
         if (!commissioningMode)
         {
-            nullable = meteringConfig.Is10MinuteTrendHarmonicsEnabled;
-            flag1 = nullable.GetValueOrDefault();
+            enable10MinHarmonics = meteringConfig.Is10MinuteTrendHarmonicsEnabled.GetValueOrDefault();
         }
         else
-            flag1 = false;
+            enable10MinHarmonics = false;
 
-        enable10MinHarmonics.Enable10MinHarmonics = flag1;
+        meterConfig.Enable10MinHarmonics = enable10MinHarmonics;
         meterConfig.Enable3SecTrend = !commissioningMode && meteringConfig.ThreeSecondTrend;
-        var enable3SecHarmonics = meterConfig;
-        bool flag2;
+        bool enable3SecHarmonics;
         if (!commissioningMode)
         {
-            nullable = meteringConfig.Is15BlockIntervalTrendHarmonicsEnabled;
-            flag2 = nullable.GetValueOrDefault();
+            enable3SecHarmonics = meteringConfig.Is15BlockIntervalTrendHarmonicsEnabled.GetValueOrDefault();
         }
         else
-            flag2 = false;
+            enable3SecHarmonics = false;
 
-        enable3SecHarmonics.Enable3SecHarmonics = flag2;
+        meterConfig.Enable3SecHarmonics = enable3SecHarmonics;
         meterConfig.EnableFrequencyTrend = !commissioningMode && meteringConfig.FrequencyTrend;
         meterConfig.EnableMinMax = meteringConfig.MinMax;
         meterConfig.EnableBilling = !commissioningMode && meteringConfig.Billing;
         meterConfig.EnableVariableBlockTrend = !commissioningMode && meteringConfig.VariableTrend;
-        var blockHarmonics = meterConfig;
-        bool flag3;
+        bool enableVariableBlockHarmonics;
         if (!commissioningMode)
         {
-            nullable = meteringConfig.IsVariableBlockIntervalTrendHarmonicsEnabled;
-            flag3 = nullable.GetValueOrDefault();
+            enableVariableBlockHarmonics = meteringConfig.IsVariableBlockIntervalTrendHarmonicsEnabled.GetValueOrDefault();
         }
         else
-            flag3 = false;
+            enableVariableBlockHarmonics = false;
 
-        blockHarmonics.EnableVariableBlockHarmonics = flag3;
+        meterConfig.EnableVariableBlockHarmonics = enableVariableBlockHarmonics;
         meterConfig.EnableSynchroPhasors =
             !commissioningMode && meteringConfig.IsSynchrophasorTrendEnabled;
         meterConfig.IsRealtimeSynchroPhasorUnit =
@@ -860,17 +853,15 @@ public class MeterConfig
         // A missing blocks-per-period value becomes 0.
         meterConfig.VariableTrendBlocksPerPeriod = meteringConfig.VarBlocksPerPeriod ?? 0;
         meterConfig.EnableVariableTimeTrend = !commissioningMode && meteringConfig.VariableTimeTrend;
-        var varTimeHarmonics = meterConfig;
-        bool flag4;
+        bool enableVariableTimeHarmonics;
         if (!commissioningMode)
         {
-            nullable = meteringConfig.IsVariableTimeIntervalHarmonicsEnabled;
-            flag4 = nullable.GetValueOrDefault();
+            enableVariableTimeHarmonics = meteringConfig.IsVariableTimeIntervalHarmonicsEnabled.GetValueOrDefault();
         }
         else
-            flag4 = false;
+            enableVariableTimeHarmonics = false;
 
-        varTimeHarmonics.EnableVariableTimeHarmonics = flag4;
+        meterConfig.EnableVariableTimeHarmonics = enableVariableTimeHarmonics;
         meterConfig.VariableTrendMinutesPerPeriod =
             meteringConfig.VarTimeTrendInterVal.GetValueOrDefault();
         meterConfig.WaveSubsampleRate = meteringConfig.SubsampleRate;
@@ -948,74 +939,62 @@ public class MeterConfig
             // The creation time is stored in the form DuoData.ConvertTimestamp produces.
             meterConfig.Timestamp =
                 DuoData.ConvertTimestamp(meteringConfigExt.CreationTime);
-            var daily10MStats = meterConfig;
-            bool flag5;
+            bool computeDaily10MStats;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.ComputeDaily10MStats;
-                flag5 = nullable.GetValueOrDefault();
+                computeDaily10MStats = meteringConfigExt.ComputeDaily10MStats.GetValueOrDefault();
             }
             else
-                flag5 = false;
+                computeDaily10MStats = false;
 
-            daily10MStats.ComputeDaily10MStats = flag5;
-            var daily3SStats = meterConfig;
-            bool flag6;
+            meterConfig.ComputeDaily10MStats = computeDaily10MStats;
+            bool computeDaily3SStats;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.ComputeDaily3SStats;
-                flag6 = nullable.GetValueOrDefault();
+                computeDaily3SStats = meteringConfigExt.ComputeDaily3SStats.GetValueOrDefault();
             }
             else
-                flag6 = false;
+                computeDaily3SStats = false;
 
-            daily3SStats.ComputeDaily3SStats = flag6;
-            var hourly3SStats = meterConfig;
-            bool flag7;
+            meterConfig.ComputeDaily3SStats = computeDaily3SStats;
+            bool computeHourly3SStats;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.ComputeHourly3SStats;
-                flag7 = nullable.GetValueOrDefault();
+                computeHourly3SStats = meteringConfigExt.ComputeHourly3SStats.GetValueOrDefault();
             }
             else
-                flag7 = false;
+                computeHourly3SStats = false;
 
-            hourly3SStats.ComputeHourly3SStats = flag7;
-            var hourly3SonlyStats = meterConfig;
-            bool flag8;
+            meterConfig.ComputeHourly3SStats = computeHourly3SStats;
+            bool compute3SStatsOnly;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.Compute3SStatsOnly;
-                flag8 = nullable.GetValueOrDefault();
+                compute3SStatsOnly = meteringConfigExt.Compute3SStatsOnly.GetValueOrDefault();
             }
             else
-                flag8 = false;
+                compute3SStatsOnly = false;
 
-            hourly3SonlyStats.Compute3SStatsOnly = flag8;
+            meterConfig.Compute3SStatsOnly = compute3SStatsOnly;
             meterConfig.StatsTimezone = meteringConfigExt.StatsTimezone;
             meterConfig.Base64LuaExtras = meteringConfigExt.Base64LuaExtras;
-            var computeBesf = meterConfig;
-            bool flag9;
+            bool computeBesf;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.ComputeBesf;
-                flag9 = nullable.GetValueOrDefault();
+                computeBesf = meteringConfigExt.ComputeBesf.GetValueOrDefault();
             }
             else
-                flag9 = false;
+                computeBesf = false;
 
-            computeBesf.ComputeBesf = flag9;
-            var computeFcas = meterConfig;
-            bool flag10;
+            meterConfig.ComputeBesf = computeBesf;
+            bool computeFcas;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.ComputeFcas;
-                flag10 = nullable.GetValueOrDefault();
+                computeFcas = meteringConfigExt.ComputeFcas.GetValueOrDefault();
             }
             else
-                flag10 = false;
+                computeFcas = false;
 
-            computeFcas.ComputeFcas = flag10;
+            meterConfig.ComputeFcas = computeFcas;
             meterConfig.PmuStationID = meteringConfigExt.PmuStationID;
             meterConfig.PmuFreqFilterThreshold = meteringConfigExt.PmuFreqFilterThreshold;
             meterConfig.PmuStationName = meteringConfigExt.PmuStationName;
@@ -1029,42 +1008,36 @@ public class MeterConfig
             meterConfig.FullScaleCurrentTransducer13 = meteringConfigExt.FullScaleCurrentTransducer13;
             meterConfig.FullScaleCurrentTransducer4 = meteringConfigExt.FullScaleCurrentTransducer4;
             meterConfig.DigitalInThreshold = meteringConfigExt.DigitalInThreshold;
-            var oscillationPhasorsEnabled = meterConfig;
-            bool flag11;
+            bool oscillationPhasorsEnabled;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.OscillationPhasorsEnabled;
-                flag11 = nullable.GetValueOrDefault();
+                oscillationPhasorsEnabled = meteringConfigExt.OscillationPhasorsEnabled.GetValueOrDefault();
             }
             else
-                flag11 = false;
+                oscillationPhasorsEnabled = false;
 
-            oscillationPhasorsEnabled.OscillationPhasorsEnabled = flag11;
+            meterConfig.OscillationPhasorsEnabled = oscillationPhasorsEnabled;
             meterConfig.OscillationPhasorMinFreq = meteringConfigExt.OscillationPhasorMinFreq;
             meterConfig.OscillationPhasorMaxFreq = meteringConfigExt.OscillationPhasorMaxFreq;
             meterConfig.OscillationPhasorsMagCompensation = meteringConfigExt.OscillationPhasorsMagCompensation;
-            var oscillationPhasorTransmission = meterConfig;
-            bool flag12;
+            bool enableOscillationPhasorTransmission;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.EnableOscillationPhasorTransmission;
-                flag12 = nullable.GetValueOrDefault();
+                enableOscillationPhasorTransmission = meteringConfigExt.EnableOscillationPhasorTransmission.GetValueOrDefault();
             }
             else
-                flag12 = false;
+                enableOscillationPhasorTransmission = false;
 
-            oscillationPhasorTransmission.EnableOscillationPhasorTransmission = flag12;
-            var phasorTransmission = meterConfig;
-            bool flag13;
+            meterConfig.EnableOscillationPhasorTransmission = enableOscillationPhasorTransmission;
+            bool enableSynchroPhasorTransmission;
             if (!commissioningMode)
             {
-                nullable = meteringConfigExt.EnableSynchroPhasorTransmission;
-                flag13 = nullable.GetValueOrDefault();
+                enableSynchroPhasorTransmission = meteringConfigExt.EnableSynchroPhasorTransmission.GetValueOrDefault();
             }
             else
-                flag13 = false;
+                enableSynchroPhasorTransmission = false;
 
-            phasorTransmission.EnableSynchroPhasorTransmission = flag13;
+            meterConfig.EnableSynchroPhasorTransmission = enableSynchroPhasorTransmission;
             meterConfig.DisableOscillationPhasorsHigh = meteringConfigExt.DisableOscillationPhasorsHigh;
             meterConfig.DisableOscillationPhasorsMid = meteringConfigExt.DisableOscillationPhasorsMid;
             meterConfig.DisableOscillationPhasorsLow = meteringConfigExt.DisableOscillationPhasorsLow;
