@@ -166,17 +166,17 @@ namespace Osprey.Common.DataAccess
         /// From the caller's cache, else read and added to it; throws when the segment names no
         /// decoder set.
         /// </summary>
-        public DecoderSet GetDecoderSet(Dictionary<int, DecoderSet> blockDecoderCache, int osperySegmentID)
+        public DecoderSet GetDecoderSet(Dictionary<int, DecoderSet> blockDecoderCache, int ospreySegmentID)
         {
-            if (blockDecoderCache.TryGetValue(osperySegmentID, out var cached))
+            if (blockDecoderCache.TryGetValue(ospreySegmentID, out var cached))
                 return cached;
             using (var connection = CreateConnection())
             {
                 connection.Open();
-                var set = ReadSegmentDecoderSet(osperySegmentID, connection, null);
+                var set = ReadSegmentDecoderSet(ospreySegmentID, connection, null);
                 if (set == null)
-                    throw new Exception("No blob decoder set found for segment " + osperySegmentID);
-                blockDecoderCache[osperySegmentID] = set;
+                    throw new Exception("No blob decoder set found for segment " + ospreySegmentID);
+                blockDecoderCache[ospreySegmentID] = set;
                 return set;
             }
         }

@@ -108,12 +108,12 @@ namespace Osprey.Common.DataAccess
                                     using (var r = cmd.ExecuteReader())
                                     {
                                         Dictionary<string, Statistics[]> collection = null;
-                                        DateTime currentTimestmp = DateTime.MinValue;
+                                        DateTime currentTimestamp = DateTime.MinValue;
                                         var ready = r.Read();
                                         while (ready || collection != null)
                                         {
                                             var ts = ready ? r.GetField<long>(0).ConvertTimestamp() : DateTime.MinValue;
-                                            if (ts != currentTimestmp)
+                                            if (ts != currentTimestamp)
                                             {
                                                 if (collection != null)
                                                 {
@@ -126,7 +126,7 @@ namespace Osprey.Common.DataAccess
                                                         {
                                                             GraphHarmonicSpectrum sortEntry = new GraphHarmonicSpectrum
                                                             {
-                                                                TimestampUTC = currentTimestmp,
+                                                                TimestampUTC = currentTimestamp,
                                                                 HarmonicNumber = j + (k == 1 ? 0.5f : 0)
                                                             };
                                                             sortData.Add(sortEntry.HarmonicNumber, sortEntry);
@@ -151,7 +151,7 @@ namespace Osprey.Common.DataAccess
                                                 if (ts == DateTime.MinValue) { break; }
 
                                                 collection = new Dictionary<string, Statistics[]>();
-                                                currentTimestmp = ts;
+                                                currentTimestamp = ts;
                                             }
 
                                             var statsData = System.Text.Json.JsonSerializer.Deserialize<Statistics[]>(r.GetString(1));

@@ -27,7 +27,7 @@ namespace Osprey.Common.DataAccess
                                        Boolean exportMeterKeys, 
                                        IDbCommand command, 
                                        Stream stream, 
-                                       Boolean limitNumNum,
+                                       Boolean limitRowNum,
                                        bool useNrbf = true, 
                                        bool useJalteNiaFormat = false)
         {
@@ -49,7 +49,7 @@ namespace Osprey.Common.DataAccess
                 else
                     command.CommandText = "SELECT * FROM " + tableName;
 
-                exportTableDelegate(stream, command, tableName, limitNumNum, cancelToken);
+                exportTableDelegate(stream, command, tableName, limitRowNum, cancelToken);
             }
         }
         public void ImportDataFromDBLink(IOspreyDatabaseLinkService linkService, 

@@ -476,8 +476,8 @@ namespace Osprey.Common.DataAccess
 
             // Only ROW_ID is excluded, so the file's key columns are inserted after remapping. No
             // RETURNING clause is built, because idColumn is null.
-            var exlcudedColumnNames = new HashSet<string> {"ROW_ID"};
-            using (var innercmd = BuildInsertCommand(conn, transaction, schema, exlcudedColumnNames, null, false))
+            var excludedColumnNames = new HashSet<string> {"ROW_ID"};
+            using (var innercmd = BuildInsertCommand(conn, transaction, schema, excludedColumnNames, null, false))
             {
                 if (innercmd == null)
                     throw new Exception("Unable to import: file not as expected for InstrumentConfigurations");
@@ -512,7 +512,7 @@ namespace Osprey.Common.DataAccess
                         {
                             Dictionary<int, int> dict = null;
                             var columnName = (string)schema.DefaultView[ordinal]["ColumnName"];
-                            if (!exlcudedColumnNames.Contains(columnName))
+                            if (!excludedColumnNames.Contains(columnName))
                             {
                                 lookup.TryGetValue(columnName, out dict);
                                 object rowVal;

@@ -361,16 +361,16 @@ namespace Osprey.Common.DataContracts
 			{
 				// Notification is suppressed while each flag is set and raised afterwards, one
 				// node at a time.
-				var childen = new List<GraphNode>(descendants.Where(n => n.IsSelectable == false));
+				var children = new List<GraphNode>(descendants.Where(n => n.IsSelectable == false));
 
-				childen.Where(n => n.IsSelectable == false).ToList().ForEach(n =>
+				children.Where(n => n.IsSelectable == false).ToList().ForEach(n =>
 				{
 					n.IsNotifying = false;
 					n.IsSelectable = true;
 					n.IsNotifying = true;
 				});
 
-				childen.ForEach(n => n.NotifyOfPropertyChange(() => n.IsSelectable));
+				children.ForEach(n => n.NotifyOfPropertyChange(() => n.IsSelectable));
 			}
 		}
 

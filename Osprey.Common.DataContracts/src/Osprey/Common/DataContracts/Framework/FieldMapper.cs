@@ -206,14 +206,14 @@ public class FieldMapper : Dictionary<string, string>
                 mapper.DbColumnNames.Add(destField);
                 // The same column named on several lines must give the same DbType and System type
                 // each time, or creation fails.
-                var doltype = (DbType)Enum.Parse(typeof(DbType), split[3]);
-                if (!mapper.DbColumnTypes.TryGetValue(destField, out var etype))
+                var dbType = (DbType)Enum.Parse(typeof(DbType), split[3]);
+                if (!mapper.DbColumnTypes.TryGetValue(destField, out var existingDbType))
                 {
-                    mapper.DbColumnTypes.Add(destField, doltype);
+                    mapper.DbColumnTypes.Add(destField, dbType);
                 }
                 else
                 {
-                    if (etype != doltype)
+                    if (existingDbType != dbType)
                     {
                         throw new Exception("Mismatched DB column type for " + destField);
                     }
@@ -221,19 +221,19 @@ public class FieldMapper : Dictionary<string, string>
 
                 // The type name must resolve as a System type, for example "Double" becomes
                 // System.Double; DbType names with no such type fail here.
-                var sysType2 = Type.GetType("System." + split[3]);
-                if (sysType2 == null)
+                var systemType = Type.GetType("System." + split[3]);
+                if (systemType == null)
                 {
                     throw new Exception("Unable to create system type on line: " + line);
                 }
 
-                if (!mapper.SystemType.TryGetValue(destField, out var etype2))
+                if (!mapper.SystemType.TryGetValue(destField, out var existingSystemType))
                 {
-                    mapper.SystemType.Add(destField, sysType2);
+                    mapper.SystemType.Add(destField, systemType);
                 }
                 else
                 {
-                    if (sysType2 != etype2)
+                    if (systemType != existingSystemType)
                     {
                         throw new Exception("Mismatched system type for " + destField);
                     }
@@ -242,32 +242,32 @@ public class FieldMapper : Dictionary<string, string>
             else if (split[0].StartsWith("@"))
             {
                 mapper.DbColumnNames.Add(destField);
-                var dolSqlType = (DbType)Enum.Parse(typeof(DbType), split[3]);
-                if (!mapper.DbColumnTypes.TryGetValue(destField, out var etypes))
+                var dbType = (DbType)Enum.Parse(typeof(DbType), split[3]);
+                if (!mapper.DbColumnTypes.TryGetValue(destField, out var existingDbType))
                 {
-                    mapper.DbColumnTypes.Add(destField, dolSqlType);
+                    mapper.DbColumnTypes.Add(destField, dbType);
                 }
                 else
                 {
-                    if (etypes != dolSqlType)
+                    if (existingDbType != dbType)
                     {
                         throw new Exception("Mismatched DB column type for " + destField);
                     }
                 }
 
-                var sysType2 = Type.GetType("System." + split[3]);
-                if (sysType2 == null)
+                var systemType = Type.GetType("System." + split[3]);
+                if (systemType == null)
                 {
                     throw new Exception("Unable to create system type on line: " + line);
                 }
 
-                if (!mapper.SystemType.TryGetValue(destField, out var etype2))
+                if (!mapper.SystemType.TryGetValue(destField, out var existingSystemType))
                 {
-                    mapper.SystemType.Add(destField, sysType2);
+                    mapper.SystemType.Add(destField, systemType);
                 }
                 else
                 {
-                    if (sysType2 != etype2)
+                    if (systemType != existingSystemType)
                     {
                         throw new Exception("Mismatched system type for " + destField);
                     }
@@ -277,33 +277,33 @@ public class FieldMapper : Dictionary<string, string>
             {
                 mapper.DbColumnNames.Add(destField);
 
-                var doltype = (DbType)Enum.Parse(typeof(DbType), split[2]);
-                if (!mapper.DbColumnTypes.TryGetValue(destField, out var etype))
+                var dbType = (DbType)Enum.Parse(typeof(DbType), split[2]);
+                if (!mapper.DbColumnTypes.TryGetValue(destField, out var existingDbType))
                 {
-                    mapper.DbColumnTypes.Add(destField, doltype);
+                    mapper.DbColumnTypes.Add(destField, dbType);
                 }
                 else
                 {
-                    if (etype != doltype)
+                    if (existingDbType != dbType)
                     {
                         throw new Exception("Mismatched DB column type for " + destField);
                     }
                 }
 
                 var typeName = "System." + split[2];
-                var sysType2 = Type.GetType(typeName);
-                if (sysType2 == null)
+                var systemType = Type.GetType(typeName);
+                if (systemType == null)
                 {
                     throw new Exception("Unable to create system type on line: " + line + " - no such type as " + typeName);
                 }
 
-                if (!mapper.SystemType.TryGetValue(destField, out var etype2))
+                if (!mapper.SystemType.TryGetValue(destField, out var existingSystemType))
                 {
-                    mapper.SystemType.Add(destField, sysType2);
+                    mapper.SystemType.Add(destField, systemType);
                 }
                 else
                 {
-                    if (sysType2 != etype2)
+                    if (systemType != existingSystemType)
                     {
                         throw new Exception("Mismatched system type for " + destField);
                     }
