@@ -706,13 +706,13 @@ namespace Osprey.Common.DataContracts
                 config.Timestamp = meteringConfigExt.CreationTime.Ticks / 10; //1 .NET Tick = 100 nano seconds. 1 microsecond = 1000 nano seconds = 10 .NET Ticks
             }
 
-            var cm = new List<MonitorConfig>();
-            var sm = new List<MonitorConfig>();
-            var tm = new List<MonitorConfig>();
-            var tpm = new List<MonitorConfig>();
-            var spm = new List<MonitorConfig>();
-            var bm = new List<MonitorConfig>();
-            var bhm = new List<MonitorConfig>();
+            var cycleMonitors = new List<MonitorConfig>();
+            var signalMonitors = new List<MonitorConfig>();
+            var trendMonitors = new List<MonitorConfig>();
+            var threePhaseMonitors = new List<MonitorConfig>();
+            var spikeMonitors = new List<MonitorConfig>();
+            var blockMonitors = new List<MonitorConfig>();
+            var blockHarmonicMonitors = new List<MonitorConfig>();
             
             // Sorts the incoming monitors into one list per kind, or a single slot for kinds that
             // allow only one monitor. A null monitorConfigs array throws here.
@@ -731,25 +731,25 @@ namespace Osprey.Common.DataContracts
                         break;
 
                     case MonitorTypes.Cycle:
-                        cm.Add(monitorConfig);
+                        cycleMonitors.Add(monitorConfig);
                         break;
                     case MonitorTypes.Signal:
-                        sm.Add(monitorConfig);
+                        signalMonitors.Add(monitorConfig);
                         break;
                     case MonitorTypes.Trend:
-                        tm.Add(monitorConfig);
+                        trendMonitors.Add(monitorConfig);
                         break;
                     case MonitorTypes.ThreePhase:
-                        tpm.Add(monitorConfig);
+                        threePhaseMonitors.Add(monitorConfig);
                         break;
                     case MonitorTypes.Spike:
-                        spm.Add(monitorConfig);
+                        spikeMonitors.Add(monitorConfig);
                         break;
                     case MonitorTypes.Block:
-                        bm.Add(monitorConfig);
+                        blockMonitors.Add(monitorConfig);
                         break;
                     case MonitorTypes.BlockHarm:
-                        bhm.Add(monitorConfig);
+                        blockHarmonicMonitors.Add(monitorConfig);
                         break;
 
                     // Single-slot kinds: if more than one arrives, the last one replaces the
@@ -780,39 +780,39 @@ namespace Osprey.Common.DataContracts
 
             // Kinds with no monitors leave their array null rather than empty. The enumerator
             // treats null as none.
-            if (cm.Count > 0)
+            if (cycleMonitors.Count > 0)
             {
-                config.CycleMonitors = cm.ToArray();
+                config.CycleMonitors = cycleMonitors.ToArray();
             }
 
-            if (sm.Count > 0)
+            if (signalMonitors.Count > 0)
             {
-                config.SignalMonitors = sm.ToArray();
+                config.SignalMonitors = signalMonitors.ToArray();
             }
 
-            if (tm.Count > 0)
+            if (trendMonitors.Count > 0)
             {
-                config.TrendMonitors = tm.ToArray();
+                config.TrendMonitors = trendMonitors.ToArray();
             }
 
-            if (tpm.Count > 0)
+            if (threePhaseMonitors.Count > 0)
             {
-                config.ThreePhaseMonitors = tpm.ToArray();
+                config.ThreePhaseMonitors = threePhaseMonitors.ToArray();
             }
 
-            if (spm.Count > 0)
+            if (spikeMonitors.Count > 0)
             {
-                config.SpikeMonitors = spm.ToArray();
+                config.SpikeMonitors = spikeMonitors.ToArray();
             }
 
-            if (bm.Count > 0)
+            if (blockMonitors.Count > 0)
             {
-                config.BlockMonitors = bm.ToArray();
+                config.BlockMonitors = blockMonitors.ToArray();
             }
 
-            if (bhm.Count > 0)
+            if (blockHarmonicMonitors.Count > 0)
             {
-                config.BlockHarmMonitors = bhm.ToArray();
+                config.BlockHarmMonitors = blockHarmonicMonitors.ToArray();
             }
             
             return config;
