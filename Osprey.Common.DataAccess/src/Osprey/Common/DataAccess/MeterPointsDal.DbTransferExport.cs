@@ -193,7 +193,7 @@ namespace Osprey.Common.DataAccess
             ExportMeterPointRangeDataToDbTransfer(filename, meterPointId, DateTime.MinValue.ToUniversalTime(), DateTime.MaxValue.ToUniversalTime(), clientId, progressIndicator, cancelToken, exportMeterKeys, useNrbf, useJalteNiaFormat);
         }
 
-        /* STDMDCL-2590 - Reduction with date filter.
+        /* Reduction with date filter.
  * All dates given to the function must be in UTC.
  * Only data which is greater than or equal to the PeriodStart and less
  * than the EndPeriod will be exported.

@@ -35,7 +35,7 @@ namespace Osprey.Common.DataAccess
             // null scale factors.
             if (!reader.Read())
                 return null;
-            // JIRA2886 - Short term fix for mixed database return types of serializing metering config.
+            // Short term fix for mixed database return types of serializing metering config.
             string json;
             // Some databases return the config column as text and others as binary; the binary
             // form is read as UTF-8 before deserializing.
@@ -99,9 +99,9 @@ namespace Osprey.Common.DataAccess
                 // Stored 230 values are reported as 400 on read; writing the point back then saves
                 // 400.
                 if (meterPoint.VoltageLevel == 230)
-                    meterPoint.VoltageLevel = 400; // Jira 2283 - to migrate old values, correct old voltage levels of 230 to 400.
+                    meterPoint.VoltageLevel = 400; // To migrate old values, correct old voltage levels of 230 to 400.
 
-                // Jira 1679 - Fixing crappy SQL-driverr laver historisk data
+                // Works around the SQL driver's handling of historical data.
                 var meterSN = reader.GetField<string>("METER_SERIAL_NUMBER");
 
                 // With a serial number the meter type comes from it; without one, the type is
@@ -139,7 +139,6 @@ namespace Osprey.Common.DataAccess
             return meterPoint;
         }
 
-        // Fix for Jira 2830
         private static DataSegment ToMeterPointDataSegment(IDataReader reader)
         {
             DataSegment dataSegment = new()
@@ -150,7 +149,7 @@ namespace Osprey.Common.DataAccess
                 MeteringConfigId = reader.GetField<int>("METERING_CONFIG_ID")
             };
 
-            // Jira 2940, we actually made a fault in the DAL here, since the SqlServer drop the offset, and MySql report the offset as UTC. The Wapi should return UTC.
+            // The DAL was at fault here, since the SqlServer drop the offset, and MySql report the offset as UTC. The Wapi should return UTC.
             dataSegment.TimestampUtc = new DateTime(dataSegment.TimestampUtc.Ticks, DateTimeKind.Utc);
             // The stored ticks are kept as they are and only marked as UTC, so no offset shift is
             // applied.
@@ -179,7 +178,7 @@ namespace Osprey.Common.DataAccess
         /// </summary>
         private static DateRange ToDateRange(IDataReader reader)
         {
-            // Specify DateTimeKind.Utc because of Jira 1457
+            // The dates are stored as UTC, so DateTimeKind.Utc is specified.
             return new DateRange
                 (
                 DateTime.SpecifyKind(reader.GetField<DateTime>("FROM_DATE"), DateTimeKind.Utc),
