@@ -10,7 +10,7 @@ using Xunit;
 namespace Osprey.Tests.Apps
 {
     /// <summary>
-    /// The DB upgrade assistant's logic (job D) on a scratch Firebird database: server and credentials
+    /// The DB upgrade assistant's logic on a scratch Firebird database: server and credentials
     /// from the environment variable OspreyLightDb, else SYSDBA on 127.0.0.1 with the password of
     /// /etc/firebird/3.0/SYSDBA.password.
     /// </summary>

@@ -19,7 +19,7 @@ using Xunit;
 namespace Osprey.Tests.Server
 {
     /// <summary>
-    /// Instrument administration (S15), instrument users and security (S16) and firmware packages (S17):
+    /// Instrument administration, instrument users and security, and firmware packages:
     /// calls through Osprey.Light.Client's RPC proxy to the in-process host, which passes them over the meter RPC to a
     /// stand-in meter signed in on the meter ports.
     /// </summary>

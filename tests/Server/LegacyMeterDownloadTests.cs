@@ -15,7 +15,7 @@ using Xunit;
 namespace Osprey.Tests.Server
 {
     /// <summary>
-    /// S6/S7 for legacy meters: the in-process host connects to the stand-in ProVo / VECTO meter (stubs/LegacyMeter on
+    /// Connecting and downloading legacy meters: the in-process host connects to the stand-in ProVo / VECTO meter (stubs/LegacyMeter on
     /// 127.0.0.1) through Osprey.Light.ServerGateway's legacy gateway and downloads its memory into Firebird; the client reads it back.
     /// </summary>
     [Collection("Server")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace Osprey.Tests.Server
 {
     /// <summary>
-    /// S7 for modern meters: the stand-in meter (stubs/OspreyMeter) signs in on the meter ports, a meter point is
+    /// Downloading modern meters: the stand-in meter (stubs/OspreyMeter) signs in on the meter ports, a meter point is
     /// created on it, and DownloadMeterData stores the trends and the dip it recorded in Firebird through Osprey.Common.ServerGateway/Osprey.Light.ServerGateway's worker.
     /// </summary>
     [Collection("Server")]

@@ -15,8 +15,8 @@ using Xunit;
 namespace Osprey.Tests.Server
 {
     /// <summary>
-    /// One test per server job (JOBS.md S2-S22), each through Osprey.Light.Client's RPC proxy against the in-process host.
-    /// Meter points and stored data the jobs read are put in place through the DALs first.
+    /// Tests of the server's services, each through Osprey.Light.Client's RPC proxy against the in-process host.
+    /// Meter points and stored data the tests read are put in place through the DALs first.
     /// </summary>
     [Collection("Server")]
     public class ServerJobTests
