@@ -51,7 +51,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S15_InstrumentSettingsAreWrittenToTheMeterAndReadBack()
+        public void InstrumentSettingsAreWrittenToTheMeterAndReadBack()
         {
             WithOnlineMeter("Nod000000151", (service, standIn, meter) =>
             {
@@ -110,7 +110,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S15_InstrumentCommandsModemWifiAndDnp3ClassesReachTheMeter()
+        public void InstrumentCommandsModemWifiAndDnp3ClassesReachTheMeter()
         {
             var classList = Path.Combine(Path.GetTempPath(), "osprey-dnp-" + Guid.NewGuid().ToString("N") + ".csv");
             WithOnlineMeter("Nod000000152", (service, standIn, meter) =>
@@ -170,7 +170,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S16_InstrumentUsersAndSecuritySettingsAreKeptOnTheMeters()
+        public void InstrumentUsersAndSecuritySettingsAreKeptOnTheMeters()
         {
             WithOnlineMeter("Nod000000161", (service, standIn, meter) =>
             {
@@ -222,7 +222,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S17_FirmwarePackagesAreListedAndTheMetersPackagesReported()
+        public void FirmwarePackagesAreListedAndTheMetersPackagesReported()
         {
             var firmware = FirmwareFile("<OpkgPackages><OpkgPackage Name=\"storer\" Version=\"5.4.2\"/><OpkgPackage Name=\"metergateway\" Version=\"5.4.3\"/>" +
                                         "<OpkgArguments>--force-reinstall</OpkgArguments><CustomCommand>reboot</CustomCommand></OpkgPackages>", "fw secret");

@@ -80,13 +80,13 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S6_S7_ProvoMeterConnectsAndItsRecordsAreDownloaded()
+        public void ProvoMeterConnectsAndItsRecordsAreDownloaded()
         {
             Run(service => DownloadRecorded(service, "Pro00000" + _meter.Provo.InstrumentNumber, "Stand-in ProVo", _meter.Provo));
         }
 
         [Fact]
-        public void S6_ConnectAllConnectsAnOfflineLegacyMeterWhileAnotherIsOnline()
+        public void ConnectAllConnectsAnOfflineLegacyMeterWhileAnotherIsOnline()
         {
             Run(service =>
             {
@@ -106,7 +106,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S6_S7_S11_VectoMeterRecordsAreDownloadedAndItsDipListedWithItsStoreWindowCyclesAndSparkline()
+        public void VectoMeterRecordsAreDownloadedAndItsDipListedWithItsStoreWindowCyclesAndSparkline()
         {
             Run(service =>
             {

@@ -27,7 +27,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S7_ModernMeterTrendsAreDownloadedOnceAndReadBack()
+        public void ModernMeterTrendsAreDownloadedOnceAndReadBack()
         {
             using (var session = _fixture.Connect(new ClientCallback()))
             using (var standIn = new StandInOspreyMeter("Nod000000091", Encoding.UTF8.GetBytes("pass key of meter Nod000000091 ..")))
@@ -78,7 +78,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S8_DataDownloadedAfterARenameIsStoredOnTheRenamedPoint()
+        public void DataDownloadedAfterARenameIsStoredOnTheRenamedPoint()
         {
             using (var session = _fixture.Connect(new ClientCallback()))
             using (var standIn = new StandInOspreyMeter("Nod000000092", Encoding.UTF8.GetBytes("pass key of meter Nod000000092 ..")))
@@ -108,7 +108,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S7_ASelectiveDownloadStoresOnlyTheNamedMeterPointsTrends()
+        public void ASelectiveDownloadStoresOnlyTheNamedMeterPointsTrends()
         {
             using (var session = _fixture.Connect(new ClientCallback()))
             using (var standIn = new StandInOspreyMeter("Nod000000093", Encoding.UTF8.GetBytes("pass key of meter Nod000000093 ..")))

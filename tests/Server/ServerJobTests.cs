@@ -115,7 +115,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S2_DomainUsersSignInAndAdministratorsAreKnown()
+        public void DomainUsersSignInAndAdministratorsAreKnown()
         {
             var directory = TempFile(".txt");
             File.WriteAllLines(directory, new[] { "user alice s3cret", "user bob hunter2", "group PQUsers alice,bob", "group PQAdmins alice" });
@@ -149,7 +149,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S3_SettingsAreKeptAndTheAboutBoxNamesTheDatabaseVersion()
+        public void SettingsAreKeptAndTheAboutBoxNamesTheDatabaseVersion()
         {
             Run((service, _) =>
             {
@@ -166,7 +166,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S10_TemplatesAreSavedListedRenamedExportedDeletedAndImported()
+        public void TemplatesAreSavedListedRenamedExportedDeletedAndImported()
         {
             Run((service, _) =>
             {
@@ -192,7 +192,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S12_GraphTemplatesAreAddedListedAndRemoved()
+        public void GraphTemplatesAreAddedListedAndRemoved()
         {
             Run((service, _) =>
             {
@@ -209,7 +209,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S18_TransducersAreAddedAndMergedByName()
+        public void TransducersAreAddedAndMergedByName()
         {
             Run((service, _) =>
             {
@@ -225,7 +225,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S20_ElvolioSettingsAreKeptAndAnExportRequestWritesTheFiles()
+        public void ElvolioSettingsAreKeptAndAnExportRequestWritesTheFiles()
         {
             var meterPointId = NewPoint("SRV-ELV-1", "Srv Elvolio");
             AddTenMinuteRows(meterPointId, new DateTime(2023, 6, 1, 10, 0, 0, DateTimeKind.Utc), 3);
@@ -253,7 +253,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S21_ReportTypesAreListedAndAReportIsRendered()
+        public void ReportTypesAreListedAndAReportIsRendered()
         {
             var meterPointId = NewPoint("SRV-RPT-1", "Srv Report");
             var from = new DateTime(2023, 8, 1, 0, 0, 0, DateTimeKind.Utc);
@@ -275,7 +275,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S5_MetersAreAddedFromTheirFileUpdatedAndDeleted()
+        public void MetersAreAddedFromTheirFileUpdatedAndDeleted()
         {
             var meter = new OspreyMeter.StandInOspreyMeter("Nod000000051", System.Text.Encoding.UTF8.GetBytes("pass key of meter Nod000000051 .."));
             Run((service, tasks) =>
@@ -295,7 +295,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S9_MeteringConfigurationAndMonitorsOfAMeterPoint()
+        public void MeteringConfigurationAndMonitorsOfAMeterPoint()
         {
             var meterPointId = NewConfiguredPoint("SRV-CFG-1", "Srv Config");
             _fixture.Database.Execute("INSERT INTO MONITOR_GROUPS (MONITOR_GROUP_ID, MONITOR_GROUP_NAME) VALUES (901, 'Srv dips')");
@@ -326,7 +326,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S11_EventsAreListedWithTheirCyclesAndDeleted()
+        public void EventsAreListedWithTheirCyclesAndDeleted()
         {
             var meterPointId = NewConfiguredPoint("SRV-EVT-1", "Srv Events");
             var at = new DateTime(2023, 5, 1, 10, 0, 0, DateTimeKind.Utc);
@@ -357,7 +357,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S11_ListedDipsAreClassifiedUnderTheStandardPassed()
+        public void ListedDipsAreClassifiedUnderTheStandardPassed()
         {
             var meterPointId = NewConfiguredPoint("SRV-EVT-2", "Srv Classes");
             var ts = DuoData.ConvertTimestamp(new DateTime(2023, 5, 2, 10, 0, 0, DateTimeKind.Utc));
@@ -375,7 +375,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S9_S12_ListsToPickFromAreTheCodesDeclarations()
+        public void ListsToPickFromAreTheCodesDeclarations()
         {
             Run((service, _) =>
             {
@@ -396,7 +396,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S12_TrendsSpansAndGraphDataOfStoredTenMinuteRows()
+        public void TrendsSpansAndGraphDataOfStoredTenMinuteRows()
         {
             var meterPointId = NewConfiguredPoint("SRV-TRD-1", "Srv Trends");
             var from = new DateTime(2023, 9, 1, 0, 0, 0, DateTimeKind.Utc);
@@ -419,7 +419,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S13_StoredDataIsExportedAsTextPqdifComtradeAndDbTransfer()
+        public void StoredDataIsExportedAsTextPqdifComtradeAndDbTransfer()
         {
             var meterPointId = NewConfiguredPoint("SRV-EXP-1", "Srv Export");
             var at = new DateTime(2023, 10, 1, 10, 0, 0, DateTimeKind.Utc);
@@ -461,7 +461,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S13_XmlTextCellsAndMediumRatePhasorsAreExported()
+        public void XmlTextCellsAndMediumRatePhasorsAreExported()
         {
             var meterPointId = NewConfiguredPoint("SRV-EXP-2", "Srv Export 2");
             var at = new DateTime(2023, 10, 3, 10, 0, 0, DateTimeKind.Utc);
@@ -490,7 +490,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S13_ADbTransferFileBringsADeletedPointsTrendsAndEventBack()
+        public void ADbTransferFileBringsADeletedPointsTrendsAndEventBack()
         {
             var meterPointId = NewConfiguredPoint("SRV-DBT-1", "Srv DbTransfer");
             var at = new DateTime(2023, 10, 2, 10, 0, 0, DateTimeKind.Utc);
@@ -524,7 +524,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S13_AnotherServersDatabaseImportsThisServersRowsThroughTheDatabaseLinkOnce()
+        public void AnotherServersDatabaseImportsThisServersRowsThroughTheDatabaseLinkOnce()
         {
             var meterPointId = NewConfiguredPoint("SRV-LNK-1", "Srv Link");
             var at = new DateTime(2023, 10, 3, 10, 0, 0, DateTimeKind.Utc);
@@ -569,7 +569,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S14_StoredDataIsDeletedByRangeMergedAndDeletedWithItsMeterPoint()
+        public void StoredDataIsDeletedByRangeMergedAndDeletedWithItsMeterPoint()
         {
             var first = NewConfiguredPoint("SRV-DEL-1", "Srv Delete A");
             var second = NewConfiguredPoint("SRV-DEL-2", "Srv Delete B");
@@ -592,7 +592,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S19_VectoGraphConfigurationsAreReadAndAnOfflineMeterHasNoClockLag()
+        public void VectoGraphConfigurationsAreReadAndAnOfflineMeterHasNoClockLag()
         {
             var meterPointId = NewPoint("SRV-VEC-1", "Srv Vecto");
             Configs().InsertMeteringConfig(new VectoConfiguration { InstrumentConfigKey = "SRV-VKEY", MeterPointId = meterPointId, IsVecto = true, DeclaredVoltage = 230, VTRatio = 1 }, null);
@@ -619,7 +619,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S8_MeterPointsAreCreatedOnTheMeterConfiguredAndRenamed()
+        public void MeterPointsAreCreatedOnTheMeterConfiguredAndRenamed()
         {
             Run((service, _) =>
             {
@@ -655,7 +655,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S7_MeterTelemetryIsDownloadedAndReadByTheTelemetryViewer()
+        public void MeterTelemetryIsDownloadedAndReadByTheTelemetryViewer()
         {
             Run((service, tasks) =>
             {
@@ -673,7 +673,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S6_AMeterConnectsOnTheServersBroadcastAndAcceptsItsAvailabilityConnection()
+        public void AMeterConnectsOnTheServersBroadcastAndAcceptsItsAvailabilityConnection()
         {
             Run((service, _) =>
             {
@@ -696,7 +696,7 @@ namespace Osprey.Tests.Server
         }
 
         [Fact]
-        public void S22_ARunningTaskIsListedAndCancelled()
+        public void ARunningTaskIsListedAndCancelled()
         {
             Run((service, tasks) =>
             {
