@@ -163,7 +163,7 @@ namespace Osprey.Common.Controls.Silverlight
                 this.IsTemplateApplied = true;
                 // Layout is driven entirely by size changes; nothing is positioned until the first
                 // non-zero size arrives.
-                this.SizeChanged += this.ThreePhasePhasorDiagram_SizeChanged;
+                this.SizeChanged += this.MultiPhasePhasorDiagram_SizeChanged;
             }
         }
 
@@ -242,7 +242,7 @@ namespace Osprey.Common.Controls.Silverlight
         /// </summary>
         /// <param name="sender">The object that raise the event.</param>
         /// <param name="e">An object that contains the state information and event data associated with a size changed event.</param>
-        private void ThreePhasePhasorDiagram_SizeChanged(object sender, SizeChangedEventArgs e)
+        private void MultiPhasePhasorDiagram_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             // Zero size occurs while collapsed or before layout; computing then would give a zero
             // radius.

@@ -11,8 +11,8 @@ namespace Osprey.Common.Controls.Silverlight
   /// </summary>
   public class Phasor : Control
   {
-    public static readonly DependencyProperty AngleProperty = DependencyProperty.Register(nameof (Angle), typeof (double), typeof (Phasor), new PropertyMetadata(PhasorDiagram_AngleChanged));
-    public static readonly DependencyProperty MagnitudeProperty = DependencyProperty.Register(nameof (Magnitude), typeof (double), typeof (Phasor), new PropertyMetadata(PhasorDiagram_MagnitudeChanged));
+    public static readonly DependencyProperty AngleProperty = DependencyProperty.Register(nameof (Angle), typeof (double), typeof (Phasor), new PropertyMetadata(Phasor_AngleChanged));
+    public static readonly DependencyProperty MagnitudeProperty = DependencyProperty.Register(nameof (Magnitude), typeof (double), typeof (Phasor), new PropertyMetadata(Phasor_MagnitudeChanged));
     /// <summary>
     /// Phasors with the same Group value are scaled together. Phasors with no group set all share
     /// the empty group.
@@ -60,7 +60,7 @@ namespace Osprey.Common.Controls.Silverlight
       Refresh();
     }
 
-    private static void PhasorDiagram_MagnitudeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    private static void Phasor_MagnitudeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
       EventHandler valueChanged = (d as Phasor).ValueChanged;
       if (valueChanged == null)
@@ -68,7 +68,7 @@ namespace Osprey.Common.Controls.Silverlight
       valueChanged(d, EventArgs.Empty);
     }
 
-    private static void PhasorDiagram_AngleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    private static void Phasor_AngleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
       EventHandler valueChanged = (d as Phasor).ValueChanged;
       if (valueChanged == null)
@@ -78,19 +78,19 @@ namespace Osprey.Common.Controls.Silverlight
 
     internal void Refresh()
     {
-      if (!(GetTemplateChild("PART_Line") is Line templateChild))
+      if (!(GetTemplateChild("PART_Line") is Line line))
         return;
       // Angle is in degrees, counter-clockwise from the positive X axis. Y is subtracted because
       // screen Y grows downward, so 90 points straight up.
-      double d1 = Angle * Math.PI / 180.0;
+      double radians = Angle * Math.PI / 180.0;
       // For example, magnitude 100 with a factor of 1.425 gives an arrow 142.5 pixels long.
-      double d2 = Magnitude * _scalingFactor;
-      double num1 = Math.Cos(d1) * d2;
-      double num2 = Math.Sin(d1) * d2;
-      templateChild.X1 = _centre.X;
-      templateChild.Y1 = _centre.Y;
-      templateChild.X2 = templateChild.X1 + num1;
-      templateChild.Y2 = templateChild.Y1 - num2;
+      double length = Magnitude * _scalingFactor;
+      double dx = Math.Cos(radians) * length;
+      double dy = Math.Sin(radians) * length;
+      line.X1 = _centre.X;
+      line.Y1 = _centre.Y;
+      line.X2 = line.X1 + dx;
+      line.Y2 = line.Y1 - dy;
     }
 
     /// <summary>

@@ -88,27 +88,27 @@ namespace Osprey.Common.Controls.Silverlight
 
     private void AddPhasors()
     {
-      if (!(GetTemplateChild("PART_Root") is Canvas templateChild) || Phasors == null)
+      if (!(GetTemplateChild("PART_Root") is Canvas root) || Phasors == null)
         return;
       foreach (Phasor phasor in Phasors)
       {
         phasor.ValueChanged += Phasor_ValueChanged;
-        templateChild.Children.Add(phasor);
+        root.Children.Add(phasor);
       }
     }
 
     private void RemovePhasors()
     {
-      if (!(GetTemplateChild("PART_Root") is Canvas templateChild) || Phasors == null)
+      if (!(GetTemplateChild("PART_Root") is Canvas root) || Phasors == null)
         return;
       // Works from the canvas children rather than Phasors, because removed items are no longer in
       // the collection. ToList lets children be removed while iterating.
-      foreach (Phasor phasor in (from item in templateChild.Children
+      foreach (Phasor phasor in (from item in root.Children
         where item.GetType() == typeof (Phasor)
         select item).Cast<Phasor>().ToList())
       {
         phasor.ValueChanged -= Phasor_ValueChanged;
-        templateChild.Children.Remove(phasor);
+        root.Children.Remove(phasor);
       }
     }
 
@@ -116,25 +116,25 @@ namespace Osprey.Common.Controls.Silverlight
     {
       if (!(GetTemplateChild("PART_Root") is Canvas) || Phasors == null)
         return;
-      System.Collections.Generic.List<string> list = Phasors.Select(p => p.Group).Distinct().ToList();
-      Point point = CalculateCentrePoint();
+      System.Collections.Generic.List<string> groups = Phasors.Select(p => p.Group).Distinct().ToList();
+      Point centre = CalculateCentrePoint();
       double diameter = CalculateDiameter();
-      foreach (string group in list)
+      foreach (string group in groups)
       {
         string localGroup = group;
         // Each group comes from Phasors, so it holds at least one phasor and Max never sees an
         // empty list.
-        System.Collections.Generic.List<Phasor> list1 = Phasors.Where(p => p.Group == localGroup).ToList();
+        System.Collections.Generic.List<Phasor> groupPhasors = Phasors.Where(p => p.Group == localGroup).ToList();
         // A value of -1 scales each group to its own largest magnitude. Any other value is a fixed
         // maximum for all groups.
-        double val1 = MaximumMagnitude != -1.0 ? MaximumMagnitude : list1.Select(x => x.Magnitude).Max();
+        double maximum = MaximumMagnitude != -1.0 ? MaximumMagnitude : groupPhasors.Select(x => x.Magnitude).Max();
         // A positive maximum reaches the rim: diameter 285 and maximum 100 give 1.425 pixels per
         // unit. Zero or negative gives a factor of 0.
-        double num = val1 > 0.0 ? diameter / (2.0 * val1) : 0.0;
-        foreach (Phasor phasor in list1)
+        double scalingFactor = maximum > 0.0 ? diameter / (2.0 * maximum) : 0.0;
+        foreach (Phasor phasor in groupPhasors)
         {
-          phasor.Centre = point;
-          phasor.ScalingFactor = num;
+          phasor.Centre = centre;
+          phasor.ScalingFactor = scalingFactor;
           phasor.Refresh();
         }
       }
@@ -147,16 +147,16 @@ namespace Osprey.Common.Controls.Silverlight
     private double CalculateDiameter()
     {
       // Leaves a 5% margin and takes the smaller side: 400 by 300 gives 380 and 285, so 285.
-      double val1 = 0.95 * ActualWidth;
-      double val2 = 0.95 * ActualHeight;
-      return val1 >= val2 ? val2 : val1;
+      double width = 0.95 * ActualWidth;
+      double height = 0.95 * ActualHeight;
+      return width >= height ? height : width;
     }
 
     private void UpdateOutline()
     {
-      if (!(GetTemplateChild("PART_Rim") is Ellipse templateChild))
+      if (!(GetTemplateChild("PART_Rim") is Ellipse rim))
         return;
-      Line[] lineArray = new Line[6]
+      Line[] spokes = new Line[6]
       {
         GetTemplateChild("PART_Spoke1") as Line,
         GetTemplateChild("PART_Spoke2") as Line,
@@ -166,24 +166,24 @@ namespace Osprey.Common.Controls.Silverlight
         GetTemplateChild("PART_Spoke6") as Line
       };
       double diameter = CalculateDiameter();
-      Point point = CalculateCentrePoint();
-      templateChild.Width = diameter;
-      templateChild.Height = diameter;
-      Canvas.SetLeft(templateChild, (ActualWidth - diameter) / 2.0);
-      Canvas.SetTop(templateChild, (ActualHeight - diameter) / 2.0);
+      Point centre = CalculateCentrePoint();
+      rim.Width = diameter;
+      rim.Height = diameter;
+      Canvas.SetLeft(rim, (ActualWidth - diameter) / 2.0);
+      Canvas.SetTop(rim, (ActualHeight - diameter) / 2.0);
       // Each spoke crosses the full diameter. Six spokes at 30-degree steps cover 0 to 150
       // degrees, marking every 30 degrees round the rim.
-      double num1 = 0.0;
-      double num2 = diameter / 2.0;
-      foreach (Line line in lineArray)
+      double angle = 0.0;
+      double radius = diameter / 2.0;
+      foreach (Line line in spokes)
       {
-        double num3 = Math.Cos(num1) * num2;
-        double num4 = Math.Sin(num1) * num2;
-        line.X1 = point.X + num3;
-        line.Y1 = point.Y - num4;
-        line.X2 = point.X - num3;
-        line.Y2 = point.Y + num4;
-        num1 += Math.PI / 6.0;
+        double dx = Math.Cos(angle) * radius;
+        double dy = Math.Sin(angle) * radius;
+        line.X1 = centre.X + dx;
+        line.Y1 = centre.Y - dy;
+        line.X2 = centre.X - dx;
+        line.Y2 = centre.Y + dy;
+        angle += Math.PI / 6.0;
       }
     }
 
