@@ -68,8 +68,8 @@ namespace Osprey.Bootstrapper.UI
         {
             // Throws at the next line if no package matches ElveTecInstallationPackage or it
             // has no Version attribute.
-            var managedPackages = ApplicationData.Elements().FirstOrDefault(e => e.Name.LocalName == "WixPackageProperties" && e.FirstAttribute.Value == Constants.ElveTecInstallationPackage);
-            return managedPackages.Attribute("Version").Value;
+            var package = ApplicationData.Elements().FirstOrDefault(e => e.Name.LocalName == "WixPackageProperties" && e.FirstAttribute.Value == Constants.ElveTecInstallationPackage);
+            return package.Attribute("Version").Value;
         }
 
         public string InstallerVersion

@@ -65,9 +65,9 @@ namespace Osprey.Bootstrapper.UI.Wizard
                     isValid = false;
                 }
 
-                foreach (var i in value.ToArray())
+                foreach (var character in value.ToArray())
                 {
-                    if (Path.GetInvalidPathChars().Contains(i))
+                    if (Path.GetInvalidPathChars().Contains(character))
                     {
                         isValid = false;
                         break;

@@ -207,35 +207,35 @@ namespace Osprey.Light.DBUpgradeAssistant
                         // The ID is an int taken from the row, so the value placed into the SQL
                         // text can only be digits.
                         command.CommandText = $"SELECT * FROM {TransducerTypes.TableName} WHERE {TransducerTypes.Columns.TRANSDUCER_TYPE_ID} = {id}";
-                        using (var reader2 = command.ExecuteReader())
+                        using (var transducerReader = command.ExecuteReader())
                         {
-                            if (reader2.Read())
+                            if (transducerReader.Read())
                             {
                                 HarmonicLinearization transducerType = new HarmonicLinearization()
                                 {
                                     AnglePoly = new float[]
                                            {
-                            reader2.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_1),
-                            reader2.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_2),
-                            reader2.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_3),
-                            reader2.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_4),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_1),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_2),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_3),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.ANGLE_POLY_4),
                                            },
                                     MagPoly = new float[]
                                     {
-                            reader2.GetField<float>(TransducerTypes.Columns.MAG_POLY_1),
-                            reader2.GetField<float>(TransducerTypes.Columns.MAG_POLY_2),
-                            reader2.GetField<float>(TransducerTypes.Columns.MAG_POLY_3),
-                            reader2.GetField<float>(TransducerTypes.Columns.MAG_POLY_4),
-                            reader2.GetField<float>(TransducerTypes.Columns.MAG_POLY_5),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.MAG_POLY_1),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.MAG_POLY_2),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.MAG_POLY_3),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.MAG_POLY_4),
+                            transducerReader.GetField<float>(TransducerTypes.Columns.MAG_POLY_5),
                                     },
                                     TransducerTypeId = id,
-                                    CurrentWaveOffsetMicroSecs = reader2.GetField<int>(TransducerTypes.Columns.CURRENT_STREAM_OFFSET_US),
+                                    CurrentWaveOffsetMicroSecs = transducerReader.GetField<int>(TransducerTypes.Columns.CURRENT_STREAM_OFFSET_US),
                                 };
 
                                 // The input type code is matched case-insensitively. Any code
                                 // other than T, S or V, such as "X", becomes CurrentTransducer, the same
                                 // as "T".
-                                switch (reader2.GetField<string>(TransducerTypes.Columns.INPUT_TYPE).ToUpper())
+                                switch (transducerReader.GetField<string>(TransducerTypes.Columns.INPUT_TYPE).ToUpper())
                                 {
                                     case "T":
                                         transducerType.InputType = HarmonicLinearization.InputTypes.CurrentTransducer;
