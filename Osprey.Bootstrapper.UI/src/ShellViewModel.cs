@@ -799,8 +799,6 @@ namespace Osprey.Bootstrapper.UI
 
         public void Log(LogLevel logLevel, string message)
         {
-            var log = "[MBA]" + message;
-
             WixBootstrapper.Engine.Log(logLevel, message);
         }
 
@@ -916,7 +914,7 @@ namespace Osprey.Bootstrapper.UI
                 // may show a UAC prompt.
                 try
                 {
-                    var process = Process.Start(new ProcessStartInfo(elveTec)
+                    Process.Start(new ProcessStartInfo(elveTec)
                     {
                         Verb = "runas",
                         UseShellExecute = true
@@ -1000,9 +998,7 @@ namespace Osprey.Bootstrapper.UI
             {
                 try
                 {
-                    var shieldSm = SystemIcons.Shield;
-                    var shieldAsBitmap = shieldSm.ToBitmap();
-                    UACIcon = ToBitmapImage(shieldAsBitmap);
+                    UACIcon = ToBitmapImage(SystemIcons.Shield.ToBitmap());
                 }
                 catch (Exception ex)
                 {

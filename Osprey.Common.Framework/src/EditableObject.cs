@@ -197,8 +197,7 @@ namespace Osprey.Common.Framework
         
         private static TObject CreateBackupObject()
         {
-            var obj = new TObject { IsNotifying = false };            
-            return obj;
+            return new TObject { IsNotifying = false };
         }
 
         private void ResetModifiedPropertyTracking()

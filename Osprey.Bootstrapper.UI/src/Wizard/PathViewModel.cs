@@ -38,10 +38,9 @@ namespace Osprey.Bootstrapper.UI.Wizard
                 if (string.IsNullOrEmpty(this._installPath))
                 {
                     var origPathValue = this.WixBootstrapper.Engine.StringVariables["InstallFolder"];
-                    var programPath = string.Empty;
                     // ProgramW6432 points to the 64-bit Program Files folder even from a 32-bit
                     // process; when it is empty, the process's own Program Files folder is used.
-                    programPath = System.Environment.GetEnvironmentVariable("ProgramW6432");
+                    var programPath = System.Environment.GetEnvironmentVariable("ProgramW6432");
 
                     if (string.IsNullOrEmpty(programPath))
                     {

@@ -48,7 +48,7 @@ namespace Osprey.Common.Control
             // The "runAs" verb only takes effect with UseShellExecute set to true, and it may show
             // an elevation prompt. The returned process is not used; success is judged by name
             // lookup instead.
-            var p = Process.Start(new ProcessStartInfo(path)
+            Process.Start(new ProcessStartInfo(path)
             {
                 Verb = "runAs",
                 UseShellExecute = true,

@@ -473,8 +473,7 @@ namespace Osprey.Light.DBUpgradeAssistant
             monitor.DelayRecordingTill = reader.GetField<DateTime>(MeterMonitors.Columns.DelayRecordingTill);
             // "{0:t}" is the current culture's short time pattern, so the stored text depends on
             // the machine running the upgrade.
-            var newVar = String.Format("{0:t}", reader.GetField<DateTime>(MeterMonitors.Columns.DelayRecordingTill));
-            monitor.DelayRecordingTillTime = newVar;
+            monitor.DelayRecordingTillTime = String.Format("{0:t}", reader.GetField<DateTime>(MeterMonitors.Columns.DelayRecordingTill));
             monitor.RecordingIntervalHoursEnable = reader.ParseBool(MeterMonitors.Columns.RecordingIntervalHoursEnable);
             monitor.RecordingIntervalHours = reader.GetField<int?>(MeterMonitors.Columns.RecordingIntervalHours);
             monitor.RecordingIntervalMinutesEnable = reader.ParseBool(MeterMonitors.Columns.RecordingIntervalMinutesEnable);
@@ -483,8 +482,7 @@ namespace Osprey.Light.DBUpgradeAssistant
             monitor.RecordingIntervalRepeat = reader.GetField<int?>(MeterMonitors.Columns.RecordingIntervalRepeat);
             monitor.MainsSignallingFrequency = reader.GetField<int?>(MeterMonitors.Columns.MainsSignallingFrequency);
 
-            var json = JsonConvert.SerializeObject(monitor, Formatting.Indented);
-            jsonParam.Value = json;
+            jsonParam.Value = JsonConvert.SerializeObject(monitor, Formatting.Indented);
         }
 
         /// <summary>

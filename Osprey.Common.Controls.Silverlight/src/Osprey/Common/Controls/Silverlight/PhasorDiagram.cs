@@ -121,10 +121,9 @@ namespace Osprey.Common.Controls.Silverlight
       double diameter = CalculateDiameter();
       foreach (string group in groups)
       {
-        string localGroup = group;
         // Each group comes from Phasors, so it holds at least one phasor and Max never sees an
         // empty list.
-        System.Collections.Generic.List<Phasor> groupPhasors = Phasors.Where(p => p.Group == localGroup).ToList();
+        System.Collections.Generic.List<Phasor> groupPhasors = Phasors.Where(p => p.Group == group).ToList();
         // A value of -1 scales each group to its own largest magnitude. Any other value is a fixed
         // maximum for all groups.
         double maximum = MaximumMagnitude != -1.0 ? MaximumMagnitude : groupPhasors.Select(x => x.Magnitude).Max();
