@@ -348,7 +348,7 @@ namespace Osprey.Bootstrapper.UI
             {
                 // Only the two Firebird package ids get their own message; for any other package
                 // the finish text is left as the Error handler or ApplyComplete set it.
-                if(e.PackageId == "FirebirdDB_x64" || e.PackageId == "FirebirdDB_x86")
+                if(e.PackageId == Constants.FirebirdPackageId_x64 || e.PackageId == Constants.FirebirdPackageId_x86)
                     _finishedVM.FinishText = "Installation failed, unable to install Firebird dependency.";
 
                 e.Result = Result.Cancel;
@@ -636,7 +636,7 @@ namespace Osprey.Bootstrapper.UI
                     e.Status));
 
             //Update UI based on detection results
-            if (e.PackageId == "ElveTecInstallationPackage" && WixBootstrapper.Command.Resume != ResumeType.Reboot)
+            if (e.PackageId == Constants.ElveTecInstallationPackage && WixBootstrapper.Command.Resume != ResumeType.Reboot)
             {
                 switch (e.State)
                 {
@@ -937,12 +937,12 @@ namespace Osprey.Bootstrapper.UI
         {
             switch (packageId)
             {
-                case "FirebirdDB_x86":
-                case "FirebirdDB_x64":
+                case Constants.FirebirdPackageId_x86:
+                case Constants.FirebirdPackageId_x64:
                     // Both Firebird ids map to one name, with the installer bitness added, for
                     // example "Firebird (x64)" when the bitness constant is x64.
                     return "Firebird (" + Constants.InstallerBitness + ")";
-                case "ElveTecInstallationPackage":
+                case Constants.ElveTecInstallationPackage:
                     return "ElveTec (" + Constants.InstallerBitness + ")";
                 default:
                     return packageId;

@@ -65,7 +65,7 @@ namespace Osprey.Light.DBUpgradeAssistant {
                     string version = DbConnection.GetDbVersion();
                     // Shutdown in the constructor only queues the exit; OnStartup still runs and
                     // creates the window.
-                    if (version.Equals("005.012.001"))
+                    if (version.Equals(Upgrade.TargetVersion))
                     {
                         Shutdown ();
                     }
