@@ -30,7 +30,7 @@ namespace Osprey.Light.ServerGateway.Legacy
         /// Number of connection attempts LegacyConnect makes before giving up. The attempts run
         /// back to back, with no pause between them.
         /// </summary>
-        private static int NoConnectionTries = 10;
+        private static int MaxConnectionTries = 10;
 
         private object _locker;
         private object _lockerElvolioExport;
@@ -238,16 +238,16 @@ namespace Osprey.Light.ServerGateway.Legacy
 
             lock (_locker)
             {
-                IMeterClient meterClient2;
+                IMeterClient existingClient;
 
                 // The meter is either already connecting or already connected, so no second
                 // connect thread is started.
-                if (_connectingMeterClients.TryGetValue(meter.Id, out meterClient2))
+                if (_connectingMeterClients.TryGetValue(meter.Id, out existingClient))
                 {
                     return;
                 }
 
-                if (TryGetMeterClientByMeterId(DataClients, meter.Id, out meterClient2))
+                if (TryGetMeterClientByMeterId(DataClients, meter.Id, out existingClient))
                 {
                     return;
                 }
@@ -279,7 +279,7 @@ namespace Osprey.Light.ServerGateway.Legacy
             // poll DataClients to see the result.
             var t = new Thread(delegate ()
             {
-                for (var i = 0; i < NoConnectionTries; i++)
+                for (var i = 0; i < MaxConnectionTries; i++)
                 {
                     try
                     {
@@ -305,7 +305,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     return;
                 }
 
-                _logger.Warn($"Could not connect to {meter.SerialNumber} after {NoConnectionTries} tries.");
+                _logger.Warn($"Could not connect to {meter.SerialNumber} after {MaxConnectionTries} tries.");
 
                 // Clearing the entry after the last failure lets a later LegacyConnect try again.
                 lock (_locker)

@@ -386,10 +386,10 @@ namespace Osprey.Light.ServerGateway.Legacy
                 var lastSegment = _legacyServerGateway.MeterPointsDal.ListSegments(_config.MeterPointId.Value).OrderBy(rec => rec.TimestampLocal).Last();
 
                 // Starting min at the largest and max at the smallest value lets the first record
-                // replace both; they stay meaningful only when tren_detected is set.
+                // replace both; they stay meaningful only when trendsDetected is set.
                 DateTime min = new DateTime(DateTime.MaxValue.Ticks, DateTimeKind.Utc);
                 DateTime max = new DateTime(DateTime.MinValue.Ticks, DateTimeKind.Utc);
-                bool tren_detected = false;
+                bool trendsDetected = false;
 
                 // 10 min trend
                 var fieldMapper = _legacyServerGateway.BlobDecoderDal.GetFieldMapper(FieldMapperTypes.MDATA_10M);
@@ -400,7 +400,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     var ht = data.Trends[i];
                     min = new DateTime(Math.Min(min.Ticks, ht.Timestamp.Ticks), DateTimeKind.Utc);
                     max = new DateTime(Math.Max(max.Ticks, ht.Timestamp.Ticks), DateTimeKind.Utc);
-                    tren_detected = true;
+                    trendsDetected = true;
                     healthTrend5Table.AddRow();
 
                     healthTrend5Table.SetCellValue("METER_POINT_ID", _config.MeterPointId);
@@ -445,7 +445,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                     var ds = data.DipSurgeEvents[i];
                     min = new DateTime(Math.Min(min.Ticks, ds.StartTimestamp.Ticks), DateTimeKind.Utc);
                     max = new DateTime(Math.Max(max.Ticks, ds.EndTimestamp.Ticks), DateTimeKind.Utc);
-                    tren_detected = true;
+                    trendsDetected = true;
 
                     evtTable.AddRow();
                     evtTable.SetCellValue("METER_POINT_ID", _config.MeterPointId);
@@ -637,7 +637,7 @@ namespace Osprey.Light.ServerGateway.Legacy
 
                 using (var tran = wi.DbConnection.BeginTransaction())
                 {
-                    var trueOnEx = true;
+                    var loadSucceeded = true;
                     try
                     {
                         // The inserts run in a fixed order: trends, then events, then cycles. The
@@ -647,7 +647,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                         wi.ExecuteInsertTableDataCommand("Cycles", evtArchiveTable, tran, cancelToken.TokenSource);
 
                         // Only update the IEC6100630 mains signalling flag on the trend records that we have updated (might not be all of the records due to a halt in the download process).
-                        if (tren_detected)
+                        if (trendsDetected)
                         {
                             // The range is widened by ten minutes on each side, one trend period,
                             // so a trend row whose interval overlaps the first or last downloaded
@@ -672,13 +672,13 @@ namespace Osprey.Light.ServerGateway.Legacy
                         // load failure.
                         if (cancelToken.IsCancellationRequested)
                         {
-                            trueOnEx = false;
+                            loadSucceeded = false;
                             throw;
                         }
 
                         // A non-cancellation failure also clears the flag, so the highwater stays
                         // at the rolled-back batch before the wrapped exception is thrown.
-                        trueOnEx = false;
+                        loadSucceeded = false;
 
                         throw new Exception("Error while loading data.", ex);
                     }
@@ -687,7 +687,7 @@ namespace Osprey.Light.ServerGateway.Legacy
                         // The highwater and partial records are written only when the flag is
                         // still true; a cancelled or failed load clears it first, so the next download
                         // restarts from the previous highwater and partial records.
-                        if (trueOnEx)
+                        if (loadSucceeded)
                         {
                             // Successful - update the highwater.
                             HighwaterMarks highwaterMarks = meter.HighwaterMarks;

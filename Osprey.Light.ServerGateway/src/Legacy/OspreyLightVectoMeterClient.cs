@@ -1004,27 +1004,27 @@ namespace Osprey.Light.ServerGateway.Legacy
 		/// </summary>
 		private void SetHarmonicTransferColumnRow(HarmonicsDataTransfer data, string columnName, int harmNumber, object value)
 		{
-			List<object> data1 = null;
-			List<object> data2 = null;
+			List<object> harmColumn = null;
+			List<object> interHarmColumn = null;
 			int columnIdx;
 			if (data.ColumnFieldLookup.TryGetValue(columnName, out columnIdx))
 			{
-				data1 = data.HarmColumnData[columnIdx];
-				data2 = data.InterHarmColumnData[columnIdx];
+				harmColumn = data.HarmColumnData[columnIdx];
+				interHarmColumn = data.InterHarmColumnData[columnIdx];
 			}
 			else
 			{
 				columnIdx = data.ColumnFieldLookup.Count;
 				data.ColumnFieldLookup.Add(columnName, columnIdx);
-				data1 = new List<object>();
-				data.HarmColumnData.Add(data1);
+				harmColumn = new List<object>();
+				data.HarmColumnData.Add(harmColumn);
 
-				data2 = new List<object>();
-				data.InterHarmColumnData.Add(data2);
+				interHarmColumn = new List<object>();
+				data.InterHarmColumnData.Add(interHarmColumn);
 			}
 
-			data1.Add(value);
-			data2.Add(0d);
+			harmColumn.Add(value);
+			interHarmColumn.Add(0d);
 		}
 
 	}

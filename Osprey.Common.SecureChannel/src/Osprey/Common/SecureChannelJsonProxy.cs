@@ -243,7 +243,7 @@ namespace Osprey.Common
                 var invokeTime = DateTime.Now - remoteStart;
                 
                 result.Position = 0;
-                var overheadKb = result.Length / 1024.0; 
+                var transferKB = result.Length / 1024.0; 
 
                 if (doEncryption && DecryptResult)
                     result.Crypt(_securityProvider.CreateDecryptor(), true);
@@ -362,15 +362,15 @@ namespace Osprey.Common
                     }
                 }
 
-                var t = (DateTime.Now - rpcStartTime);
-                var tr = invokeTime - transferTime;
+                var totalTime = (DateTime.Now - rpcStartTime);
+                var networkTransferTime = invokeTime - transferTime;
 
-                var speedKbS = overheadKb / tr.TotalSeconds;
-                var rpcTime = t - invokeTime;
-                var serverProcessingTime = transferTime - processingTime;
-                var totalOverhead = rpcTime + serverProcessingTime;
+                var speedKbS = transferKB / networkTransferTime.TotalSeconds;
+                var localOverhead = totalTime - invokeTime;
+                var remoteOverhead = transferTime - processingTime;
+                var totalOverhead = localOverhead + remoteOverhead;
                 _logger.Trace(OspreyCommonLogs.TransferStat,
-                    $"Transferred {overheadKb:F0}KB, {tr.TotalMilliseconds:F0}ms ({speedKbS:F0}KB/s), total time = {t.TotalMilliseconds:F0}ms, rpc time = {processingTime.TotalMilliseconds:F0}ms, total overhead = {totalOverhead.TotalMilliseconds:F0}ms, local overhead = {rpcTime.TotalMilliseconds:F0}ms, remote overhead = {serverProcessingTime.TotalMilliseconds:F0}ms, pct overhead = {totalOverhead.TotalMilliseconds / (t - tr).TotalMilliseconds * 100:F0}%, efficiency = {processingTime.TotalMilliseconds / t.TotalMilliseconds * 100:F0}%");
+                    $"Transferred {transferKB:F0}KB, {networkTransferTime.TotalMilliseconds:F0}ms ({speedKbS:F0}KB/s), total time = {totalTime.TotalMilliseconds:F0}ms, rpc time = {processingTime.TotalMilliseconds:F0}ms, total overhead = {totalOverhead.TotalMilliseconds:F0}ms, local overhead = {localOverhead.TotalMilliseconds:F0}ms, remote overhead = {remoteOverhead.TotalMilliseconds:F0}ms, pct overhead = {totalOverhead.TotalMilliseconds / (totalTime - networkTransferTime).TotalMilliseconds * 100:F0}%, efficiency = {processingTime.TotalMilliseconds / totalTime.TotalMilliseconds * 100:F0}%");
 
                 if (bytesTransferred > OspreyCommonConstants.Kibibyte * 15)
                 {
@@ -380,7 +380,7 @@ namespace Osprey.Common
                 TransferStatAvailable?.Invoke(new TransferStat()
                 {
                     TransferredBytes = bytesTransferred,
-                    TransferMilliseconds = tr.TotalMilliseconds,
+                    TransferMilliseconds = networkTransferTime.TotalMilliseconds,
                     TransferSpeed = speedKbS,
                     OverheadMilliseconds = (int) totalOverhead.TotalMilliseconds,
                     RpcMilliseconds = (int) processingTime.TotalMilliseconds

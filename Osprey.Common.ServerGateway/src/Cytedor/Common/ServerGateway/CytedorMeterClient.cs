@@ -38,7 +38,7 @@ namespace Osprey.Common.ServerGateway
         private OspreyRemoteSession _remoteSession;
         private IDiagnosticGatewayServiceContract _diagnosticGateway;
         private double _lastTransferSpeed;
-        private SecureServerGatewayService _secureProxy;
+        private SecureServerGatewayService _secureGatewayService;
         private IOspreyLogger<OspreyCommonLogs> _logger = OspreyLogManager.GetLogger<OspreyCommonLogs>();
         private float _meterGatewayVersion;
         private ISecureProxy _proxy;
@@ -110,8 +110,8 @@ namespace Osprey.Common.ServerGateway
 
         public SecureServerGatewayService SecureGatewayService
         {
-            get { return _secureProxy; }
-            set { _secureProxy = value; }
+            get { return _secureGatewayService; }
+            set { _secureGatewayService = value; }
         }
 
         public IMeterGatewayServiceContract MeterGatewayService

@@ -326,7 +326,7 @@ namespace Osprey.Common.ServerGateway
 
                     if (harmonicsData != null)
                     {
-                        object[][] exceptions = harmonicsData.GetAllData(decoder);
+                        object[][] rows = harmonicsData.GetAllData(decoder);
                         int numColumns = harmonicsData.HasCurrentData ? decoder.SourceFieldNames.Count : decoder.NumVoltageFields;                       
                         for (int columnIndex = 0; columnIndex < numColumns; columnIndex++)
                         {
@@ -344,9 +344,9 @@ namespace Osprey.Common.ServerGateway
                                 int columnId = harmonicsTable.ColumnLookup[dbFieldName];
                                 List<Object> col = harmonicsTable.Columns[columnId];
                                 fieldsAdded.Add(dbFieldName);
-                                for (int ii = 0; ii < exceptions.Length; ii++)
+                                for (int ii = 0; ii < rows.Length; ii++)
                                 {
-                                    col.Add(exceptions[ii][columnIndex]);
+                                    col.Add(rows[ii][columnIndex]);
                                 }
                             }
                         }
@@ -528,7 +528,7 @@ namespace Osprey.Common.ServerGateway
 
                     if (harmonicsData != null)
                     {
-                        object[][] exceptions = harmonicsData.GetAllData(decoder);
+                        object[][] rows = harmonicsData.GetAllData(decoder);
                         int numColumns = harmonicsData.HasCurrentData ? decoder.SourceFieldNames.Count : decoder.NumVoltageFields;
                         for (int columnIndex = 0; columnIndex < numColumns; columnIndex++)
                         {
@@ -555,9 +555,9 @@ namespace Osprey.Common.ServerGateway
                                             List<object> column = harmonicsTable.GetColumn(dbFieldName);
 
                                             fieldsAdded.Add(dbFieldName);
-                                            for (int jj = 0; jj < exceptions.Length; jj++)
+                                            for (int jj = 0; jj < rows.Length; jj++)
                                             {
-                                                object sourceval = mapper.GetFieldValue(fieldName, exceptions[jj][columnIndex], null);
+                                                object sourceval = mapper.GetFieldValue(fieldName, rows[jj][columnIndex], null);
                                                 column.Add(sourceval);
                                             }
                                         }
@@ -572,9 +572,9 @@ namespace Osprey.Common.ServerGateway
                                     int columnId = harmonicsTable.ColumnLookup[columnname];
                                     List<Object> column = harmonicsTable.Columns[columnId];
                                     fieldsAdded.Add(columnname);
-                                    for (int ii = 0; ii < exceptions.Length; ii++)
+                                    for (int ii = 0; ii < rows.Length; ii++)
                                     {
-                                        column.Add(exceptions[ii][columnIndex]);
+                                        column.Add(rows[ii][columnIndex]);
                                     }
                                 }
                             }
@@ -583,7 +583,7 @@ namespace Osprey.Common.ServerGateway
                         if (j == 0)
                         {
                             var durationColumn = harmonicsTable.GetColumn(Strings.MeterWorkerInfoBase_ReadFreqBands_PeriodDurationAliasField);
-                            for (int ii = 0; ii < exceptions.Length; ii++)
+                            for (int ii = 0; ii < rows.Length; ii++)
                             {
                                 durationColumn.Add(freqBands.Period[i]);
                             }
@@ -616,25 +616,25 @@ namespace Osprey.Common.ServerGateway
             DateTime[] timestamps, int meterID, int serviceProviderID,
             FieldMapper mapper)
         {
-            int preconstvalue;
+            int missingRowCount;
 
-            List<object> estimateIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_estimateIdFieldName);
-            List<object> trendIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_trendIdFieldName);
+            List<object> meterPointIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_estimateIdFieldName);
+            List<object> segmentIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_trendIdFieldName);
             List<object> periodIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_periodIdFieldName);
             List<object> timestampColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_timestampFieldName);
             List<object> meterIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_meterIdFieldName);
             List<object> serviceProviderIdColumn = walltrendTable.GetColumn(Strings.MeterWorkerInfoBase_ReadHarmonicData_serviceProviderIdFieldName);
 
-            preconstvalue = walltrendTable.Columns[walltrendTable.ColumnLookup[fieldsAdded.First()]].Count - estimateIdColumn.Count;
+            missingRowCount = walltrendTable.Columns[walltrendTable.ColumnLookup[fieldsAdded.First()]].Count - meterPointIdColumn.Count;
 
-            for (int j = 0; j < preconstvalue; j++)
+            for (int j = 0; j < missingRowCount; j++)
             {
                 if (periodIdColumn != null)
                 {
                     periodIdColumn.Add(periods[i]);
                 }
-                estimateIdColumn.Add(meterPointId);
-                trendIdColumn.Add(segmentId);
+                meterPointIdColumn.Add(meterPointId);
+                segmentIdColumn.Add(segmentId);
                 timestampColumn.Add(DuoData.ConvertTimestamp(timestamps[i]));
                 meterIdColumn.Add(meterID);
                 serviceProviderIdColumn.Add(serviceProviderID);
@@ -652,14 +652,14 @@ namespace Osprey.Common.ServerGateway
                 var destCol = walltrendTable.GetColumn(derivation.DestFieldName);
 
                 var type = mapper.SystemType[derivation.SourceFieldName];
-                if (srcCol.Count != estimateIdColumn.Count)
+                if (srcCol.Count != meterPointIdColumn.Count)
                 {
                     continue;
                 }
 
                 fieldsAdded.Add(derivation.DestFieldName);
 
-                for (int jj = derivation.SourceFieldName == derivation.DestFieldName ? srcCol.Count - preconstvalue : destCol.Count; jj < srcCol.Count; jj++)
+                for (int jj = derivation.SourceFieldName == derivation.DestFieldName ? srcCol.Count - missingRowCount : destCol.Count; jj < srcCol.Count; jj++)
                 {
                     var srcVal = srcCol[jj];
                     if (srcVal != null) // Note: converting from null to a non-nullable System.Int64 does not work.
@@ -678,7 +678,7 @@ namespace Osprey.Common.ServerGateway
             }
 
             // Add null column data if not present
-            object[] nullObj = new object[preconstvalue];
+            object[] nullObj = new object[missingRowCount];
             foreach (string fieldNotPopulated in fieldNamesPresent)
             {
                 if (!fieldsAdded.Contains(fieldNotPopulated))

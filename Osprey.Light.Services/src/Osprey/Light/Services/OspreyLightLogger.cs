@@ -78,7 +78,7 @@ namespace Osprey.Light.Services
             {
                 var xmlForParams = OspreyLogManager.GetXmlStringForParameters(parameters) ?? null;
 
-                string oeE = null;
+                string exception = null;
 
                 // One timestamp serves both the database row and the console line, so they always
                 // agree.
@@ -88,7 +88,7 @@ namespace Osprey.Light.Services
                 if (severity >= MinDBSeverityLevel)
                 {
                     // we use UTC so that we don't run into problems with time shifts. 
-                    LogEntryDal.LogMessage(utcNow, (int) severity, severity.ToString(), (parameters != null && parameters.Length > 0) ? string.Format(formatString, parameters) : formatString, Thread.CurrentThread.Name, ex != null ? ex.ToString() : null, (int)_logNamespace, (code.HasValue) ? Convert.ToInt32(code) : -1, xmlForParams, oeE, Environment.MachineName, Username, OspreyUser);
+                    LogEntryDal.LogMessage(utcNow, (int) severity, severity.ToString(), (parameters != null && parameters.Length > 0) ? string.Format(formatString, parameters) : formatString, Thread.CurrentThread.Name, ex != null ? ex.ToString() : null, (int)_logNamespace, (code.HasValue) ? Convert.ToInt32(code) : -1, xmlForParams, exception, Environment.MachineName, Username, OspreyUser);
                     // The format string is only formatted when parameters are given, so braces in
                     // a message without parameters are left as written.
                     Console.WriteLine(utcNow.ToString("yyyy-MM-dd HH:mm:ss") + " [" + severity + "|" + Thread.CurrentThread.Name + "] " + ((parameters != null && parameters.Length > 0) ? string.Format(formatString, parameters) : formatString) + " " + ex);

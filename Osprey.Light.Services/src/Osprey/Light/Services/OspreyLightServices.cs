@@ -332,9 +332,9 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     }
     else if (StringEncryption.DecryptString(
                user.EncryptedRadiusPassword,
-               out var entropy))
+               out var plaintext))
     {
-      var result = Encoding.UTF8.GetString(entropy);
+      var result = Encoding.UTF8.GetString(plaintext);
       password = result;
     }
     else
@@ -1723,19 +1723,19 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
 
     try
     {
-      var meterClient = Gateway.GetMeterDataClient<OspreyMeterClient>(meterId, true)
+      var meterGateway = Gateway.GetMeterDataClient<OspreyMeterClient>(meterId, true)
         .MeterGatewayService;
-      settings.IsStorerEnabled = meterClient.GetStorerState();
+      settings.IsStorerEnabled = meterGateway.GetStorerState();
       settingName = "Modbus";
-      settings.IsModbusEnabled = meterClient.GetModBusState();
+      settings.IsModbusEnabled = meterGateway.GetModBusState();
       settingName = "DNP3";
-      settings.IsDNP3Enabled = meterClient.GetDnp3State();
+      settings.IsDNP3Enabled = meterGateway.GetDnp3State();
       settingName = "DNP3Mode";
-      settings.DNP3Mode = meterClient.GetDnp3Mode();
+      settings.DNP3Mode = meterGateway.GetDnp3Mode();
       try
       {
         settings.IsHMIEnabled =
-          bool.Parse(meterClient.GetEnvironmentVariable("Meter.MongooseHMIEnabled", "false")
+          bool.Parse(meterGateway.GetEnvironmentVariable("Meter.MongooseHMIEnabled", "false")
             .ToString());
       }
       catch (Exception ex)
@@ -1748,20 +1748,20 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
         settingName = "DNP3SerialBaud";
         settings.DNP3SerialBaud =
           int.Parse(
-            meterClient.GetEnvironmentVariable("Meter.DNP3SerialBaud", "115200")
+            meterGateway.GetEnvironmentVariable("Meter.DNP3SerialBaud", "115200")
               .ToString());
         settingName = "DNP3SerialBits";
         settings.DNP3SerialBits =
           int.Parse(
-            meterClient.GetEnvironmentVariable("Meter.DNP3SerialBits", "8").ToString());
+            meterGateway.GetEnvironmentVariable("Meter.DNP3SerialBits", "8").ToString());
         settingName = "DNP3SerialParity";
         settings.DNP3SerialParity =
-          meterClient.GetEnvironmentVariable("Meter.DNP3SerialParity", "None")
+          meterGateway.GetEnvironmentVariable("Meter.DNP3SerialParity", "None")
             .ToString();
         settingName = "DNP3SerialStopBits";
         settings.DNP3SerialStopBits =
           (int)Enum.Parse(typeof (StopBits),
-            meterClient.GetEnvironmentVariable("Meter.DNP3SerialStopBits", "One")
+            meterGateway.GetEnvironmentVariable("Meter.DNP3SerialStopBits", "One")
               .ToString());
       }
       catch (Exception ex)
@@ -1774,9 +1774,9 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
       }
 
       settingName = "FTP";
-      settings.IsFTPExportEnabled = meterClient.GetFtpExportState();
+      settings.IsFTPExportEnabled = meterGateway.GetFtpExportState();
       settingName = "IEC 61850";
-      settings.IsIEC61850Enabled = meterClient.GetIEC61850State();
+      settings.IsIEC61850Enabled = meterGateway.GetIEC61850State();
     }
     catch (Exception e)
     {
@@ -1830,48 +1830,48 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
 
   public void SetInstrumentSettings(int meterId, InstrumentSettings settings)
   {
-    var meterClient = Gateway.GetMeterDataClient<OspreyMeterClient>(meterId,
+    var meterGateway = Gateway.GetMeterDataClient<OspreyMeterClient>(meterId,
       true).MeterGatewayService;
     if (settings.HasStorerChanged)
     {
-      meterClient.ToggleStorer(settings.IsStorerEnabled);
+      meterGateway.ToggleStorer(settings.IsStorerEnabled);
     }
 
     if (settings.HasModbusChanged)
     {
-      meterClient.ToggleModBus(settings.IsModbusEnabled);
+      meterGateway.ToggleModBus(settings.IsModbusEnabled);
     }
 
     if (settings.HasDNP3Changed)
     {
-      meterClient.ToggleDnp3(settings.IsDNP3Enabled);
+      meterGateway.ToggleDnp3(settings.IsDNP3Enabled);
     }
 
     if (settings.HasDNP3ModeChanged)
     {
-      meterClient.SetDnp3Mode(settings.DNP3Mode);
+      meterGateway.SetDnp3Mode(settings.DNP3Mode);
     }
 
     if (settings.HasDNP3SerialSettingsChanged)
     {
-      meterClient.SetDnp3Serial(settings.DNP3SerialBaud, settings.DNP3SerialBits,
+      meterGateway.SetDnp3Serial(settings.DNP3SerialBaud, settings.DNP3SerialBits,
         (Parity)Enum.Parse(typeof (Parity), settings.DNP3SerialParity),
         (StopBits)settings.DNP3SerialStopBits);
     }
 
     if (settings.HasFTPExportChanged)
     {
-      meterClient.ToggleFtpExport(settings.IsFTPExportEnabled);
+      meterGateway.ToggleFtpExport(settings.IsFTPExportEnabled);
     }
 
     if (settings.HasIEC61850Changed)
     {
-      meterClient.ToggleIEC61850(settings.IsIEC61850Enabled);
+      meterGateway.ToggleIEC61850(settings.IsIEC61850Enabled);
     }
 
     if (settings.IsHMIEnabledChanged)
     {
-      meterClient.SetHMIEnabled(settings.IsHMIEnabled);
+      meterGateway.SetHMIEnabled(settings.IsHMIEnabled);
     }
   }
 

@@ -214,8 +214,8 @@ namespace Osprey.Common.Framework.Remote
                     if (timeout != null)
                     {
                         // A timeout whose milliseconds exceed int.MaxValue overflows this cast.
-                        bool timout = !process.WaitForExit((int) timeout.Value.TotalMilliseconds);
-                        if (timout)
+                        bool timedOut = !process.WaitForExit((int) timeout.Value.TotalMilliseconds);
+                        if (timedOut)
                             return $"Timeout on command '{processName} {arguments}'";
                     }
                     else

@@ -42,12 +42,12 @@ namespace Osprey.Light.Services.Services
             // Configs are sorted by creation time, so the last element is the newest one.
             var configs = MeteringConfigDal.ListMeteringConfigsForMeterPoint(meterPointId).OrderBy(x => x.CreationTime).ToList();
             
-            var lastorDefault = configs.LastOrDefault();
+            var newestConfig = configs.LastOrDefault();
 
             var meterpointName = "meter point ID: " + meterPointId;
 
             // An empty list is treated as an error and never returned.
-            if (lastorDefault == null)
+            if (newestConfig == null)
             {
                 // This lookup reads the config from the meter and initialises trend filters before
                 // throwing; any failure during it is swallowed, so the error below is always
@@ -146,22 +146,22 @@ namespace Osprey.Light.Services.Services
             {
                 //if the firmware version does not support the above call it returns default values missing items
 
-                var str1 = channel.GetEnvironmentVariable("SpaceReclaimier.CheckPeriodSeconds", null)?.ToString();
+                var checkPeriodSeconds = channel.GetEnvironmentVariable("SpaceReclaimier.CheckPeriodSeconds", null)?.ToString();
                 // These variable names are kept exactly as spelled; they must match the keys the
                 // instrument reads.
-                var str2 = channel.GetEnvironmentVariable("SpaceReclaimier.MaxUsagePercentage", null)?.ToString();
-                var str3 = channel.GetEnvironmentVariable("SpaceReclaimier.MinFreeMegaBytes", null)?.ToString();
-                var str4 = channel.GetEnvironmentVariable("SpaceReclaimier.DeleteCurrentMeterpointsOnly", null)?.ToString();
+                var maxUsagePercentage = channel.GetEnvironmentVariable("SpaceReclaimier.MaxUsagePercentage", null)?.ToString();
+                var minFreeMegaBytes = channel.GetEnvironmentVariable("SpaceReclaimier.MinFreeMegaBytes", null)?.ToString();
+                var deleteCurrentMeterpointsOnly = channel.GetEnvironmentVariable("SpaceReclaimier.DeleteCurrentMeterpointsOnly", null)?.ToString();
 
                 // A missing variable falls back to a default, for example a check period of 30 and
                 // a usage of 90. A present value that does not parse makes int.Parse or bool.Parse
                 // throw.
                 return new SpaceReclaimerSettings
                 {
-                    CheckPeriodSeconds = int.Parse(str1 ?? "30"),
-                    MaxUsagePercentage = int.Parse(str2 ?? "90"),
-                    MinFreeMegaBytes = int.Parse(str3 ?? "0"),
-                    DeleteCurrentMeterpointsOnly = bool.Parse(str4 ?? "false")
+                    CheckPeriodSeconds = int.Parse(checkPeriodSeconds ?? "30"),
+                    MaxUsagePercentage = int.Parse(maxUsagePercentage ?? "90"),
+                    MinFreeMegaBytes = int.Parse(minFreeMegaBytes ?? "0"),
+                    DeleteCurrentMeterpointsOnly = bool.Parse(deleteCurrentMeterpointsOnly ?? "false")
                 };
             }
         }
