@@ -527,7 +527,7 @@ namespace Osprey.Light.ServerGateway
                     // 16.67. A zero supply frequency would throw on the decimal division.
                     var loadOhms = ((decimal)10000) / ((decimal)10) / (decimal)meterConfig.SupplyFrequencyDouble; // Fixed 10 Hz fcas, with RN of 10MO
                     var count = phasorData.LoadFcasRows(reader, tableData, scaleFactors, mapper, scaleFactors.HasCurrent, phasorData.MEASUREMENT_DATE_UTC[i],
-                        (decimal)loadOhms,
+                        loadOhms,
                         timestamp =>
                         {
                             var index = tableData.Count;

@@ -260,10 +260,10 @@ namespace Osprey.Light.ServerGateway.Legacy
                 switch (meter.MeterType)
                 {
                     case MeterTypeEnum.Provo:
-                        meterClient = new OspreyLightProvoMeterClient(meter, (int)serialNumber, this);
+                        meterClient = new OspreyLightProvoMeterClient(meter, serialNumber, this);
                         break;
                     case MeterTypeEnum.Vecto:
-                        meterClient = new OspreyLightVectoMeterClient(meter, (int)serialNumber, this);
+                        meterClient = new OspreyLightVectoMeterClient(meter, serialNumber, this);
                         break;
                     default:
                         throw new NotImplementedException(meter.MeterType.ToString());

@@ -385,7 +385,7 @@ namespace Osprey.Common.ServerGateway
                                 }
                                 else
                                 {
-                                    float angle = lookup[(int)sector][radNumber - 1];
+                                    float angle = lookup[intSector][radNumber - 1];
                                     if (float.IsNaN(angle))
                                     {
                                         radColumn.Add(null);

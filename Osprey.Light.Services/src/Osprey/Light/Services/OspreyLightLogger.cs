@@ -76,7 +76,7 @@ namespace Osprey.Light.Services
             // A failure while logging is written to the console and never passes to the caller.
             try
             {
-                var xmlForParams = OspreyLogManager.GetXmlStringForParameters(parameters) ?? null;
+                var xmlForParams = OspreyLogManager.GetXmlStringForParameters(parameters);
 
                 string exception = null;
 

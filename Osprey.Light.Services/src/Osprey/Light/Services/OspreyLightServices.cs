@@ -334,8 +334,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
                user.EncryptedRadiusPassword,
                out var plaintext))
     {
-      var result = Encoding.UTF8.GetString(plaintext);
-      password = result;
+      password = Encoding.UTF8.GetString(plaintext);
     }
     else
     {
@@ -1361,7 +1360,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
       Gateway.GetMeterDataClient<OspreyMeterClient>(meterId,
         true);
     var newHighWater = meterClient.MeterGatewayService.GetHighwaterMarksForDate(timestampUtc);
-    var highWater = ((MeterClientBase)meterClient).HighWater;
+    var highWater = meterClient.HighWater;
     newHighWater.ConfigurationsHighwater = highWater.ConfigurationsHighwater;
     newHighWater.MetaDatabaseId = highWater.MetaDatabaseId;
     newHighWater.MeterPointsHighwater = highWater.MeterPointsHighwater;
@@ -1370,9 +1369,9 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     using (var Conn = DbHelper.CreateDbConnection(Gateway.DatabaseName))
     {
       Conn.Open();
-      ((MeterWorkerInfoBase)work).Init(Conn);
-      ((MeterWorkerInfoBase)work).UpdateDataHighwaterMarks(meterId, newHighWater);
-      ((MeterClientBase)meterClient).HighWater = newHighWater;
+      work.Init(Conn);
+      work.UpdateDataHighwaterMarks(meterId, newHighWater);
+      meterClient.HighWater = newHighWater;
     }
   }
 
@@ -2359,7 +2358,7 @@ public class OspreyLightServices : ICallbackTargetInfo, IDisposable, IElveTecSer
     var enabled = Gateway.GetMeterDataClient<OspreyMeterClient>(meterId,
         true).MeterGatewayService.GetEnvironmentVariable("Meter.WifiEnabled", "false")
       .ToString();
-    return bool.Parse(Convert.ToString(enabled));
+    return bool.Parse(enabled);
   }
 
   public List<string> GetInstrumentUsers(int meterId)

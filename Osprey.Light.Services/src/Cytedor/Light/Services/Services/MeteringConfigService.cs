@@ -120,10 +120,8 @@ namespace Osprey.Light.Services.Services
 
         public void SetSpaceReclaimerSettings(int meterId, SpaceReclaimerSettings spaceReclaimerSettings)
         {
-            var client1 = Gateway.GetMeterDataClientByMeterId(meterId);
-
             // The cast throws if the gateway returns a client of another type.
-            var client = (OspreyMeterClient)client1;
+            var client = (OspreyMeterClient)Gateway.GetMeterDataClientByMeterId(meterId);
 
             client.MeterGatewayService.SetSpaceReclaimerSettings(spaceReclaimerSettings.MaxUsagePercentage,
                                                                  spaceReclaimerSettings.MinFreeMegaBytes,
