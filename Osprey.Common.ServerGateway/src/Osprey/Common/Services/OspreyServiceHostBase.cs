@@ -326,12 +326,12 @@ namespace Osprey.Common.Services
 
 			_remoteServiceThread = new Thread(RemotingServiceThreadProc)
 			{
-				Name = "RemoteServiceThread"
+				Name = ThreadConstants.RemoteServiceThreadName
 			};
 
 			_serverGatewayThread = new Thread(ServerGatewayThreadProc)
 			{
-				Name = "ServerGatewayThread"
+				Name = ThreadConstants.ServerGatewayThreadName
 			};
 
 			_remoteServiceThread.Start();
@@ -360,8 +360,8 @@ namespace Osprey.Common.Services
 					if (counter % 30 == 1)
 					{
 						OspreyRemoteService
-							.Start(27033, 
-							27034,
+							.Start(ServerGatewayBase.MeterReceivePort, 
+							ServerGatewayBase.MeterSendPort,
 							CreateSecureServerGateway, 
 							TimeSpan.FromSeconds(600), 
 							TimeSpan.FromSeconds(300),
