@@ -13,21 +13,21 @@ namespace Osprey.Common.DataContracts
         Undefined = 0,
 
         [EnumMember]
-        Provo = MeterDbAccess,
+        Provo = 001,
 
         [EnumMember]
-        Vecto = Osprey.Common.Interfaces,
+        Vecto = 002,
 
         [EnumMember]
-        Impedo = Osprey.Light.Strings,
+        Impedo = 003,
 
         [EnumMember]
-        ImpedoDuo = Osprey.Light.UIHelper,
+        ImpedoDuo = 004,
 
         [EnumMember]
-        VectoII = Osprey.Common.Data,
+        VectoII = 005,
 
         [EnumMember]
-        VectoIII = Osprey.Pro.Transcoder,
+        VectoIII = 006,
     }
 }
