@@ -196,10 +196,10 @@ namespace Osprey.Common.Controls.Silverlight
       private double CalculateDiameter()
       {
          // The 0.95 factor leaves a 2.5% margin on each side, so the rim stroke is not clipped.
-         double widthDiameter = 0.95 * this.ActualWidth;
-         double heightDiameter = 0.95 * this.ActualHeight;
+         double width = 0.95 * this.ActualWidth;
+         double height = 0.95 * this.ActualHeight;
 
-         return widthDiameter < heightDiameter ? widthDiameter : heightDiameter;
+         return width < height ? width : height;
       }
 
       private void UpdateOutline()
