@@ -62,7 +62,7 @@ namespace Osprey.Tests.Server
             }
         }
 
-        /// <summary>A client session as Osprey.Light.Client's client opens one; its callbacks go to callback.</summary>
+        /// <summary>A client session as the WPF client (Osprey.Light.Client) opens one; its callbacks go to callback.</summary>
         public OspreyRemoteSession Connect(IOspreyClientCallback callback) => RpcServer.Connect(Host, 27032, 27030, callback, 100);
 
         public void Dispose()
