@@ -66,6 +66,19 @@ namespace Osprey.Tests.Dal
         }
 
         [Fact]
+        public void PassKeyMustMatchInEveryByte()
+        {
+            var dal = new MetersDal { SqlProvider = Sql };
+            var key = Enumerable.Range(1, 32).Select(i => (byte)i).ToArray();
+            var lastByteDiffers = (byte[])key.Clone();
+            lastByteDiffers[31] = 0;
+
+            Assert.True(dal.ValidatePassKey((byte[])key.Clone(), key));
+            Assert.False(dal.ValidatePassKey(lastByteDiffers, key));
+            Assert.False(dal.ValidatePassKey(key.Take(31).ToArray(), key));
+        }
+
+        [Fact]
         public void ShortMeterFileIsRefused()
         {
             var ex = Assert.Throws<Exception>(() => new MetersDal { SqlProvider = Sql }.AddMeterFromMeterFile(new byte[10], 0));
