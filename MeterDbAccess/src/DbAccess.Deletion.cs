@@ -22,7 +22,7 @@ namespace MeterDbAccess
                 {
                     // Collects block ids for one meter point, in timestamp order as the rows
                     // arrive, from start through the first row that lies past stop.
-                    cmd.CommandText = "SELECT ContWaveId, timestamp where timestamp >= @start and timestamp <= @stop and meterpointid = " + meterPointId;
+                    cmd.CommandText = "SELECT ContWaveId, timestamp from ContWaves where timestamp >= @start and timestamp <= @stop and meterpointid = " + meterPointId;
                     cmd.AddNewParameter("start", start);
                     // The upper bound is widened past stop so that the block straddling stop is
                     // also read. For example, TimeSpan.FromSeconds(40).Ticks is 400,000,000, and

@@ -295,6 +295,23 @@ namespace Osprey.Tests.MeterDb
             Assert.Equal(PQDifTagOptions.AllOptions.TagDisturbanceCategoryIDOptions.ID_DISTURB_1159_SHORTDUR_INSTANT_SAG, exported.Category);
             Assert.Equal(new[] { true, false, false, false }, exported.ChannelTriggers);
         }
+
+        [Fact]
+        public void ContBlocksOfAMeterPointAreListedUpToTheFirstPastTheRange()
+        {
+            var t0 = DuoData.ConvertTimestamp(new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc));
+            using (var data = DbAccess.GetConnection(MeterDatabases.Data).OpenAnd())
+            using (var cmd = data.CreateCommand())
+            {
+                // Continuous waves every 10 s for meter point 1, and one of meter point 2 in between.
+                cmd.CommandText = "INSERT INTO ContWaves (ContWaveID, MeterPointID, SegmentID, Timestamp) VALUES (1, 1, 1, @t0), (2, 2, 1, @t0 + 5000000), " +
+                    "(3, 1, 1, @t0 + 10000000), (4, 1, 1, @t0 + 20000000), (5, 1, 1, @t0 + 30000000)";
+                cmd.AddNewParameter("t0", t0);
+                cmd.ExecuteNonQuery();
+            }
+
+            Assert.Equal(new[] { 1, 3, 4 }, DbAccess.GetContBlocks(1, t0, t0 + 10000000));
+        }
     }
 
     internal static class ConnectionExtensions
