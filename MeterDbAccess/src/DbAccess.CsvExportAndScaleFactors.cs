@@ -66,6 +66,18 @@ namespace MeterDbAccess
                 // meter concentrator client - so we need to load the scale factors the hard way via the segments
                 var scaleFactorMap = LoadScaleFactors(command, segmentList);
 
+                // A segment without a configuration row (for example one unassigned for CT calibration) is
+                // exported with unity scale factors, as in the block export, which also logs the warning
+                foreach (var forSegmentID in segmentIDs)
+                {
+                    if (!scaleFactorMap.ContainsKey(forSegmentID))
+                    {
+                        var scaleFactors = new ScaleFactors();
+                        scaleFactors.SetUnity();
+                        scaleFactorMap[forSegmentID] = scaleFactors;
+                    }
+                }
+
                 writer.WriteLine("Trends");
 
                 var decoderSets = GetBlobDecoderSets(segmentIDs);

@@ -312,6 +312,38 @@ namespace Osprey.Tests.MeterDb
 
             Assert.Equal(new[] { 1, 3, 4 }, DbAccess.GetContBlocks(1, t0, t0 + 10000000));
         }
+
+        [Fact]
+        public void TrendsOfASegmentWithoutConfigurationAreExportedToCsvUnscaled()
+        {
+            var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            var id = ConfiguredMeterPoint("Feeder 6", new MonitorConfig[0], t0, BlobDecoderTypes.TrendRms,
+                "Field Timestamp, Int64", "Field Frequency, Single", "Field VRms, Single, None, 4");
+            // A second segment on the same decoders whose configuration is not in the meta store.
+            DbAccess.Insert_Segments(1, new string[1], new[] { true }, new[] { 2 }, new[] { id }, new int[1], new[] { DuoData.ConvertTimestamp(t0.AddHours(1)) },
+                new long?[1], new[] { 999 }, new[] { "cfg" }, new[] { Path.Combine(_folder, "decoders") });
+            var stamp = DuoData.ConvertTimestamp(t0.AddHours(1).AddMinutes(10));
+            var none = new[] { new byte[0] };
+            DbAccess.Insert_Trends(1, new string[1], new[] { true }, new[] { 1 }, new[] { id }, new[] { 2 }, new int[1], new[] { stamp }, new[] { 600000 },
+                new int[1], new int[1], new[] { Blob(stamp, 50f, 231.5f, 231.5f, 231.5f, 231.5f) },
+                new[] { Ionic.Zlib.ZlibStream.CompressBuffer(new byte[2]) }, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
+
+            // The export ends with the meter's system log.
+            DbAccess.SetInMemoryDb(MeterDatabases.Log, Constants.LogDbRestoreFilename);
+            try
+            {
+                var csv = new MemoryStream();
+                DbAccess.WriteDataToCsv(new[] { 2 }, csv);
+
+                var text = System.Text.Encoding.UTF8.GetString(csv.ToArray());
+                Assert.Contains("231.5", text.Substring(text.IndexOf("Trends"), text.IndexOf("Harmonics") - text.IndexOf("Trends")));
+            }
+            finally
+            {
+                DbAccess.MemoryDbLogConnection = null;
+                DbAccess.UsingInMemoryDB = false;
+            }
+        }
     }
 
     internal static class ConnectionExtensions
