@@ -236,6 +236,7 @@ namespace MeterDbAccess
                             if (GetBlobDecoderSetKey(segmentID) == null)
                             {
                                 _logger.Error(OspreyCommonLogs.UnableToLoadDecoder, "Unable to load decoder for segment ID {0} - ignoring trend at {1}", null, segmentID, timestamp);
+                                highwater = Math.Max(highwater, reader.GetField<int>(0));
                                 continue;
                             }
 

@@ -344,6 +344,26 @@ namespace Osprey.Tests.MeterDb
                 DbAccess.UsingInMemoryDB = false;
             }
         }
+
+        [Fact]
+        public void TrendsOfASegmentWithoutDecodersAreNotLeftRemaining()
+        {
+            var id = NewMeterPoint("Feeder 7");
+            // The segment names no decoder set, so its trends cannot be decoded and are passed over.
+            DbAccess.Insert_Segments(1, new string[1], new[] { true }, new[] { 1 }, new[] { id }, new int[1], new[] { 1000L }, new long?[1], new int[1], new[] { "cfg" }, new string[1]);
+            var blob = new byte[0];
+            var t0 = DuoData.ConvertTimestamp(new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc));
+            DbAccess.Insert_Trends(2, new string[2], new[] { true, true }, new[] { 1, 2 }, new[] { id, id }, new[] { 1, 1 }, new int[2],
+                new[] { t0, t0 + 600_000_000L }, new[] { DbAccess.TenMinTrendPeriod, DbAccess.TenMinTrendPeriod }, new int[2], new int[2],
+                new[] { blob, blob }, new[] { blob, blob }, new[] { blob, blob }, new[] { blob, blob }, new[] { blob, blob }, new[] { blob, blob },
+                DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
+
+            var data = DbAccess.LoadNewData(new HighwaterMarks(), new Dictionary<string, HarmonicMask>(),
+                new DataDownloadSettings(false) { GetTrends = true, MaxTrendRowsOnLoad = 10 });
+
+            Assert.Equal(0, data.TrendData10Min.MaxRow);
+            Assert.Equal(0, data.RemainingTrends);
+        }
     }
 
     internal static class ConnectionExtensions
