@@ -257,13 +257,8 @@ INSERT INTO ENVIRONMENT(name,value) VALUES ('Meter.PreviousUpTime', '500');
                 }
 
 
-                // Only the restore filename is tested here and again on the next line, so this
-                // block can run only when no restore file exists, and it then logs the
-                // missing-database error without creating an in-memory copy.
-                if (!File.Exists(Constants.TelemetryDbRestoreFilename))
+                if (!File.Exists(Constants.TelemetryDbFilename))
                 {
-                    // Because the outer check already found no restore file, this branch is never
-                    // taken as written.
                     if (File.Exists(Constants.TelemetryDbRestoreFilename))
                     {
                         SetInMemoryDb(MeterDatabases.Telemetry, Constants.TelemetryDbRestoreFilename);
