@@ -155,6 +155,12 @@ namespace MeterDbAccess
                         var hasMinMax = reader.GetBoolean(4);
                         var hasCurrentData = reader.GetBoolean(5);
 
+                        // A trend stored without harmonics (its blob is NULL) has no harmonic lines
+                        if (reader.IsDBNull(6))
+                        {
+                            continue;
+                        }
+
                         var factor = scaleFactorMap[templateID];
 
                         var decoderSet = GetBlobDecoderSet(templateID);

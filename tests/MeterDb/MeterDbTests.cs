@@ -346,6 +346,33 @@ namespace Osprey.Tests.MeterDb
         }
 
         [Fact]
+        public void TrendsStoredWithoutHarmonicsAreExportedToCsv()
+        {
+            var t0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            var id = ConfiguredMeterPoint("Feeder 8", new MonitorConfig[0], t0, BlobDecoderTypes.TrendRms,
+                "Field Timestamp, Int64", "Field Frequency, Single", "Field VRms, Single, None, 4");
+            var stamp = DuoData.ConvertTimestamp(t0.AddMinutes(10));
+            var none = new[] { new byte[0] };
+            DbAccess.Insert_Trends(1, new string[1], new[] { true }, new[] { 1 }, new[] { id }, new[] { 1 }, new int[1], new[] { stamp }, new[] { 600000 },
+                new int[1], new int[1], new[] { Blob(stamp, 50f, 232.5f, 232.5f, 232.5f, 232.5f) },
+                none, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
+
+            DbAccess.SetInMemoryDb(MeterDatabases.Log, Constants.LogDbRestoreFilename);
+            try
+            {
+                var csv = new MemoryStream();
+                DbAccess.WriteDataToCsv(new[] { 1 }, csv);
+
+                Assert.Contains("232.5", System.Text.Encoding.UTF8.GetString(csv.ToArray()));
+            }
+            finally
+            {
+                DbAccess.MemoryDbLogConnection = null;
+                DbAccess.UsingInMemoryDB = false;
+            }
+        }
+
+        [Fact]
         public void TrendsOfASegmentWithoutDecodersAreNotLeftRemaining()
         {
             var id = NewMeterPoint("Feeder 7");
