@@ -32,5 +32,18 @@ namespace Osprey.Tests.Common
             Assert.True(JalteNiaFormatHelper.DecodeBool(stream));
             Assert.Throws<EndOfStreamException>(() => JalteNiaFormatHelper.DecodeBool(stream));
         }
+
+        [Fact]
+        public void FractionalRowValuesKeepTheirPrecision()
+        {
+            var stream = new MemoryStream();
+            JalteNiaFormatHelper.SerializeNext(stream, new object[] { 1234.5678901234, 0.5, 200 });
+
+            stream.Position = 0;
+            var values = JalteNiaFormatHelper.DecodeDataTableValues(stream);
+            Assert.Equal(1234.5678901234, values[0]);
+            Assert.Equal(0.5f, values[1]);
+            Assert.Equal((byte)200, values[2]);
+        }
     }
 }

@@ -339,7 +339,8 @@ public static class JalteNiaFormatHelper
             {
                 // The narrowest type that fits wins, and unsigned types are tried before signed
                 // ones. For example 200 becomes a byte, -5 an sbyte and 70000 a uint. Whole
-                // numbers never reach float.
+                // numbers never reach float, and a fraction is a float only when a float holds it
+                // exactly (0.5), else a double (0.1).
                 if ((((JsonElement)val)!.TryGetByte(out byte byteVal)))
                 {
                     resultValues[index] = byteVal!;
@@ -372,7 +373,7 @@ public static class JalteNiaFormatHelper
                 {
                     resultValues[index] = longVal!;
                 }
-                else if ((((JsonElement)val)!.TryGetSingle(out float floatVal)))
+                else if ((((JsonElement)val)!.TryGetSingle(out float floatVal)) && floatVal == ((JsonElement)val).GetDouble())
                 {
                     resultValues[index] = floatVal!;
                 }
