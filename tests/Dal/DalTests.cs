@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Osprey.Common.DataAccess;
 using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Extensions;
 using Osprey.Common.Helpers;
 using Osprey.Light.Providers;
 using Constants = Osprey.Common.DataAccess.Constants;
@@ -240,6 +241,19 @@ namespace Osprey.Tests.Dal
             Assert.Null(dal.GetMeterPointIDByName("Legacy point", 3));
             Assert.NotNull(dal.GetMeteringConfigByMeterPointAndKey(mpId, "LEGKEY"));
             Assert.Null(dal.GetMeteringConfigByMeterPointAndKey(mpId, "OTHERKEY"));
+        }
+
+        [Fact]
+        public void ExecuteScalarRunsTheStatementOnce()
+        {
+            using (var connection = DbHelper.CreateDbConnection(Constants.OspreyLightDbName))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "select next value for gen_row_id from rdb$database";
+                var first = command.ExecuteScalar<long>();
+                Assert.Equal(first + 1, command.ExecuteScalar<long>());
+            }
         }
 
         [Fact]

@@ -68,13 +68,10 @@ namespace Osprey.Common.DataContracts.Extensions
         }
 
         /// <summary>
-        /// The query runs twice; any side effects of the command happen twice as well.
+        /// The query runs once, and its value is converted to T.
         /// </summary>
         public static T ExecuteScalar<T>(this IDbCommand cmd)
         {
-            //This seems to solve connection still used errors when doing dual queries
-            cmd.ExecuteScalar();
-
             var val = cmd.ExecuteScalar();
             return GetValueOfType<T>(val); 
         }
