@@ -197,6 +197,24 @@ namespace Osprey.Tests.Contracts
         }
 
         [Fact]
+        public void SysLogEventTable_WriteCsvRow_QuotesAMessageHoldingACommaOrAQuote()
+        {
+            var table = new SysLogEventTable(1);
+            table.Thread[0] = "Main";
+            table.Message[0] = "Disk full, retrying";
+            table.ExceptionMessage[0] = "say \"hi\"";
+            table.Username[0] = "admin";
+            var stream = new MemoryStream();
+            using (var writer = new StreamWriter(stream))
+            {
+                table.WriteCsvRow(writer, 0);
+            }
+
+            var line = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Split('\n')[0];
+            Assert.EndsWith(",Main,\"Disk full, retrying\",\"say \"\"hi\"\"\",admin,,", line.TrimEnd('\r'));
+        }
+
+        [Fact]
         public void HyperWaves_DecodeBinary_RebuildsTheTenTimesLayer()
         {
             // Two base samples per channel at 50 kHz, each followed by ten deltas at 500 kHz.
