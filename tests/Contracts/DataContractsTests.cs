@@ -215,6 +215,23 @@ namespace Osprey.Tests.Contracts
         }
 
         [Fact]
+        public void PQEventTable_WriteCsvRow_QuotesAMessageHoldingAComma()
+        {
+            var table = new PQEventTable(1);
+            table.MeterPointID[0] = 7;
+            table.SegmentID[0] = 3;
+            table.Message[0] = "Dip, phase 1";
+            var stream = new MemoryStream();
+            using (var writer = new StreamWriter(stream))
+            {
+                table.WriteCsvRow(writer, 0);
+            }
+
+            var line = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Split('\n')[0];
+            Assert.EndsWith(",7,3,\"Dip, phase 1\",", line.TrimEnd('\r'));
+        }
+
+        [Fact]
         public void HyperWaves_DecodeBinary_RebuildsTheTenTimesLayer()
         {
             // Two base samples per channel at 50 kHz, each followed by ten deltas at 500 kHz.

@@ -56,16 +56,29 @@ namespace Osprey.Common.DataContracts.DataTables
         }
 
         /// <summary>
-        /// Values are not quoted or escaped, so a message containing a comma or newline shifts the
-        /// columns. FFFFFF drops trailing zero fractions, so the width varies.
+        /// A message containing a comma, a quote or a line break is quoted. FFFFFF drops trailing
+        /// zero fractions, so the width varies.
         /// </summary>
         public void WriteCsvRow(StreamWriter writer, int rowID)
         {
             writer.Write("{0},", Timestamp[rowID].ToString("yyyy-MM-dd HH:mm:ss.FFFFFF"));
             writer.Write("{0},", MeterPointID[rowID]);
             writer.Write("{0},", SegmentID[rowID]);
-            writer.Write("{0},", Message[rowID]);
+            writer.Write("{0},", CsvField(Message[rowID]));
             writer.WriteLine();
+        }
+
+        /// <summary>
+        /// A text holding a comma, a quote or a line break is quoted, with its quotes doubled.
+        /// </summary>
+        private static string CsvField(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>
