@@ -177,4 +177,40 @@ namespace Osprey.Tests.Server
             }
         }
     }
+
+    /// <summary>
+    /// The host base's own thread (Osprey.Common.ServerGateway's OspreyServiceHostBase), without the gateway, the
+    /// services and their ports.
+    /// </summary>
+    public class ServiceHostBaseTests
+    {
+        private sealed class BareHost : Osprey.Common.Services.OspreyServiceHostBase
+        {
+            public readonly Thread HostThread;
+
+            public BareHost()
+            {
+                HostThread = _hostThread;
+                // A host thread that never ends does not keep the test process alive.
+                HostThread.IsBackground = true;
+            }
+
+            public override string DbName => "none";
+            protected override Osprey.Common.ServerGateway.OspreyServerGateway CreateServerGateway() => null;
+            protected override System.ComponentModel.Composition.Hosting.CompositionContainer Compose() => new System.ComponentModel.Composition.Hosting.CompositionContainer();
+            protected override void StartServiceThreads() { }
+        }
+
+        /// <summary>Stop comes before or after the host thread's first step, as the threads happen to run.</summary>
+        [Fact]
+        public void StopRightAfterConstructionEndsTheHostThread()
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                var host = new BareHost();
+                host.Stop();
+                Assert.True(host.HostThread.Join(5000));
+            }
+        }
+    }
 }

@@ -45,7 +45,9 @@ namespace Osprey.Common.Services
             { }
 
 			// The host thread is started from the constructor, so it can run before the
-			// constructor of a derived class has finished.
+			// constructor of a derived class has finished. Running is set before it starts, so a
+			// Stop or WaitForKeyPress right after construction finds the host running.
+			Running = true;
 			_hostThread = new Thread(HostThreadProc);
 			_hostThread.Start();
 		}
@@ -215,8 +217,6 @@ namespace Osprey.Common.Services
 		/// </summary>
 		internal void HostThreadProc()
 		{
-			Running = true;
-
 			OutputStartupInfo();
 
 			StartServiceThreads();
