@@ -244,9 +244,10 @@ namespace Osprey.Light.Client.Features.Configuration
             }
             catch (Exception ex)
             {
-                // Errors raised while filling the workspace are only logged; the coroutine ends
-                // without passing them on.
+                // Errors raised while filling the workspace are logged and the busy indicator is
+                // taken down; the coroutine ends without passing them on.
                 Logger.Log(LogLevel.Error, "Unable to load configuration for meter point '{0}': {1}", src.Name, ex.ToString());
+                BusyWatcher.RemoveWatch();
             }
         }
         #endregion

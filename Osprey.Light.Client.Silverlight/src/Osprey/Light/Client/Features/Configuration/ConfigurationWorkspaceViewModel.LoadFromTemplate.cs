@@ -88,11 +88,17 @@ namespace Osprey.Light.Client.Features.Configuration
             // ReadFromConfiguration fills the screen from it, and the display groups are built
             // from the finished monitor groups.
             Configuration = configuration;
-            MonitorGroups = CreateMonitorGroupViewModels(MeterPoint, configuration, monitors);
-            ReadFromConfiguration(true);
-            MonitorDisplayGroups = CreateDisplayMonitorGroups(MonitorGroups);
-            NotifyButtons();
-            BusyWatcher.RemoveWatch();
+            try
+            {
+                MonitorGroups = CreateMonitorGroupViewModels(MeterPoint, configuration, monitors);
+                ReadFromConfiguration(true);
+                MonitorDisplayGroups = CreateDisplayMonitorGroups(MonitorGroups);
+                NotifyButtons();
+            }
+            finally
+            {
+                BusyWatcher.RemoveWatch();
+            }
         }
     }
 }
