@@ -3,6 +3,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.Framework;
 
 namespace Osprey.Pro.Transcoder
 {
@@ -10,7 +11,7 @@ namespace Osprey.Pro.Transcoder
     {
         public void DecodeDuoData(byte[] buffer, int bufferLength, NetworkStream stream)
         {
-            var formatter = new BinaryFormatter();
+            var formatter = new BinaryFormatter { Binder = new AllowedTypesBinder() };
             var duoData = (DuoData)formatter.Deserialize(new MemoryStream(buffer, 0, bufferLength));
             TranscoderProtocol.WriteDuoData(duoData, stream);
         }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using Osprey.Common;
@@ -11,6 +13,7 @@ using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.Framework;
 using Osprey.Common.Framework.Remote;
+using Osprey.Common.Framework.Wcf;
 using Osprey.Common.Interfaces.Services;
 using Xunit;
 
@@ -214,6 +217,42 @@ namespace Osprey.Tests.Common
                 reply.Position += 12;
                 Assert.Equal(5, ((object[])new BinaryFormatter().Deserialize(reply))[0]);
             }
+        }
+
+        [Fact]
+        public void FirstProtocolStubRefusesATypeOutsideTheContracts()
+        {
+            TestLogging.Ensure();
+            // The plain call above, with a Hashtable after it that the stub does not read.
+            var request = new BufferPoolMemoryStream();
+            var writer = new BinaryWriter(request);
+            writer.Write(false);
+            writer.Write(0);
+            new BinaryFormatter().Serialize(request, new object[] { "Add", new object[] { 2, 3 }, new Hashtable() });
+            request.Position = 0;
+            var target = new TargetInfo { ServiceTarget = new CalculatorService() };
+            target.AllowedNonAuthenticatedMethods.Add("Add");
+
+            using (var reply = new SecureChannelStub(target, TimeSpan.FromSeconds(30), new CancellationTokenSource()).Invoke(request, false))
+            {
+                reply.Position = 0;
+                var reader = new BinaryReader(reply);
+                Assert.True(reader.ReadBoolean()); // exception
+                Assert.Equal(int.MaxValue, reader.ReadInt32());
+                Assert.True(reader.ReadBoolean());
+                Assert.Contains("Type not allowed: System.Collections.Hashtable", reader.ReadString());
+            }
+        }
+
+        [Fact]
+        public void FirstProtocolProxyBinderRefusesATypeOutsideTheContracts()
+        {
+            TestLogging.Ensure();
+            var result = new MemoryStream();
+            new BinaryFormatter().Serialize(result, new object[] { 5, new Hashtable() });
+            result.Position = 0;
+
+            Assert.Throws<SerializationException>(() => new BinaryFormatter { Binder = new MonoDictionaryBinder() }.Deserialize(result));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Threading;
@@ -365,6 +366,20 @@ namespace Osprey.Tests.Contracts
             var back = JsonConvert.DeserializeObject<DuoData>(json, DuoDataConverter.Instance);
 
             Assert.Equal(duo.HyperWaves.VWaves5MHz[0], back.HyperWaves.VWaves5MHz[0]);
+        }
+
+        [Fact]
+        public void DuoDataConverter_RefusesATypeOutsideTheContracts()
+        {
+            var harmonics = new HarmonicsDataTransfer();
+            harmonics.HarmColumnData.Add(new List<object> { new System.Collections.Hashtable() });
+            var duo = new DuoData { BlockData = new BlocksTable(1) };
+            duo.BlockData.Harmonics[0] = harmonics;
+
+            var json = JsonConvert.SerializeObject(duo, DuoDataConverter.Instance);
+
+            var ex = Assert.Throws<SerializationException>(() => JsonConvert.DeserializeObject<DuoData>(json, DuoDataConverter.Instance));
+            Assert.Contains("System.Collections.Hashtable", ex.Message);
         }
 
         [Fact]

@@ -182,6 +182,16 @@ namespace Osprey.Tests.Transcoder
             Assert.True(float.IsNaN((float)harmonics.HarmColumnData[1][1]));
         }
 
+        [Fact]
+        public void DuoDataOfTheFirstProtocolWithATypeOutsideTheContractsIsRefused()
+        {
+            var payload = new MemoryStream();
+            new BinaryFormatter().Serialize(payload, new System.Collections.Hashtable());
+
+            Assert.Throws<TranscoderException>(() => Decode(payload.ToArray(), 1));
+            Assert.True(SpinWait.SpinUntil(() => { lock (_transcoder.Output) return _transcoder.Output.ToString().Contains("Type not allowed: System.Collections.Hashtable"); }, TimeSpan.FromSeconds(10)));
+        }
+
         private static object[] EncodeAndReadBack(string methodName, params object[] args)
         {
             var buffer = new byte[64 * 1024];

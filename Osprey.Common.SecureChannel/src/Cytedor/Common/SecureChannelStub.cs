@@ -62,7 +62,7 @@ namespace Osprey.Common
 		{
 			_timeout = timeout;
 			_cancellationToken = token;
-			_serializer = new BinaryFormatter();
+			_serializer = new BinaryFormatter { Binder = new AllowedTypesBinder() };
 			_compressor = LZ4Sharp.LZ4CompressorFactory.CreateNew();
 			_decompressor = LZ4Sharp.LZ4DecompressorFactory.CreateNew();
 			_target = target;

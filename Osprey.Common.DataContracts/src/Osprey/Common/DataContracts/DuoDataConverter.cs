@@ -64,7 +64,7 @@ public class DuoDataConverter : JsonConverter<DuoData?>
 
         ms.Position = 0;
 
-        var bf = new BinaryFormatter();
+        var bf = new BinaryFormatter { Binder = new AllowedTypesBinder() };
         var val = (DuoData)bf.Deserialize(ms);
 
         if (reader.TokenType != JsonToken.EndObject)
