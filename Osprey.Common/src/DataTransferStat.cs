@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json.Serialization;
+using Osprey.Common.DataContracts.Framework;
 
 namespace Osprey.Common
 {
@@ -36,12 +37,12 @@ namespace Osprey.Common
             resultType = Type.GetType(typeName);
             if (resultType != null)
             {
-                return resultType;
+                return AllowedTypesBinder.Check(resultType, typeName);
             }
 
             if (_typeLookup.TryGetValue(assemblyAndTypeName, out cachedType))
             {
-                return cachedType;
+                return AllowedTypesBinder.Check(cachedType, typeName);
             }
 
             try
@@ -55,7 +56,7 @@ namespace Osprey.Common
                 if (resultType != null)
                 {
                     _typeLookup[assemblyAndTypeName] = resultType;
-                    return resultType;
+                    return AllowedTypesBinder.Check(resultType, typeName);
                 }
             }
             catch (FileNotFoundException)
@@ -66,7 +67,7 @@ namespace Osprey.Common
             if (resultType != null)
             {
                 _typeLookup[assemblyAndTypeName] = resultType;
-                return resultType;
+                return AllowedTypesBinder.Check(resultType, typeName);
             }
 
             if (assemblyName.EndsWith(".Core"))

@@ -8,6 +8,8 @@ using System.Net.Sockets;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
 using Osprey.Common.DataContracts.Framework;
@@ -253,6 +255,15 @@ namespace Osprey.Tests.Common
             result.Position = 0;
 
             Assert.Throws<SerializationException>(() => new BinaryFormatter { Binder = new MonoDictionaryBinder() }.Deserialize(result));
+        }
+
+        [Fact]
+        public void JsonProxyBinderRefusesATypeOutsideTheContracts()
+        {
+            var binder = (ISerializationBinder)Activator.CreateInstance(typeof(SecureChannelJsonProxy).Assembly.GetType("Osprey.Common.JsonSerializationBinder", true));
+            var serializer = new Newtonsoft.Json.JsonSerializer { TypeNameHandling = TypeNameHandling.All, SerializationBinder = binder };
+
+            Assert.Throws<JsonSerializationException>(() => serializer.Deserialize(new JsonTextReader(new StringReader("{\"$type\":\"System.Collections.Hashtable, mscorlib\"}")), typeof(object)));
         }
 
         [Fact]

@@ -72,9 +72,9 @@ namespace Osprey.Common
             var fqname = assemblyName + ":" + typeName;
             Type t = Type.GetType(typeName);
             if (t != null)
-                return t;
+                return AllowedTypesBinder.Check(t, typeName);
             if (_typeLookup.TryGetValue(fqname, out t))
-                return t;
+                return AllowedTypesBinder.Check(t, typeName);
 
             try
             {
@@ -86,7 +86,7 @@ namespace Osprey.Common
                 if (t != null)
                 {
                     _typeLookup[fqname] = t;
-                    return t;
+                    return AllowedTypesBinder.Check(t, typeName);
                 }
             }
             catch (FileNotFoundException)
@@ -97,7 +97,7 @@ namespace Osprey.Common
             if (t != null)
             {
                 _typeLookup[fqname] = t;
-                return t;
+                return AllowedTypesBinder.Check(t, typeName);
             }
 
             if (assemblyName.EndsWith(".Core"))

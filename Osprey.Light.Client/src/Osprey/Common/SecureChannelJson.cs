@@ -39,8 +39,8 @@ internal class JsonSerializationBinder : ISerializationBinder {
 
 		var nameKey = assemblyName + ":" + typeName;
 		var resolvedType = Type.GetType(typeName);
-		if(resolvedType != null) return resolvedType;
-		if(_typeLookup.TryGetValue(nameKey, out resolvedType)) return resolvedType;
+		if(resolvedType != null) return AllowedTypesBinder.Check(resolvedType, typeName);
+		if(_typeLookup.TryGetValue(nameKey, out resolvedType)) return AllowedTypesBinder.Check(resolvedType, typeName);
 
 		try {
 			var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(x => x.GetName().Name == assemblyName);
@@ -50,7 +50,7 @@ internal class JsonSerializationBinder : ISerializationBinder {
 			resolvedType = assembly.GetType(typeName);
 			if(resolvedType != null) {
 				_typeLookup[nameKey] = resolvedType;
-				return resolvedType;
+				return AllowedTypesBinder.Check(resolvedType, typeName);
 			}
 		} catch(FileNotFoundException) {
 		}
@@ -58,7 +58,7 @@ internal class JsonSerializationBinder : ISerializationBinder {
 		resolvedType = Type.GetType(typeName);
 		if(resolvedType != null) {
 			_typeLookup[nameKey] = resolvedType;
-			return resolvedType;
+			return AllowedTypesBinder.Check(resolvedType, typeName);
 		}
 
 		if(assemblyName.EndsWith(".Core")) {
