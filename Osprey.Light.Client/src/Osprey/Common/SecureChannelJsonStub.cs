@@ -144,7 +144,16 @@ namespace Osprey.Common
 							resultStream = new BufferPoolMemoryStream();
 							try
                             {
-								decompressionStream.CopyTo( resultStream );
+								var buffer = new byte[81920];
+								long total = 0;
+								int read;
+								while ( ( read = decompressionStream.Read( buffer, 0, buffer.Length ) ) > 0 )
+								{
+									total += read;
+									if ( total > dataSize )
+										throw new InvalidDataException( "Decompressed data exceeds declared length." );
+									resultStream.Write( buffer, 0, read );
+								}
 								resultStream.Position = 0;
 							}
 							catch
