@@ -72,7 +72,7 @@ namespace Osprey.Common.DataContracts
             }
         }
 
-        private static string QuoteCsvField(string value)
+        internal static string QuoteCsvField(string value)
         {
             if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
             {

@@ -75,7 +75,7 @@ namespace Osprey.Common.DataContracts
             }
         }
 
-        private static string CsvField(string value, string separator)
+        internal static string CsvField(string value, string separator)
         {
             if (value == null || value.IndexOfAny((separator + "\"\r\n").ToCharArray()) < 0)
             {

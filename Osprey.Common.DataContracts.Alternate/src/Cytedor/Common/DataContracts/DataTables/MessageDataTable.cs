@@ -230,25 +230,12 @@ namespace Osprey.Common.DataContracts.DataTables
             // A byte outside the defined members prints as its number instead of a name.
             writer.Write("{0},", (SysLogEventTable.LogSeverity)Severity[rowID]);      
             writer.Write("{0},", (SysLogEventTable.LogType)Type[rowID]);            
-            writer.Write("{0},", CsvField(Thread[rowID]));
-            writer.Write("{0},", CsvField(Message[rowID]));
-            writer.Write("{0},", CsvField(ExceptionMessage[rowID]));            
-            writer.Write("{0},", CsvField(Username[rowID]));
-            writer.Write("{0},", CsvField(OspreyUser[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.CsvField(Thread[rowID], ","));
+            writer.Write("{0},", MeterPointsMeterTable.CsvField(Message[rowID], ","));
+            writer.Write("{0},", MeterPointsMeterTable.CsvField(ExceptionMessage[rowID], ","));            
+            writer.Write("{0},", MeterPointsMeterTable.CsvField(Username[rowID], ","));
+            writer.Write("{0},", MeterPointsMeterTable.CsvField(OspreyUser[rowID], ","));
             writer.WriteLine();
-        }
-
-        /// <summary>
-        /// A text holding a comma, a quote or a line break is quoted, with its quotes doubled.
-        /// </summary>
-        private static string CsvField(string value)
-        {
-            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
-            {
-                return value;
-            }
-
-            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 	}
 }

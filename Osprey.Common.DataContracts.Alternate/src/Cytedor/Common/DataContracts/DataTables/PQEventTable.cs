@@ -64,21 +64,8 @@ namespace Osprey.Common.DataContracts.DataTables
             writer.Write("{0},", Timestamp[rowID].ToString("yyyy-MM-dd HH:mm:ss.FFFFFF"));
             writer.Write("{0},", MeterPointID[rowID]);
             writer.Write("{0},", SegmentID[rowID]);
-            writer.Write("{0},", CsvField(Message[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.CsvField(Message[rowID], ","));
             writer.WriteLine();
-        }
-
-        /// <summary>
-        /// A text holding a comma, a quote or a line break is quoted, with its quotes doubled.
-        /// </summary>
-        private static string CsvField(string value)
-        {
-            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
-            {
-                return value;
-            }
-
-            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>

@@ -532,27 +532,14 @@ namespace Osprey.Common.DataContracts.DataTables
         public void WriteCsvRow(StreamWriter writer, int rowID)
         {
             writer.Write("{0},", Timestamp[rowID]);
-            writer.Write("{0},", CsvField(Username[rowID]));
-            writer.Write("{0},", CsvField(OspreyUser[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.QuoteCsvField(Username[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.QuoteCsvField(OspreyUser[rowID]));
             writer.Write("{0},", (LogSeverity)Severity[rowID]);
             writer.Write("{0},", (LogType)Type[rowID]);
-            writer.Write("{0},", CsvField(Thread[rowID]));
-            writer.Write("{0},", CsvField(Message[rowID]));
-            writer.Write("{0},", CsvField(ExceptionMessage[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.QuoteCsvField(Thread[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.QuoteCsvField(Message[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.QuoteCsvField(ExceptionMessage[rowID]));
             writer.WriteLine();
-        }
-
-        /// <summary>
-        /// A text holding a comma, a quote or a line break is quoted, with its quotes doubled.
-        /// </summary>
-        private static string CsvField(string value)
-        {
-            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
-            {
-                return value;
-            }
-
-            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         public enum LogSeverity { Debug = 0, Info = 1, Event = 2, Warning = 3, Error = 4, Critical = 5 };

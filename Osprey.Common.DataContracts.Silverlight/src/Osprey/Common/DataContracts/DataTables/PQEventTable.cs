@@ -57,21 +57,8 @@ namespace Osprey.Common.DataContracts.DataTables
             writer.Write("{0},", MeterPointID[rowID]);
             writer.Write("{0},", SegmentID[rowID]);
             // A comma, a quote or a line break inside the message has it quoted.
-            writer.Write("{0},", CsvField(Message[rowID]));
+            writer.Write("{0},", MeterPointsMeterTable.QuoteCsvField(Message[rowID]));
             writer.WriteLine();
-        }
-
-        /// <summary>
-        /// A text holding a comma, a quote or a line break is quoted, with its quotes doubled.
-        /// </summary>
-        private static string CsvField(string value)
-        {
-            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
-            {
-                return value;
-            }
-
-            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         public PQEventTable TrimToRows(int numRows)
