@@ -199,18 +199,7 @@ namespace Osprey.Tests.Common
         [Fact]
         public void FirstProtocolStubAnswersAPlainCall()
         {
-            TestLogging.Ensure();
-            // Protocol 1 (BinaryFormatter) request: not compressed, length, then { method, args }.
-            var request = new BufferPoolMemoryStream();
-            var writer = new BinaryWriter(request);
-            writer.Write(false);
-            writer.Write(0);
-            new BinaryFormatter().Serialize(request, new object[] { "Add", new object[] { 2, 3 } });
-            request.Position = 0;
-            var target = new TargetInfo { ServiceTarget = new CalculatorService() };
-            target.AllowedNonAuthenticatedMethods.Add("Add");
-
-            using (var reply = new SecureChannelStub(target, TimeSpan.FromSeconds(30), new CancellationTokenSource()).Invoke(request, false))
+            using (var reply = InvokeFirstProtocolStub(new object[] { "Add", new object[] { 2, 3 } }))
             {
                 reply.Position = 0;
                 var reader = new BinaryReader(reply);
@@ -224,18 +213,8 @@ namespace Osprey.Tests.Common
         [Fact]
         public void FirstProtocolStubRefusesATypeOutsideTheContracts()
         {
-            TestLogging.Ensure();
             // The plain call above, with a Hashtable after it that the stub does not read.
-            var request = new BufferPoolMemoryStream();
-            var writer = new BinaryWriter(request);
-            writer.Write(false);
-            writer.Write(0);
-            new BinaryFormatter().Serialize(request, new object[] { "Add", new object[] { 2, 3 }, new Hashtable() });
-            request.Position = 0;
-            var target = new TargetInfo { ServiceTarget = new CalculatorService() };
-            target.AllowedNonAuthenticatedMethods.Add("Add");
-
-            using (var reply = new SecureChannelStub(target, TimeSpan.FromSeconds(30), new CancellationTokenSource()).Invoke(request, false))
+            using (var reply = InvokeFirstProtocolStub(new object[] { "Add", new object[] { 2, 3 }, new Hashtable() }))
             {
                 reply.Position = 0;
                 var reader = new BinaryReader(reply);
@@ -244,6 +223,24 @@ namespace Osprey.Tests.Common
                 Assert.True(reader.ReadBoolean());
                 Assert.Contains("Type not allowed: System.Collections.Hashtable", reader.ReadString());
             }
+        }
+
+        /// <summary>
+        /// Protocol 1 (BinaryFormatter) request: not compressed, length, then the call { method, args },
+        /// to the calculator with Add open before authentication.
+        /// </summary>
+        private static BufferPoolMemoryStream InvokeFirstProtocolStub(object[] call)
+        {
+            TestLogging.Ensure();
+            var request = new BufferPoolMemoryStream();
+            var writer = new BinaryWriter(request);
+            writer.Write(false);
+            writer.Write(0);
+            new BinaryFormatter().Serialize(request, call);
+            request.Position = 0;
+            var target = new TargetInfo { ServiceTarget = new CalculatorService() };
+            target.AllowedNonAuthenticatedMethods.Add("Add");
+            return new SecureChannelStub(target, TimeSpan.FromSeconds(30), new CancellationTokenSource()).Invoke(request, false);
         }
 
         [Fact]

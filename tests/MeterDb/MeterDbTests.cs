@@ -328,21 +328,8 @@ namespace Osprey.Tests.MeterDb
                 new int[1], new int[1], new[] { Blob(stamp, 50f, 231.5f, 231.5f, 231.5f, 231.5f) },
                 new[] { Ionic.Zlib.ZlibStream.CompressBuffer(new byte[2]) }, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
 
-            // The export ends with the meter's system log.
-            DbAccess.SetInMemoryDb(MeterDatabases.Log, Constants.LogDbRestoreFilename);
-            try
-            {
-                var csv = new MemoryStream();
-                DbAccess.WriteDataToCsv(new[] { 2 }, csv);
-
-                var text = System.Text.Encoding.UTF8.GetString(csv.ToArray());
-                Assert.Contains("231.5", text.Substring(text.IndexOf("Trends"), text.IndexOf("Harmonics") - text.IndexOf("Trends")));
-            }
-            finally
-            {
-                DbAccess.MemoryDbLogConnection = null;
-                DbAccess.UsingInMemoryDB = false;
-            }
+            var text = ExportCsv(2);
+            Assert.Contains("231.5", text.Substring(text.IndexOf("Trends"), text.IndexOf("Harmonics") - text.IndexOf("Trends")));
         }
 
         [Fact]
@@ -357,13 +344,18 @@ namespace Osprey.Tests.MeterDb
                 new int[1], new int[1], new[] { Blob(stamp, 50f, 232.5f, 232.5f, 232.5f, 232.5f) },
                 none, none, none, none, none, DbAccess.GetConnection(MeterDatabases.Data).OpenAnd(), p => true, null);
 
+            Assert.Contains("232.5", ExportCsv(1));
+        }
+
+        /// <summary>The meter point's CSV export; it ends with the meter's system log, read here from memory.</summary>
+        private static string ExportCsv(int meterPointId)
+        {
             DbAccess.SetInMemoryDb(MeterDatabases.Log, Constants.LogDbRestoreFilename);
             try
             {
                 var csv = new MemoryStream();
-                DbAccess.WriteDataToCsv(new[] { 1 }, csv);
-
-                Assert.Contains("232.5", System.Text.Encoding.UTF8.GetString(csv.ToArray()));
+                DbAccess.WriteDataToCsv(new[] { meterPointId }, csv);
+                return System.Text.Encoding.UTF8.GetString(csv.ToArray());
             }
             finally
             {
