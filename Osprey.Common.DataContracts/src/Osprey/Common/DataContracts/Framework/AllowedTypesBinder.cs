@@ -43,7 +43,7 @@ public sealed class AllowedTypesBinder : SerializationBinder
         return type;
     }
 
-    public static bool IsAllowed(Type type)
+    private static bool IsAllowed(Type type)
     {
         if (type.IsArray)
         {
