@@ -64,14 +64,13 @@ namespace Osprey.Light.Client.Features.EventViewer
                     postStartDate,
                     CreateSelector(paramType, classifiedEvent.Value.StartTimestampUtc.Value));
 
-                // This chart also measures time from the event start, not the stop, so its X
-                // values are seconds since the start and can be large. The two charts do not share
-                // an origin relative to their own window.
+                // This chart measures time from the event stop (the measurement time), so its X
+                // values are near zero like the first chart's.
                 this.Chart2Series = this.CreateSeriesCollection(
                     classifiedEvent,
                     preStopDate,
                     postStopDate,
-                    CreateSelector(paramType, classifiedEvent.Value.StartTimestampUtc.Value));
+                    CreateSelector(paramType, classifiedEvent.Value.MeasurementTimestampUtc));
             }
             catch (Exception ex)
             {

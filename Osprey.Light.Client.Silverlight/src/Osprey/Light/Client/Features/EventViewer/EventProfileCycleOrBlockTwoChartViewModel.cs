@@ -48,11 +48,11 @@ namespace Osprey.Light.Client.Features.EventViewer
                     preStartDate, postStartDate,
                     CreateSelector(paramType, classifiedEvent.Value.StartTimestampUtc.Value));
 
-                // Both charts use the event start as time zero, so the second chart's x values are
-                // offsets from the start and not from the stop.
+                // The second chart uses the event stop (the measurement time) as time zero, as the
+                // first uses the start.
                 Chart2Series = CreateSeriesCollection(classifiedEvent,
                     preStopDate, postStopDate,
-                    CreateSelector(paramType, classifiedEvent.Value.StartTimestampUtc.Value));
+                    CreateSelector(paramType, classifiedEvent.Value.MeasurementTimestampUtc));
             }
             catch (Exception ex) {
                 ShowErrorWindow(ex);
