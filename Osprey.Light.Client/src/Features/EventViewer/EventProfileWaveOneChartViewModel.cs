@@ -61,7 +61,7 @@ namespace Osprey.Light.Client.Features.EventViewer
             return behaviourManager;
         }
 
-        internal static IList<Tuple<double, double>> CreateSeries(IList<Waveform> waveforms, ClassifiedEventViewModel classifiedEvent, Int32 channel)
+        internal static IList<Tuple<double, double>> CreateSeries(IList<Waveform> waveforms, ClassifiedEventViewModel classifiedEvent, Int32 channel, DateTime? origin = null)
         {
             try
             {
@@ -94,9 +94,9 @@ namespace Osprey.Light.Client.Features.EventViewer
                     // Sample spacing comes from DuoInterSampleTicks in ticks, e.g. 10000 ticks is
                     // 1 ms.
                     intercycleDuration = TimeSpan.FromTicks(wave.DuoInterSampleTicks);
-                    // X starts at the wave offset from the event start in seconds and is advanced
-                    // by one spacing per sample.
-                    cycleStart = (waveStart - classifiedEvent.Value.StartTimestampUtc.Value).TotalSeconds;
+                    // X starts at the wave offset from the origin (the event start unless given)
+                    // in seconds and is advanced by one spacing per sample.
+                    cycleStart = (waveStart - (origin ?? classifiedEvent.Value.StartTimestampUtc).Value).TotalSeconds;
 
                     foreach (var sample in channelSelector(paramSelector(wave)))
                     {

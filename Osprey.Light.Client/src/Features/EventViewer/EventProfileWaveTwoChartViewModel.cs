@@ -34,15 +34,15 @@ namespace Osprey.Light.Client.Features.EventViewer
 
                 // The channel number passed to CreateSeries picks which of the four series a
                 // property feeds; chart 1 and chart 2 use the same numbering so their series line
-                // up.
+                // up. Chart 2 measures time from the event stop (the measurement time).
                 Chart1ItemsSource1 = EventProfileWaveOneChartViewModel.CreateSeries(startWaveforms, classifiedEvent, 1);
                 Chart1ItemsSource2 = EventProfileWaveOneChartViewModel.CreateSeries(startWaveforms, classifiedEvent, 2);
                 Chart1ItemsSource3 = EventProfileWaveOneChartViewModel.CreateSeries(startWaveforms, classifiedEvent, 3);
                 Chart1ItemsSource4 = EventProfileWaveOneChartViewModel.CreateSeries(startWaveforms, classifiedEvent, 4);
-                Chart2ItemsSource1 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 1);
-                Chart2ItemsSource2 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 2);
-                Chart2ItemsSource3 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 3);
-                Chart2ItemsSource4 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 4);
+                Chart2ItemsSource1 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 1, classifiedEvent.Value.MeasurementTimestampUtc);
+                Chart2ItemsSource2 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 2, classifiedEvent.Value.MeasurementTimestampUtc);
+                Chart2ItemsSource3 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 3, classifiedEvent.Value.MeasurementTimestampUtc);
+                Chart2ItemsSource4 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 4, classifiedEvent.Value.MeasurementTimestampUtc);
                 XAxisTitle = ApplicationStrings.EventProfileWaveChartView_XAxisTitle;
                 YAxisTitle = ApplicationStrings.EventProfileWaveChartView_YAxisTitle;
 

@@ -81,11 +81,12 @@ namespace Osprey.Light.Client.Features.EventViewer
         }
 
         /// <summary>
-        /// Builds (seconds from event start, sample value) points for one channel across all
-        /// waveforms, keeping only points from -0.01 s to 0.02 s. Returns null after showing the
-        /// error if anything throws, for example when the event has no start timestamp.
+        /// Builds (seconds from origin, sample value) points for one channel across all
+        /// waveforms, keeping only points from -0.01 s to 0.02 s; the origin is the event start
+        /// unless given. Returns null after showing the error if anything throws, for example when
+        /// the event has no start timestamp.
         /// </summary>
-        internal static IList<Tuple<double, double>> CreateSeries(IList<Waveform> waveforms, ClassifiedEventViewModel classifiedEvent, int channel)
+        internal static IList<Tuple<double, double>> CreateSeries(IList<Waveform> waveforms, ClassifiedEventViewModel classifiedEvent, int channel, DateTime? origin = null)
         {
             try
             {
@@ -118,9 +119,9 @@ namespace Osprey.Light.Client.Features.EventViewer
                     // One step between samples is 200 ticks per sub-sample increment; with an
                     // increment of 5 that is 1000 ticks, 0.1 ms.
                     var subSampleSpan = TimeSpan.FromTicks(200 * waveform.SubSampleIncr);
-                    // Offsets are relative to the event start even for stop waveforms, so a stop
-                    // window far from the start falls outside the clip and yields no points.
-                    TimeSpan ts = t - classifiedEvent.Value.StartTimestampUtc.Value;
+                    // Offsets are relative to the origin: the event start, or the stop for stop
+                    // waveforms.
+                    TimeSpan ts = t - (origin ?? classifiedEvent.Value.StartTimestampUtc).Value;
 
                     // x advances for every sample, including those outside the window, so later
                     // samples keep their true time offset.

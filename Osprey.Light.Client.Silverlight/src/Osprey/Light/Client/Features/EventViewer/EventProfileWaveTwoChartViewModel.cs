@@ -44,12 +44,12 @@ namespace Osprey.Light.Client.Features.EventViewer
                 this.Chart1ItemsSource3 = EventProfileWaveOneChartViewModel.CreateSeries(startWaveforms, classifiedEvent, 3);
                 this.Chart1ItemsSource4 = EventProfileWaveOneChartViewModel.CreateSeries(startWaveforms, classifiedEvent, 4);
 
-                // The stop series still measure time from the event start, so CreateSeries keeps
-                // only stop samples lying within -0.01 s to 0.02 s of the start.
-                this.Chart2ItemsSource1 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 1);
-                this.Chart2ItemsSource2 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 2);
-                this.Chart2ItemsSource3 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 3);
-                this.Chart2ItemsSource4 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 4);
+                // The stop series measure time from the event stop (the measurement time), so
+                // CreateSeries keeps stop samples lying within -0.01 s to 0.02 s of the stop.
+                this.Chart2ItemsSource1 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 1, classifiedEvent.Value.MeasurementTimestampUtc);
+                this.Chart2ItemsSource2 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 2, classifiedEvent.Value.MeasurementTimestampUtc);
+                this.Chart2ItemsSource3 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 3, classifiedEvent.Value.MeasurementTimestampUtc);
+                this.Chart2ItemsSource4 = EventProfileWaveOneChartViewModel.CreateSeries(stopWaveforms, classifiedEvent, 4, classifiedEvent.Value.MeasurementTimestampUtc);
 
                 this.XAxisTitle = Client.Assets.Resources.ApplicationStrings.EventProfileWaveChartView_XAxisTitle;
                 this.YAxisTitle = Client.Assets.Resources.ApplicationStrings.EventProfileWaveChartView_YAxisTitle;
