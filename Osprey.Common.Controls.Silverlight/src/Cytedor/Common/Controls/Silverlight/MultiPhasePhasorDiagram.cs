@@ -117,15 +117,48 @@ namespace Osprey.Common.Controls.Silverlight
         /// </summary>
         private double SecondaryGroupUnitCircleRadius { get; set; }
 
+        private MultiPhasePhasorGroup mainGroup;
+
+        private MultiPhasePhasorGroup secondaryGroup;
+
         /// <summary>
         /// Gets or sets the main group phasors to be rendered in this instance of a phasor diagram.
         /// </summary>
-        public MultiPhasePhasorGroup MainGroup { get; set; }
+        /// <remarks>A group set after the first sizing is added and drawn here; before it, the sizing adds it.</remarks>
+        public MultiPhasePhasorGroup MainGroup
+        {
+            get { return this.mainGroup; }
+            set
+            {
+                var isAddedLate = this.IsPhasorAdded && value != this.mainGroup;
+                this.mainGroup = value;
+                if (isAddedLate)
+                {
+                    this.AddGroup(value);
+                    this.UpdatePhasors();
+                }
+            }
+        }
 
         /// <summary>
         /// Gets or sets the secondary group phasors to be rendered in this instance of a phasor diagram.
         /// </summary>
-        public MultiPhasePhasorGroup SecondaryGroup { get; set; }
+        /// <remarks>A group set after the first sizing is added and drawn here; before it, the sizing adds it.</remarks>
+        public MultiPhasePhasorGroup SecondaryGroup
+        {
+            get { return this.secondaryGroup; }
+            set
+            {
+                var isAddedLate = this.IsPhasorAdded && value != this.secondaryGroup;
+                this.secondaryGroup = value;
+                if (isAddedLate)
+                {
+                    this.AddGroup(value);
+                    this.UpdateAxis();
+                    this.UpdatePhasors();
+                }
+            }
+        }
 
         /// <summary>
         /// Gets a value that determines whether the template has been applied.
@@ -298,8 +331,8 @@ namespace Osprey.Common.Controls.Silverlight
             Canvas.SetLeft(twoSeventyLabel, this.CentrePoint.X - (twoSeventyLabel.ActualWidth / 2));
             Canvas.SetTop(twoSeventyLabel, this.CentrePoint.Y + this.Radius);
 
-            // Groups are attached only once. Groups assigned after the first sizing are never
-            // added to the canvas or subscribed.
+            // Groups are attached here only once. Groups assigned after the first sizing are
+            // added to the canvas and subscribed by their setters.
             if (!this.IsPhasorAdded)
             {
                 this.AddGroup(this.MainGroup);

@@ -131,8 +131,8 @@ namespace Osprey.Common.Controls.Silverlight
          Canvas.SetLeft(twoSeventyLabel, this.CentrePoint.X - twoSeventyLabel.ActualWidth / 2);
          Canvas.SetTop(twoSeventyLabel, this.CentrePoint.Y + this.Radius);
 
-         // Groups are read only on the first non-zero resize, so MainGroup and SecondaryGroup must
-         // be set before then. Later changes to either are never added to the canvas.
+         // Groups are read here only on the first non-zero resize; a MainGroup or SecondaryGroup
+         // set later is added to the canvas by its setter.
          if (!IsPhasorAdded)
          {
             AddGroup(MainGroup);
@@ -257,17 +257,50 @@ namespace Osprey.Common.Controls.Silverlight
       #endregion MaximumMagnitude
 
       #region MainGroup
+      private MultiPhasePhasorGroup _mainGroup;
+
       /// <summary>
       /// MainGroup is a multi-phase phasor group which gets/sets multiphase voltage phasors.
+      /// A group set after the first sizing is added and drawn here; before it, the sizing adds it.
       /// </summary>
-      public MultiPhasePhasorGroup MainGroup { get; set; }
+      public MultiPhasePhasorGroup MainGroup
+      {
+         get { return _mainGroup; }
+         set
+         {
+            var isAddedLate = IsPhasorAdded && value != _mainGroup;
+            _mainGroup = value;
+            if (isAddedLate)
+            {
+               AddGroup(value);
+               UpdatePhasors();
+            }
+         }
+      }
       #endregion MainGroup
 
       #region SecondaryGroup
+      private MultiPhasePhasorGroup _secondaryGroup;
+
       /// <summary>
       /// SecondaryGroup is a multi-phase phasor group which gets/sets multiphase current phasors.
+      /// A group set after the first sizing is added and drawn here; before it, the sizing adds it.
       /// </summary>
-      public MultiPhasePhasorGroup SecondaryGroup { get; set; }
+      public MultiPhasePhasorGroup SecondaryGroup
+      {
+         get { return _secondaryGroup; }
+         set
+         {
+            var isAddedLate = IsPhasorAdded && value != _secondaryGroup;
+            _secondaryGroup = value;
+            if (isAddedLate)
+            {
+               AddGroup(value);
+               UpdateAxis();
+               UpdatePhasors();
+            }
+         }
+      }
       #endregion SecondaryGroup
 
       #region TemplateAppliedFlag
