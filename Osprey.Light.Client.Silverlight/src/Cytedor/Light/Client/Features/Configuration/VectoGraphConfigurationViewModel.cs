@@ -2449,11 +2449,20 @@ namespace Osprey.Light.Client.Features.Configuration
 
         /// <summary>
         /// Saves the edited template by deleting the stored one and inserting it again under the
-        /// current name and description. If the insert fails, the template is left deleted.
+        /// current name and description. If the insert fails, the template is left deleted, so a name
+        /// already used by another template is refused before anything is deleted.
         /// </summary>
         public IEnumerable<IResult> SaveTemplate()
 		{
                 WriteToConfig();
+
+                if (_templatesVM.Templates.Any(t => t.MeteringConfigID != _currentTemplate.MeteringConfigID && t.TemplateName == TemplateName))
+                {
+                    TelerikWindowManager.Alert(ApplicationStrings.Error,
+                                               string.Format(ApplicationStrings.ConfigSaveTemplate_DuplicateName, TemplateName),
+                                               ApplicationStrings.OkButton);
+                    yield break;
+                }
 
                 DisableControls();
 
