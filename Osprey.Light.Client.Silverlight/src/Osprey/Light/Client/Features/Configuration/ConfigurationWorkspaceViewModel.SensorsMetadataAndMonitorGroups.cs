@@ -905,10 +905,17 @@ namespace Osprey.Light.Client.Features.Configuration
         /// <summary>
         /// Caliburn.Micro coroutine. The screen's template settings (without the meter point's
         /// voltage and ratios) replace the current template's; HandleUpdatedMeterPointConfig reports the outcome.
+        /// A name already used by another template is refused first, as the replace deletes before it inserts.
         /// </summary>
         public IEnumerable<IResult> SaveTemplate()
         {
             WriteToConfiguration(true);
+            if (_templatesVM.Templates.Any(t => t.MeteringConfigID != _currentTemplate.MeteringConfigID && t.TemplateName == TemplateName))
+            {
+                Osprey.Common.Framework.TelerikWindowManager.Alert(Assets.Resources.ApplicationStrings.Error,
+                    string.Format(Assets.Resources.ApplicationStrings.ConfigSaveTemplate_DuplicateName, TemplateName), Assets.Resources.ApplicationStrings.OkButton);
+                yield break;
+            }
             DisableControls();
             BusyMessage = Assets.Resources.ApplicationStrings.TemplateSaving;
             BusyWatcher.AddWatch(false, 20000);
