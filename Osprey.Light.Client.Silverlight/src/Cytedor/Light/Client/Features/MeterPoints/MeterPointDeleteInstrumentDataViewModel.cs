@@ -16,7 +16,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
             IEventAggregator eventAggregator,
             MeterPointRegistry meterPointRegistry,
             IBusyWatcher busyWatcher)
-            : base(eventAggregator, meterPointRegistry, busyWatcher, DataSource.DMMCapture)
+            : base(eventAggregator, meterPointRegistry, busyWatcher, DataSource.Instrument)
         {
             DisplayName = ApplicationStrings.MeterPoint_DeleteInstrumentData_Title;
             // Deleting across all meter points is not offered for instrument data.
