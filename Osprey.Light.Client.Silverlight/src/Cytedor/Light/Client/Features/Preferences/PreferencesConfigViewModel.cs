@@ -214,6 +214,8 @@ namespace Osprey.Light.Client.Features.Preferences
                     BillingPeriodMinutes, e => e.EnsureExecuteOK());
             }
 
+            // The main window is closed after a logout only once every later setting has been sent.
+            var loggedOut = false;
             if(_ldapAuthenticationChanged)
             {
                 var isOk = true;
@@ -229,10 +231,7 @@ namespace Osprey.Light.Client.Features.Preferences
                             s => s.LogoutOspreyAndMeterUsersAsync(),
                             e =>
                             {
-                                if (e.EnsureExecuteOK())
-                                {
-                                    Application.Current.MainWindow.Close();
-                                }
+                                loggedOut = e.EnsureExecuteOK();
                             });
                 }
 
@@ -254,6 +253,11 @@ namespace Osprey.Light.Client.Features.Preferences
 
             Busy.RemoveWatch();
             CancelAllChanges();
+
+            if (loggedOut)
+            {
+                Application.Current.MainWindow.Close();
+            }
         }
 
         private void CancelAllChanges()
