@@ -1048,8 +1048,8 @@ namespace Osprey.Light.Client.Features.Preferences
 
         /// <summary>
         /// Sends only the settings whose change flag is set, one request after another, then clears
-        /// every flag. The order is fixed by the yields. The directory sign-in step can close the
-        /// main window before the graph limit and log level are sent.
+        /// every flag. The order is fixed by the yields. After a directory sign-in change the main
+        /// window is closed only once the graph limit and log level have been sent too.
         /// </summary>
         private IEnumerable<IResult> ApplyRunner()
         {
@@ -1135,6 +1135,7 @@ namespace Osprey.Light.Client.Features.Preferences
                 yield return SilverLightConfig.SetEnvironmentVariable("Osprey.BillingIntervalMinutes", this.BillingPeriodMinutes, e => ErrorHelper.EnsureExecuteOK(e));
             }
 
+            var loggedOut = false;
             if (_ldapAuthenticationChanged)
             {
                 // isOk starts true. The logout runs only if the callback did not report a failure.
@@ -1147,13 +1148,10 @@ namespace Osprey.Light.Client.Features.Preferences
                 if (isOk)
                 {
                     // Changing directory sign-in logs out all users on the service side. On
-                    // success this client's main window is closed.
+                    // success this client's main window is closed at the end.
                     yield return new WebServiceResult(s => s.LogoutOspreyAndMeterUsers(), (e) =>
                     {
-                        if (ErrorHelper.EnsureExecuteOK(e))
-                        {
-                            Application.Current.MainWindow.Close();
-                        }
+                        loggedOut = ErrorHelper.EnsureExecuteOK(e);
                     });
                 }
             }
@@ -1177,6 +1175,11 @@ namespace Osprey.Light.Client.Features.Preferences
             Busy.RemoveWatch();
 
             CancelAllChanges();
+
+            if (loggedOut)
+            {
+                Application.Current.MainWindow.Close();
+            }
         }
 
         /// <summary>
