@@ -614,7 +614,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                     s => s.GetMetersAsync(), e =>
                     {
                         isOK = ErrorHelper.EnsureExecuteOK(e);
-                        items = e.Result;
+                        if (isOK) { items = e.Result; }
                     });
             if (!isOK) { yield break; }
 
