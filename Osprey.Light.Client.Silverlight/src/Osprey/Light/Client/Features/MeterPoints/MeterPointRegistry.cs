@@ -231,7 +231,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                     s => s.AddMeterFromMeterFileAsync(info, 0), e =>
                     {
                         isOK = ErrorHelper.EnsureExecuteOK(e);
-                        meter = e.Result;
+                        if (isOK) { meter = e.Result; }
                     });
                 // The first failing file stops the loop; meters already added stay and ActiveMeter
                 // is left unchanged.
@@ -549,7 +549,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                     s => s.GetMeterPointsAsync(), e =>
                     {
                         isOK = ErrorHelper.EnsureExecuteOK(e);
-                        serverItems = e.Result;
+                        if (isOK) { serverItems = e.Result; }
                     });
             if (!isOK) { yield break; }
             var currentItems = new List<MeterPoint>(MeterPoints);
@@ -637,7 +637,7 @@ namespace Osprey.Light.Client.Features.MeterPoints
                     s => s.GetOnlineMeterClientsAsync(), e =>
                     {
                         isOK = ErrorHelper.EnsureExecuteOK(e);
-                        meterClients = e.Result;
+                        if (isOK) { meterClients = e.Result; }
                     });
             if (!isOK) { yield break; }
 
