@@ -22,6 +22,7 @@ namespace Osprey.Light.Client.Features.MeterPoints {
         [Import]
         public OspreyClientService ClientService;
         private bool _isValid;
+        private bool _isLongDurationConfirmed;
 
         #endregion
 
@@ -75,8 +76,8 @@ namespace Osprey.Light.Client.Features.MeterPoints {
         #region Public
 
         /// <summary>
-        /// Returns a Caliburn result for the caller to run, or null when validation fails so that
-        /// nothing is sent.
+        /// Returns a Caliburn result for the caller to run, or null when validation fails or waits
+        /// for the answer about a long duration, so that nothing is sent.
         /// </summary>
         public IResult Commit() {
             if (Validate()) {
@@ -222,13 +223,19 @@ namespace Osprey.Light.Client.Features.MeterPoints {
                     TelerikWindowManager.Alert(ApplicationStrings.MeterPointTimedRecordingView_Error,
                                           ApplicationStrings.MeterPointTimedRecordingView_ErrorDurationValue,
                                           ApplicationStrings.OkButton);
-                } else if (isMoreThanOneMinute) {
+                } else if (isMoreThanOneMinute && !_isLongDurationConfirmed) {
                     // A valid duration of a minute or more asks the user to confirm. The answer
-                    // sets isValid through the callbacks.
+                    // comes after this returns, so nothing is sent now: Yes commits again past this
+                    // question and sends the recording; No sends nothing.
+                    isValid = false;
                     TelerikWindowManager.Confirm(ApplicationStrings.MeterPointTimedRecordingView_Excessive,
                                           ApplicationStrings.MeterPointTimedRecordingView_ExcessiveDurationValue,
-                                          () => isValid = true,
-                                          () => isValid = false);
+                                          () => {
+                                              _isLongDurationConfirmed = true;
+                                              var send = Commit();
+                                              _isLongDurationConfirmed = false;
+                                              send?.Execute(new CoroutineExecutionContext());
+                                          });
                 }
                 return isValid;
             } else {
