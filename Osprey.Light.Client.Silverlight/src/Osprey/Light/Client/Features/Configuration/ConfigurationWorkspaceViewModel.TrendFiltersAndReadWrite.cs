@@ -297,10 +297,10 @@ namespace Osprey.Light.Client.Features.Configuration
             {
                 IsContWaveCurrentEnabled = Configuration.ContWaveEnableCurrent;
                 ContWaveMaxChannel = Configuration.ContWaveMaxChan ?? 3;
+                // Devide by 5 - 640 -> 128 , 3200->640
+                ContWaveVResolution = (Configuration.ContWaveNumComponentsV ?? 640) / 5;
                 if (IsContWaveCurrentEnabled)
                 {
-                    // Devide by 5 - 640 -> 128 , 3200->640
-                    ContWaveVResolution = (Configuration.ContWaveNumComponentsV ?? 640) / 5;
                     // The screen shows one fifth of the stored component count.
                     // WriteToConfiguration multiplies by 5 again, so 640 shows as 128 and 3200 as
                     // 640.
