@@ -68,14 +68,14 @@ namespace Osprey.Light.Client.Features.Configuration
                 IsContWaveCurrentEnabled = Configuration.ContWaveEnableCurrent;
 
                 ContWaveMaxChannel = Configuration.ContWaveMaxChan ?? 3;
-                // Resolutions are only reloaded when current capture is on. Otherwise they keep
-                // whatever this view model already held.
+                // The stored component counts are five times the resolution shown on screen,
+                // so a missing count of 640 shows as 128, which matches the default used when
+                // recording is off. The inverse multiplication is in WriteToConfiguration.
+                ContWaveVResolution = (Configuration.ContWaveNumComponentsV??640)/5;
+                // The current resolution is only reloaded when current capture is on. Otherwise it
+                // keeps whatever this view model already held.
                 if (IsContWaveCurrentEnabled)
                 {
-                    // The stored component counts are five times the resolution shown on screen,
-                    // so a missing count of 640 shows as 128, which matches the default used when
-                    // recording is off. The inverse multiplication is in WriteToConfiguration.
-                    ContWaveVResolution = (Configuration.ContWaveNumComponentsV??640)/5;
                     ContWaveIResolution = (Configuration.ContWaveNumComponentsI ?? 640) / 5;
                 }
             }
