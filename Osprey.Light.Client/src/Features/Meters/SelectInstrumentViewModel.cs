@@ -95,14 +95,14 @@ namespace Osprey.Light.Client.Features.Meters
 
 
                 // With a single candidate it is preselected, which also raises the Meters
-                // notification for the channel list.
-                if (result.Count == 1)
+                // notification for the channel list; one the active-meter filter below removes is
+                // not.
+                if (result.Count == 1 && (!_showOnlyActiveMeter || result[0].SerialNumber == MeterPointRegistry.ActiveMeter.SerialNumber))
                 {
                     Instrument = result[0];
                 }
 
-                // This filter runs after the single-candidate preselect, so an instrument can be
-                // preselected even if the active-meter filter later removes it.
+                // This filter runs after the single-candidate preselect.
                 if (_showOnlyActiveMeter)
                 {
                     result = result.Where(a => a.SerialNumber == MeterPointRegistry.ActiveMeter.SerialNumber).ToList();
