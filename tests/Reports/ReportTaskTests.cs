@@ -161,6 +161,21 @@ namespace Osprey.Tests.Reports
         }
 
         [Fact]
+        public void En50160_appendix_of_a_site_above_1000_v_shows_the_85_115_figures()
+        {
+            var data = Data();
+            data.SiteInfo.VoltageLevel = 11000;
+            foreach (var d in data.SevenDayAssessments)
+            {
+                d.VRMS1_PCT_BETWEEN_85_110 = 91.25m;
+                d.VRMS1_PCT_BETWEEN_85_115 = 97.75m;
+            }
+            var text = PdfText(Run(data, ReportTypes.SITE_ASSESSMENT, ClassificationStandardType.EN50160_2010));
+            Assert.Contains("(97.75) Tj", text);
+            Assert.DoesNotContain("(91.25) Tj", text);
+        }
+
+        [Fact]
         public void Histogram_bins_run_one_width_past_both_ends_and_accumulate_to_100()
         {
             var bins = new ReportTask().CreateHistogramBinSource(2, 90, 110, new List<decimal> { 89, 95, 95, 110 });

@@ -328,10 +328,9 @@ namespace Osprey.Light.Reports.Tasks
             report.VoltageMagnitudeAssessmentsTitleTextBox.Value = ReportStrings.VoltageMagnitudeAppendix_Title_EN50160;
 
             var source = new List<VoltageMagnitudeAppendixSource>();
-            // Sites whose nominal VoltageLevel is above 1000.0 get the 85-115 group header, and
-            // all other sites get the 85-110 header. Both branches fill the rows from the same
-            // VRMSn_PCT_BETWEEN_85_110 fields, so only the header text depends on the voltage
-            // level.
+            // Sites whose nominal VoltageLevel is above 1000.0 get the 85-115 group header and
+            // rows from the VRMSn_PCT_BETWEEN_85_115 fields, and all other sites get the 85-110
+            // header and rows from the VRMSn_PCT_BETWEEN_85_110 fields.
             if (_data.SiteInfo.VoltageLevel > 1000.0)
             {
                 report.Group2HeaderTextBox.Value = ReportStrings.VoltageMagnitudeAppendixSubReport_EN50160_10Min_85_115;
@@ -342,9 +341,9 @@ namespace Osprey.Light.Reports.Tasks
                     s.PCT_90_110_V1 = d.VRMS1_PCT_BETWEEN_90_110;
                     s.PCT_90_110_V2 = d.VRMS2_PCT_BETWEEN_90_110;
                     s.PCT_90_110_V3 = d.VRMS3_PCT_BETWEEN_90_110;
-                    s.PCT_85_110_115_V1 = d.VRMS1_PCT_BETWEEN_85_110;
-                    s.PCT_85_110_115_V2 = d.VRMS2_PCT_BETWEEN_85_110;
-                    s.PCT_85_110_115_V3 = d.VRMS3_PCT_BETWEEN_85_110;
+                    s.PCT_85_110_115_V1 = d.VRMS1_PCT_BETWEEN_85_115;
+                    s.PCT_85_110_115_V2 = d.VRMS2_PCT_BETWEEN_85_115;
+                    s.PCT_85_110_115_V3 = d.VRMS3_PCT_BETWEEN_85_115;
 
                     source.Add(s);
                 }
