@@ -155,6 +155,24 @@ namespace Osprey.Tests.PQDif
         }
 
         [Fact]
+        public void CrestFactorMeanMinAndMaxOfAMeterWithCurrentAreDecodedBack()
+        {
+            var mp = MeterPoint();
+            mp.CurrentEnabled = true;
+            mp.TenMinTrend.MinMaxEnabled = true;
+            foreach (var rec in mp.TenMinTrend.TrendRecords)
+            {
+                rec.CREST_FACTOR[0] = 1.5;
+                rec.CREST_FACTOR_MIN[0] = 1.25;
+                rec.CREST_FACTOR_MAX[0] = 1.75;
+            }
+
+            var back = Assert.Single(PQDifCodec.Decode(PQDifCodec.Encode("test.pqd", new[] { mp }, 1000))).TenMinTrend.TrendRecords.First();
+
+            Assert.Equal(new double?[] { 1.5, 1.25, 1.75 }, new[] { back.CREST_FACTOR[0], back.CREST_FACTOR_MIN[0], back.CREST_FACTOR_MAX[0] });
+        }
+
+        [Fact]
         public void TrendCsvRowsHaveAsManyCellsAsTheHeaderUnderACommaCulture()
         {
             var culture = System.Globalization.CultureInfo.CurrentCulture;

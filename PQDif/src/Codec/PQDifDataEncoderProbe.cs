@@ -126,10 +126,11 @@ namespace PQDif.Codec
                 // Mean/min/max current RMS (4 channels)
                 AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_I_RMS_1, 0, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_AMPS, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_RMS);
                 // Everything from the current RMS group to the end of this block depends only on
-                // meterPoint.CurrentEnabled. That covers 27 current calls (RMS, THD, TDD, K-factor
-                // and crest factor at four each, six sequence calls and one unbalance call) and 45
-                // power calls, 72 in all. All the voltage and flicker calls come before this
-                // block, so turning the flag off drops these calls without moving the ones above.
+                // meterPoint.CurrentEnabled. That covers 27 calls (current RMS, THD, TDD, K-factor
+                // and the voltage-tagged crest factor at four each, six sequence calls and one
+                // unbalance call) and 45 power calls, 72 in all. All the other voltage and flicker
+                // calls come before this block, so turning the flag off drops these calls without
+                // moving the ones above.
                 AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_I_RMS_2, 1, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_AMPS, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_RMS);
                 AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_I_RMS_3, 2, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_AMPS, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_RMS);
                 AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_I_RMS_4, 3, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_AMPS, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_RMS);
@@ -165,12 +166,12 @@ namespace PQDif.Codec
                 AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_I_UNBALANCE, -1, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_PERCENT, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_AVG_IMBAL);
 
                 // Mean/min/max crest factor (4 channels)
-                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_1, 0, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
-                // Crest factor per phase is a unitless average here, with current as the measured
-                // quantity.
-                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_2, 1, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
-                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_3, 2, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
-                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_4, 3, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
+                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_1, 0, tagQuantityTypeID, qmVoltage, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
+                // Crest factor per phase is a unitless average here, with voltage as the measured
+                // quantity, like its minimum and maximum below.
+                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_2, 1, tagQuantityTypeID, qmVoltage, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
+                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_3, 2, tagQuantityTypeID, qmVoltage, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
+                AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_CREST_FACTOR_4, 3, tagQuantityTypeID, qmVoltage, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_CREST_FACTOR);
 
                 // Mean/min/max K-factor (4 channels)
                 AddChannelDefinition(channelDefinitions, channelDefinitionIndex, meterPoint, tagProbInterval, Channel_K_FACTOR_1, 0, tagQuantityTypeID, qmCurrent, PQDifTagOptions.AllOptions.TagValueTypeIDOptions.ID_SERIES_VALUE_TYPE_AVG, PQDifTagOptions.AllOptions.TagQuantityUnitsIDOption.ID_QU_NONE, PQDifTagOptions.AllOptions.TagQuantityCharacteristicIDOptions.ID_QC_K_FACTOR);
