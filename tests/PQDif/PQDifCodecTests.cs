@@ -173,6 +173,17 @@ namespace Osprey.Tests.PQDif
         }
 
         [Fact]
+        public void TrendFlagChannelsAreWrittenUnderTheirColumnNames()
+        {
+            var container = PQDifDataEncoder.Encode("test.pqd", new[] { MeterPoint() }, 1000);
+
+            var names = container.TagRecDataSource.SelectMany(d => d.TagOneChannelDefn).Select(c => c.TagChannelName).ToList();
+
+            Assert.Contains("IEC_CONF_FLAG", names);
+            Assert.Contains("IEC_FLICKER_LT_FLAG", names);
+        }
+
+        [Fact]
         public void TrendCsvRowsHaveAsManyCellsAsTheHeaderUnderACommaCulture()
         {
             var culture = System.Globalization.CultureInfo.CurrentCulture;

@@ -23,7 +23,7 @@ public static partial class PQDifDataEncoder
     /// The stored name is written exactly as it stands here, so it is not derived from the field
     /// name.
     /// </summary>
-    private static string Channel_IEC_CONF_FLAG        = "IEC_CONF_FLAG_FLAG";
+    private static string Channel_IEC_CONF_FLAG        = "IEC_CONF_FLAG";
     private static string Channel_IEC_FLICKER_LT_FLAG  = "IEC_FLICKER_LT_FLAG";
     private static string Channel_FREQUENCY            = "FREQUENCY";
     private static string Channel_V_RMS_1              = "V_RMS_1";
