@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.IO.Compression;
 using Osprey.Common.Helpers;
 using Xunit;
 
@@ -31,6 +32,28 @@ namespace Osprey.Tests.Common
             Assert.Equal(DBNull.Value, values[2]);
             Assert.True(JalteNiaFormatHelper.DecodeBool(stream));
             Assert.Throws<EndOfStreamException>(() => JalteNiaFormatHelper.DecodeBool(stream));
+        }
+
+        [Fact]
+        public void MessagesReadBackFromASmallGZipStream()
+        {
+            var compressed = new MemoryStream();
+            using (var gzip = new GZipStream(compressed, CompressionMode.Compress, true))
+            {
+                JalteNiaFormatHelper.SerializeNext(gzip, new object[] { 42, "O'Neil" });
+                JalteNiaFormatHelper.SerializeNext(gzip, true);
+                JalteNiaFormatHelper.SerializeNext(gzip, false);
+            }
+
+            compressed.Position = 0;
+            using (var gzip = new GZipStream(compressed, CompressionMode.Decompress))
+            {
+                Assert.Equal("O'Neil", JalteNiaFormatHelper.DecodeDataTableValues(gzip)[1]);
+                // The decompressor read the whole compressed source with the first message.
+                Assert.True(JalteNiaFormatHelper.DecodeBool(gzip));
+                Assert.False(JalteNiaFormatHelper.DecodeBool(gzip));
+                Assert.Throws<EndOfStreamException>(() => JalteNiaFormatHelper.DecodeBool(gzip));
+            }
         }
 
         [Fact]

@@ -177,16 +177,9 @@ public static class JalteNiaFormatHelper
         byte[]? serializedData = null;
         bool completed = false;
 
-        // Check for end of stream first
-        if (stream.GetType() == typeof(System.IO.Compression.GZipStream))
-        {
-            // A GZip stream is tested against its base stream's position, so a fully consumed
-            // compressed source reports end of stream before any read is tried.
-            if ((stream as System.IO.Compression.GZipStream)!.BaseStream.Length == (stream as System.IO.Compression.GZipStream)!.BaseStream.Position)
-            {
-                throw new EndOfStreamException();
-            }
-        }
+        // The end of stream is found by the first block read below (a read of 0 bytes), also for a
+        // GZip stream: its base stream's position cannot tell, as the decompressor may hold the
+        // whole compressed source in its buffer with messages still unread.
 
         using (MemoryStream ms = new())
         {
