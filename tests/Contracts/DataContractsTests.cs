@@ -403,6 +403,26 @@ namespace Osprey.Tests.Contracts
             Assert.Equal(49f, monitor.LowerThresholdAlarm);
         }
 
+        [Fact]
+        public void Waveform_FloatBlobWithTruncatedCurrent_KeepsVoltageAndLeavesCurrentNull()
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write((short)2);
+            writer.Write(0.5);
+            for (var i = 0; i < 8; i++)
+                writer.Write(100f + i);
+            writer.Write(1f);
+            var scaleFactors = new ScaleFactors();
+            scaleFactors.SetUnity();
+
+            var waveform = Waveform.FromBinary(stream.ToArray(), true, scaleFactors, (int)WaveformFormat.Float);
+
+            Assert.Equal(new[] { 106f, 107f }, waveform.VSamples[3]);
+            // The current block holds one of its eight samples; it is not padded with zeros.
+            Assert.Null(waveform.ISamples);
+        }
+
         private static byte[] TrendRecord(long timestamp, short v0, short v1, short i0, short i1)
         {
             var stream = new MemoryStream();

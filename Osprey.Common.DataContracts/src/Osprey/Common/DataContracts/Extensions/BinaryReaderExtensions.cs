@@ -28,8 +28,8 @@ namespace Osprey.Common.DataContracts.Extensions
         }
 
         /// <summary>
-        /// Once a read throws, the rest of the rows are still created but left at default values,
-        /// and the exception is swallowed.
+        /// A failed read, such as the stream ending early, is thrown to the caller, as in the other
+        /// readers here, rather than leaving the unread cells at default values.
         /// </summary>
         public static T[][] ReadSingles<T>(this BinaryReader reader, int rowCount, int colCount, Func<float, int, int, T> select) where T : struct  //Read array of Singles (FLOAT4's) and apply transformation, all in one go
         {
@@ -38,8 +38,7 @@ namespace Osprey.Common.DataContracts.Extensions
             for (int i = 0; i < rowCount; i++)
             {
                 vals[i] = new T[colCount];
-                // Breakout also ends the inner loop of every later row, so no further reads are
-                // tried after the first failure.
+                // The catch rethrows, so no further reads are tried after the first failure.
                 for (int j = 0; j < colCount && !breakout; j++)
                 {
                     try
@@ -49,6 +48,7 @@ namespace Osprey.Common.DataContracts.Extensions
                     catch
                     {                  
                         breakout = true;
+                        throw;
                     }
                 }
             }
