@@ -423,6 +423,19 @@ namespace Osprey.Tests.Contracts
             Assert.Null(waveform.ISamples);
         }
 
+        [Fact]
+        public void ReadAtLeast_ThrowsWhenTheReadEndsAtOnceFaultedOrCanceled()
+        {
+            var closed = new MemoryStream(new byte[8]);
+            closed.Dispose();
+            var faulted = Assert.Throws<AggregateException>(() => closed.ReadAtLeast(new byte[4], TimeSpan.FromSeconds(5), new CancellationTokenSource()));
+            Assert.IsType<ObjectDisposedException>(faulted.InnerException);
+
+            var cancelled = new CancellationTokenSource();
+            cancelled.Cancel();
+            Assert.ThrowsAny<OperationCanceledException>(() => new MemoryStream(new byte[8]).ReadAtLeast(new byte[4], TimeSpan.FromSeconds(5), cancelled));
+        }
+
         private static byte[] TrendRecord(long timestamp, short v0, short v1, short i0, short i1)
         {
             var stream = new MemoryStream();

@@ -225,8 +225,9 @@ namespace Osprey.Common.DataContracts
                 // of stream returns fewer bytes, and that count is not returned to the caller.
                 var readResult = ReadAtLeastAsync(stream, buffer, buffer.Length, token.Token);
 
-                // the read often completes synchronously, so only wait when it has not
-                if (readResult.IsCompleted)
+                // the read often completes synchronously, so only wait when it has not; a read that
+                // ended faulted or canceled goes on to the wait, which throws its error
+                if (readResult.IsCompletedSuccessfully)
                     return;
 
                 readResult.AsTask().Wait((int)timeout.TotalMilliseconds, token.Token);
