@@ -436,6 +436,21 @@ namespace Osprey.Tests.Contracts
             Assert.ThrowsAny<OperationCanceledException>(() => new MemoryStream(new byte[8]).ReadAtLeast(new byte[4], TimeSpan.FromSeconds(5), cancelled));
         }
 
+        [Fact]
+        public void CancelableThread_MadeWithoutATokenSource_HandsItsBodyTheSourceCancelSignals()
+        {
+            Osprey.Tests.Common.TestLogging.Ensure();
+            CancellationTokenSource received = null;
+            var started = new ManualResetEventSlim();
+            var thread = new CancelableThread(source => { received = source; started.Set(); source.Token.WaitHandle.WaitOne(10000); }, "no source given", null);
+            thread.Start();
+            Assert.True(started.Wait(10000));
+            thread.Cancel();
+            Assert.True(thread.Join(10000));
+            CancelableThread.Remove(thread.Thread);
+            Assert.Same(thread.CancellationTokenSource, received);
+        }
+
         private static byte[] TrendRecord(long timestamp, short v0, short v1, short i0, short i1)
         {
             var stream = new MemoryStream();

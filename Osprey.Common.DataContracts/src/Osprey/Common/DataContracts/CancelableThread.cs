@@ -51,12 +51,17 @@ namespace Osprey.Common.DataContracts
         public CancelableThread(System.Action<CancellationTokenSource> threadStart, string threadName, CancellationTokenSource tokenSource, System.Action<Thread> stoppedNotification = null) :
             this(new Thread(() => ThreadRunner((t, o) => { threadStart?.Invoke(t); }, tokenSource, (t, o) => { stoppedNotification?.Invoke(t); }, null)) { Name = threadName }, tokenSource)
         {
+            // The thread body reads this parameter when it runs, so it gets the token source that
+            // Cancel signals, also when null was passed and the constructor called above made one.
+            tokenSource = _tokenSource;
             _startWithoutState = true;
         }
 
         public CancelableThread(System.Action<CancellationTokenSource, object> threadStart, string threadName, CancellationTokenSource tokenSource, System.Action<Thread, object> stoppedNotification = null, object state = null) :
             this(new Thread(() => ThreadRunner(threadStart, tokenSource, stoppedNotification, state)) { Name = threadName}, tokenSource)
         {
+            // As above: the thread body gets the token source that Cancel signals.
+            tokenSource = _tokenSource;
             // Set because the runner already captured its state at construction, so a state passed
             // to Start would never reach the thread body.
             _startWithoutState = true;
