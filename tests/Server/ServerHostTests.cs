@@ -116,6 +116,33 @@ namespace Osprey.Tests.Server
             Assert.True(callback.Received.Wait(10000));
         }
 
+        /// <summary>A client's delivery worker ends when the client is disconnected, so the client is released; connecting again restarts it.</summary>
+        [Fact]
+        public void ADisconnectedClientIsReleasedAndAReconnectedOneDeliversAgain()
+        {
+            var released = ConnectedThenDisconnectedClient();
+            Assert.True(SpinWait.SpinUntil(() => { GC.Collect(); GC.WaitForPendingFinalizers(); return !released.IsAlive; }, 10000));
+
+            var callback = new ClientCallback();
+            var client = new Osprey.Common.ServerGateway.OspreyServiceClient("ui-4", callback) { IsConnected = true };
+            client.IsConnected = false;
+            client.IsConnected = true;
+            client.OnStatusChanged(ServerGatewayEvent.MetersChanged);
+            Assert.True(callback.Received.Wait(10000));
+            client.IsConnected = false;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static WeakReference ConnectedThenDisconnectedClient()
+        {
+            var callback = new ClientCallback();
+            var client = new Osprey.Common.ServerGateway.OspreyServiceClient("ui-3", callback) { IsConnected = true };
+            client.OnStatusChanged(ServerGatewayEvent.MetersChanged);
+            Assert.True(callback.Received.Wait(10000));
+            client.IsConnected = false;
+            return new WeakReference(client);
+        }
+
         private sealed class TaskFailingCallback : ClientCallback, IOspreyClientCallback
         {
             void IOspreyClientCallback.TaskStatusChanged(TaskInfo taskInfo) => throw new InvalidOperationException("client gone");

@@ -28,14 +28,12 @@ namespace Osprey.Common.ServerGateway
 		{
 			SetId(id);
             Callback = callback;
-
-            Initialize();
 		}
 
         private void Initialize()
         {
-            // Starts the single consumer. The constructor assigns Id and Callback first so the
-            // worker sees both.
+            // Starts the single consumer when the client connects; it ends when the client is
+            // disconnected, and connecting again starts it again.
             ThreadPool.QueueUserWorkItem(ProcessQueue);
         }
 
@@ -113,7 +111,13 @@ namespace Osprey.Common.ServerGateway
         public bool IsConnected
 		{
             get { return isConnected; }
-            set { isConnected = value; }
+            set
+            {
+                var connecting = value && !isConnected;
+                isConnected = value;
+                if (connecting)
+                    Initialize();
+            }
 		}
 
 		public IOspreyClientCallback Callback
@@ -130,14 +134,16 @@ namespace Osprey.Common.ServerGateway
 
 
 		/// <summary>
-		/// Runs on a thread-pool thread for the life of the process. An exception from a callback
-		/// is logged and delivery continues. It delivers queued actions one at a time, in enqueue order.
+		/// Runs on a thread-pool thread while the client is connected. An exception from a callback
+		/// is logged and delivery continues. It delivers queued actions one at a time, in enqueue order;
+		/// a worker started by a quick reconnect waits on the lock until the one before it has ended.
 		/// </summary>
 		private void ProcessQueue(Object stateInfo)
 		{
             try
             {
-                while (true)
+                lock (locker)
+                while (IsConnected)
                 {
                     // While disconnected, queued actions are held rather than dropped, and
                     // delivery resumes in the same order on reconnect.
