@@ -550,8 +550,9 @@ namespace Osprey.Light.ServerGateway
 
 
                 // Band 3 keeps its power values inside the firmware window; every other band has
-                // the six total power and angle columns set to null.
-                var v10NeedsOff = v10_FixPQAngle && phasorData.PhasorType[i] != 3;
+                // the six total power and angle columns set to null. A missing PhasorType column
+                // means Core (band 3), as in the switch above.
+                var v10NeedsOff = v10_FixPQAngle && phasorData.PhasorType != null && phasorData.PhasorType[i] != 3;
                 for (int j = 0; j < phasorData.NumPhasors[i]; j++)
                 {
                     var index = tableData.Count;

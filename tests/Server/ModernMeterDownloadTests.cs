@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using Osprey.Common;
 using Osprey.Common.DataContracts;
+using Osprey.Common.DataContracts.DataTables;
+using Osprey.Common.DataContracts.Framework;
 using Osprey.Common.Framework.Remote;
 using Osprey.Common.Interfaces.Services;
 using Osprey.Tests.Common;
@@ -132,6 +135,19 @@ namespace Osprey.Tests.Server
                 Assert.Empty(service.ListTenMinuteTrendData(ids[1], from, to, "V_RMS_1"));
                 service.Disconnect(meter);
             }
+        }
+
+        /// <summary>Firmware 9.0 to 10.6 with a phasor table lacking the band column: every row is a synchro phasor.</summary>
+        [Fact]
+        public void PhasorsWithoutABandColumnFromVersion9FirmwareAreRead()
+        {
+            var phasors = new PhasorsTable { PhasorID = new[] { 1 }, MEASUREMENT_DATE_UTC = new[] { DateTime.UtcNow }, METER_POINT_ID = new[] { 1 }, SEG_ID = new[] { 1 },
+                                             NumPhasors = new[] { 0 }, Phasors = new[] { ZlibStream.CompressBuffer(new byte[0]) } };
+            var decoders = new Dictionary<int, DecoderSet> { [1] = new DecoderSet("phasors") { [BlobDecoderTypes.SynchroPhasor] = null } };
+            var ids = new Dictionary<int, int> { [1] = 1 };
+
+            new Osprey.Light.ServerGateway.OspreyLightMeterWorkerInfo().ExecuteInsertSynchroPhasorsCommand(1, 1, new DuoData { ScaleFactorLookup = new Dictionary<int, ScaleFactors>() },
+                phasors, decoders, ids, ids, new Dictionary<int, MeterConfig> { [1] = new MeterConfig() }, null, new CancellationTokenSource(), new Version(9, 5, 0));
         }
     }
 }
