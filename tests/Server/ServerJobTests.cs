@@ -489,30 +489,35 @@ namespace Osprey.Tests.Server
             File.Delete(zip);
         }
 
-        [Fact]
-        public void ADbTransferFileBringsADeletedPointsTrendsAndEventBack()
+        [Theory]
+        [InlineData(".dbt", "SRV-DBT-1", "Srv DbTransfer")]
+        [InlineData(".dbt.gz", "SRV-DBT-2", "Srv DbTransfer gz")]
+        public void ADbTransferFileBringsADeletedPointsTrendsAndEventBack(string extension, string serial, string name)
         {
-            var meterPointId = NewConfiguredPoint("SRV-DBT-1", "Srv DbTransfer");
+            var meterPointId = NewConfiguredPoint(serial, name);
             var at = new DateTime(2023, 10, 2, 10, 0, 0, DateTimeKind.Utc);
-            AddSegment(meterPointId, "SRV-DBT-1", at);
+            AddSegment(meterPointId, serial, at);
             AddTenMinuteRows(meterPointId, at, 3);
             var ts = DuoData.ConvertTimestamp(at);
             _fixture.Database.Execute("INSERT INTO MDATA_EVENTS (TIMESTAMP_UTC, MEASUREMENT_DATE_UTC, METER_ID, METER_POINT_ID, SEG_ID, EVENT_TYPE_ID, MONITOR_ID, START_TIMESTAMP_UTC, MIN1, DURATION, " +
                                       "START_PRE_STORE_TIME, START_POST_STORE_TIME, STOP_PRE_STORE_TIME, STOP_POST_STORE_TIME) " +
                                       $"SELECT {ts}, '{at:yyyy-MM-dd HH:mm:ss}', METER_ID, METER_POINT_ID, SEG_ID, 1, 4, {ts}, 180.5, 0.2, {ts}, {ts}, {ts}, {ts} FROM SEGMENTS WHERE METER_POINT_ID = {meterPointId}");
-            var file = TempFile(".dbt");
+            _fixture.Database.Execute($"INSERT INTO LOG_ENTRIES (DATE_LOGGED, LOG_MESSAGE, LOG_LEVEL, LOGGER) VALUES ('{at:yyyy-MM-dd HH:mm:ss}', 'log of {serial}', 'Info', '{serial}')");
+            var file = TempFile(extension);
             Run((service, tasks) =>
             {
                 service.ExportMeterPointDataToDbTransfer(file, meterPointId, "ui", false);
                 Assert.Equal(TaskStatus.Completed, tasks.Ended("Exporting DB to " + Path.GetFileName(file)));
                 service.DeleteEverythingForSingleMeterPoint(DataSource.Osprey, meterPointId);
-                Assert.True(SpinWait.SpinUntil(() => service.GetMeterPoints().All(p => p.Name != "Srv DbTransfer"), 30000));
+                Assert.True(SpinWait.SpinUntil(() => service.GetMeterPoints().All(p => p.Name != name), 30000));
 
                 service.ImportMeterPointDataFromDbTransfer(file, "ui");
                 Assert.Equal(TaskStatus.Completed, tasks.Ended("Importing from " + Path.GetFileName(file)));
-                var imported = service.GetMeterPoints().Single(p => p.Name == "Srv DbTransfer").Id;
+                var imported = service.GetMeterPoints().Single(p => p.Name == name).Id;
                 Assert.Equal(new decimal?[] { 230, 231, 232 }, service.ListTenMinuteTrendData(imported, at, at.AddHours(1), "V_RMS_1").Select(t => t.Data[0]));
                 Assert.Equal(180.5, service.ListEvents(ClassificationStandardType.NRS048_2007, imported, at.AddHours(-1), at.AddHours(1), false).Single().ResidualVoltage);
+                // The meter's log entries, the file's last table, are added beside the ones kept.
+                Assert.Equal(2, service.GetLogEntries(100, 0, at.AddHours(-1), at.AddHours(1)).Count(e => e.LogMessage == "log of " + serial));
             });
             File.Delete(file);
         }

@@ -240,7 +240,9 @@ namespace Osprey.Common.DataAccess
                         metaTx.Commit();
                     }
                     // The file ends after the last table: the data import stops at the end of the file.
-                    ImportDataTables(conn, stream, lookup, s => fs.Position >= fs.Length,
+                    // A compressed file's position cannot tell (the decompressor may already hold its
+                    // end with tables still unread), so there the import stops at the end of stream.
+                    ImportDataTables(conn, stream, lookup, s => stream == fs && fs.Position >= fs.Length,
                         (s, t) => progressIndicator?.Update(string.Format("Importing data for {0} : {1:F3} MB read", t, fs.Position / 1048576.0F)),
                         null, false, cancelToken, useNrbf, useJalteNiaFormat);
                 }
