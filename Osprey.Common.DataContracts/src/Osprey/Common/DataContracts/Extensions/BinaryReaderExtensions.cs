@@ -34,23 +34,11 @@ namespace Osprey.Common.DataContracts.Extensions
         public static T[][] ReadSingles<T>(this BinaryReader reader, int rowCount, int colCount, Func<float, int, int, T> select) where T : struct  //Read array of Singles (FLOAT4's) and apply transformation, all in one go
         {
             T[][] vals = new T[rowCount][];
-            bool breakout = false;
             for (int i = 0; i < rowCount; i++)
             {
                 vals[i] = new T[colCount];
-                // The catch rethrows, so no further reads are tried after the first failure.
-                for (int j = 0; j < colCount && !breakout; j++)
-                {
-                    try
-                    {
-                        vals[i][j] = select(reader.ReadSingle(), i, j);
-                    }
-                    catch
-                    {                  
-                        breakout = true;
-                        throw;
-                    }
-                }
+                for (int j = 0; j < colCount; j++)
+                    vals[i][j] = select(reader.ReadSingle(), i, j);
             }
 
             return vals;
