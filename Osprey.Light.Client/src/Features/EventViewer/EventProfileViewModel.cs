@@ -168,7 +168,9 @@ namespace Osprey.Light.Client.Features.EventViewer
             // Adds one hour either side of the event, so trend samples around it are fetched too.
             var periodStartUtc = @event.PreStartTimestampUtc.Value.AddHours(-1);
             var periodEndUtc = @event.PostStopTimestampUtc.Value.AddHours(1);
-            var paramNamesUtc = new List<string>(new[] { "V_RMS_PCT_1", "V_RMS_PCT_2", "V_RMS_PCT_3" });
+            var paramNamesUtc = selectedEvent.Prototype.ParameterType == MonitorParameterTypes.RealPower
+                ? new List<string>(new[] { "P_1", "P_2", "P_3" })
+                : new List<string>(new[] { "V_RMS_PCT_1", "V_RMS_PCT_2", "V_RMS_PCT_3" });
 
             yield return new WebServiceResult<List<TrendDataSample>>(
                 s => s.ListTenMinuteTrendData(meterPointId, periodStartUtc, periodEndUtc, paramNamesUtc.ToArray()),
