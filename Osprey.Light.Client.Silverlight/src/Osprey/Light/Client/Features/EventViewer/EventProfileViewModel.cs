@@ -195,7 +195,9 @@ namespace Osprey.Light.Client.Features.EventViewer
 			// event spans about 2 h 10 min.
 			var periodStartUtc = value.PreStartTimestampUtc.Value.AddHours(-1);
 			var periodEndUtc = value.PostStopTimestampUtc.Value.AddHours(1);
-			var paramNamesUtc = new List<string> { "V_RMS_PCT_1",
+			var paramNamesUtc = selectedEvent.Prototype.ParameterType == MonitorParameterTypes.RmsVoltageThd
+				? new List<string> { "V_THD_1", "V_THD_2", "V_THD_3" }
+				: new List<string> { "V_RMS_PCT_1",
 												   "V_RMS_PCT_2",
 												   "V_RMS_PCT_3",
 												 };
