@@ -93,15 +93,15 @@ namespace Osprey.Light.Client.Features.Configuration
             // if they exist, no need to perform the service call.
             if (MonitorGroupToMonitorsMap == null || MonitorIdToMonitorGroupTypeMap == null)
             {
-                // The maps are only rebuilt when either one is missing. They are assigned before
-                // the service calls, so a failure partway through leaves them non-null and partly
-                // filled.
+                // The maps are only rebuilt when either one is missing. They are filled locally and
+                // assigned only after every call succeeded, so a failure partway through leaves them
+                // missing and the next load asks again.
                 IList<MonitorGroup> monitorGroups = null;
 
                 //                                        Map<MonitorGroup, MonitorDefinition[]>
-                MonitorGroupToMonitorsMap = new Dictionary<MonitorGroup, IList<MonitorDefinition>>();
+                var monitorGroupToMonitorsMap = new Dictionary<MonitorGroup, IList<MonitorDefinition>>();
                 //                                        Map<MonitorId, MonitorGroup>
-                MonitorIdToMonitorGroupTypeMap = new Dictionary<int, MonitorGroupType>();
+                var monitorIdToMonitorGroupTypeMap = new Dictionary<int, MonitorGroupType>();
 
                 yield return new WebServiceResult<List<MonitorGroup>>(s => s.GetMonitorGroups(),
                     e => { error = e.Error; if (error == null) monitorGroups = e.Result; });
@@ -130,11 +130,14 @@ namespace Osprey.Light.Client.Features.Configuration
                     {
                         // Dictionary.Add throws if the same monitor id is returned in two groups,
                         // so each monitor id must belong to exactly one group.
-                        MonitorIdToMonitorGroupTypeMap.Add(monitor.MonitorId, monitorGroup.Type);
+                        monitorIdToMonitorGroupTypeMap.Add(monitor.MonitorId, monitorGroup.Type);
                     }
 
-                    MonitorGroupToMonitorsMap.Add(monitorGroup, monitors);
+                    monitorGroupToMonitorsMap.Add(monitorGroup, monitors);
                 }
+
+                MonitorGroupToMonitorsMap = monitorGroupToMonitorsMap;
+                MonitorIdToMonitorGroupTypeMap = monitorIdToMonitorGroupTypeMap;
             }
 
             // A null result tells the caller that all lookups are in place.
