@@ -30,8 +30,12 @@ namespace Osprey.Common.Framework
             get { return errors; }
         }
 
+        /// <summary>
+        /// Imported when the model is composed; until then a validator of its own serves, so a
+        /// derived constructor can validate before composition.
+        /// </summary>
         [Import]
-        public ByAttributeValidator AttributeValidator { get; set; }
+        public ByAttributeValidator AttributeValidator { get; set; } = new ByAttributeValidator();
 
         public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
 
@@ -208,8 +212,6 @@ namespace Osprey.Common.Framework
                 RemoveErrors(propertyName);
             }
 
-            // Throws NullReferenceException when AttributeValidator was not set through MEF
-            // import, for example when this runs from a constructor before composition.
             var errorList = AttributeValidator.Validate(this, propertyName).Select(a => a.Message).ToList();
 
             // Overwrites IsValid from this one property alone, so a later valid property hides an

@@ -1,8 +1,10 @@
 extern alias client;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using Xunit;
 using IRaiseErrorsChanged = client::Osprey.Common.Interfaces.Framework.IRaiseErrorsChanged;
 using NotifyDataErrorInfoHelper = client::Osprey.Common.Framework.NotifyDataErrorInfoHelper;
+using NotifyDataErrorInfoModel = client::Osprey.Common.Framework.NotifyDataErrorInfoModel;
 
 namespace Osprey.Tests.Client
 {
@@ -24,6 +26,23 @@ namespace Osprey.Tests.Client
             helper.RemoveError("Name", "required");
             Assert.False(helper.Errors.ContainsKey("Name"));
             Assert.Equal(new[] { "Name", "Name" }, _raised);
+        }
+
+        private class NamedModel : NotifyDataErrorInfoModel
+        {
+            [Required]
+            public string Name { get; set; }
+
+            public NamedModel() => ValidateAttributes(() => Name);
+        }
+
+        /// <summary>The client's NotifyDataErrorInfoModel validates from a derived constructor, before the model is composed.</summary>
+        [Fact]
+        public void AModelValidatesFromItsConstructorBeforeComposition()
+        {
+            var model = new NamedModel();
+            Assert.False(model.IsValid);
+            Assert.True(model.HasErrors);
         }
     }
 }

@@ -36,11 +36,12 @@ namespace Osprey.Common.Framework
 			this.errors;
 
 		/// <summary>
-		/// Gets or sets the model attribute validator.
+		/// Gets or sets the model attribute validator; imported when the model is composed, and
+		/// until then a validator of its own.
 		/// </summary>
 		[Import]
 		[UsedImplicitly]
-		public ByAttributeValidator AttributeValidator { get; set; }
+		public ByAttributeValidator AttributeValidator { get; set; } = new ByAttributeValidator();
 
 		/// <summary>
 		/// Occurs when validation errors have changed for a property or for the entire model.
@@ -248,8 +249,6 @@ namespace Osprey.Common.Framework
 			// IsValid reflects the result.
 			if (raiseError) this.RemoveErrors(propertyName);
 
-			// AttributeValidator comes from the MEF import and is null until the model is
-			// composed.
 			var errors = this.AttributeValidator.Validate(this, propertyName)
 				.Select(a => a.Message)
 				.ToList();
