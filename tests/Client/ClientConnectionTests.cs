@@ -113,6 +113,24 @@ namespace Osprey.Tests.Client
             }
         }
 
+        /// <summary>After a successful ping the coroutine yields the wait to the next round instead of holding the caller's thread.</summary>
+        [Fact]
+        public void PingWaitsBetweenRoundsWithoutHoldingTheCallersThread()
+        {
+            Execute.ResetWithoutDispatcher();
+            var clientService = new OspreyClientService(new EventAggregator());
+            Connect(clientService);
+            using (var ping = clientService.Ping(null).GetEnumerator())
+            {
+                Assert.True(ping.MoveNext());
+                Run(new[] { ping.Current });
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                Assert.True(ping.MoveNext());
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5), $"the caller was held for {watch.Elapsed}");
+            }
+            clientService.Unregister();
+        }
+
         /// <summary>Runs EstablishConnection's results one after another as Caliburn's coroutine runner does.</summary>
         private static bool Connect(OspreyClientService clientService)
         {

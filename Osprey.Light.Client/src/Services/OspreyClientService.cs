@@ -288,9 +288,9 @@ namespace Osprey.Light.Client.Services
                 if (error == null)
                 {
                     serviceCall = null;
-                    // This blocks for _pingInterval, 15000 ms, between pings. The caller's thread
-                    // is held for that time on every round.
-                    System.Threading.Thread.Sleep(_pingInterval);
+                    // Waits _pingInterval, 15000 ms, between pings without holding the caller's
+                    // thread; the coroutine resumes when the delay result completes.
+                    yield return TimeDelayResult.Create(_pingInterval);
                 }
                 else
                 {

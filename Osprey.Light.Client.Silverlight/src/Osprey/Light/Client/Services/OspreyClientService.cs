@@ -212,8 +212,8 @@ namespace Osprey.Light.Client.Services
         if (error == null)
         {
           ping = null;
-          // Sleeps on the coroutine's thread between pings.
-          System.Threading.Thread.Sleep(_pingInterval);
+          // Waits between pings without blocking the coroutine's thread.
+          yield return TimeDelayResult.Create(_pingInterval);
         }
         else
         {
