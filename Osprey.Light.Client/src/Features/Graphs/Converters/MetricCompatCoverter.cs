@@ -126,7 +126,7 @@ namespace Osprey.Light.Client.Features.Graphs.Converters
                     case ChartType.Phasor:
                         if (_legendVM.SelectedChart.Children.Any())
                         {
-                            // Trend and overlay charts accept only the very node they already
+                            // Spectrum and phasor charts accept only the very node they already
                             // show, compared by reference.
                             return (_legendVM.SelectedChart.Children.First().GraphNode == _baseNode);
                         }
